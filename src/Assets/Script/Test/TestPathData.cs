@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class TestPathData : MonoBehaviour {
+	void Start () {
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	}
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class GachaCardIn : UIPanel {
+
+	void Start() {
+		
+		
+		
+	}
+	
+	void Update() {
+		
+	}
+	
+
+
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[ExecuteInEditMode]
+public class NGUIDummySprite : MonoBehaviour
+{
+    public Color spriteColor = Color.white;
+}

@@ -1,0 +1,9 @@
+public class DuplicateFriendData
+{
+	public UnityEngine.GameObject	DuplicateFriend;
+	
+	public DuplicateFriendData()
+	{
+		DuplicateFriend = null;
+	}
+}
