@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using FreeHandy;
+using static FreeHandy;
 
 public class AbilityFriend : MonoBehaviour {
 	

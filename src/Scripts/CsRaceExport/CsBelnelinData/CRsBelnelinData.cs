@@ -1,5 +1,5 @@
 using UnityEngine;
-using RaceEnum;
+using static RaceEnum;
 
 // 全体で共通して使うパラメータ
 class CRsBelnelinData

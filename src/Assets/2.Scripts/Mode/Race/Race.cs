@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xft;
 using BELNELIN.Modules;
-using RaceEnum;
+using static RaceEnum;
 using RaceConstants;
 using SoundManagement;
 using EffectManagement;

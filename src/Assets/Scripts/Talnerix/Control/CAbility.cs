@@ -1,6 +1,6 @@
 using System;
 using UnityEngine;
-using RaceEnum;
+using static RaceEnum;
 using TalnerixResourceLoad;
 
 /*======================================================================

@@ -1,5 +1,5 @@
 using UnityEngine;
-using RaceEnum;
+using static RaceEnum;
 
 public class BelnelinData
 {

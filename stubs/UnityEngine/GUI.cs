@@ -1,0 +1,137 @@
+// Stand-in for Unity's engine (not Unity's code): the immediate-mode GUI (OnGUI). Nothing is drawn;
+// each frame's labels and buttons are recorded for Engine.GuiLabels / Engine.GuiButtons, and a
+// button reports a press once in the frame after Engine.PressButton(text). Other controls return
+// their input value.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public static class GUI
+    {
+        internal static readonly List<string> pendingPresses = new List<string>();
+        static List<string> activePresses = new List<string>();
+        static List<string> labels = new List<string>();
+        static List<string> buttons = new List<string>();
+        internal static IReadOnlyList<string> lastLabels = new List<string>();
+        internal static IReadOnlyList<string> lastButtons = new List<string>();
+
+        public delegate void WindowFunction(int id);
+
+        public static Matrix4x4 matrix = Matrix4x4.identity;
+        public static Color color = Color.white;
+        public static int depth;
+
+        static GUISkin currentSkin;
+        public static GUISkin skin
+        {
+            get { return currentSkin ?? (currentSkin = new GUISkin()); }
+            set { currentSkin = value; }
+        }
+
+        internal static void BeginFrame()
+        {
+            activePresses = new List<string>(pendingPresses);
+            pendingPresses.Clear();
+            labels = new List<string>();
+            buttons = new List<string>();
+        }
+
+        internal static void EndFrame()
+        {
+            lastLabels = labels;
+            lastButtons = buttons;
+            activePresses.Clear();
+        }
+
+        internal static void ResetState()
+        {
+            pendingPresses.Clear();
+            activePresses.Clear();
+            labels = new List<string>();
+            buttons = new List<string>();
+            lastLabels = new List<string>();
+            lastButtons = new List<string>();
+            matrix = Matrix4x4.identity;
+            depth = 0;
+            currentSkin = null;
+        }
+
+        internal static void RecordLabel(string text) { labels.Add(text ?? ""); }
+
+        // Records a pressable control; true once if Engine.PressButton named it.
+        internal static bool Press(string text)
+        {
+            text = text ?? "";
+            buttons.Add(text);
+            return activePresses.Remove(text);
+        }
+
+        public static void Label(Rect position, string text) { RecordLabel(text); }
+        public static void Label(Rect position, string text, GUIStyle style) { RecordLabel(text); }
+        public static void Box(Rect position, string text) { RecordLabel(text); }
+
+        public static bool Button(Rect position, string text) { return Press(text); }
+        public static bool Button(Rect position, GUIContent content) { return Press(content?.text); }
+
+        public static bool Toggle(Rect position, bool value, string text) { return Press(text) ? !value : value; }
+
+        public static string TextField(Rect position, string text) { return text; }
+
+        public static float HorizontalSlider(Rect position, float value, float leftValue, float rightValue) { return value; }
+
+        public static int SelectionGrid(Rect position, int selected, string[] texts, int xCount)
+        {
+            int result = selected;
+            for (int i = 0; i < texts.Length; i++)
+                if (Press(texts[i])) result = i;
+            return result;
+        }
+
+        // The window's contents are recorded at once.
+        public static Rect Window(int id, Rect clientRect, WindowFunction func, string text)
+        {
+            RecordLabel(text);
+            func?.Invoke(id);
+            return clientRect;
+        }
+
+        public static void DragWindow() { }
+    }
+
+    public static class GUILayout
+    {
+        public static bool Button(string text, params GUILayoutOption[] options) { return GUI.Press(text); }
+    }
+
+    public sealed class GUILayoutOption { }
+
+    public class GUIContent
+    {
+        public string text;
+        public GUIContent(string text) { this.text = text; }
+    }
+
+    public class GUIStyleState
+    {
+        public Color textColor = Color.black;
+    }
+
+    public class GUIStyle
+    {
+        public int fontSize;
+        public GUIStyleState normal = new GUIStyleState();
+
+        // A rough text size: 10 px per character (fontSize/2 if set), one line 20 px (fontSize+6 if set).
+        public Vector2 CalcSize(GUIContent content)
+        {
+            int n = content?.text?.Length ?? 0;
+            float charWidth = fontSize > 0 ? fontSize * 0.5f : 10f;
+            return new Vector2(n * charWidth, fontSize > 0 ? fontSize + 6 : 20f);
+        }
+    }
+
+    public class GUISkin : Object
+    {
+        public GUIStyle label = new GUIStyle();
+    }
+}
