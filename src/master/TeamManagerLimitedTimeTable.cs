@@ -19,7 +19,8 @@ public class TeamManagerLimitedTimeTable : RaceManagerTable
 		RaceSettingsID_07 ,
 		RaceSettingsID_08 ,
 		
-		KEY_MAX
+		KEY_MAX,
+		TeamId = RaceSettingsID_01, AbilityLv = RaceSettingsID_01, RaceData1 = RaceSettingsID_01,
 	}
 	
 	public static int KEY_STRING_MAX = 3;

@@ -18,7 +18,8 @@ public class TeamManagerTable : RaceManagerTable
 		RaceSettingsID_07 ,
 		RaceSettingsID_08 ,
 		
-		KEY_MAX
+		KEY_MAX,
+		HorseId01 = RaceSettingsID_01, AbilityLv = RaceSettingsID_01, RaceData1 = RaceSettingsID_01,
 	}
 
 	public static int KEY_STRING_MAX = 1;

@@ -245,6 +245,7 @@ public class HorseTable : BaseTable
     public enum ABI
     {
         NOTHING				= -1,
+        NON					= NOTHING,
         DEOKUREGUSE			= 0,
         START_DASH			= 1,
         ROCKET				= 2,
@@ -891,6 +892,7 @@ public class HorseTable : BaseTable
     public const int UD_CATEGORY_TYPE_DISTAF                =5;   // ディスタフ
     public const int UD_CATEGORY_TYPE_CLASSIC               =6;   // クラシック
     public const int UD_CATEGORY_TYPE_MAX                   =7;   // 数
+    public enum Category { MAX = UD_CATEGORY_TYPE_MAX }
 
     public const int UD_CATEGORY_MIN_DIST_SPRINT            =0;   // 1000
     public const int UD_CATEGORY_MAX_DIST_SPRINT            =1;   // 1200

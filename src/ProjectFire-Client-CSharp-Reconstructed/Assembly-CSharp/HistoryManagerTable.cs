@@ -2,6 +2,7 @@ using UnityEngine;
 
 public class HistoryManagerTable : RaceManagerTable {
    public static string NameTable = "HistoryManager";
+   public const int NUM_OF_VALUE_KEY = (int)ValueKey.ValueColumnMax, RACEDATA_ID = (int)ValueKey.RaceSettingsID_01, RACEDATA_STEP = (int)ValueKey.RaceStepID_01, RACEDATA_PART = (int)ValueKey.RacePartID_01;
    protected HistoryManagerTable.Element[] elements = new HistoryManagerTable.Element[0];
 
    public HistoryManagerTable() {
@@ -385,7 +386,8 @@ public class HistoryManagerTable : RaceManagerTable {
       RaceSettingsID_35,
       RaceStepID_35,
       RacePartID_35,
-      KEY_MAX
+      KEY_MAX,
+      HorseId1 = RaceSettingsID_01, ValueColumnMax = RaceSettingsID_02 - RaceSettingsID_01,
    }
    #endregion
 }

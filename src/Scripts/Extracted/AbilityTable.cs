@@ -7,6 +7,8 @@ public class AbilityTable : BaseTable
 		public short[]	valueArray = new short[(int)ValueKey.KEY_MAX];
 	}
 
+	public enum AbilityKey { Hattari = 76, Sutaminkowasi = 97 }	// 坂○, 東京○ (HorseTable.ABI)
+
 	public enum ValueKey
 	{
 		KEY_START = 0,

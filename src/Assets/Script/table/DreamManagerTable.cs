@@ -15,6 +15,7 @@ public class DreamManagerTable : RaceManagerTable
 		RaceSettingsID_07 = 8,
 		RaceSettingsID_08 = 9,
 		KEY_MAX = 10,
+		HorseId1 = RaceSettingsID_01, AbilityLv = RaceSettingsID_01,
 	};
 
 	public class Element

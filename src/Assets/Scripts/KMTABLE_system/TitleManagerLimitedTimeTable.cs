@@ -249,7 +249,8 @@ public class TitleManagerLimitedTimeTable : RaceManagerTable
 		RaceSettingsID_06,
 		RaceSettingsID_07,
 		RaceSettingsID_08,
-		KEY_MAX
+		KEY_MAX,
+		TitleId = RaceSettingsID_01,
 	}
 	
 	public class Element

@@ -188,7 +188,8 @@ public class TitleManagerTable : RaceManagerTable
 		RaceSettingsID_07,
 		RaceSettingsID_08,
 
-		KEY_MAX
+		KEY_MAX,
+		HorseId01 = RaceSettingsID_01,
 	}
 
 	public class Element

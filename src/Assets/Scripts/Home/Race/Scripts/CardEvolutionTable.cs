@@ -16,6 +16,7 @@ public class CardEvolutionTable : BaseTable
 		RequiredEvolutionCard5,		// 進化に使うカード５
 		RequiredEvolutionCard6,		// 進化に使うカード６
 		KEY_MAX,
+		MaterialCard1 = RequiredEvolutionCard1,
 	}
 	
 	public static string NameTable = "CardEvolution";

@@ -41,6 +41,10 @@ public class CardProfileTable : BaseTable
 	public const int Usefulness_ForEvolution = 2;
 	public const int Usefulness_ForArimaEvent = 3;
 	public const int Usefulness_ExtraStrengthening = 4;
+	public const int Usefulness_Training = Usefulness_ForStrengthening;
+	public const int Usefulness_Extra = Usefulness_ExtraStrengthening;
+	public enum Usefulness { EXTRA = Usefulness_ExtraStrengthening }
+	public enum CardUsefulness { HorseCardConvert = Usefulness_ExtraStrengthening }
 	// テーブル列キー用Enum
 	public enum ValueLocalKey
 	{

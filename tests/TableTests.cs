@@ -1,0 +1,125 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Runtime.CompilerServices;
+using UnityEngine;
+using Xunit;
+
+public class TableTests
+{
+	public TableTests()
+	{
+		UseRepoResources();
+	}
+
+	/// <summary>Points Resources.Load at the repo's Resources/ folder, found from this source file's folder.</summary>
+	internal static void UseRepoResources()
+	{
+		for (var d = new FileInfo(SourcePath()).Directory; d != null; d = d.Parent)
+		{
+			if (Directory.Exists(Path.Combine(d.FullName, "Resources", "Table")))
+			{
+				Engine.ResourcesRoot = Path.Combine(d.FullName, "Resources");
+				break;
+			}
+		}
+	}
+
+	static string SourcePath([CallerFilePath] string path = null)
+	{
+		return path;
+	}
+
+	public static IEnumerable<object[]> Tables()
+	{
+		foreach (var t in new (Type, string)[]
+		{
+			(typeof(AbilityTable), "Table/Download/Ability"), (typeof(AbilityDescriptionTable), "Table/Download/AbilityDescription"),
+			(typeof(CardProfileCommentTable), "Table/Download/CardProfileComment"), (typeof(CommonTable), "Table/Download/Common"),
+			(typeof(CourseTable), "Table/Download/Course"), (typeof(DreamManagerTable), "Table/Download/DreamManager"),
+			(typeof(GatshaFriendDetailTable), "Table/Download/GachaFriendDetail"), (typeof(HistoryManagerTable), "Table/Download/HistoryManager"),
+			(typeof(JockeyTable), "Table/Download/Jockey"), (typeof(JockeyTitleTable), "Table/Download/JockeyTitle"),
+			(typeof(KeibajyoTable), "Table/Download/Keibajo"), (typeof(OneDayRouletteMessageTable), "Table/Download/OneDayRouletteMessage"),
+			(typeof(RoleTable), "Table/Download/Role"), (typeof(SerialInputTable), "Table/Download/SerialInput"),
+			(typeof(ShopCardSizeComentTable), "Table/Download/ShopCardSizeComent"), (typeof(ShopHaertStockComentTable), "Table/Download/ShopHaertStockComent"),
+			(typeof(ShopItemCommentTable), "Table/Download/ShopItemComment"), (typeof(TeamManagerTable), "Table/Download/TeamManager"),
+			(typeof(TeamManagerLimitedTimeTable), "Table/Download/TeamManagerLimitedTime"), (typeof(TitleManagerTable), "Table/Download/TitleManager"),
+			(typeof(TitleManagerLimitedTimeTable), "Table/Download/TitleManagerLimitedTime"), (typeof(TutorialStartCardTable), "Table/Download/TutorialStartCard"),
+			(typeof(WinFiveCommonTable), "Table/Download/WinFiveCommon"), (typeof(WinFiveMessageTable), "Table/Download/WinFiveMessage"),
+			(typeof(WinFiveRankPointTable), "Table/Download/WinFiveRankPoint"), (typeof(WinFiveTrophyRewardTable), "Table/Download/WinFiveTrophyReward"),
+			(typeof(CardExtraTable), "Table/Download/CardExtra"), (typeof(BannerTable), "Table/Download/AndroidBanner"),
+			(typeof(CardEvolutionTable), "Table/Share/CardEvolution"), (typeof(CardExpTable), "Table/Share/CardExp"),
+			(typeof(CardProfileTable), "Table/Share/CardProfile"), (typeof(GatshaEventPriceTable), "Table/Share/GachaEventPrice"),
+			(typeof(GatshaPriceTable), "Table/Share/GachaPrice"), (typeof(GiftItemTable), "Table/Share/GiftItem"),
+			(typeof(TitleScheduleTable), "Table/Share/TitleSchedule"), (typeof(TeamScheduleTable), "Table/Share/TeamSchedule"),
+			(typeof(UserAgreementTable), "Table/Application/AndroidUserAgreement"),
+		})
+		{
+			yield return new object[] { t.Item1.Name, t.Item2 };
+		}
+	}
+
+	[Theory]
+	[MemberData(nameof(Tables))]
+	public void EachTableLoadsItsShippedRows(string tableName, string path)
+	{
+		var table = (BaseTable)Activator.CreateInstance(typeof(BaseTable).Assembly.GetType(tableName), true);
+		Assert.True(table.Load(path, true), tableName);
+	}
+
+	[Fact]
+	public void GachaTablesLoadTheirNormalAndEventFiles()
+	{
+		var cards = new GatshaCardListTable(GatshaCardListTable.GatshaType.Event);
+		Assert.True(cards.Load("Table/Download/GachaEventCardList", true));
+		Assert.Equal(new[] { 1, 2, 0 }, cards.GetNormalHorseIDs());
+		Assert.True(new GatshaPayDetailTable(GatshaPayDetailTable.GatshaType.Normal).Load("Table/Download/GachaPayDetail", true));
+		Assert.False(new GatshaPayDetailTable(GatshaPayDetailTable.GatshaType.Normal).Load("Table/Download/GachaEventDetail", true));
+
+		var price = new GatshaPriceTable();
+		price.Load("Table/Share/GachaPrice", true);
+		int count, point;
+		price.GetCountAndPoint(GatshaPriceTable.Kind.Rare, out count, out point, true);
+		Assert.Equal((1, 250), (count, point));
+	}
+
+	[Fact]
+	public void CourseAndVenueGettersAnswerFromTheShippedRows()
+	{
+		CourseTable.ResetInstance();
+		Assert.Equal(2400, CourseTable.GET_CD_DIST(1));
+		Assert.Equal(2000, CourseData.GetDist(0));
+		Assert.True(CourseData.IsDirtCourse(2));
+		Assert.False(CourseData.isStraight(0));
+		Assert.Equal(1, CourseData.GetCourseTrackId(0));
+		Assert.Equal(0.022f, CourseData.GetMaxSlope(0));
+		Assert.Equal(1.0f, CourseData.GetMaxCurve(99));		// no such course: straight
+
+		Assert.Equal("中山", KeibajyoTable.GetInstance().GetString(CourseData.GetCourseTrackId(0), KeibajyoTable.ValueStrKey.KeibajoName));
+		Assert.Equal("横川", JockeyTable.GetInstance().GetString(1, JockeyTable.ValueStrKey.InGameJockeyName));
+	}
+
+	[Fact]
+	public void CardAndItemGettersAnswerFromTheShippedRows()
+	{
+		var profile = new CardProfileTable();
+		profile.Load("Table/Share/CardProfile", true);
+		Assert.Equal(CardProfileTable.Usefulness_Extra, profile.GetInt(2, CardProfileTable.ValueIntKey.Usefulness));
+		Assert.Equal(3, profile.GetInt(1, CardProfileTable.ValueIntKey.Rarity));
+
+		var extra = new CardExtraTable();
+		extra.Load("Table/Download/CardExtra", true);
+		Assert.Equal(1.5f, extra.GetRate(2));
+		Assert.Equal(0f, extra.GetRate(0));
+
+		var gift = new GiftItemTable();
+		gift.Load("Table/Share/GiftItem", true);
+		Assert.Equal("ハート", gift.GetTitle(1));
+		Assert.Equal(-1, gift.GetItemTypeID(99));
+
+		var rank = new WinFiveRankPointTable();
+		rank.Load("Table/Download/WinFiveRankPoint", true);
+		Assert.Equal(100, rank.GetPoint(0));
+		Assert.Equal(0, rank.GetPoint(5));
+	}
+}
