@@ -30,6 +30,7 @@ internal class CCamRace
         OVERLOOK = 1,
         NUM = 2,
         INVALID = -1,
+        VIEW_NORMAL = NORMAL, NERAWAKA = OVERLOOK,
     }
 
     private const float THREE_CAM_CHECK_LAST_DIST = 30f;

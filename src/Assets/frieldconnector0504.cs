@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
+using ConnectResultType = ConnectInformation.ConnectResultType;
 
 /// <summary>
 /// 友達関係通信クラス

@@ -9,6 +9,7 @@ internal class CMotionMain
         CANTER,
         NUM,
     };
+    public enum ANM_CONDITION { HRS_PULL = CMotionRace.RMS_HRS_JKY_PULL, JKY_MOT = CMotionRace.RMS_JKY_ACTION }
 
     private CMotionMain()
     {

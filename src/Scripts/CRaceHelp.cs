@@ -12,6 +12,7 @@ public class RaceEnum
 
 	public enum ABI_STATE : uint{
 		NON = 0,
+		NULL = NON, PREPARE = NON,
 		AUTO_GO,
 		AUTO_MISS,
 		TAP_GO,
@@ -87,6 +88,7 @@ public class RaceEnum
 		MIDDLE,
 		HIGH,
 		NUM,
+		NORMAL = MIDDLE,
 	}
 	
 	public enum POINT {
@@ -182,6 +184,7 @@ public class RaceEnum
 	
 	public enum RideContents : uint {
 		NULL = 0,
+		NOTING = NULL,
 		START_BEST,
 		START_GOOD,
 		START_OK,
@@ -254,6 +257,9 @@ public class RaceEnum
 		SE_INDEX_MAX_COUNT			= 38,
 		SE_INDEX_NULL				= 39	//NULL sed
 	}	
+
+	public static class ModelType { public const int RACE = 0; public const int EVENT = 1; }	//モデルの種類
+	public static class RotateInfo { public const int LEFT = 0; public const int RIGHT = 1; }	//回り(左回り・右回り)
 }
 
 class CRaceHelp

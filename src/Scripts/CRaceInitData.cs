@@ -5,6 +5,8 @@ public class CRaceInitData
 //-------------------------------------
 //	型定義
 //-------------------------------------
+	public enum Weather { RAINY = RaceDefine.WeatherType.RAINFALL, STORM = RaceDefine.WeatherType.HARD_RAIN }	// 天候 (eWeather)
+	public enum GroundInfo { MUDDY = 1 }	// 馬場 (eGroundInfo 0:芝 1:ダート)
 	/// <summary>
 	/// 着順や着差などの一時記録クラス
 	/// </summary>

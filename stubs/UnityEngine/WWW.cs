@@ -15,7 +15,7 @@ namespace UnityEngine
 {
     public sealed class WWW : IDisposable
     {
-        static readonly HttpClient client = new HttpClient();
+        static readonly HttpClient client = new HttpClient(new HttpClientHandler { UseCookies = false });  // the game sends its own Cookie header
 
         readonly object gate = new object();
         volatile bool done;

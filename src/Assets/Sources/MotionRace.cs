@@ -77,6 +77,7 @@ class CMotionRace {
 	public const int CTRL_MOT_JKY_BODY = 5;	///< コントロールモーション
 	public const int CTRL_MOT_JKY_PULL = 6;	///< コントロールモーション
 	public const int CTRL_MOT_CTRL_MOT_NUM = 7;			///< コントロールモーション
+	public enum ANM_TYPE { BODY = CTRL_MOT_HRS_BODY, NECK = CTRL_MOT_HRS_NECK, TAIL = CTRL_MOT_HRS_TAIL, MANE = CTRL_MOT_HRS_MANE, JKY_MAIN = CTRL_MOT_JKY_BODY, JKY_ARM = CTRL_MOT_JKY_PULL, NUM = CTRL_MOT_CTRL_MOT_NUM }
 
 	public const int WHIP_HIT_FRAME = 3;	///< 鞭を打つフレーム
 

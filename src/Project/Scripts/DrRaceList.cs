@@ -282,7 +282,7 @@ public class DrRaceList : UnityEngine.MonoBehaviour
                 // レースを押した時の動作
                 RaceListData.SetHaertEff();
                 IsClickedGoRace = true;
-                if (Debug.isDebugBuild)
+                if (UnityEngine.Debug.isDebugBuild)
                 {
                     if (SingletonMonoBehaviour<CommonObject>.Instance != null)
                     {

@@ -60,7 +60,8 @@ class CStart
         _8,
         _9,
         _10,
-        _NUM
+        _NUM,
+        DES_DES_TIMING = _0, DES_TIMING = _1, DES_BEST_TIMING = _2, GOOD_TIMING = _3, GOOD_BEST_TIMING = _4, VERY_GOOD_TIMING = _5, VERY_GOOD_BEST_TIMING = _6, NORMAL_TIMING = _7, NORMAL_BEST_TIMING = _8, BAD_TIMING = _9, VERY_BAD_TIMING = _10,
     };
     // 実際に演出するタイプの列挙子
     public enum DetailsType

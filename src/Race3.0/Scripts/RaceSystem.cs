@@ -21,7 +21,7 @@ public class RACESYSTEM
 
 	private bool            m_bRaceInitFlg;
 	private CSendToBelnelin.StartData	m_stRaceStartData = new CSendToBelnelin.StartData();
-	private BelnelinData		m_stBelnelinData = new BelnelinData();
+	private TecmoData		m_stBelnelinData = new TecmoData();
 
 	/// <summary>
 	/// コンストラクタ
@@ -74,6 +74,7 @@ public class RACESYSTEM
 	{
 		return m_stBelnelinData;
 	}
+	public TecmoData GetTecmoData() { return m_stBelnelinData; }
 
 	/// <summary>
 	/// レースで使う基本データを返す

@@ -18,7 +18,10 @@ public class ConnectInformation
 		NOTHING,// 通信結果を受け取らない
 		END,// 次はない
 		CLEAR,// 次つまむ（念の為、用意）
-		WAIT// 次を受け取り、処理待つ
+		WAIT,// 次を受け取り、処理待つ
+		SUCCEEDED,// 通信結果: 成功
+		HTTP_SUCCESS = SUCCEEDED,
+		FAILED// 通信結果: 失敗
 	}
 	#endregion
 	#region Delegate

@@ -4,6 +4,7 @@ using System;
 
 public class CHorse : CBaseObject
 {
+	private const int RACE = MODEL_SLOT_RACE, EVENT = MODEL_SLOT_EVENT, MODEL_MAX = MODEL_SLOT_MAX;	//モデルの種類
 		public CHorse(GameObject rootObject)
 	{
 		// リソースパスを追加

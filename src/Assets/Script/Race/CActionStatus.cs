@@ -54,7 +54,9 @@ internal class CActionStatus
         L = 0,
         R,
         NUM,
+        NONE = NUM,	//持っていない
     };
+    public const ACT_WHIP_HOLD WHIP_HOLD_OFF = ACT_WHIP_HOLD.NONE;
     public ACT_WHIP_HOLD GetWhipHold(int horse_no) { return m_eWhipHold[horse_no]; }
 
     public bool isUpdateOK(int horse_no) { return m_bUpdateFlg[horse_no]; }

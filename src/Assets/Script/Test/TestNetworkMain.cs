@@ -36,7 +36,7 @@ public class TestNetworkMain : MonoBehaviour {
 				}
 				
 				ConnectInformation cpnnectInfo = new ConnectInformation(resultDataType, form, ConnectorBase.CommonCheckFlag.JUMP );
-				cpnnectInfo.url = "http://203.0.113.10/GetServerStatus.php";
+				cpnnectInfo.url = new ConnectorBase().GetFirstFixedURL() + "GetServerStatus.php";
 				cpnnectInfo.SetReceiveEvent(OnTestReceive);
 				wwwObject.StartConnect( cpnnectInfo );
 			}

@@ -93,7 +93,7 @@ public class AbilityFriend : MonoBehaviour {
 						data.umaID = gameInfo.GetSelectHorseID();
 					}
 					data.raceID = raceID;
-					FreeHandy.FreeHandy fh = new FreeHandy.FreeHandy(data);
+					FreeHandy fh = new FreeHandy(data);
 					int morning = fh.getRacePowerupStrength( gameInfo.RetryCounter );
 					HorseStrengthLabel.text = "" + morning;
 
@@ -129,7 +129,7 @@ public class AbilityFriend : MonoBehaviour {
 				return;
 			}
 			int raceID = gameInfo.GetRaceID();
-			FreeHandy.FreeHandy[] fh = new FreeHandy.FreeHandy[entryNum];
+			FreeHandy[] fh = new FreeHandy[entryNum];
 			FreeHandy.InitData data = new InitData();
 			data.raceID = raceID;
 			for ( int no = 0, median = 0; no < entryNum; ++no )
@@ -149,9 +149,9 @@ public class AbilityFriend : MonoBehaviour {
 					data.userHorseCard = null;
 					data.umaID = median;
 				}
-				fh[no] = new FreeHandy.FreeHandy(data);
+				fh[no] = new FreeHandy(data);
 			}
-			FreeHandy.FreeHandy.UpdateComCorrection(fh);
+			FreeHandy.UpdateComCorrection(fh);
 			int fhMax = 0;
 			for ( int no = 0, grade = 0, temp = 0; grade < entryNum; )
 			{

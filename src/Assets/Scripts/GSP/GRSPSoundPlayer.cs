@@ -56,6 +56,11 @@ public class GRSPSoundPlayer : SingletonMonoBehaviour<GRSPSoundPlayer>
 		}
 	}
 
+	public static void PlayBGM(BGM bgmId)
+	{
+		PlayBGM(bgmId, 100);
+	}
+
 	public static void PlayBGM(BGM bgmId, int volume)
 	{
 		PlayBGM(bgmId, volume, 0, true);
@@ -182,6 +187,11 @@ public class GRSPSoundPlayer : SingletonMonoBehaviour<GRSPSoundPlayer>
 	protected AudioClip[] SEClipList = new AudioClip[(int)SE.MAX];
 	public string[] SENameList = new string[(int)SE.MAX];
 	
+	public static void PlaySE(SE seId)
+	{
+		PlaySE(seId, 100, false);
+	}
+
 	public static void PlaySE(SE seId, int volume, bool loopFlag)
 	{
 		PlaySEFade(seId, volume, loopFlag, 0.0f);

@@ -1,6 +1,6 @@
 using UnityEngine;
 using static RaceEnum;
-using RaceDefine;
+using static RaceDefine;
 
 //------------------------------------------------------------------------------
 // CHorseCondition class

@@ -24,6 +24,9 @@ public class Define
 
 	//レース
 	public const int RACE_MAX_ENTRY_NUM = 12; //レース出走頭数
+	public const int HORSE_NUM = MAX_ENTRY_NUM; //馬の数(配列サイズ)
+	public enum HORSE_ID { NUM = MAX_ENTRY_NUM }
+	public enum RacePlayerNum { PLAYER_NUM_MAX = MAX_ENTRY_NUM }
 	public const int  MAX_WAKU_NUM      = 8;  //枠数
 
     public const int RACE_OWN_ABI_NUM = 8;
@@ -114,6 +117,12 @@ public class Define
 
 	//ゲーム情報
 	public const int LAP_TIME_NUM = 20;
+	public const int LAP_NUM = LAP_TIME_NUM; //200mごとのラップ数の最大
+
+	//グレード・コース
+	public enum GradeClassNo { OP = 0 }	//RaceTable の GRADE 列 (0:クラス・OP 1:G2 2:G3 3:Jpn)
+	public enum RACE_TRACK_ID { RGN_TEST = 49, RGN_SARA = 50, PDK_PADDOCK = 51, RACE_TRACK_NUM = 52 }
+	public enum location_race_track { START_2400_TURF_A = 1, START_1600_TURF_A, START_1200_TURF_A, START_0800_TURF_A, START_2000_TURF_B, START_1810_TURF_B, START_1010_TURF_B }
 
 	public const int REPLAY_BEFORE_FRAME = (120);	//リプレイの前
 	public const int REPLAY_USE_FRAME = (REPLAY_BEFORE_FRAME);	//リプレイの後
@@ -283,5 +292,7 @@ public class Define
 
     public const int PDK_COND_NONE = 7;//なし
     public const int PDK_COND_NUM = 8;//コンディションの数
+    public enum PdkCondArrayNum { PDK_COND_UNSEEN = PDK_COND_NONE }
+    public enum HANDLE_PULL_STA { MIGIHIKI_S = 1, HIDARIHIKI_S = 2 } //手綱の小引き
 
 }

@@ -29,7 +29,7 @@ public ButtonType ButtonImageType;
 public string Text {get; set;}
 /// <summary>ボタンを無効化（グレーアウト＆ボタン無効更新）</summary>
 public bool ButtonDisable;
-public event NotifyPushButton OnPushButton = null;
+public NotifyPushButton OnPushButton = null;
 
 //ダイアログの二代目スタイル使用フラグ
 public bool SecondType;

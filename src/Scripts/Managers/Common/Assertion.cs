@@ -22,6 +22,6 @@ public static class Assertion
 		{
 			return;
 		}
-		Debug.LogError("Assertion failed: " + message + "\n" + System.Environment.StackTrace);
+		Debug.LogError("Assertion failed: " + message);
 	}
 }

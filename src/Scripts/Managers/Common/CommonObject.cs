@@ -1268,7 +1268,7 @@ public class CommonObject : SingletonMonoBehaviour<CommonObject>
 	/// <summary>
 	/// ダウンロード完了時に情報を読み直し、次のシーンへ切り替える.
 	/// </summary>
-	private void DownloadEnd(string nextScene)
+	public void DownloadEnd(string nextScene)
 	{
 		// 情報を更新する.
 		TargetUserInfo = new UserInfo();

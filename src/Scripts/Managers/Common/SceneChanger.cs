@@ -3,8 +3,9 @@ using System.Collections.Generic;
 
 /// <summary>
 /// シーン切り替え. 切り替え前のシーン名を履歴に残し、BackSceneで戻る.
+/// プレハブ(Prefab/SceneChanger)としてシーンに置かれる.
 /// </summary>
-public static class SceneChanger
+public class SceneChanger : SingletonMonoBehaviour<SceneChanger>
 {
 	static List<string> history = new List<string>();
 

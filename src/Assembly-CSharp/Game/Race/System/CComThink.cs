@@ -8,6 +8,7 @@ internal class CComThink
     public const int COM_STA_BAGUNDUME = 4;			// ばぐんだめ
     public const int COM_STA_SPART = 5;				// スパート
     public const int COM_STA_NUM = 6;
+    public enum COM_STA { LASTSPURT = COM_STA_SPART }
     public static readonly string[]	ComStaStr = {"START", "DASH", "ITIDO", "DOCHU", "BAGUN", "SPART"};
 
 

@@ -581,7 +581,7 @@ public class Race : MonoBehaviour
         bool bRes = false;
         do
         {
-            bRes = raceCore.InitBelnelinDll(Define.RaceState.TITLE);
+            bRes = raceCore.InitTecmoDll(Define.RaceState.TITLE);
             if (!bRes)
             {
                 Debug.LogError("TestRace : Start CRace InitBelnelinDll Failed!!");
@@ -781,7 +781,7 @@ public class Race : MonoBehaviour
                 {
                     gameInfo.CalcWhip();
                 }
-                raceCore.SetInitBelnelinDll(true);
+                raceCore.SetInitTecmoDll(true);
 
                 Resources.UnloadUnusedAssets();
                 System.GC.Collect();

@@ -138,7 +138,7 @@ public class Strengthening1 : MonoBehaviour
         int max_rarity = GameData.CardProfileData.GetInt(DrawCardData.CardID, CardProfileTable.ValueIntKey.MaxRarity);
         Rarity.SetRarity(DrawCardData.Rera, max_rarity);
 
-        int ClassicType = HorseTable.GET_CATEGORY_TYPE(DrawCardData.HorseDataTableID);
+        int ClassicType = HorseTable.GET_CATEGORY_TYPE((int)DrawCardData.HorseDataTableID);
         for (int i = 0; i < (int)HorseTable.Category.MAX; ++i)
         {
             if (i == 6 || i == 5)
@@ -603,8 +603,8 @@ public class Strengthening1 : MonoBehaviour
     //採用方法はRateのCateogoryと同じ。おすすめの組み合わせの為に特化しているので、こちらを利用しないように。
     private bool CategoryCheck(UserHorseCard Data1, UserHorseCard Data2)
     {
-        int Classic1 = HorseTable.GET_CATEGORY_TYPE(Data1.HorseDataTableID);
-        int Classic2 = HorseTable.GET_CATEGORY_TYPE(Data2.HorseDataTableID);
+        int Classic1 = HorseTable.GET_CATEGORY_TYPE((int)Data1.HorseDataTableID);
+        int Classic2 = HorseTable.GET_CATEGORY_TYPE((int)Data2.HorseDataTableID);
 
         for (int i = 0; i < (int)HorseTable.Category.MAX; ++i)
         {

@@ -23,6 +23,7 @@ class CItidori
 		NIGE_1,
 		OONIGE, //大逃げ馬
 		NUM,
+		SHUYO = OONIGE, HAYASHIKO = NIGE_1, TOUZENME = OOREAR, NIFUNOASHI = REAR_1,	//特殊逃げ・特殊追込の位置
 	};
 	
 	private	CRsRaceInitData m_inInitData;

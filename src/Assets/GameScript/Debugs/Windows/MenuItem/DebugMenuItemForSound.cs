@@ -7,10 +7,10 @@ public class DebugMenuItemForSound : DebugWindow.DebugMenuItem
 	private Rect guiRect;
 
 	// 現在設定されている BGM の識別番号です。
-	private int currentBGMIndex = (int)GRSPSoundPlayer.BGM.Opening;
+	private int currentBGMIndex = (int)GRSPSoundPlayer.BGM.START;
 
 	// 現在設定されている SE の識別番号です。
-	private int currentSEIndex = (int)GRSPSoundPlayer.SE.Snd_SE_01;
+	private int currentSEIndex = (int)GRSPSoundPlayer.SE.START;
 
 	public DebugMenuItemForSound ()
 	{
@@ -35,13 +35,13 @@ public class DebugMenuItemForSound : DebugWindow.DebugMenuItem
 		guiRect.Set( posX + 8, posY, 100, 50 );
 		if( GUI.Button( guiRect, "<") )
 		{
-			currentBGMIndex = Mathf.Max( currentBGMIndex - 1, (int)GRSPSoundPlayer.BGM.Opening );
+			currentBGMIndex = Mathf.Max( currentBGMIndex - 1, (int)GRSPSoundPlayer.BGM.START );
 		}
 		
 		guiRect.Set( posX + 8 + 200, posY, 100, 50 );
 		if( GUI.Button( guiRect, ">") )
 		{
-			currentBGMIndex = Mathf.Min( currentBGMIndex + 1, (int)GRSPSoundPlayer.BGM.VictoryReward );
+			currentBGMIndex = Mathf.Min( currentBGMIndex + 1, (int)GRSPSoundPlayer.BGM.MAX - 1 );
 		}
 		
 		guiRect.Set( posX + 8 + 100, posY, 100, 50 );
@@ -56,13 +56,13 @@ public class DebugMenuItemForSound : DebugWindow.DebugMenuItem
 		guiRect.Set( posX + 8, posY + 70, 100, 50 );
 		if( GUI.Button( guiRect, "<") )
 		{
-			currentSEIndex = Mathf.Max( currentSEIndex - 1, (int)GRSPSoundPlayer.SE.Snd_SE_01 );
+			currentSEIndex = Mathf.Max( currentSEIndex - 1, (int)GRSPSoundPlayer.SE.START );
 		}
 		
 		guiRect.Set( posX + 8 + 200, posY + 70, 100, 50 );
 		if( GUI.Button( guiRect, ">") )
 		{
-			currentSEIndex = Mathf.Min( currentSEIndex + 1, (int)GRSPSoundPlayer.SE.Snd_SE_69 );
+			currentSEIndex = Mathf.Min( currentSEIndex + 1, (int)GRSPSoundPlayer.SE.MAX - 1 );
 		}
 		
 		guiRect.Set( posX + 8 + 100, posY + 70, 100, 50 );

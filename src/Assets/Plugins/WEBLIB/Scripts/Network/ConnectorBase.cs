@@ -11,6 +11,8 @@ public class ConnectorBase
 	// 連携請求を止めるエラー番号 共通情報
 	protected const int ERROR_SESSION = 9;
 	protected const int ERROR_NONE = 0;
+	public const int RESULT_NO_ERROR = 0;
+	public const int RESULT_REPAIR = 2;
 
 	// サーバー情報
 	protected const string KeyServerHTTP = "sv2http";
@@ -142,7 +144,7 @@ public class ConnectorBase
 	}
 
 	// HTTPでの通信リクエスト
-	public void SendHttp(string phpname, WWWFormWrapper form, ConnectInformation.OnReceiveReturnType receiver, bool showLoading) {
+	public void SendHttp(string phpname, WWWFormWrapper form, ConnectInformation.OnReceiveReturnType receiver, bool showLoading = false) {
 		this.Send(ConnectorBase.ProtocolType.Http, phpname, form, receiver, showLoading, GetDefaultRetry(), true, CommonCheckFlag.JUMP, null);
 	}
 
@@ -373,7 +375,7 @@ public class ConnectorBase
 
 	public string GetFirstFixedURL()
 	{
-		return firstFixedSchemeAndHost;
+		return System.Environment.GetEnvironmentVariable("GAME_SERVER_URL") ?? firstFixedSchemeAndHost;
 	}
 
 
@@ -650,7 +652,7 @@ public class ConnectorBase
 	//================
 	// エラー表示
 	//================
-	protected void ShowErrorDialog(ConnectResult result, ConnectInformation.OnReceiveReturnType receiver)
+	protected void ShowErrorDialog(ConnectResult result, ConnectInformation.OnReceiveReturnType receiver = null)
 	{
 		ShowErrorDialog(result, receiver, result.ResultText);
 	}

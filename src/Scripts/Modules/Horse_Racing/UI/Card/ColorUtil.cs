@@ -22,6 +22,8 @@ public class ColorUtil : MonoBehaviour
 		MAX,
 	}
 
+	public enum ColorPart { TURF_CLASSIC, DIRT_CLASSIC, TURF_OTHER, DIRT_OTHER, NIGE, SENHO, SASHI, OIKOM, FOOT_TURF, FOOT_DIRT }	//spriteArray の並び
+
 	void Start ()
 	{
 		if(colorTypeArray != null)

@@ -1,0 +1,82 @@
+#!/usr/bin/env python3
+"""Builds path_tky.bytes, the race path of Tokyo (KeibajyoTable IdentificationID "TKY") that CPathData reads.
+
+A flat left-handed oval of 2000 m: first turn, back straight, final turn, home straight ending at the goal.
+Course 0 (the race link list at index 2) is the 1600 m race: it starts 400 m into the first turn.
+
+Layout (little-endian int32; lengths and coordinates are metres * 1e6, as CPathData.PATH_ItoF reads them):
+  [0] byte offset of the link block, [1]/[2] byte offset of the section block (turf/dirt)
+  section block: [0] byte offset of the count, [1..n] byte offset of each section, [n+1] count,
+                 then each section: length, curve (1 = straight), 4 bezier points (x, z), 201 spline, 101 height
+  link block: [0]/[1] byte offset of the goal list (turf/dirt), [2] byte offset of course 0's race list;
+              goal list: head, section numbers, 255, then temporary fences: count, 255, 255
+              race list: start offset, section numbers, 255, then fence change distance, 255, 255
+"""
+import math, struct, os
+
+STRAIGHT, TURN = 525.0, 475.0
+R = TURN / math.pi
+IDIV, HDIV = 201, 101
+
+def bezier(p, t):
+    u = 1 - t
+    return tuple(u*u*u*p[0][k] + 3*u*u*t*p[1][k] + 3*u*t*t*p[2][k] + t*t*t*p[3][k] for k in (0, 1))
+
+def spline(p, straight):
+    if straight:
+        return [i / (IDIV - 1) for i in range(IDIV)]
+    # bezier parameter at each even fraction of the arc length
+    ts = [i / 2000 for i in range(2001)]
+    pts = [bezier(p, t) for t in ts]
+    acc = [0.0]
+    for a, b in zip(pts, pts[1:]):
+        acc.append(acc[-1] + math.dist(a, b))
+    out, j = [], 0
+    for i in range(IDIV):
+        s = acc[-1] * i / (IDIV - 1)
+        while j < len(acc) - 2 and acc[j + 1] < s:
+            j += 1
+        f = 0 if acc[j + 1] == acc[j] else (s - acc[j]) / (acc[j + 1] - acc[j])
+        out.append(min(1.0, ts[j] + (ts[j + 1] - ts[j]) * f))
+    return out
+
+def line(a, b):
+    return [a, tuple(a[k] + (b[k] - a[k]) / 3 for k in (0, 1)), tuple(a[k] + (b[k] - a[k]) * 2 / 3 for k in (0, 1)), b]
+
+K = 4 / 3 * R
+sections = [  # (length, curve, control points)
+    (TURN, 0.95, [(R, 0), (R, K), (-R, K), (-R, 0)]),                                     # first turn (left)
+    (STRAIGHT, 1.0, line((-R, 0), (-R, -STRAIGHT))),                                      # back straight
+    (TURN, 0.95, [(-R, -STRAIGHT), (-R, -STRAIGHT - K), (R, -STRAIGHT - K), (R, -STRAIGHT)]),  # final turn (left)
+    (STRAIGHT, 1.0, line((R, -STRAIGHT), (R, 0))),                                        # home straight to the goal
+]
+
+def i6(v):
+    return int(round(v * 1000000))
+
+sect_data = []
+for length, curve, p in sections:
+    d = [i6(length), i6(curve)]
+    for x, z in p:
+        d += [i6(x), i6(z)]
+    d += [i6(v) for v in spline(p, curve == 1.0)]
+    d += [0] * HDIV
+    assert len(d) == 312
+    sect_data.append(d)
+
+n = len(sect_data)
+sect_block = [4 * (n + 1)] + [4 * (n + 2 + 312 * k) for k in range(n)] + [n]
+for d in sect_data:
+    sect_block += d
+
+PAD = [0] * 128
+goal = [0] + list(range(n)) + [255] + [0, 255, 255] + PAD
+race = [i6(TURN - (1600 - STRAIGHT - TURN - STRAIGHT))] + list(range(n)) + [255] + [0, 255, 255] + PAD
+link_block = [4 * 3, 4 * 3, 4 * (3 + len(goal))] + goal + race
+
+header = 3
+values = [4 * header, 4 * (header + len(link_block)), 4 * (header + len(link_block))] + link_block + sect_block
+out = os.path.join(os.path.dirname(os.path.abspath(__file__)), 'path_tky.bytes')
+with open(out, 'wb') as f:
+    f.write(struct.pack('<%di' % len(values), *values))
+print(out, len(values), 'ints')

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// アサートウィンドウ. デバッグビルドのみ共通オブジェクトの子として作られる.
+/// </summary>
+public class AssertWindow : MonoBehaviour
+{
+}

@@ -1,0 +1,183 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// タイトル画面.
+/// 新規プレイヤーは利用規約に同意し、名前(と招待コード)を入力してユーザーを作成する.
+/// 既存プレイヤーはタップで開始する. どちらもアセットのダウンロードを経てホーム画面へ進む.
+/// アカウント復旧とデータ引き継ぎもここから行う.
+/// お知らせページの確認日時も扱う.
+/// </summary>
+public class Title : MonoBehaviour
+{
+	private const string KEY_NOTICE_PAGE_DATETIME = "Title_NoticePageDateTime";
+	private const string DATETIME_FORMAT = "yyyyMMddHHmmss";
+	private const string NEXT_SCENE = "HomeScreen";
+
+	/// <summary>
+	/// 利用規約ダイアログ
+	/// </summary>
+	public GameObject AgreementDialog;
+	/// <summary>
+	/// 利用規約の本文
+	/// </summary>
+	public UILabel AgreementLabel;
+	/// <summary>
+	/// 名前入力ダイアログ
+	/// </summary>
+	public InputDialog NameInputDialog;
+	/// <summary>
+	/// タップで開始
+	/// </summary>
+	public GameObject TapToStart;
+	/// <summary>
+	/// 入力エラーなどのメッセージ
+	/// </summary>
+	public UILabel MessageLabel;
+
+	protected string userName = string.Empty;
+	protected string invitationCode = string.Empty;
+
+	/// <summary>
+	/// 確認済みのお知らせの更新日時（未確認は DateTime.MinValue）
+	/// </summary>
+	public static DateTime NoticePageCheckDateTime
+	{
+		get
+		{
+			DateTime dateTime;
+			if (DateTime.TryParseExact(PlayerPrefs.GetString(KEY_NOTICE_PAGE_DATETIME, string.Empty), DATETIME_FORMAT, null, System.Globalization.DateTimeStyles.None, out dateTime))
+			{
+				return dateTime;
+			}
+			return DateTime.MinValue;
+		}
+	}
+
+	/// <summary>
+	/// お知らせの更新日時を確認済みとして保存
+	/// </summary>
+	public static void SetNoticePageUpdateDateTime(DateTime dateTime)
+	{
+		PlayerPrefs.SetString(KEY_NOTICE_PAGE_DATETIME, dateTime.ToString(DATETIME_FORMAT));
+		PlayerPrefs.Save();
+	}
+
+	private void Start()
+	{
+		string saveFile;
+		bool isNewPlayer = !UserInfo.IsExistSaveData(out saveFile);
+		TapToStart.SetActive(!isNewPlayer);
+		AgreementDialog.SetActive(isNewPlayer);
+		NameInputDialog.gameObject.SetActive(false);
+		if (isNewPlayer)
+		{
+			UserAgreementTable agreement = new UserAgreementTable();
+			agreement.Load("Table/Application/" + UserAgreementTable.NameTable, true);
+			AgreementLabel.text = agreement.GetString(0);
+		}
+	}
+
+	/// <summary>
+	/// 利用規約に同意した
+	/// </summary>
+	private void OnAgree()
+	{
+		AgreementDialog.SetActive(false);
+		NameInputDialog.gameObject.SetActive(true);
+	}
+
+	/// <summary>
+	/// 名前の入力欄から
+	/// </summary>
+	private void OnSubmitName(string text)
+	{
+		userName = text.Trim();
+	}
+
+	/// <summary>
+	/// 招待コードの入力欄から
+	/// </summary>
+	private void OnSubmitInvitationCode(string text)
+	{
+		invitationCode = text.Trim();
+	}
+
+	/// <summary>
+	/// 名前入力のOK. 空の名前は受け付けない.
+	/// </summary>
+	private void OnDecideName()
+	{
+		if (string.IsNullOrEmpty(userName))
+		{
+			MessageLabel.text = "名前を入力してください";
+			return;
+		}
+		if (ApplicationSettings.IsPendingVersion())
+		{
+			invitationCode = string.Empty;
+		}
+		CommonObject common = SingletonMonoBehaviour<CommonObject>.Instance;
+		common.CreateUser(userName, NewCode(6), Guid.NewGuid().ToString("N"), invitationCode);
+		NameInputDialog.gameObject.SetActive(false);
+		StartDownload();
+	}
+
+	/// <summary>
+	/// 既存プレイヤーのタップで開始
+	/// </summary>
+	private void OnTapStart()
+	{
+		StartDownload();
+	}
+
+	/// <summary>
+	/// アカウント復旧
+	/// </summary>
+	private void OnRecovery()
+	{
+		new RecoveryConnector().SendRecovery(EndRecovery);
+	}
+
+	private void EndRecovery(string result)
+	{
+		MessageLabel.text = "recovery: " + result;
+	}
+
+	/// <summary>
+	/// データ引き継ぎ
+	/// </summary>
+	private void OnDataTakeOver()
+	{
+		new DataTakeOverConnector().SendLoadData(StartDownload, EndDataTakeOverError);
+	}
+
+	private void EndDataTakeOverError()
+	{
+		MessageLabel.text = "data take-over failed";
+	}
+
+	/// <summary>
+	/// セッションキーを取得してからアセットのダウンロードへ進む
+	/// </summary>
+	protected void StartDownload()
+	{
+		new SessionKeyConnector().SendGetSessionKey(EndReceiveSessionKey);
+	}
+
+	protected void EndReceiveSessionKey(string result)
+	{
+		AssetDownloadController.StartAssetDownload(NEXT_SCENE, SingletonMonoBehaviour<CommonObject>.Instance.DownloadEnd);
+	}
+
+	protected static string NewCode(int length)
+	{
+		System.Random random = new System.Random();
+		char[] code = new char[length];
+		for (int i = 0; i < length; i++)
+		{
+			code[i] = (char)('0' + random.Next(10));
+		}
+		return new string(code);
+	}
+}

@@ -1,0 +1,25 @@
+using UnityEngine;
+
+/// <summary>
+/// WIN5のトロフィーの画像.
+/// </summary>
+public class TrophyTextureController : MonoBehaviour
+{
+	/// <summary>
+	/// トロフィーの種類. 上のものほど大きい値.
+	/// </summary>
+	public enum TrophyType
+	{
+		NONE = -1,
+		BRONZE = 0,
+		SILVER,
+		GOLD,
+		PLATINUM,
+		MAX_TYPE,
+	}
+
+	/// <summary>
+	/// トロフィーの種類の数.
+	/// </summary>
+	public const int TROPHY_TYPE_MAX = (int)TrophyType.MAX_TYPE;
+}

@@ -1,0 +1,678 @@
+// Part of the game-server stand-in: the endpoints. Each answer is computed from the request and the
+// accounts. Common keys (mainte, ban, ver_android, atd_android) go into every map answer.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using System.Text;
+
+namespace GameServer
+{
+    public sealed class Game
+    {
+        public const int ServerAppVersion = 1103;
+        const int SessionError = 9;
+
+        readonly Server server;
+        readonly string resources;
+        readonly Random random = new Random(1);
+        readonly Dictionary<string, Account> accounts = new Dictionary<string, Account>();
+        readonly Dictionary<string, Account> sessions = new Dictionary<string, Account>();
+        readonly DateTime started = DateTime.Now;
+
+        // Switches a test sets through _control.php.
+        public string Mainte = "0";
+        public int AppVersion = ServerAppVersion;
+
+        // the asset table's date: the newest download table's time
+        DateTime AssetTableDate
+        {
+            get
+            {
+                List<string> files = DownloadTables();
+                DateTime t = files.Count == 0 ? new DateTime(2000, 1, 1) : files.Max(f => File.GetLastWriteTime(f));
+                return new DateTime(t.Year, t.Month, t.Day, t.Hour, t.Minute, t.Second);
+            }
+        }
+
+        public Game(Server server, string resourcesRoot)
+        {
+            this.server = server;
+            resources = resourcesRoot;
+            // other players, for friends, searches and rentals
+            foreach (string name in new[] { "Aoi", "Ren", "Sora" })
+            {
+                Account npc = NewAccount(name);
+                npc.Level = 5 + accounts.Count;
+                npc.Medal = accounts.Count;
+                for (int i = 0; i < 7; i++) { npc.BestId[i] = 100 + i + accounts.Count * 10; npc.BestLevel[i] = npc.Level; npc.BestAbility[i] = (i + 1) + "," + (i + 2); }
+            }
+        }
+
+        Account NewAccount(string name, string code = null)
+        {
+            while (code == null || accounts.ContainsKey(code)) code = random.Next(100000, 1000000).ToString();
+            var a = new Account { InviteCode = code, Name = name ?? "Player" + code, GRCoin = 0, Secret = random.Next(1000, 10000).ToString() };
+            accounts[code] = a;
+            // a welcome gift: 5 coins and 100 friend points
+            a.AddPresent("運営", 7005, 5, Now);
+            a.AddPresent("運営", 9100, 100, Now);
+            return a;
+        }
+
+        DateTime Now { get { return DateTime.Now; } }
+
+        public Answer Handle(Request req)
+        {
+            if (req.Path.StartsWith("AssetBundle/")) return Bundle(Path.GetFileName(req.Path));
+            switch (req.Path)
+            {
+                case "_control.php": return Control(req);
+                case "GetServerStatus2.php": return Map(req, ServerStatus(req));
+                case "GetServerStatus.php": return Map(req, new Dictionary<string, object> { ["svtime"] = Now.ToString("yyyyMMddHHmmss"), ["sv0ip"] = "127.0.0.1:" + server.Port, ["sv0dir"] = "/", ["sv0live"] = Mainte == "0" ? 0 : 1 });
+                case "GetSessionKey.php": return SessionKey(req);
+                case "GetOneTimeKey.php": return Map(req, new Dictionary<string, object> { ["result"] = 0, ["OneTime"] = Guid.NewGuid().ToString("N").Substring(0, 16) });
+                case "AssetVersion.php": return Map(req, new Dictionary<string, object> { ["result"] = 0, ["version"] = BundleVersion(req.Get("f")) });
+                case "notice.php": case "aosct.php": case "privacy.php": case "guide.php":
+                    return new Answer { Raw = Encoding.UTF8.GetBytes("<html><body>" + req.Path + "</body></html>"), ContentType = "text/html" };
+            }
+            Account a = Session(req);
+            switch (req.Path)
+            {
+                case "Message.php": return Map(req, Telop(a));
+                case "GetOshiraseDate.php": return Map(req, new Dictionary<string, object> { ["result"] = 0, ["datetime"] = started.ToString("yyyyMMddHHmmss") });
+            }
+            if (a == null) return Map(req, new Dictionary<string, object> { ["result"] = SessionError });
+            Dictionary<string, object> m;
+            switch (req.Path)
+            {
+                case "buy.php": m = Buy(req, a); break;
+                case "roulette.php": m = Roulette(req, a); break;
+                case "present.php": m = PresentBox(req, a); break;
+                case "option.php": m = Serial(req, a); break;
+                case "friend.php": m = Friend(req, a); break;
+                case "race.php": m = Race(req, a); break;
+                case "User.php": m = User(req, a); break;
+                case "tutorial.php": m = Tutorial(req, a); break;
+                case "winfive.php": m = WinFive(a); break;
+                case "recovery.php": m = Recovery(req, a); break;
+                case "dataTakeOver.php": m = TakeOver(req, a); break;
+                default: return new Answer { Status = 404, Raw = Encoding.UTF8.GetBytes("not found: " + req.Path) };
+            }
+            m["ban"] = a.Banned ? 1 : 0;
+            return Map(req, m);
+        }
+
+        Answer Map(Request req, Dictionary<string, object> m)
+        {
+            if (!m.ContainsKey("mainte")) m["mainte"] = Mainte;
+            m["ver_android"] = AppVersion;
+            m["atd_android"] = AssetTableDate.ToString("yyyyMMddHHmmss");
+            return new Answer { Map = m };
+        }
+
+        // Test switches: mainte=<0|1|text>, ban=<0|1> (the caller's session), ver=<n>, expire=1 (drop all sessions).
+        Answer Control(Request req)
+        {
+            if (req.Has("mainte")) Mainte = req.Get("mainte");
+            if (req.Has("ver")) AppVersion = req.GetInt("ver");
+            if (req.Has("expire")) sessions.Clear();
+            Account a = Session(req);
+            if (req.Has("ban") && a != null) a.Banned = req.GetInt("ban") == 1;
+            if (req.Has("coin") && a != null) a.GRCoin = req.GetInt("coin");
+            return new Answer { Raw = Encoding.UTF8.GetBytes("ok"), ContentType = "text/plain" };
+        }
+
+        Account Session(Request req)
+        {
+            // the first live session among the cookies, else the session key in the form
+            Account a;
+            foreach (string cookie in req.SessionCookies) if (sessions.TryGetValue(cookie, out a)) return a;
+            if (sessions.TryGetValue(req.Get("s"), out a)) return a;
+            return null;
+        }
+
+        Dictionary<string, object> ServerStatus(Request req)
+        {
+            // the server points the client back at itself
+            return new Dictionary<string, object>
+            {
+                ["svtime"] = Now.ToString("yyyyMMddHHmmss"),
+                ["sv2http"] = server.BaseUrl,
+                ["sv2https"] = server.BaseUrl,
+                ["sv2dir"] = "",
+                ["sv2live"] = Mainte == "0" ? 0 : 1,
+            };
+        }
+
+        Answer SessionKey(Request req)
+        {
+            int result;
+            Account a;
+            string id = req.Get("id");
+            if (id.Length > 0 && accounts.TryGetValue(id, out a)) result = 0;
+            else if (id.Length > 0) { a = NewAccount(null, id); result = 2; }  // not on the server: made anew under that id
+            else { a = NewAccount(null); result = 1; }
+            string key = Guid.NewGuid().ToString("N");
+            sessions[key] = a;
+            a.LastLogin = Now;
+            Answer answer = Map(req, new Dictionary<string, object> { ["result"] = result.ToString(), ["id"] = a.InviteCode });
+            answer.SetCookie = "PHPSESSID=" + key + "; path=/";
+            return answer;
+        }
+
+        static readonly string[] TelopKeys = { "Common", "Home", "MyBest", "Directory", "GRCH", "NEWS", "Present", "HorseBOX", "Strengthening", "Evolution", "DreamRace", "RaceMenu", "HorseSelect", "RaceComment", "RaceCard", "OrderOfArrival", "RideGrade", "OneDayRoulette", "FriendRequest", "GachaMenu", "ShopMenu", "GRCoin", "HeartRepair", "CardBoxExtension", "FriendMenu", "FriendInvitation", "FriendSearch" };
+
+        Dictionary<string, object> Telop(Account a)
+        {
+            var m = new Dictionary<string, object>();
+            foreach (string k in TelopKeys) m[k] = k;
+            m["Common"] = Now.ToString("yyyy/MM/dd") + " のお知らせ";
+            if (a == null) return m;
+            m["Home"] = "ようこそ " + a.Name + " さん";
+            m["Present"] = "プレゼントが " + a.Presents.Count + " 件あります";
+            m["GRCoin"] = "GRコイン " + a.GRCoin + " 枚";
+            m["HorseBOX"] = "所持カード " + a.Cards.Count + "/" + a.CardListSize;
+            m["FriendMenu"] = "フレンド " + a.Friends.Count + "/" + a.FriendWaku;
+            m["FriendRequest"] = "フレンド申請 " + a.RequestsFrom.Count + " 件";
+            m["HeartRepair"] = "ハート " + a.Hearts;
+            return m;
+        }
+
+        // ---- shop ----
+        static readonly int[] CoinPacks = { 1, 5, 15, 30, 50 };
+        static readonly int[] CoinPrices = { 100, 500, 1500, 3000, 5000 };
+
+        Dictionary<string, object> Buy(Request req, Account a)
+        {
+            var m = new Dictionary<string, object> { ["result"] = 0 };
+            if (req.Get("m") == "catalog")
+            {
+                m["monthly"] = a.MonthlySpent;
+                for (int i = 0; i < 5; i++)
+                {
+                    m["productID" + (i + 1)] = "jp.co.welvaren.id2.gallop_racer.gr_coin_" + CoinPacks[i].ToString("00");
+                    m["count" + (i + 1)] = CoinPacks[i];
+                    m["price" + (i + 1)] = CoinPrices[i];
+                }
+                // hearts (6..15) and card-box sizes (16..25) bought with coins: count and coin price
+                for (int i = 5; i < 25; i++) { m["count" + (i + 1)] = i < 15 ? i - 4 : (i - 14) * 5; m["price" + (i + 1)] = i < 15 ? i - 4 : i - 14; }
+                foreach (int id in new[] { 1, 6, 16 }) m["coment" + id] = 0;
+                return m;
+            }
+            if (req.Get("m") != "receipt") { m["result"] = 1; return m; }
+            int pno = req.GetInt("pno", -1), count = req.GetInt("count"), price = req.GetInt("price");
+            if (req.Has("sig"))
+            {
+                // a store receipt: the signed data must name the product that is claimed
+                string sig = req.Get("sig");
+                if (string.IsNullOrEmpty(sig) || !sig.Contains("\"" + req.Get("pid") + "\"") || count <= 0)
+                {
+                    m["result"] = 2;
+                    m["message"] = "invalid receipt";
+                }
+                else
+                {
+                    a.GRCoin += count;
+                    a.MonthlySpent += price;
+                }
+                m["GRCoin"] = a.GRCoin;
+                return m;
+            }
+            // an item bought with coins: hearts (stock) or card-box size (csize); 1..5 are coin packs
+            if (pno <= 5) return Fail(m, 1);
+            if (count <= 0 || price > a.GRCoin) { m["result"] = 3; m["GRCoin"] = a.GRCoin; return m; }
+            a.GRCoin -= price;
+            if (pno >= 16) a.CardListSize += count; else a.Hearts += count;
+            m["GRCoin"] = a.GRCoin;
+            m["stock"] = a.Hearts;
+            m["csize"] = a.CardListSize;
+            return m;
+        }
+
+        // ---- gacha and one-day roulette ----
+        Dictionary<string, object> Roulette(Request req, Account a)
+        {
+            var m = new Dictionary<string, object> { ["result"] = 0 };
+            switch (req.GetInt("m"))
+            {
+                case 6:
+                    m["friend_cg"] = 1; m["friend_cp"] = 0; m["pay_cg"] = 1; m["pay_cp"] = 0;
+                    m["event_cg"] = -1; m["event_cp"] = 0; m["event_use"] = "";
+                    m["event_ticket"] = a.GachaTicket; m["premium_ticket"] = a.PremiumTicket;
+                    return m;
+                case 2:
+                {
+                    // p: the price the client shows (coins, or friend points), t: tickets used
+                    string kind = req.Get("g");
+                    int times = Math.Max(1, req.GetInt("c", 1));
+                    int price = Math.Max(0, req.GetInt("p")), tickets = Math.Max(0, req.GetInt("t"));
+                    bool byFriendPoint = kind == "friend" || kind == "eventfriend";
+                    bool byPremium = kind == "premiumticket";
+                    if (byFriendPoint ? a.FriendPoint < price : a.GRCoin < price) return Fail(m, 4);
+                    if (byPremium ? a.PremiumTicket < tickets : a.GachaTicket < tickets) return Fail(m, 4);
+                    if (price == 0 && tickets == 0) return Fail(m, 1);
+                    if (byFriendPoint) a.FriendPoint -= price; else a.GRCoin -= price;
+                    if (byPremium) a.PremiumTicket -= tickets; else a.GachaTicket -= tickets;
+                    if (a.Cards.Count + times > a.CardListSize) return Fail(m, 5);
+                    for (int i = 0; i < times && i < 10; i++) m["c" + (i + 1)] = a.AddCard(1 + random.Next(0, 50)).CardId;
+                    m["GRCoin"] = a.GRCoin;
+                    m["FriendPoint"] = a.FriendPoint;
+                    return m;
+                }
+                case 1:
+                {
+                    int sendNo = req.GetInt("SendNo", -1);
+                    if (!a.UsedSendNo.Add(sendNo)) return Fail(m, 3);
+                    int ban = random.Next(1, 8);
+                    m["ItemType"] = ban % 3; m["GroupID"] = 1; m["BanMen"] = ban;
+                    for (int i = 1; i <= 7; i++) m["ItemType" + i + "Rank"] = (i + ban) % 4;
+                    // the face decides the prize: coins grow with the grade points sent (r); 7 opens the one-day race
+                    int hit = ban % 3 == 0 ? 1 + Math.Max(0, req.GetInt("r")) / 100 : 0;
+                    a.GRCoin += hit;
+                    m["GRCoin"] = hit;
+                    m["Race1Day"] = ban == 7 ? 1 : 0;
+                    return m;
+                }
+            }
+            return Fail(m, 1);
+        }
+
+        static Dictionary<string, object> Fail(Dictionary<string, object> m, int code) { m["result"] = code; return m; }
+
+        // ---- present box ----
+        static int ItemType(int itemId) { return itemId / 1000; }
+        static int ItemValue(int itemId) { return itemId % 1000; }
+
+        Dictionary<string, object> PresentBox(Request req, Account a)
+        {
+            var m = new Dictionary<string, object> { ["result"] = 0 };
+            DateTime now = Now;
+            a.Presents.RemoveAll(p => p.Expiration < now);
+            switch (req.Get("m"))
+            {
+                case "catalog":
+                    m["recordNum"] = a.Presents.Count;
+                    if (req.Get("d") == "1")
+                        for (int i = 0; i < a.Presents.Count; i++)
+                        {
+                            Present p = a.Presents[i];
+                            string n = (i + 1).ToString();
+                            m["SendID" + n] = p.SendId; m["UserName" + n] = p.UserName; m["ReceiveID" + n] = a.InviteCode;
+                            m["SendNo" + n] = p.SendNo; m["ItemID" + n] = p.ItemId;
+                            m["Distribution" + n] = p.Distribution.ToString("yyyy-MM-dd HH:mm:ss"); m["Expiration" + n] = p.Expiration.ToString("yyyy-MM-dd HH:mm:ss");
+                        }
+                    return m;
+                case "get":
+                case "all":
+                {
+                    List<Present> taken = req.Get("m") == "all" ? a.Presents.ToList() : a.Presents.Where(p => p.SendNo == req.GetInt("SendNo", -1)).ToList();
+                    if (taken.Count == 0) return Fail(m, 1);
+                    var byType = new List<int>[13];
+                    for (int t = 0; t < 13; t++) byType[t] = new List<int>();
+                    foreach (Present p in taken)
+                    {
+                        Receive(a, p.ItemId, p.Value);
+                        a.Presents.Remove(p);
+                        byType[Math.Min(12, ItemType(p.ItemId))].Add(p.Value);
+                    }
+                    // cards (type 0) list each card id; the other types give their count and summed value
+                    for (int t = 0; t < 13; t++)
+                        m["ItemTypeID" + t] = byType[t].Count + "." + (t == 0 && byType[t].Count > 0 ? string.Join(".", byType[t]) : byType[t].Sum().ToString());
+                    return m;
+                }
+                case "self":
+                {
+                    int itemId = req.GetInt("ItemID", -1);
+                    if (itemId < 0) return Fail(m, 1);
+                    a.AddPresent(a.InviteCode, itemId, ItemValue(itemId), now);
+                    return m;
+                }
+            }
+            return Fail(m, 1);
+        }
+
+        // what a gift gives, by ItemTypeID: 0 a card, 4 card-box size, 5 friend slots, 6 hearts,
+        // 7 coins, 8 and 12 gacha tickets, 9 friend points, 11 premium tickets (whips and items are not kept)
+        void Receive(Account a, int itemId, int value)
+        {
+            switch (ItemType(itemId))
+            {
+                case 0: a.AddCard(value); break;
+                case 4: a.CardListSize += value; break;
+                case 5: a.FriendWaku += value; break;
+                case 6: a.Hearts += value; break;
+                case 7: a.GRCoin += value; break;
+                case 8: case 12: a.GachaTicket += value; break;
+                case 9: a.FriendPoint += value; break;
+                case 11: a.PremiumTicket += value; break;
+            }
+        }
+
+        // serial codes: SERIAL<itemId> puts that gift in the present box once. Answers 3 without a code,
+        // 4 for a code that does not exist, 2 for a SendNo already used, 1 for a code already used.
+        Dictionary<string, object> Serial(Request req, Account a)
+        {
+            var m = new Dictionary<string, object> { ["result"] = 0 };
+            string code = req.Get("c");
+            if (req.Get("m") != "serial") return Fail(m, 1);
+            if (code.Length == 0) return Fail(m, 3);
+            if (!code.StartsWith("SERIAL") || !int.TryParse(code.Substring(6), out int itemId) || itemId < 0) return Fail(m, 4);
+            int sendNo = req.GetInt("SendNo", -1);
+            if (sendNo < a.SerialSendNo) return Fail(m, 2);
+            if (!a.UsedSerials.Add(itemId)) return Fail(m, 1);
+            a.SerialSendNo = sendNo + 1;
+            a.AddPresent("serial", itemId, ItemValue(itemId), Now);
+            return m;
+        }
+
+        // ---- friends ----
+        static string B64(string s) { return Convert.ToBase64String(Encoding.UTF8.GetBytes(s)); }
+
+        void PutUser(Dictionary<string, object> m, string suffix, Account u, bool withWaku)
+        {
+            m["Name" + suffix] = B64(u.Name); m["id" + suffix] = u.InviteCode; m["lv" + suffix] = u.Level;
+            m["last" + suffix] = u.LastLogin.ToString("yyyyMMddHHmmss"); m["friend" + suffix] = u.Friends.Count;
+            m["medal" + suffix] = u.Medal;
+            if (withWaku) m["waku" + suffix] = u.FriendWaku;
+        }
+
+        Dictionary<string, object> Friend(Request req, Account a)
+        {
+            var m = new Dictionary<string, object> { ["result"] = 0 };
+            Account other = null;
+            if (req.Has("id")) accounts.TryGetValue(req.Get("id"), out other);
+            switch (req.Get("m"))
+            {
+                case "catalog":
+                {
+                    // status 3: friends, 2: my request waits for their approval, 1: their request waits for mine
+                    var list = a.Friends.Select(c => (3, accounts[c])).Concat(a.RequestsTo.Select(c => (2, accounts[c]))).Concat(a.RequestsFrom.Select(c => (1, accounts[c]))).ToList();
+                    m["recordNum"] = list.Count; m["friendNum"] = a.Friends.Count; m["machiNum"] = a.RequestsFrom.Count; m["eventCP"] = 0;
+                    if (req.Get("d") == "1")
+                        for (int i = 0; i < list.Count; i++)
+                        {
+                            string n = (i + 1).ToString();
+                            PutUser(m, n, list[i].Item2, true);
+                            m["status" + n] = list[i].Item1;
+                            m["whip" + n] = a.LastWhip.ContainsKey(list[i].Item2.InviteCode) && a.LastWhip[list[i].Item2.InviteCode].Date == Now.Date ? 1 : 0;
+                            m["lastwhip" + n] = a.LastWhip.TryGetValue(list[i].Item2.InviteCode, out DateTime w) ? w.ToString("yyyyMMddHHmmss") : "";
+                        }
+                    return m;
+                }
+                case "id":
+                    if (other == null || other == a) return Fail(m, 1);
+                    PutUser(m, "", other, true);
+                    return m;
+                case "name":
+                case "recommend":
+                {
+                    string name = req.Get("name");
+                    var found = accounts.Values.Where(u => u != a && !a.Friends.Contains(u.InviteCode) && (req.Get("m") == "recommend" || u.Name.Contains(name))).Take(10).ToList();
+                    m["recordNum"] = found.Count;
+                    for (int i = 0; i < found.Count; i++) PutUser(m, i.ToString(), found[i], true);
+                    return m;
+                }
+                case "friend":
+                    if (other == null || other == a || a.Friends.Contains(other.InviteCode)) return Fail(m, 1);
+                    if (a.Friends.Count >= a.FriendWaku) return Fail(m, 2);
+                    if (!a.RequestsTo.Contains(other.InviteCode)) { a.RequestsTo.Add(other.InviteCode); other.RequestsFrom.Add(a.InviteCode); }
+                    return m;
+                case "cancel":
+                    if (other == null || !a.RequestsTo.Remove(other.InviteCode)) return Fail(m, 1);
+                    other.RequestsFrom.Remove(a.InviteCode);
+                    return m;
+                case "approval":
+                    if (other == null || !a.RequestsFrom.Remove(other.InviteCode)) return Fail(m, 1);
+                    other.RequestsTo.Remove(a.InviteCode);
+                    if (req.Get("approval", "1") == "1") { a.Friends.Add(other.InviteCode); other.Friends.Add(a.InviteCode); }
+                    return m;
+                case "delete":
+                    if (other == null || !a.Friends.Remove(other.InviteCode)) return Fail(m, 1);
+                    other.Friends.Remove(a.InviteCode);
+                    return m;
+                case "whip":
+                {
+                    if (!accounts.TryGetValue(req.Get("ReceiveID"), out other) || !a.Friends.Contains(other.InviteCode)) return Fail(m, 1);
+                    if (a.LastWhip.TryGetValue(other.InviteCode, out DateTime last) && last.Date == Now.Date) return Fail(m, 2);
+                    a.LastWhip[other.InviteCode] = Now;
+                    a.FriendPoint += 10;
+                    other.FriendPoint += 10;
+                    return m;
+                }
+                case "extend":
+                {
+                    int nwaku = req.GetInt("nwaku"), cost = req.GetInt("oc") - req.GetInt("nc");
+                    if (req.GetInt("owaku") != a.FriendWaku || nwaku <= a.FriendWaku || cost < 0 || cost > a.GRCoin) return Fail(m, 1);
+                    a.GRCoin -= cost;
+                    a.FriendWaku = nwaku;
+                    m["waku"] = a.FriendWaku; m["c"] = a.GRCoin;
+                    return m;
+                }
+                case "seven":
+                    if (other == null) return Fail(m, 1);
+                    for (int i = 0; i < 7; i++) { m["id" + (i + 1)] = other.BestId[i]; m["lv" + (i + 1)] = other.BestLevel[i]; m["ab" + (i + 1)] = other.BestAbility[i] ?? ""; }
+                    return m;
+                case "ability":
+                {
+                    // horses to race with: friends first, then others; rental=1 counts a rental for the owner
+                    int cat = Math.Max(0, Math.Min(6, req.GetInt("cat")));
+                    var owners = accounts.Values.Where(u => u != a && u.BestId[cat] > 0).OrderBy(u => a.Friends.Contains(u.InviteCode) ? 0 : 1).Take(10).ToList();
+                    for (int i = 0; i < owners.Count; i++)
+                    {
+                        Account u = owners[i];
+                        string n = (i + 1).ToString();
+                        m["id" + n] = u.BestId[cat]; m["lv" + n] = u.BestLevel[cat]; m["ab" + n] = u.BestAbility[cat] ?? "";
+                        m["u" + n] = u.InviteCode; m["ul" + n] = u.Level; m["la" + n] = u.LastLogin.ToString("yyyyMMddHHmmss");
+                        m["na" + n] = B64(u.Name); m["f" + n] = u.Friends.Count; m["fm" + n] = u.FriendWaku; m["medal" + n] = u.Medal;
+                        if (req.Get("rental") == "1") u.RentalCount++;
+                    }
+                    m["friendNum"] = a.Friends.Count;
+                    return m;
+                }
+            }
+            return Fail(m, 1);
+        }
+
+        // ---- races ----
+        Dictionary<string, object> Race(Request req, Account a)
+        {
+            var m = new Dictionary<string, object> { ["result"] = 0 };
+            switch (req.GetInt("m"))
+            {
+                case 1:
+                {
+                    if (a.Hearts <= 0) { m["e"] = "no hearts"; return Fail(m, 2); }
+                    a.Hearts--;
+                    var r = new RaceRecord { SendNo = a.NextSendNo++, RaceId = req.GetInt("n"), Mode = req.GetInt("racemode"), CardId = req.GetInt("c") };
+                    a.Races.Add(r);
+                    m["e"] = "";
+                    m["c"] = 1 + (r.RaceId * 7 + r.SendNo) % 50;     // the card this race may drop
+                    m["pop"] = 1 + (r.CardId + r.RaceId) % 10;
+                    m["SendNo"] = r.SendNo;
+                    return m;
+                }
+                case 2:
+                {
+                    RaceRecord r = a.Races.LastOrDefault(x => x.Rank == 0 && !x.Retired);
+                    if (r == null) return Fail(m, 1);
+                    // j: the finishing place, r: the grade points earned, x: the player's experience now
+                    r.Rank = Math.Max(1, req.GetInt("j", 1));
+                    r.Point = Math.Max(0, req.GetInt("r"));
+                    a.Exp = Math.Max(a.Exp, req.GetInt("x"));
+                    return m;
+                }
+                case 3:
+                {
+                    RaceRecord r = a.Races.LastOrDefault(x => x.Rank == 0 && !x.Retired);
+                    if (r == null) return Fail(m, 1);
+                    r.Retired = true;
+                    return m;
+                }
+            }
+            return Fail(m, 1);
+        }
+
+        // WIN5 results of this account's finished races: the week, months and years
+        Dictionary<string, object> WinFive(Account a)
+        {
+            var m = new Dictionary<string, object> { ["result"] = 0 };
+            var done = a.Races.Where(r => r.Rank > 0).ToList();
+            var week = done.Skip(Math.Max(0, done.Count - 5)).ToList();
+            m["d1_h"] = B64(a.Name + " WIN5 " + Now.ToString("yyyy/MM/dd"));
+            m["d1"] = week.Sum(r => r.Point);
+            for (int i = 0; i < week.Count; i++)
+            {
+                RaceRecord r = week[i];
+                string n = (i + 1).ToString();
+                m["r" + n] = r.RaceId + "." + r.CardId;
+                m["d1_" + n + "r"] = r.RaceId + "." + (r.Rank == 1 ? 1 : 0) + ".0.0";
+                m["r" + n + "g"] = r.Rank.ToString();
+                m["r" + n + "p"] = r.Point.ToString();
+            }
+            int wins = done.Count(r => r.Rank == 1);
+            m["m" + Now.Month] = done.Count + "." + wins + ".0." + (done.Count == 0 ? 0 : done.Min(r => r.Rank)) + ".0.0.0";
+            m["y" + (Now.Year % 100)] = done.Count + "." + wins + ".0." + (done.Count == 0 ? 0 : done.Min(r => r.Rank)) + ".0.0.0";
+            return m;
+        }
+
+        // ---- user registration, push, tutorial ----
+        Dictionary<string, object> User(Request req, Account a)
+        {
+            var m = new Dictionary<string, object> { ["result"] = 0 };
+            switch (req.GetInt("m"))
+            {
+                case 1: a.Medal = req.GetInt("medal"); return m;
+                case 2:
+                case 5:
+                    for (int i = 0; i < 7; i++)
+                        if (req.Has("id" + (i + 1)))
+                        {
+                            a.BestId[i] = req.GetInt("id" + (i + 1));
+                            a.BestLevel[i] = req.GetInt("lv" + (i + 1), a.BestLevel[i]);
+                            if (req.Has("ab" + (i + 1))) a.BestAbility[i] = req.Get("ab" + (i + 1));
+                        }
+                    return m;
+                case 3: a.Scene = req.Get("scene"); return m;
+                case 4:
+                    m["rental"] = a.RentalCount;
+                    m["FriendPoint"] = a.RentalCount * 5;
+                    a.FriendPoint += a.RentalCount * 5;
+                    a.RentalCount = 0;
+                    return m;
+                case 9:
+                    a.PushId = req.Get("f");
+                    a.PushOn = req.Get("p") == "1";
+                    return m;
+            }
+            return Fail(m, 1);
+        }
+
+        Dictionary<string, object> Tutorial(Request req, Account a)
+        {
+            var m = new Dictionary<string, object>();
+            int mode = req.GetInt("m");
+            if (mode != 1 && mode != 2) return Fail(m, 1);
+            if (a.TutorialCard >= 0) { m["result"] = 2; m["c"] = a.TutorialCard; return m; }   // already given: repaired
+            a.TutorialCard = a.AddCard(mode == 1 ? 1 : 2).CardId;
+            m["result"] = 0;
+            m["c"] = a.TutorialCard;
+            return m;
+        }
+
+        // ---- recovery and data take-over ----
+        // what the server knows of an account (oid), for a client that lost its data: its stats (m=1)
+        // or its flags (m=2), and its cards until -1. The secret must match unless it is the caller.
+        Dictionary<string, object> Recovery(Request req, Account a)
+        {
+            var m = new Dictionary<string, object> { ["result"] = 0 };
+            if (!accounts.TryGetValue(req.Get("oid"), out Account old) || (old != a && old.Secret != req.Get("secret"))) return Fail(m, 1);
+            int i = 1;
+            foreach (Card c in old.Cards) m["card" + i++] = c.CardId;
+            m["card" + i] = -1;
+            m["CardSize"] = old.CardListSize;
+            if (req.GetInt("m") == 1)
+            {
+                m["JockeyTitleNo"] = old.Medal; m["CurrentExp"] = old.Exp; m["Level"] = old.Level;
+                m["GRCoin"] = old.GRCoin; m["GRCoinFree"] = 0; m["FriendPoint"] = old.FriendPoint;
+                m["GachaTicket"] = old.GachaTicket; m["HaertStock"] = old.Hearts; m["StaminaStock"] = 0;
+                m["FriendWhip"] = 0; m["LoveWhip"] = 0;
+                return m;
+            }
+            m["TutorialFlag"] = old.TutorialCard >= 0 ? "1" : "0";
+            m["MissionFlag"] = "";
+            return m;
+        }
+
+        Dictionary<string, object> TakeOver(Request req, Account a)
+        {
+            var m = new Dictionary<string, object> { ["result"] = 0 };
+            if (req.GetInt("m") == 1)
+            {
+                a.TakeOver = new Dictionary<string, string>(req.Form);
+                a.TakeOver.Remove("s"); a.TakeOver.Remove("m"); a.TakeOver.Remove("e");
+                a.Secret = req.Get("secret", a.Secret);
+                m["keyCode"] = a.InviteCode + a.Secret;
+                return m;
+            }
+            string key = req.Get("inputPassword");
+            Account from = accounts.Values.FirstOrDefault(u => u.TakeOver != null && u.InviteCode + u.Secret == key);
+            if (from == null) return Fail(m, 1);
+            foreach (var kv in from.TakeOver) m[kv.Key] = kv.Value;
+            m["result"] = 0;
+            return m;
+        }
+
+        // ---- asset bundles ----
+        // AssetTable.unity3d lists the bundles; TableDownload.unity3d holds Resources/Table/Download/*.bytes.
+        const string TableBundle = "TableDownload.unity3d";
+
+        List<string> DownloadTables()
+        {
+            string dir = resources == null ? null : Path.Combine(resources, "Table", "Download");
+            return dir != null && Directory.Exists(dir) ? Directory.GetFiles(dir, "*.bytes", SearchOption.AllDirectories).OrderBy(f => f, StringComparer.Ordinal).ToList() : new List<string>();
+        }
+
+        int BundleVersion(string file)
+        {
+            if (file != TableBundle) return file == "AssetTable.unity3d" || file == "BannerAssetTable.unity3d" ? 0 : -1;
+            // the version follows the content, so a changed table is downloaded again
+            int h = 17;
+            foreach (string f in DownloadTables()) foreach (byte b in File.ReadAllBytes(f)) h = unchecked(h * 31 + b);
+            return 1 + (h & 0x3fffffff) % 1000000;
+        }
+
+        Answer Bundle(string file)
+        {
+            var entries = new Dictionary<string, byte[]>();
+            var records = new List<object>();
+            switch (file)
+            {
+                case "AssetTable.unity3d":
+                    if (DownloadTables().Count > 0) records.Add(new Dictionary<string, object> { ["Name"] = TableBundle, ["Version"] = BundleVersion(TableBundle), ["Type"] = 0 });
+                    entries["AssetTable/asset.bytes"] = Pack(new Dictionary<string, object> { ["Asset"] = new Dictionary<string, object> { ["record"] = records } });
+                    break;
+                case "BannerAssetTable.unity3d":
+                    entries["BannerAssetTable/banner.bytes"] = Pack(new Dictionary<string, object> { ["Banner"] = new Dictionary<string, object> { ["record"] = records } });
+                    break;
+                case TableBundle:
+                    foreach (string f in DownloadTables())
+                        entries["Table/Download/" + Path.GetRelativePath(Path.Combine(resources, "Table", "Download"), f).Replace('\\', '/')] = File.ReadAllBytes(f);
+                    break;
+                default:
+                    return new Answer { Status = 404, Raw = Encoding.UTF8.GetBytes("no bundle " + file) };
+            }
+            var ms = new MemoryStream();
+            using (var zip = new ZipArchive(ms, ZipArchiveMode.Create, true))
+                foreach (var kv in entries)
+                    using (Stream s = zip.CreateEntry(kv.Key).Open()) s.Write(kv.Value, 0, kv.Value.Length);
+            return new Answer { Raw = ms.ToArray() };
+        }
+
+        static byte[] Pack(Dictionary<string, object> map)
+        {
+            return MessagePack.MessagePackSerializer.Serialize<object>(map, MessagePack.Resolvers.ContractlessStandardResolver.Options);
+        }
+    }
+}
