@@ -70,6 +70,7 @@ namespace Host
 			{ "CommonObject.WaitingPrefab", "WaitingScreenController" },
 			{ "CommonObject.FadeScreenPrefab", "FadeScreenController" },
 			{ "CommonObject.MenuModeAtlasSetterPrefab", "AtlasSetter" },
+			{ "CommonDialogController.ButtonPrefab", "CommonDialogButtonController" },
 		};
 
 		const int ArrayPlaceholders = 10;
