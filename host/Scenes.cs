@@ -89,7 +89,12 @@ namespace Host
 			string[] scripts;
 			if (!Table.TryGetValue(name, out scripts))
 			{
-				return false;
+				// a test scene holds the one script it is named after (TestDataTable, TestModelMain, ...)
+				if (Script(name) == null)
+				{
+					return false;
+				}
+				scripts = new[] { name };
 			}
 			foreach (string script in scripts)
 			{

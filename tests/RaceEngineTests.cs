@@ -194,6 +194,20 @@ public class RaceEngineTests : IDisposable
 		Assert.True(gap + 5f < move.GetDist(3) - move.GetDist(1), "the empty horse kept up");
 	}
 
+	[Fact]
+	public void JockeysWhipOnlyInTheLastSpurtAndEachWhipIsCounted()
+	{
+		StartRace(6, 4);
+		CHorseCondition condition = CHorseCondition.Instance();
+		CHorseMove move = CHorseMove.Instance();
+		Func<int> whips = () => Enumerable.Range(0, 6).Sum(condition.GetWhipCntExcStart);
+
+		Assert.True(RunUntil(() => 800f < Enumerable.Range(0, 6).Min(move.GetDist)));
+		Assert.Equal(0, whips());
+		Assert.True(RunUntil(Finished));
+		Assert.True(0 < whips(), "nobody whipped in the straight");
+	}
+
 	static void SetRunSpeed(int horse, float speed)
 	{
 		var run = (float[])typeof(CHorseSpeed).GetField("m_fRunSpd", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(CHorseSpeed.Instance());
