@@ -75,6 +75,9 @@ namespace Host
 
 		const int ArrayPlaceholders = 10;
 
+		// Fields that the game's own code fills (a scene leaves them unassigned).
+		static readonly HashSet<string> codeFields = new HashSet<string> { "CommonObject.DebugWindow" };
+
 		static Assembly Game { get { return typeof(Assertion).Assembly; } }
 
 		public static Type Script(string name)
@@ -206,7 +209,7 @@ namespace Host
 				GameObject child = Child(owner, name);
 				return type == typeof(Transform) ? (object)child.transform : child;
 			}
-			if (typeof(Component).IsAssignableFrom(type) && !type.IsAbstract)
+			if (typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && !codeFields.Contains(key))
 			{
 				if (type.Assembly == Game && depth >= 2)
 				{
