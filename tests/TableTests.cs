@@ -53,6 +53,18 @@ public class TableTests
 			(typeof(GatshaPriceTable), "Table/Share/GachaPrice"), (typeof(GiftItemTable), "Table/Share/GiftItem"),
 			(typeof(TitleScheduleTable), "Table/Share/TitleSchedule"), (typeof(TeamScheduleTable), "Table/Share/TeamSchedule"),
 			(typeof(UserAgreementTable), "Table/Application/AndroidUserAgreement"),
+			(typeof(BaseExpTable), "Table/Download/BaseExp"), (typeof(CardBaseFHTable), "Table/Download/CardBaseFH"),
+			(typeof(ComGroupATable), "Table/Download/COMGroupA"), (typeof(ComGroupBTable), "Table/Download/COMGroupB"),
+			(typeof(ComGroupCTable), "Table/Download/COMGroupC"), (typeof(ComGroupDTable), "Table/Download/COMGroupD"),
+			(typeof(ComGroupETable), "Table/Download/COMGroupE"), (typeof(DreamSettingsTable), "Table/Download/DreamSettings"),
+			(typeof(HistorySettingsTable), "Table/Download/HistorySettings"), (typeof(TeamSettingsTable), "Table/Download/TeamSettings"),
+			(typeof(TitleSettingsTable), "Table/Download/TitleSettings"), (typeof(WinFiveSettingsTable), "Table/Download/WinFiveSettings"),
+			(typeof(HorseTable), "Table/Download/Horse"), (typeof(HorseTable), "Table/Download/WIN5Horse"),
+			(typeof(RaceTable), "Table/Download/Race"), (typeof(RaceCommentTable), "Table/Download/RaceComment"),
+			(typeof(LightingTable), "Table/Download/LightingTR"), (typeof(LightingRGBAmbientTable), "Table/Download/LightingRGBAmbient"),
+			(typeof(PlayerLevelTable), "Table/Share/PlayerLevel"), (typeof(OneDayRouletteBonusRankTable), "Table/Share/OneDayRouletteBonusRank"),
+			(typeof(OneDayRouletteBonusSelectTable), "Table/Share/OneDayRouletteBonusSelect"), (typeof(OneDayRouletteGroupTable), "Table/Share/OneDayRouletteGroup"),
+			(typeof(WinFiveScheduleTable), "Table/Share/WinFiveSchedule"),
 		})
 		{
 			yield return new object[] { t.Item1.Name, t.Item2 };
