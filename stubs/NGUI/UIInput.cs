@@ -26,7 +26,7 @@ public class UIButton : MonoBehaviour
 /// <summary>On a tap, sends functionName to target (or to its own GameObject when target is null).</summary>
 public class UIButtonMessage : MonoBehaviour
 {
-	public enum Trigger { OnClick, OnMouseOver, OnMouseOut, OnPress, OnRelease, OnDoubleClick }
+	public enum Trigger { OnClick }
 
 	public GameObject target;
 	public string functionName;

@@ -5,7 +5,7 @@ using UnityEngine;
 /// <summary>A text widget. It holds its text and style; relativeSize estimates the printed size.</summary>
 public class UILabel : UIWidget
 {
-	public enum Effect { None, Shadow, Outline }
+	public enum Effect { None, Outline }
 
 	public string text = "";
 	public UIFont font;

@@ -32,7 +32,6 @@ public class UIDraggablePanel : MonoBehaviour
 /// <summary>Marks an object whose drags scroll a UIDraggablePanel.</summary>
 public class UIDragPanelContents : MonoBehaviour
 {
-	public UIDraggablePanel draggablePanel;
 }
 
 /// <summary>The root of a UI hierarchy: its scaling mode and target height.</summary>

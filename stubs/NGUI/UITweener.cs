@@ -31,9 +31,6 @@ public abstract class UITweener : IgnoreTimeScale
 	bool mStarted;
 	float mDelayLeft;
 
-	/// <summary>Progress of the tween, 0..1 (before easing).</summary>
-	public float tweenFactor { get { return mFactor; } }
-
 	void OnEnable()
 	{
 		RestartRealTime();

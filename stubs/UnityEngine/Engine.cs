@@ -74,13 +74,6 @@ namespace UnityEngine
             for (int i = 0; i < n; i++) Frame();
         }
 
-        // Runs frames until `seconds` of unscaled time have passed.
-        public static void RunFor(float seconds)
-        {
-            float end = Time.realtimeSinceStartup + seconds - StepSeconds * 0.001f;
-            while (Time.realtimeSinceStartup < end) Frame();
-        }
-
         // Destroys every object and clears time, GUI, input, loaded prefabs and the scene name.
         public static void Reset()
         {
@@ -113,11 +106,6 @@ namespace UnityEngine
         }
 
         internal static List<GameObject> SceneObjects() { return objects.Where(g => !g.destroyed).ToList(); }
-
-        internal static IEnumerable<Component> LiveComponents()
-        {
-            return SceneObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.components.Where(c => !c.destroyed).ToList());
-        }
 
         internal static IEnumerable<GameObject> Subtree(GameObject go)
         {

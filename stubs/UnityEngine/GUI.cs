@@ -18,7 +18,6 @@ namespace UnityEngine
         public delegate void WindowFunction(int id);
 
         public static Matrix4x4 matrix = Matrix4x4.identity;
-        public static Color color = Color.white;
         public static int depth;
 
         static GUISkin currentSkin;
@@ -71,7 +70,6 @@ namespace UnityEngine
         public static void Box(Rect position, string text) { RecordLabel(text); }
 
         public static bool Button(Rect position, string text) { return Press(text); }
-        public static bool Button(Rect position, GUIContent content) { return Press(content?.text); }
 
         public static bool Toggle(Rect position, bool value, string text) { return Press(text) ? !value : value; }
 

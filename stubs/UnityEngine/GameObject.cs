@@ -86,9 +86,7 @@ namespace UnityEngine
 
         public T GetComponent<T>() { return Live().OfType<T>().FirstOrDefault(); }
         public Component GetComponent(Type type) { return Live().FirstOrDefault(type.IsInstanceOfType); }
-        public Component GetComponent(string type) { return Live().FirstOrDefault(c => c.GetType().Name == type); }
         public T[] GetComponents<T>() { return Live().OfType<T>().ToArray(); }
-        public Component[] GetComponents(Type type) { return Live().Where(type.IsInstanceOfType).ToArray(); }
 
         // Depth first, this object first; inactive objects are skipped unless asked for.
         internal IEnumerable<Component> ComponentsInChildren(bool includeInactive)
@@ -102,11 +100,8 @@ namespace UnityEngine
 
         public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
         public T GetComponentInChildren<T>(bool includeInactive) { return ComponentsInChildren(includeInactive).OfType<T>().FirstOrDefault(); }
-        public Component GetComponentInChildren(Type type) { return ComponentsInChildren(false).FirstOrDefault(type.IsInstanceOfType); }
         public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return ComponentsInChildren(includeInactive).OfType<T>().ToArray(); }
-        public Component[] GetComponentsInChildren(Type type) { return GetComponentsInChildren(type, false); }
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive) { return ComponentsInChildren(includeInactive).Where(type.IsInstanceOfType).ToArray(); }
 
         // The old shortcut properties.
         public Renderer renderer { get { return GetComponent<Renderer>(); } }
@@ -116,7 +111,6 @@ namespace UnityEngine
 
         public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
         public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-        public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
 
         public void SendMessage(string methodName, object value, SendMessageOptions options)
         {

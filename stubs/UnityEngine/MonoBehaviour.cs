@@ -15,8 +15,6 @@ namespace UnityEngine
         internal List<Coroutine> coroutines = new List<Coroutine>();
         internal List<InvokeTimer> invokes = new List<InvokeTimer>();
 
-        public static void print(object message) { Debug.Log(message); }
-
         public Coroutine StartCoroutine(IEnumerator routine) { return StartCoroutineCore(routine, null); }
 
         public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
@@ -60,8 +58,6 @@ namespace UnityEngine
             foreach (Coroutine c in coroutines.ToList()) c.Stop();
         }
 
-        public void Invoke(string methodName, float time) { InvokeRepeating(methodName, time, -1f); }
-
         // rate < 0: once.
         public void InvokeRepeating(string methodName, float time, float repeatRate)
         {
@@ -69,9 +65,6 @@ namespace UnityEngine
         }
 
         public void CancelInvoke() { invokes.Clear(); }
-        public void CancelInvoke(string methodName) { invokes.RemoveAll(i => i.methodName == methodName); }
-        public bool IsInvoking() { return invokes.Count > 0; }
-        public bool IsInvoking(string methodName) { return invokes.Any(i => i.methodName == methodName); }
 
         internal void ResetEngineState()
         {

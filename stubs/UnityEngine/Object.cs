@@ -1,7 +1,7 @@
 // Stand-in for Unity's engine (not Unity's code): the base of every engine object. A destroyed
 // object compares equal to null and converts to false, as in the engine. Destroy is deferred to
-// the end of the frame (Engine.Frame); DestroyImmediate acts at once. Instantiate deep-copies a
-// GameObject tree (see Cloner in Instantiate.cs).
+// the end of the frame (Engine.Frame). Instantiate deep-copies a GameObject tree (see Cloner in
+// Instantiate.cs).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -56,13 +56,6 @@ namespace UnityEngine
         }
 
         public static void DestroyObject(Object obj) { Destroy(obj, 0f); }
-        public static void DestroyObject(Object obj, float t) { Destroy(obj, t); }
-
-        public static void DestroyImmediate(Object obj)
-        {
-            if (ReferenceEquals(obj, null) || obj.destroyed) return;
-            Scene.DestroyNow(obj);
-        }
 
         public static void DontDestroyOnLoad(Object target)
         {

@@ -25,12 +25,6 @@ namespace UnityEngine
             set { mats = (Material[])(value ?? new Material[0]).Clone(); instanced = true; }
         }
 
-        public Material sharedMaterial
-        {
-            get { return mats.Length > 0 ? mats[0] : null; }
-            set { SetFirst(value); }
-        }
-
         public Material[] sharedMaterials
         {
             get { return (Material[])mats.Clone(); }
@@ -56,7 +50,6 @@ namespace UnityEngine
 
     public class Shader : Object
     {
-        public static Shader Find(string name) { return new Shader { name = name }; }
     }
 
     public class Material : Object
@@ -64,8 +57,6 @@ namespace UnityEngine
         public Shader shader;
         public Texture mainTexture;
         public Color color = Color.white;
-
-        public Material(Shader shader) { this.shader = shader; name = ""; }
 
         public Material(Material source)
         {
@@ -78,8 +69,6 @@ namespace UnityEngine
 
     public class Texture : Object
     {
-        public virtual int width { get; set; }
-        public virtual int height { get; set; }
     }
 
     public class Texture2D : Texture
@@ -96,11 +85,7 @@ namespace UnityEngine
             name = "";
         }
 
-        public override int width { get { return w; } set { } }
-        public override int height { get { return h; } set { } }
-
         // Row 0 is the bottom row, as in the engine.
-        public Color GetPixel(int x, int y) { return pixels[Clamp(y, h) * w + Clamp(x, w)]; }
         public void SetPixel(int x, int y, Color color) { if (x >= 0 && y >= 0 && x < w && y < h) pixels[y * w + x] = color; }
         public Color[] GetPixels() { return (Color[])pixels.Clone(); }
 
@@ -112,7 +97,6 @@ namespace UnityEngine
 
         public void Apply() { }
 
-        static int Clamp(int v, int n) { return v < 0 ? 0 : v >= n ? n - 1 : v; }
     }
 
     public class Mesh : Object
@@ -160,12 +144,6 @@ namespace UnityEngine
         public int cullingMask = -1;
         public CameraClearFlags clearFlags = CameraClearFlags.Skybox;
         public Rect rect = new Rect(0f, 0f, 1f, 1f);
-
-        // The first enabled camera tagged MainCamera.
-        public static Camera main
-        {
-            get { return Scene.LiveComponents().OfType<Camera>().FirstOrDefault(c => c.enabled && c.tag == "MainCamera"); }
-        }
     }
 
     public class Light : Behaviour

@@ -1,6 +1,6 @@
 // Stand-in for Unity's engine (not Unity's code): WWW does real HTTP with HttpClient in the
-// background (POST when a form or body is given); isDone turns true when the answer is in.
-// WWWForm builds a url-encoded (or multipart, with binary data) body. AssetBundle is a zip archive
+// background (POST when a body is given); isDone turns true when the answer is in.
+// WWWForm builds a url-encoded body. AssetBundle is a zip archive
 // of named assets, each loaded as a TextAsset.
 using System;
 using System.Collections.Generic;
@@ -29,10 +29,6 @@ namespace UnityEngine
         public string url { get; private set; }
 
         public WWW(string url) : this(url, null, null, -1) { }
-
-        public WWW(string url, WWWForm form) : this(url, form.data, form.headers, -1) { }
-
-        public WWW(string url, byte[] postData) : this(url, postData, null, -1) { }
 
         public WWW(string url, byte[] postData, Dictionary<string, string> headers) : this(url, postData, headers, -1) { }
 
@@ -115,17 +111,6 @@ namespace UnityEngine
             }
         }
 
-        // The body read as a zip archive; null (with an error logged) when it is not one.
-        public AssetBundle assetBundle
-        {
-            get
-            {
-                if (!done) return null;
-                if (bundle == null) bundle = AssetBundle.FromBytes(bytes, url);
-                return bundle;
-            }
-        }
-
         public void Dispose()
         {
             disposed = true;
@@ -136,53 +121,19 @@ namespace UnityEngine
     public sealed class WWWForm
     {
         readonly List<KeyValuePair<string, byte[]>> fields = new List<KeyValuePair<string, byte[]>>();
-        readonly List<(string field, byte[] data, string file, string mime)> files = new List<(string, byte[], string, string)>();
-        readonly string boundary = "----UnityStandInBoundary" + Guid.NewGuid().ToString("N");
-
         public void AddField(string fieldName, string value) { fields.Add(new KeyValuePair<string, byte[]>(fieldName, Encoding.UTF8.GetBytes(value ?? ""))); }
-        public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString()); }
-
-        public void AddBinaryData(string fieldName, byte[] contents, string fileName = null, string mimeType = null)
-        {
-            files.Add((fieldName, contents ?? new byte[0], fileName ?? fieldName + ".dat", mimeType ?? "application/octet-stream"));
-        }
 
         public Dictionary<string, string> headers
         {
-            get
-            {
-                return new Dictionary<string, string>
-                {
-                    ["Content-Type"] = files.Count == 0 ? "application/x-www-form-urlencoded" : "multipart/form-data; boundary=\"" + boundary + "\"",
-                };
-            }
+            get { return new Dictionary<string, string> { ["Content-Type"] = "application/x-www-form-urlencoded" }; }
         }
 
         public byte[] data
         {
             get
             {
-                if (files.Count == 0)
-                {
-                    string s = string.Join("&", fields.Select(f => Uri.EscapeDataString(f.Key) + "=" + UrlEncode(f.Value)));
-                    return Encoding.ASCII.GetBytes(s);
-                }
-                var ms = new MemoryStream();
-                void W(string t) { byte[] b = Encoding.UTF8.GetBytes(t); ms.Write(b, 0, b.Length); }
-                foreach (var f in fields)
-                {
-                    W("--" + boundary + "\r\nContent-Disposition: form-data; name=\"" + f.Key + "\"\r\nContent-Type: text/plain; charset=\"utf-8\"\r\n\r\n");
-                    ms.Write(f.Value, 0, f.Value.Length);
-                    W("\r\n");
-                }
-                foreach (var f in files)
-                {
-                    W("--" + boundary + "\r\nContent-Disposition: form-data; name=\"" + f.field + "\"; filename=\"" + f.file + "\"\r\nContent-Type: " + f.mime + "\r\n\r\n");
-                    ms.Write(f.data, 0, f.data.Length);
-                    W("\r\n");
-                }
-                W("--" + boundary + "--\r\n");
-                return ms.ToArray();
+                string s = string.Join("&", fields.Select(f => Uri.EscapeDataString(f.Key) + "=" + UrlEncode(f.Value)));
+                return Encoding.ASCII.GetBytes(s);
             }
         }
 

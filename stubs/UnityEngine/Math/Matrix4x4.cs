@@ -104,16 +104,6 @@ namespace UnityEngine
             this[index, 0] = row.x; this[index, 1] = row.y; this[index, 2] = row.z; this[index, 3] = row.w;
         }
 
-        public Vector4 GetColumn(int index)
-        {
-            return new Vector4(this[0, index], this[1, index], this[2, index], this[3, index]);
-        }
-
-        public void SetColumn(int index, Vector4 column)
-        {
-            this[0, index] = column.x; this[1, index] = column.y; this[2, index] = column.z; this[3, index] = column.w;
-        }
-
         /// <summary>Translation * Rotation * Scale.</summary>
         public static Matrix4x4 TRS(Vector3 pos, Quaternion q, Vector3 s)
         {
@@ -130,17 +120,6 @@ namespace UnityEngine
             return m;
         }
 
-        /// <summary>Transforms a point, with the projective divide by w.</summary>
-        public Vector3 MultiplyPoint(Vector3 p)
-        {
-            float rx = m00 * p.x + m01 * p.y + m02 * p.z + m03;
-            float ry = m10 * p.x + m11 * p.y + m12 * p.z + m13;
-            float rz = m20 * p.x + m21 * p.y + m22 * p.z + m23;
-            float rw = m30 * p.x + m31 * p.y + m32 * p.z + m33;
-            if (rw != 0f && rw != 1f) { rx /= rw; ry /= rw; rz /= rw; }
-            return new Vector3(rx, ry, rz);
-        }
-
         public static Matrix4x4 operator *(Matrix4x4 a, Matrix4x4 b)
         {
             Matrix4x4 r = new Matrix4x4();
@@ -155,9 +134,6 @@ namespace UnityEngine
             }
             return r;
         }
-
-        public static bool operator ==(Matrix4x4 a, Matrix4x4 b) => a.Equals(b);
-        public static bool operator !=(Matrix4x4 a, Matrix4x4 b) => !a.Equals(b);
 
         public bool Equals(Matrix4x4 other)
         {

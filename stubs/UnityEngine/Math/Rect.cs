@@ -37,9 +37,6 @@ namespace UnityEngine
             m_height = height;
         }
 
-        public static bool operator ==(Rect lhs, Rect rhs) => lhs.Equals(rhs);
-        public static bool operator !=(Rect lhs, Rect rhs) => !lhs.Equals(rhs);
-
         public bool Equals(Rect other) =>
             m_x.Equals(other.m_x) && m_y.Equals(other.m_y) && m_width.Equals(other.m_width) && m_height.Equals(other.m_height);
         public override bool Equals(object other) => other is Rect r && Equals(r);

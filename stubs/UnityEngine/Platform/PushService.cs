@@ -8,8 +8,6 @@ namespace Platform
     {
         static string registrationId;
 
-        public static bool IsRegistered { get { return registrationId != null; } }
-
         public static string Register()
         {
             if (registrationId == null) registrationId = "stand-in-" + Guid.NewGuid().ToString("N");
