@@ -28,12 +28,7 @@ public class TweenSharingController : MonoBehaviour
 			{
 				continue;
 			}
-			target.from		= sourceTween.from;
-			target.to		= sourceTween.to;
-			target.duration	= sourceTween.duration;
-			target.delay	= sourceTween.delay;
-			target.style	= sourceTween.style;
-			target.method	= sourceTween.method;
+			TweenCopyComponent.CopyAlpha(sourceTween.gameObject, target.gameObject);
 			target.Play(true);
 		}
 		sourceTween.Play(true);
