@@ -68,6 +68,8 @@ namespace GameServer
         public readonly HashSet<int> UsedSendNo = new HashSet<int>();
         public readonly HashSet<int> UsedSerials = new HashSet<int>();
         public int SerialSendNo;
+        public readonly int[] RouletteRank = new int[8];   // one-day roulette: each bonus type's rank today (1..7)
+        public DateTime RouletteDay;
         public readonly int[] BestId = new int[7];
         public readonly int[] BestLevel = new int[7];
         public readonly string[] BestAbility = new string[7];

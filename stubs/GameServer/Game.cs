@@ -262,24 +262,53 @@ namespace GameServer
                     return m;
                 }
                 case 1:
-                {
-                    int sendNo = req.GetInt("SendNo", -1);
-                    if (!a.UsedSendNo.Add(sendNo)) return Fail(m, 3);
-                    int ban = random.Next(1, 8);
-                    m["ItemType"] = ban % 3; m["GroupID"] = 1; m["BanMen"] = ban;
-                    for (int i = 1; i <= 7; i++) m["ItemType" + i + "Rank"] = (i + ban) % 4;
-                    // the face decides the prize: coins grow with the grade points sent (r); 7 opens the one-day race
-                    int hit = ban % 3 == 0 ? 1 + Math.Max(0, req.GetInt("r")) / 100 : 0;
-                    a.GRCoin += hit;
-                    m["GRCoin"] = hit;
-                    m["Race1Day"] = ban == 7 ? 1 : 0;
-                    return m;
-                }
+                    return OneDayRoulette(req, a, m);
             }
             return Fail(m, 1);
         }
 
         static Dictionary<string, object> Fail(Dictionary<string, object> m, int code) { m["result"] = code; return m; }
+
+        // One-day roulette (m=1): the face (BanMen 4/6/8/10) from the grade points sent (r), the bonus hit
+        // (1..7) drawn by OneDayRouletteBonusSelect's ratios among those below the top rank (the first
+        // play, p=1, hits the rare-gacha ticket), its rank raised; the ranks are the account's, kept for
+        // the day. The hit that completes all seven pays the complete bonus in coins and opens the one-day race.
+        const int RouletteRankMax = 5, RouletteCompleteCoins = 5;
+
+        Dictionary<string, object> OneDayRoulette(Request req, Account a, Dictionary<string, object> m)
+        {
+            if (!a.UsedSendNo.Add(req.GetInt("SendNo", -1))) return Fail(m, 3);
+            if (a.RouletteDay != Now.Date) { Array.Clear(a.RouletteRank, 0, a.RouletteRank.Length); a.RouletteDay = Now.Date; }
+            bool complete = a.RouletteRank.Skip(1).All(r => r > 0);
+            int point = Math.Max(0, req.GetInt("r"));
+            var open = RouletteRatios().Where(kv => a.RouletteRank[kv.Key] < RouletteRankMax).ToList();
+            int hit = req.GetInt("p") == 1 ? 1 : 0;
+            if (hit == 0 && open.Count > 0)
+            {
+                double pick = random.NextDouble() * open.Sum(kv => kv.Value);
+                hit = open[open.Count - 1].Key;
+                foreach (var kv in open) if ((pick -= kv.Value) < 0) { hit = kv.Key; break; }
+            }
+            if (hit > 0) a.RouletteRank[hit] = Math.Min(RouletteRankMax, a.RouletteRank[hit] + 1);
+            bool completes = !complete && a.RouletteRank.Skip(1).All(r => r > 0);
+            m["ItemType"] = hit; m["GroupID"] = 1;
+            m["BanMen"] = complete ? 10 : point >= 100 ? 4 : point >= 90 ? 6 : 8;
+            for (int i = 1; i <= 7; i++) m["ItemType" + i + "Rank"] = a.RouletteRank[i];
+            a.GRCoin += completes ? RouletteCompleteCoins : 0;
+            m["GRCoin"] = completes ? RouletteCompleteCoins : 0;
+            m["Race1Day"] = completes ? 1 : 0;
+            return m;
+        }
+
+        // OneDayRouletteBonusSelect: bonus type -> its weight in the draw
+        List<KeyValuePair<int, double>> RouletteRatios()
+        {
+            string file = Path.Combine(resources, "Table", "json", "Share", "OneDayRouletteBonusSelect.json");
+            using var doc = System.Text.Json.JsonDocument.Parse(File.ReadAllText(file));
+            return doc.RootElement.GetProperty("OneDayRouletteBonusSelect").GetProperty("record").EnumerateArray()
+                .Select(r => new KeyValuePair<int, double>(r.GetProperty("ItemTypeNumber").GetInt32(), r.GetProperty("Ratio").GetDouble()))
+                .Where(kv => kv.Key >= 1 && kv.Key <= 7).ToList();
+        }
 
         // ---- present box ----
         static int ItemType(int itemId) { return itemId / 1000; }
@@ -497,8 +526,8 @@ namespace GameServer
                 {
                     RaceRecord r = a.Races.LastOrDefault(x => x.Rank == 0 && !x.Retired);
                     if (r == null) return Fail(m, 1);
-                    // j: the finishing place, r: the grade points earned, x: the player's experience now
-                    r.Rank = Math.Max(1, req.GetInt("j", 1));
+                    // j: the finishing place counted from 0, r: the grade points earned, x: the player's experience now
+                    r.Rank = Math.Max(0, req.GetInt("j")) + 1;
                     r.Point = Math.Max(0, req.GetInt("r"));
                     a.Exp = Math.Max(a.Exp, req.GetInt("x"));
                     return m;

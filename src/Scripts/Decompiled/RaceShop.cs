@@ -5,4 +5,22 @@ using UnityEngine;
 /// </summary>
 public class RaceShop : MonoBehaviour
 {
+	/// <summary>
+	/// 中のショップ (ハートストックの購入).
+	/// </summary>
+	[SerializeField]
+	protected Shop shop;
+
+	void Update()
+	{
+		// ショップが閉じられたら、リトライの確認に戻る
+		if (shop != null && shop.MyObjActiveSet != null && !shop.MyObjActiveSet.activeSelf)
+		{
+			CRaceCore race = CRaceCore.GetInstance();
+			if (race != null && race.GetRaceUI() != null)
+			{
+				race.GetRaceUI().CloseShop();
+			}
+		}
+	}
 }

@@ -317,6 +317,7 @@ public class GameInfo
 	public DreamRaceData DreamData { get; protected set; }
 	public HistoryRaceData HistoryData { get; protected set; }
 	public WinFiveRaceData WinFiveData { get; protected set; }
+	protected DebugSettingsTable debugSettings;
 	public StrangTableData StrangData { get; protected set; }
 
 	/// <summary>
@@ -594,6 +595,13 @@ public class GameInfo
 			return TeamData == null ? null : TeamData.TeamSettings;
 		case (int)SCENE_CHECK.DR_STUDENT_RACE:
 			return DreamData == null ? null : DreamData.DreamSettings;
+		case (int)RACE_SCENE.SKIP_ALL:
+			if (debugSettings == null)
+			{
+				debugSettings = new DebugSettingsTable();
+				debugSettings.Setup(dataID);
+			}
+			return debugSettings;
 		}
 		return null;
 	}
@@ -880,6 +888,7 @@ public class GameInfo
 	{
 		dataID = raceID;
 		bDebugRace = true;
+		debugSettings = null;
 	}
 
 	public int GetDataID()
@@ -1129,7 +1138,7 @@ public class GameInfo
 	{
 		RaceSettingsTable table = GetRaceSettingsTable();
 		int id = GetDataID();
-		maxEntry = (table == null) ? 0 : Math.Min(table.GetMaxEntry(id), data.stEntryPlayer.Length);
+		maxEntry = (table == null) ? 0 : Math.Min(Math.Min(table.GetMaxEntry(id), RaceTable.GET_RD_ENTMAX(GetRaceID())), data.stEntryPlayer.Length);
 		int player = GetSelectUmaban() - 1;
 		UserHorseCard card = GetEntryHorseCard();
 		for (int i = 0; i < maxEntry; i++)
@@ -1137,7 +1146,7 @@ public class GameInfo
 			CRaceInitData.RacePlayerData entry = data.stEntryPlayer[i];
 			entry.iGateNo = i;
 			entry.eEntryAttribute = (i == player) ? RaceEnum.EntryAttribute.PLAYER : RaceEnum.EntryAttribute.COM;
-			entry.umaID = (i == player && card != null) ? (int)card.HorseDataTableID : table.GetHorseID(id, i);
+			entry.umaID = (i == player && card != null) ? (int)card.HorseDataTableID : table.GetHorseID(id, i + 1);
 			if (i == player && card != null)
 			{
 				for (int n = 0; n < entry.eAbiIndex.Length && n < card.AbilityList.Count; n++)

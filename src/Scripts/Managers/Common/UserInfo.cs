@@ -1563,11 +1563,11 @@ public class UserInfo
 	}
 
 	/// <summary>
-	/// 今日のルーレットのボーナスが残っているかどうか.
+	/// 今日のルーレットのボーナスが残っているかどうか(まだ当たっていないボーナスがある).
 	/// </summary>
 	public bool IsExistTodaysRoulette()
 	{
-		return RouletteBonusList.ExistValidBonus();
+		return !RouletteBonusList.IsAllHit();
 	}
 
 	/// <summary>
