@@ -1132,15 +1132,17 @@ public class GameInfo
 	}
 
 	/// <summary>
-	/// レース初期化データを作る.
+	/// レース初期化データを作る: 出走馬(馬・騎手・能力・フリーハンデ)とレース(コース・距離・グレード・天候・馬場).
 	/// </summary>
 	public void SetRaceInitData(ref CSendToTecmo.RaceInitData data, ref int maxEntry)
 	{
 		RaceSettingsTable table = GetRaceSettingsTable();
 		int id = GetDataID();
-		maxEntry = (table == null) ? 0 : Math.Min(Math.Min(table.GetMaxEntry(id), RaceTable.GET_RD_ENTMAX(GetRaceID())), data.stEntryPlayer.Length);
+		int race = GetRaceID();
+		maxEntry = (table == null) ? 0 : Math.Min(Math.Min(table.GetMaxEntry(id), RaceTable.GET_RD_ENTMAX(race)), data.stEntryPlayer.Length);
 		int player = GetSelectUmaban() - 1;
 		UserHorseCard card = GetEntryHorseCard();
+		FreeHandy[] handy = (maxEntry > 0) ? FreeHandy.CreateFreeHandyArray(maxEntry) : null;
 		for (int i = 0; i < maxEntry; i++)
 		{
 			CRaceInitData.RacePlayerData entry = data.stEntryPlayer[i];
@@ -1154,14 +1156,62 @@ public class GameInfo
 					entry.eAbiIndex[n] = card.AbilityList[n].Id;
 				}
 			}
+			entry.jockeyID = HorseTable.GET_JOCKEY1(entry.umaID);
+			entry.stJockeySkill.m_usStart = JockeyTable.GET_JD_START(entry.jockeyID);
+			entry.stJockeySkill.m_usPositioning = JockeyTable.GET_JD_ICHIDORI(entry.jockeyID);
+			entry.stJockeySkill.m_usState = JockeyTable.GET_JD_ORIAI(entry.jockeyID);
+			entry.stJockeySkill.m_usPaceJudg = JockeyTable.GET_JD_PACE(entry.jockeyID);
+			entry.stHorseAttribute = CreateHorseAttribute(entry.umaID, handy[i]);
 		}
-		data.stRaceInfo.eRaceID = GetRaceID();
+		for (int i = maxEntry; i < data.stEntryPlayer.Length; i++)
+		{
+			data.stEntryPlayer[i].eEntryAttribute = RaceEnum.EntryAttribute.NONE;
+		}
+		int course = RaceTable.GET_RD_CRS_ID(race);
+		data.stRaceInfo.eRaceID = race;
+		data.stRaceInfo.eCourseID = course;
+		data.stRaceInfo.eRaceTrackID = RaceTable.GET_RD_TRACKID(course);
+		data.stRaceInfo.eGrade = RaceTable.GET_RD_GRADE(race);
+		data.stRaceInfo.usDistance = (ushort)RaceTable.GET_RD_DIST(course);
 		data.stRaceInfo.iMarkHorseNo = GetMarkUmaban();
 		if (table != null && 0 <= id)
 		{
 			data.stRaceInfo.eWeather = table.GetCurrentWeather(id);
 			data.stRaceInfo.eRaceCourseState = table.GetCurrentBabaState(id);
 		}
+	}
+
+	/// <summary>
+	/// 馬テーブルの値から走る馬の属性を作る. 脚質(BaseLeg)の適性を最大にする.
+	/// </summary>
+	protected HorseAttribute CreateHorseAttribute(int umaID, FreeHandy freeHandy)
+	{
+		HorseAttribute.InitData init = new HorseAttribute.InitData();
+		int foot = HorseTable.GET_FOOT(umaID);
+		int max = HorseAttribute.PARA_MAX;
+		init.freeHandy = freeHandy;
+		init.name = HorseTable.GetHorseName((uint)umaID);
+		init.sex = Mathf.Clamp(HorseTable.GET_SEX(umaID), 0, 2);
+		init.speed = Mathf.Clamp(HorseTable.GET_MAX_SPD(umaID), 0, max);
+		init.tenacity = Mathf.Clamp(HorseTable.GET_GUTS(umaID), 0, max);
+		init.dash = Mathf.Clamp(HorseTable.GET_DASH(umaID), 0, max);
+		init.accel = Mathf.Clamp(HorseTable.GET_BASE_SPD(umaID), 0, max);
+		init.power = Mathf.Clamp(HorseTable.GET_POWER(umaID), 0, max);
+		init.fight = Mathf.Clamp(HorseTable.GET_TEMPER(umaID), 0, max);
+		init.harmony = Mathf.Clamp(HorseTable.GET_ORIAI(umaID), 0, max);
+		init.patience = Mathf.Clamp(HorseTable.GET_RESPONSE(umaID), 0, max);
+		init.stability = Mathf.Clamp(HorseTable.GET_NEBARI(umaID), 0, max);
+		init.toughness = Mathf.Clamp(HorseTable.GET_TOUGH(umaID), 0, max);
+		init.head = (foot == 0) ? max : Mathf.Clamp(HorseTable.GET_NIGE(umaID), 0, max);
+		init.precede = (foot == 1) ? max : Mathf.Clamp(HorseTable.GET_SENKO(umaID), 0, max);
+		init.behind = (foot == 2) ? max : Mathf.Clamp(HorseTable.GET_SASHI(umaID), 0, max);
+		init.tail = (foot == 3) ? max : Mathf.Clamp(HorseTable.GET_OIKOMI(umaID), 0, max);
+		init.turf = Mathf.Clamp(HorseTable.GET_TURF(umaID), 0, max);
+		init.dirt = Mathf.Clamp(HorseTable.GET_DIRT(umaID), 0, max);
+		init.minDist = Mathf.Clamp(HorseTable.GET_DIST_MIN(umaID), HorseAttribute.DIST_MIN, HorseAttribute.DIST_MAX);
+		init.bestDist = Mathf.Clamp(HorseTable.GET_DIST_BEST(umaID), HorseAttribute.DIST_MIN, HorseAttribute.DIST_MAX);
+		init.maxDist = Mathf.Clamp(HorseTable.GET_DIST_MAX(umaID), HorseAttribute.DIST_MIN, HorseAttribute.DIST_MAX);
+		return new HorseAttribute(init);
 	}
 
 	/// <summary>
