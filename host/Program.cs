@@ -1,7 +1,11 @@
 // The start: stands in for the Unity player. It boots the game (CommonObject and the Title scene), runs
 // frames, and reads a player's commands from standard input:
-//   tap <method> [text]  a button tap: the method is sent to the scene's scripts that have it, with the
-//                  text typed into an input field when one is given
+//   tap <method> [text]  a button tap: the method is sent to every active object whose scripts (enabled
+//                  or not) have it, with the text typed into an input field when one is given
+//   tap <method> @<label text or object path>[#n]  taps one button: the object that `show` prints the
+//                  path of (the whole path or its last parts), or the label with that text, or the
+//                  nearest object above it whose scripts have the method; #n picks the n-th match
+//                  (1 = the first, the default), e.g. `tap OnPush @はい`
 //   gui <text>     presses the OnGUI button with that text
 //   wait <seconds> runs frames
 //   show           prints the scene, the visible labels' texts and the OnGUI labels and buttons
@@ -9,6 +13,7 @@
 // The game server is reached at GAME_SERVER_URL; without it the host starts the server stand-in
 // (stubs/GameServer) on a free port of 127.0.0.1 and points GAME_SERVER_URL at it.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -50,7 +55,7 @@ namespace Host
 				Environment.SetEnvironmentVariable("GAME_SERVER_URL", server.BaseUrl);
 			}
 			Engine.SceneLoader = Scenes.Load;
-			Engine.PrefabLoader = Scenes.LoadPrefab;
+			Engine.AssetLoader = Scenes.LoadAsset;
 			Type common = Scenes.Script("CommonObject");
 			if (common != null)
 			{
@@ -112,18 +117,44 @@ namespace Host
 			}
 		}
 
-		// Sends the method to every live script that has it, as a tapped UIButtonMessage would, then runs a frame.
+		// Sends the method to every active object whose scripts have it (SendMessage reaches disabled
+		// scripts too), or with "@target" to one of them, as a tapped UIButtonMessage would; then runs a frame.
 		public static void Tap(string command, TextWriter output)
 		{
 			int space = command.IndexOf(' ');
 			string method = space < 0 ? command : command.Substring(0, space);
 			string text = space < 0 ? null : command.Substring(space + 1);
-			var receivers = Engine.AllObjects
-				.Where(go => go.activeInHierarchy)
-				.Where(go => go.GetComponents<MonoBehaviour>().Any(mb => mb.enabled && mb.GetType().GetMethod(method,
-					BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) != null))
-				.ToList();
-			if (receivers.Count == 0)
+			Func<GameObject, bool> answers = go => go.activeInHierarchy && go.GetComponents<MonoBehaviour>().Any(mb => mb.GetType().GetMethod(method,
+				BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) != null);
+			var receivers = Engine.AllObjects.Where(answers).ToList();
+			if (text != null && text.StartsWith("@"))
+			{
+				string target = text.Substring(1);
+				int pick = 1, hash = target.LastIndexOf('#');
+				if (hash > 0 && int.TryParse(target.Substring(hash + 1), out pick))
+				{
+					target = target.Substring(0, hash);
+				}
+				else
+				{
+					pick = 1;
+				}
+				text = null;
+				var matches = Engine.AllObjects.Where(go => go.activeInHierarchy && (PathOf(go.transform) == target
+						|| PathOf(go.transform).EndsWith("/" + target)
+						|| go.GetComponents<UILabel>().Any(l => l.enabled && l.text == target)))
+					.Select(go => Up(go, answers)).Where(go => go != null).Distinct().ToList();
+				if (matches.Count < pick || pick < 1)
+				{
+					output.WriteLine("no button " + target + (pick > 1 ? "#" + pick : "") + " answers " + method);
+					receivers.Clear();
+				}
+				else
+				{
+					receivers = new List<GameObject> { matches[pick - 1] };
+				}
+			}
+			else if (receivers.Count == 0)
 			{
 				output.WriteLine("nothing in the scene answers " + method);
 			}
@@ -153,6 +184,18 @@ namespace Host
 			{
 				output.WriteLine("gui button: [" + text + "]");
 			}
+		}
+
+		static GameObject Up(GameObject go, Func<GameObject, bool> answers)
+		{
+			for (Transform t = go.transform; t != null; t = t.parent)
+			{
+				if (answers(t.gameObject))
+				{
+					return t.gameObject;
+				}
+			}
+			return null;
 		}
 
 		static string PathOf(Transform t)

@@ -1,6 +1,8 @@
 // Stands in for the Unity player's scene and prefab files, which are not in this repo: a scene is the
-// list of root scripts it holds, a prefab path is the script its root holds. A script's unassigned
-// public or [SerializeField] references are filled with blank placeholder objects (the missing scene art).
+// list of scripts it holds, a prefab path is the script its root holds. A script's unassigned
+// public or [SerializeField] references are filled with blank placeholder objects (the missing scene art),
+// shaped by the view table where the code looks up components or children on them. Missing images and
+// sounds are blank Texture2D and AudioClip assets.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -12,7 +14,13 @@ namespace Host
 {
 	public static class Scenes
 	{
-		// Scene name (as SceneChanger.ChangeScene names it) -> the root scripts of that scene.
+		// Scene name (as SceneChanger.ChangeScene names it) -> the scripts of that scene. An item is
+		//   "Script"                 a root object named Script holding it;
+		//   "Object/Child:Script"    the script on that object (root "Object", child "Child"), e.g.
+		//                            "UI Root:HomeScreen" names the root, "HomeScreen:UserInfoDraw" puts a
+		//                            second script on HomeScreen's object, "HomeScreen/Telop:TelopData" a child;
+		//   "Script.field=Other"     the field set to this scene's Other script (scene wiring).
+		// The scene's objects are built inactive, wired and filled, then made active in order.
 		public static readonly Dictionary<string, string[]> Table = new Dictionary<string, string[]>
 		{
 			{ "Title", new[] { "Title" } },
@@ -73,10 +81,34 @@ namespace Host
 			{ "CommonDialogController.ButtonPrefab", "CommonDialogButtonController" },
 		};
 
+		// Views: what a scene holds on a placeholder ("Script.field"; each element of an array field too)
+		// or on a prefab (its path) beyond a blank object: the components and children that the code looks
+		// up and the values that a scene sets, nothing more. An item is
+		//   "Type"                    a component on the placeholder (a game script is filled in turn);
+		//   "Child/Path:Type"         a component on a child (the children are made as needed);
+		//   "[Child/Path:]Type.member=value"  a value set on that component (added if missing);
+		//                             Type GameObject sets the object's own name, or active=false.
+		// Others add their screens' entries here, e.g.
+		//   { "TelopData.TelopLabel", new[] { "UILabel", "TweenPosition" } },
+		//   { "Shop.CoinBar", new[] { "Label:UILabel", "Icon:UISprite.spriteName=coin" } },
+		public static readonly Dictionary<string, string[]> Views = new Dictionary<string, string[]>
+		{
+		};
+
 		const int ArrayPlaceholders = 10;
 
-		// Fields that the game's own code fills (a scene leaves them unassigned).
-		static readonly HashSet<string> codeFields = new HashSet<string> { "CommonObject.DebugWindow" };
+		// Fields that a scene leaves unassigned: the game's own code fills them (Initialize), or another
+		// scene's wiring sets them.
+		static readonly HashSet<string> unassigned = new HashSet<string>
+		{
+			"CommonObject.DebugWindow", "CommonObject.WWWObject", "CommonObject.Payment",
+			"CommonObject.PushNotification", "CommonObject.AssertWindow",
+		};
+
+		// Asset folders of missing art that is not a prefab: sounds are AudioClips; prefabs and models are
+		// GameObjects; any other untyped load (Images/, Texture/, 06card/, ...) is an image, a Texture2D.
+		static readonly string[] soundFolders = { "Sound" };
+		static readonly string[] prefabFolders = { "Prefab/", "Model/", "Stage_" };
 
 		static Assembly Game { get { return typeof(Assertion).Assembly; } }
 
@@ -86,30 +118,86 @@ namespace Host
 			return type != null && typeof(MonoBehaviour).IsAssignableFrom(type) ? type : null;
 		}
 
-		// Engine.SceneLoader: builds the named scene's root scripts.
+		// Engine.SceneLoader: builds the named scene's scripts.
 		public static bool Load(string name)
 		{
-			string[] scripts;
-			if (!Table.TryGetValue(name, out scripts))
+			string[] items;
+			if (!Table.TryGetValue(name, out items))
 			{
 				// a test scene holds the one script it is named after (TestDataTable, TestModelMain, ...)
 				if (Script(name) == null)
 				{
 					return false;
 				}
-				scripts = new[] { name };
+				items = new[] { name };
 			}
-			foreach (string script in scripts)
+			var roots = new List<GameObject>();
+			var scripts = new List<Component>();
+			foreach (string item in items.Where(i => !i.Contains("=")))
 			{
+				int colon = item.LastIndexOf(':');
+				string script = item.Substring(colon + 1);
+				string path = colon < 0 ? script : item.Substring(0, colon);
 				Type type = Script(script);
 				if (type == null)
 				{
 					Debug.LogError("scene " + name + ": script " + script + " is not in the build");
 					continue;
 				}
-				Create(type, script);
+				string rootName = path.Split('/')[0];
+				GameObject root = roots.FirstOrDefault(r => r.name == rootName);
+				if (root == null)
+				{
+					root = new GameObject(rootName);
+					root.SetActive(false);
+					roots.Add(root);
+				}
+				scripts.Add(At(root, path.Substring(rootName.Length).Trim('/')).AddComponent(type));
+			}
+			foreach (string item in items.Where(i => i.Contains("=")))
+			{
+				string[] parts = item.Split('=', '.');
+				Component from = scripts.FirstOrDefault(c => c.GetType().Name == parts[0]);
+				Component to = scripts.FirstOrDefault(c => c.GetType().Name == parts[2]);
+				if (from != null && to != null)
+				{
+					from.GetType().GetField(parts[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(from, to);
+				}
+			}
+			foreach (Component c in scripts)
+			{
+				Fill(c, 0);
+			}
+			foreach (GameObject root in roots)
+			{
+				root.SetActive(true);
 			}
 			return true;
+		}
+
+		// The object at the path below root ("" = root itself), children made as needed.
+		static GameObject At(GameObject root, string path)
+		{
+			Transform t = root.transform;
+			foreach (string part in path.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries))
+			{
+				Transform child = null;
+				for (int i = 0; i < t.childCount; i++)
+				{
+					if (t.GetChild(i).name == part)
+					{
+						child = t.GetChild(i);
+						break;
+					}
+				}
+				if (child == null)
+				{
+					child = new GameObject(part).transform;
+					child.parent = t;
+				}
+				t = child;
+			}
+			return t.gameObject;
 		}
 
 		// Makes a live object holding the script, its references filled before Awake runs.
@@ -123,20 +211,35 @@ namespace Host
 			return c;
 		}
 
-		// Engine.PrefabLoader: a prefab asset whose root holds the script named by the path.
-		public static GameObject LoadPrefab(string path)
+		// Engine.AssetLoader: the missing asset at the path, of the type asked for (see soundFolders).
+		public static UnityEngine.Object LoadAsset(string path, Type type)
 		{
+			string last = path.Substring(path.LastIndexOf('/') + 1);
 			string script;
 			if (!prefabTable.TryGetValue(path, out script))
 			{
-				script = path.Substring(path.LastIndexOf('/') + 1);
+				script = last;
 			}
-			var go = new GameObject(path.Substring(path.LastIndexOf('/') + 1));
-			Type type = Script(script);
-			if (type != null)
+			bool prefab = Script(script) != null || Views.ContainsKey(path) || prefabFolders.Any(path.StartsWith);
+			if (type == typeof(AudioClip) || (type == typeof(UnityEngine.Object) && soundFolders.Any(path.StartsWith)))
 			{
-				Fill(go.AddComponent(type), 0);
+				return new AudioClip { name = last };
 			}
+			if (typeof(Texture).IsAssignableFrom(type) || (type == typeof(UnityEngine.Object) && !prefab))
+			{
+				return new Texture2D(1, 1) { name = last };
+			}
+			if (!type.IsAssignableFrom(typeof(GameObject)))
+			{
+				return null;
+			}
+			var go = new GameObject(last);
+			Type scriptType = Script(script);
+			if (scriptType != null)
+			{
+				Fill(go.AddComponent(scriptType), 0);
+			}
+			ApplyView(go, path, go, 0);
 			return go;
 		}
 
@@ -149,7 +252,7 @@ namespace Host
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
 					bool serialized = f.IsPublic ? !f.IsNotSerialized : f.IsDefined(typeof(SerializeField), false);
-					if (!serialized || f.IsInitOnly)
+					if (!serialized || f.IsInitOnly || unassigned.Contains(t.Name + "." + f.Name))
 					{
 						continue;
 					}
@@ -207,29 +310,27 @@ namespace Host
 			if (type == typeof(GameObject) || type == typeof(Transform))
 			{
 				GameObject child = Child(owner, name);
+				ApplyView(child, key, owner.gameObject, depth);
 				return type == typeof(Transform) ? (object)child.transform : child;
 			}
-			if (typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && !codeFields.Contains(key))
+			if (typeof(Component).IsAssignableFrom(type) && !type.IsAbstract)
 			{
 				if (type.Assembly == Game && depth >= 2)
 				{
 					return null;
 				}
-				Component component = Child(owner, name).AddComponent(type);
-				var tween = component as UITweener;
-				if (tween != null)
-				{
-					tween.enabled = false;
-				}
-				if (type.Assembly == Game)
-				{
-					Fill(component, depth + 1);
-				}
+				GameObject child = Child(owner, name);
+				Component component = Add(child, type, owner.gameObject, depth);
+				ApplyView(child, key, owner.gameObject, depth);
 				return component;
 			}
 			if (typeof(Texture).IsAssignableFrom(type))
 			{
 				return new Texture2D(1, 1);
+			}
+			if (type == typeof(AudioClip))
+			{
+				return new AudioClip { name = name };
 			}
 			if (type.IsClass && !typeof(UnityEngine.Object).IsAssignableFrom(type) && type.IsSerializable
 				&& !typeof(Delegate).IsAssignableFrom(type) && type.GetConstructor(Type.EmptyTypes) != null)
@@ -239,10 +340,91 @@ namespace Host
 			return null;
 		}
 
-		// GameObjects and the engine's or NGUI's components: what a scene's arrays of placeholders hold.
+		// GameObjects and components: what a scene's arrays of placeholders hold.
 		static bool IsObject(Type type)
 		{
-			return type == typeof(GameObject) || (typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && type.Assembly != Game);
+			return type == typeof(GameObject) || (typeof(Component).IsAssignableFrom(type) && !type.IsAbstract);
+		}
+
+		// A component as a scene holds it: a tween waits for its script to play it and reports to the
+		// script's object; a game script's own references are filled in turn.
+		static Component Add(GameObject go, Type type, GameObject scriptObject, int depth)
+		{
+			Component component = go.GetComponent(type) ?? go.AddComponent(type);
+			var tween = component as UITweener;
+			if (tween != null)
+			{
+				tween.enabled = false;
+				if (tween.eventReceiver == null)
+				{
+					tween.eventReceiver = scriptObject;
+				}
+			}
+			if (type.Assembly == Game && depth < 2)
+			{
+				Fill(component, depth + 1);
+			}
+			return component;
+		}
+
+		// Builds the view of Views[key] on the placeholder go (see Views).
+		static void ApplyView(GameObject go, string key, GameObject scriptObject, int depth)
+		{
+			string[] items;
+			if (!Views.TryGetValue(key, out items))
+			{
+				return;
+			}
+			foreach (string item in items)
+			{
+				int eq = item.IndexOf('=');
+				string left = eq < 0 ? item : item.Substring(0, eq);
+				int colon = left.LastIndexOf(':');
+				GameObject target = At(go, colon < 0 ? string.Empty : left.Substring(0, colon));
+				string[] what = left.Substring(colon + 1).Split('.');
+				if (what[0] == "GameObject")
+				{
+					if (what.Length > 1 && what[1] == "name")
+					{
+						target.name = item.Substring(eq + 1);
+					}
+					else if (what.Length > 1 && what[1] == "active")
+					{
+						target.SetActive(bool.Parse(item.Substring(eq + 1)));
+					}
+					continue;
+				}
+				Type type = Script(what[0]) ?? Game.GetType(what[0]) ?? typeof(UILabel).Assembly.GetType(what[0])
+					?? typeof(GameObject).Assembly.GetType("UnityEngine." + what[0]);
+				if (type == null)
+				{
+					Debug.LogError("view " + key + ": no type " + what[0]);
+					continue;
+				}
+				Component component = Add(target, type, scriptObject, depth);
+				if (what.Length > 1)
+				{
+					Set(component, what[1], item.Substring(eq + 1));
+				}
+			}
+		}
+
+		// Sets a field or property from its text (a string, number, bool or enum name).
+		static void Set(Component c, string member, string text)
+		{
+			const BindingFlags any = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+			FieldInfo f = c.GetType().GetField(member, any);
+			PropertyInfo p = f == null ? c.GetType().GetProperty(member, any) : null;
+			Type type = f != null ? f.FieldType : p.PropertyType;
+			object value = type.IsEnum ? Enum.Parse(type, text) : Convert.ChangeType(text, type, System.Globalization.CultureInfo.InvariantCulture);
+			if (f != null)
+			{
+				f.SetValue(c, value);
+			}
+			else
+			{
+				p.SetValue(c, value);
+			}
 		}
 
 		static GameObject Child(Component owner, string name)

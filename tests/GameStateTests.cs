@@ -17,6 +17,7 @@ public class GameStateTests : IDisposable
 	public GameStateTests()
 	{
 		Engine.Reset();
+		Engine.DebugBuild = true;
 		ConnectorBase.ResetBaseURL();
 		Engine.ResourcesRoot = Path.Combine(Path.GetDirectoryName(Path.GetDirectoryName(SourceFile())), "Resources");
 		saveDir = Path.Combine(Path.GetTempPath(), "gamestate-tests-" + Guid.NewGuid().ToString("N"));

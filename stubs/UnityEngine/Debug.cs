@@ -1,12 +1,13 @@
 // Stand-in for Unity's engine (not Unity's code): Debug writes to Engine.Log; warnings and errors
-// carry a prefix.
+// carry a prefix. isDebugBuild is Engine.DebugBuild: the player's build, release unless the environment
+// variable UNITY_DEBUG_BUILD is 1 or true.
 using System;
 
 namespace UnityEngine
 {
     public static class Debug
     {
-        public static bool isDebugBuild { get { return true; } }
+        public static bool isDebugBuild { get { return Engine.DebugBuild; } }
 
         static void Write(string prefix, object message)
         {

@@ -18,9 +18,22 @@ namespace UnityEngine
         // Application.LoadLevel(Additive) calls it to build the named scene; false = unknown scene.
         public static Func<string, bool> SceneLoader { get; set; }
 
-        // Resources.Load asks it for a prefab (a GameObject) at a path; objects it creates are
-        // prefab assets: outside the scene, without life cycle, until instantiated.
+        // Resources.Load asks it for an asset that no file holds (a prefab, an image, a sound) at a path,
+        // with the type asked for; GameObjects it creates are prefab assets: outside the scene, without
+        // life cycle, until instantiated.
+        public static Func<string, Type, Object> AssetLoader { get; set; }
+
+        // Without an AssetLoader, Resources.Load asks this one for prefabs only.
         public static Func<string, GameObject> PrefabLoader { get; set; }
+
+        // Debug.isDebugBuild: release (false) unless UNITY_DEBUG_BUILD is 1 or true; Reset reads it again.
+        public static bool DebugBuild { get; set; } = DebugBuildSetting();
+
+        static bool DebugBuildSetting()
+        {
+            string v = Environment.GetEnvironmentVariable("UNITY_DEBUG_BUILD");
+            return v == "1" || string.Equals(v, "true", StringComparison.OrdinalIgnoreCase);
+        }
 
         static string resourcesRoot;
 
@@ -74,10 +87,14 @@ namespace UnityEngine
             for (int i = 0; i < n; i++) Frame();
         }
 
-        // Destroys every object and clears time, GUI, input, loaded prefabs and the scene name.
+        // Destroys every object, drops the loaders, reads the debug-build setting again, and clears time, GUI, input, loaded prefabs and the scene name.
         public static void Reset()
         {
             Scene.Clear();
+            SceneLoader = null;
+            AssetLoader = null;
+            PrefabLoader = null;
+            DebugBuild = DebugBuildSetting();
             Time.ResetClock();
             GUI.ResetState();
             Input.ResetState();

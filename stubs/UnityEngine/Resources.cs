@@ -1,5 +1,6 @@
 // Stand-in for Unity's engine (not Unity's code): Resources reads Engine.ResourcesRoot. A TextAsset
-// comes from "<path>.bytes" or "<path>.txt"; a GameObject (prefab) from Engine.PrefabLoader.
+// comes from "<path>.bytes" or "<path>.txt"; any other asset (a prefab, an image, a sound) from
+// Engine.AssetLoader, once per path and type.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -33,7 +34,7 @@ namespace UnityEngine
 
     public static class Resources
     {
-        static readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
+        static readonly Dictionary<(string, Type), Object> assets = new Dictionary<(string, Type), Object>();
 
         public static Object Load(string path) { return Load(path, typeof(Object)); }
 
@@ -47,13 +48,10 @@ namespace UnityEngine
                 TextAsset t = LoadText(path);
                 if (t != null || systemTypeInstance == typeof(TextAsset)) return t;
             }
-            if (systemTypeInstance.IsAssignableFrom(typeof(GameObject)) || typeof(Component).IsAssignableFrom(systemTypeInstance))
-            {
-                GameObject prefab = LoadPrefab(path);
-                if (prefab == null || systemTypeInstance.IsAssignableFrom(typeof(GameObject))) return prefab;
-                return prefab.GetComponent(systemTypeInstance);
-            }
-            return null;
+            bool component = typeof(Component).IsAssignableFrom(systemTypeInstance);
+            Object asset = LoadAsset(path, component ? typeof(GameObject) : systemTypeInstance);
+            if (component) return (asset as GameObject)?.GetComponent(systemTypeInstance);
+            return systemTypeInstance.IsInstanceOfType(asset) ? asset : null;
         }
 
         static TextAsset LoadText(string path)
@@ -68,22 +66,26 @@ namespace UnityEngine
             return null;
         }
 
-        // One prefab object per path, kept until Engine.Reset, as an asset is.
-        static GameObject LoadPrefab(string path)
+        // One asset per path and type asked, kept until Engine.Reset, as an asset is.
+        static Object LoadAsset(string path, Type type)
         {
-            if (prefabs.TryGetValue(path, out GameObject cached) && cached != null) return cached;
-            if (Engine.PrefabLoader == null) return null;
-            GameObject go;
+            if (assets.TryGetValue((path, type), out Object cached) && cached != null) return cached;
+            Object asset;
             Engine.loadingAsset++;
-            try { go = Engine.PrefabLoader(path); }
+            try
+            {
+                if (Engine.AssetLoader != null) asset = Engine.AssetLoader(path, type);
+                else if (Engine.PrefabLoader != null && type.IsAssignableFrom(typeof(GameObject))) asset = Engine.PrefabLoader(path);
+                else asset = null;
+            }
             finally { Engine.loadingAsset--; }
-            if (go != null) prefabs[path] = go;
-            return go;
+            if (asset != null) assets[(path, type)] = asset;
+            return asset;
         }
 
         public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation(); }
 
-        internal static void ResetState() { prefabs.Clear(); }
+        internal static void ResetState() { assets.Clear(); }
     }
 
     public class AsyncOperation : YieldInstruction
