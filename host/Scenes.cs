@@ -39,7 +39,7 @@ namespace Host
 			{ "FriendListHorse", new[] { "FriendListHorse" } },
 			{ "Candidacy", new[] { "Candidacy", "CandidacyWindow" } },
 			{ "AbilityFriend", new[] { "AbilityFriend" } },
-			{ "Race", new[] { "Race" } },
+			{ "Race", new[] { "UI Root (2D):UIRoot", "UI Root (2D)/Panel:UIPanel", "Race" } },
 			{ "OneDayRoulette", new[] { "OneDayRouletteMain" } },
 			{ "Gatsha", new[] { "Gatsha" } },
 			{ "GatshaProduction", new[] { "GatshaPickupCardsController" } },
@@ -67,6 +67,14 @@ namespace Host
 			{ "Prefab/WinFive/WinFiveAccumulationList", "WinFiveAccumulationController" },
 			{ "Prefab/RaceUI/ResultCardController1", "ResultCardController" },
 			{ "Prefab/RaceUI/ResultCardController2", "ResultCardController" },
+			{ "Prefab/Model/uma_race", "RegistTargetObject" },
+			{ "Prefab/Model/uma_event", "RegistTargetObject" },
+			{ "Prefab/Model/gsp_jky_otoko_race", "ModelObjectForJockey" },
+			{ "Prefab/Model/gsp_jky_otoko_event", "ModelObjectForJockey" },
+			{ "Prefab/Model/gsp_jky_onna_race", "ModelObjectForJockey" },
+			{ "Prefab/Model/gsp_jky_onna_event", "ModelObjectForJockey" },
+			{ "Prefab/Model/gsp_jky_oyaji_race", "ModelObjectForJockey" },
+			{ "Prefab/Model/gsp_jky_oyaji_event", "ModelObjectForJockey" },
 		};
 
 		// Prefab fields set in the inspector ("Script.field") -> the script the prefab's root holds.
@@ -93,6 +101,14 @@ namespace Host
 		//   { "Shop.CoinBar", new[] { "Label:UILabel", "Icon:UISprite.spriteName=coin" } },
 		public static readonly Dictionary<string, string[]> Views = new Dictionary<string, string[]>
 		{
+			{ "RaceSpart.spriteArray", new[] { "UISprite.spriteName=race_whip1" } },
+			{ "RegistTargetObject.parts", new[] { "ModelObject", "BoneR_face:Transform" } },
+			{ "Prefab/Model/gsp_jky_otoko_race", new[] { "ctrl_l_arm:Transform", "ctrl_r_arm:Transform" } },
+			{ "Prefab/Model/gsp_jky_otoko_event", new[] { "ctrl_l_arm:Transform", "ctrl_r_arm:Transform" } },
+			{ "Prefab/Model/gsp_jky_onna_race", new[] { "ctrl_l_arm:Transform", "ctrl_r_arm:Transform" } },
+			{ "Prefab/Model/gsp_jky_onna_event", new[] { "ctrl_l_arm:Transform", "ctrl_r_arm:Transform" } },
+			{ "Prefab/Model/gsp_jky_oyaji_race", new[] { "ctrl_l_arm:Transform", "ctrl_r_arm:Transform" } },
+			{ "Prefab/Model/gsp_jky_oyaji_event", new[] { "ctrl_l_arm:Transform", "ctrl_r_arm:Transform" } },
 		};
 
 		const int ArrayPlaceholders = 10;
@@ -109,6 +125,7 @@ namespace Host
 		// GameObjects; any other untyped load (Images/, Texture/, 06card/, ...) is an image, a Texture2D.
 		static readonly string[] soundFolders = { "Sound" };
 		static readonly string[] prefabFolders = { "Prefab/", "Model/", "Stage_" };
+		static readonly string[] materialFolders = { "Material/" };
 
 		static Assembly Game { get { return typeof(Assertion).Assembly; } }
 
@@ -138,7 +155,7 @@ namespace Host
 				int colon = item.LastIndexOf(':');
 				string script = item.Substring(colon + 1);
 				string path = colon < 0 ? script : item.Substring(0, colon);
-				Type type = Script(script);
+				Type type = Script(script) ?? typeof(UILabel).Assembly.GetType(script);
 				if (type == null)
 				{
 					Debug.LogError("scene " + name + ": script " + script + " is not in the build");
@@ -224,6 +241,10 @@ namespace Host
 			if (type == typeof(AudioClip) || (type == typeof(UnityEngine.Object) && soundFolders.Any(path.StartsWith)))
 			{
 				return new AudioClip { name = last };
+			}
+			if (type.IsAssignableFrom(typeof(Material)) && materialFolders.Any(path.StartsWith))
+			{
+				return new Material((Shader)null) { name = last };
 			}
 			if (typeof(Texture).IsAssignableFrom(type) || (type == typeof(UnityEngine.Object) && !prefab))
 			{

@@ -2,13 +2,13 @@
 """Builds path_tky.bytes, the race path of Tokyo (KeibajyoTable IdentificationID "TKY") that CPathData reads.
 
 A flat left-handed oval of 2000 m: first turn, back straight, final turn, home straight ending at the goal.
-Course 0 (the race link list at index 2) is the 1600 m race: it starts 400 m into the first turn.
+The race link list of course c is at index 2 + c: 1600 m, 2400 m (run as the 1800 m digest), 1600 m dirt.
 
 Layout (little-endian int32; lengths and coordinates are metres * 1e6, as CPathData.PATH_ItoF reads them):
   [0] byte offset of the link block, [1]/[2] byte offset of the section block (turf/dirt)
   section block: [0] byte offset of the count, [1..n] byte offset of each section, [n+1] count,
                  then each section: length, curve (1 = straight), 4 bezier points (x, z), 201 spline, 101 height
-  link block: [0]/[1] byte offset of the goal list (turf/dirt), [2] byte offset of course 0's race list;
+  link block: [0]/[1] byte offset of the goal list (turf/dirt), [2 + c] byte offset of course c's race list;
               goal list: head, section numbers, 255, then temporary fences: count, 255, 255
               race list: start offset, section numbers, 255, then fence change distance, 255, 255
 """
@@ -71,8 +71,14 @@ for d in sect_data:
 
 PAD = [0] * 128
 goal = [0] + list(range(n)) + [255] + [0, 255, 255] + PAD
-race = [i6(TURN - (1600 - STRAIGHT - TURN - STRAIGHT))] + list(range(n)) + [255] + [0, 255, 255] + PAD
-link_block = [4 * 3, 4 * 3, 4 * (3 + len(goal))] + goal + race
+def race_list(run):
+    return [i6(TURN - (run - STRAIGHT - TURN - STRAIGHT))] + list(range(n)) + [255] + [0, 255, 255] + PAD
+
+# race lists of Tokyo's courses 0, 1 and 2 (Course rows by course offset 0): 1600 m, 2400 m (run as the
+# 1800 m digest, CRsRaceInitData.GetRunDist) and the 1600 m dirt
+races = [race_list(1600), race_list(1800), race_list(1600)]
+heads = 2 + len(races)
+link_block = [4 * heads, 4 * heads] + [4 * (heads + len(goal) + sum(len(r) for r in races[:k])) for k in range(len(races))] + goal + sum(races, [])
 
 header = 3
 values = [4 * header, 4 * (header + len(link_block)), 4 * (header + len(link_block))] + link_block + sect_block
