@@ -101,6 +101,10 @@ namespace Host
 		//   { "Shop.CoinBar", new[] { "Label:UILabel", "Icon:UISprite.spriteName=coin" } },
 		public static readonly Dictionary<string, string[]> Views = new Dictionary<string, string[]>
 		{
+			{ "Result.spriteRank", new[] { "UISprite.spriteName=result_rank01" } },
+			{ "Umaban.Sprite", new[] { "UISprite.spriteName=waku1" } },
+			{ "ResultRankAll.paceSprite", new[] { "UISprite.spriteName=pace1" } },
+			{ "ResultCardController.RankIconSprite", new[] { "UISprite.spriteName=rank01" } },
 			{ "RaceSpart.spriteArray", new[] { "UISprite.spriteName=race_whip1" } },
 			{ "RegistTargetObject.parts", new[] { "ModelObject", "BoneR_face:Transform" } },
 			{ "Prefab/Model/gsp_jky_otoko_race", new[] { "ctrl_l_arm:Transform", "ctrl_r_arm:Transform" } },
