@@ -89,12 +89,15 @@ namespace Host
 			{ "CommonDialogController.ButtonPrefab", "CommonDialogButtonController" },
 		};
 
-		// Views: what a scene holds on a placeholder ("Script.field"; each element of an array field too)
+		// Views: what a scene holds on a placeholder ("Script.field"; each element of an array field too,
+		// and "Script.field[i]" the i-th only)
 		// or on a prefab (its path) beyond a blank object: the components and children that the code looks
 		// up and the values that a scene sets, nothing more. An item is
 		//   "Type"                    a component on the placeholder (a game script is filled in turn);
 		//   "Child/Path:Type"         a component on a child (the children are made as needed);
-		//   "[Child/Path:]Type.member=value"  a value set on that component (added if missing);
+		//   "[Child/Path:]Type.member=value"  a value set on that component (added if missing); a value
+		//                             "@Child/Path" is the object at that path (a reference the prefab sets);
+		//                             a tween is disabled when added: its "enabled=true" comes last;
 		//                             Type GameObject sets the object's own name, or active=false.
 		// Others add their screens' entries here, e.g.
 		//   { "TelopData.TelopLabel", new[] { "UILabel", "TweenPosition" } },
@@ -103,6 +106,14 @@ namespace Host
 		{
 			{ "Result.spriteRank", new[] { "UISprite.spriteName=result_rank01" } },
 			{ "Umaban.Sprite", new[] { "UISprite.spriteName=waku1" } },
+			{ "Prefab/RaceUI/ResultRankAll", new[] { "ResultRankAll.TransitionObject=@resultManager" } },
+			{ "RideGrade.gradeAbility", new[] { "TweenPosition.callWhenFinished=OnFinishTweenPositionGradeAbility", "TweenPosition.enabled=true" } },
+			{ "GradeItem.Contexts[0]", new[] { "GameObject.active=false", "TweenScale.callWhenFinished=OnFinishAnimation_Start", "TweenScale.enabled=true" } },
+			{ "GradeItem.Contexts[1]", new[] { "GameObject.active=false", "TweenScale.callWhenFinished=OnFinishAnimation_Itidori", "TweenScale.enabled=true" } },
+			{ "GradeItem.Contexts[2]", new[] { "GameObject.active=false", "TweenScale.callWhenFinished=OnFinishAnimation_Sikake", "TweenScale.enabled=true" } },
+			{ "GradeItem.Contexts[3]", new[] { "GameObject.active=false", "TweenScale.callWhenFinished=OnFinishAnimation_Spart", "TweenScale.enabled=true" } },
+			{ "GradePoints.pointSprite", new[] { "UISprite.spriteName=grade_num00" } },
+			{ "GradeItem.RankSprite", new[] { "UISprite.spriteName=grade_rank0" } },
 			{ "ResultRankAll.paceSprite", new[] { "UISprite.spriteName=pace1" } },
 			{ "ResultCardController.RankIconSprite", new[] { "UISprite.spriteName=rank01" } },
 			{ "RaceSpart.spriteArray", new[] { "UISprite.spriteName=race_whip1" } },
@@ -324,7 +335,13 @@ namespace Host
 				Array array = Array.CreateInstance(element, IsObject(element) ? ArrayPlaceholders : 0);
 				for (int i = 0; i < array.Length; i++)
 				{
-					array.SetValue(Placeholder(owner, key, name + i, element, depth), i);
+					object item = Placeholder(owner, key, name + i, element, depth);
+					array.SetValue(item, i);
+					GameObject itemObject = item as GameObject ?? (item as Component)?.gameObject;
+					if (itemObject != null)
+					{
+						ApplyView(itemObject, key + "[" + i + "]", owner.gameObject, depth);
+					}
 				}
 				return array;
 			}
@@ -441,7 +458,10 @@ namespace Host
 			FieldInfo f = c.GetType().GetField(member, any);
 			PropertyInfo p = f == null ? c.GetType().GetProperty(member, any) : null;
 			Type type = f != null ? f.FieldType : p.PropertyType;
-			object value = type.IsEnum ? Enum.Parse(type, text) : Convert.ChangeType(text, type, System.Globalization.CultureInfo.InvariantCulture);
+			// "@child/path": the object below the component's own (a reference a prefab sets)
+			GameObject at = text.StartsWith("@") ? At(c.gameObject, text.Substring(1)) : null;
+			object value = at != null ? (type == typeof(GameObject) ? at : (object)at.GetComponent(type))
+				: type.IsEnum ? Enum.Parse(type, text) : Convert.ChangeType(text, type, System.Globalization.CultureInfo.InvariantCulture);
 			if (f != null)
 			{
 				f.SetValue(c, value);
