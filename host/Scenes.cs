@@ -87,6 +87,10 @@ namespace Host
 			{ "CommonObject.FadeScreenPrefab", "FadeScreenController" },
 			{ "CommonObject.MenuModeAtlasSetterPrefab", "AtlasSetter" },
 			{ "CommonDialogController.ButtonPrefab", "CommonDialogButtonController" },
+			{ "OneDayRouletteMain.GetBonusDialogPrefab", "GetBonusDialogController" },
+			{ "OneDayRouletteMain.GetRareGatshaSaleDialogPrefab", "GetBonusDialogController" },
+			{ "OneDayRouletteMain.OpenOneDayRaceDialogPrefab", "GetBonusDialogController" },
+			{ "BonusWindowController.BonusItemPrefab", "BonusWindowItemController" },
 		};
 
 		// Views: what a scene holds on a placeholder ("Script.field"; each element of an array field too,

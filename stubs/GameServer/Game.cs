@@ -269,30 +269,40 @@ namespace GameServer
 
         static Dictionary<string, object> Fail(Dictionary<string, object> m, int code) { m["result"] = code; return m; }
 
-        // One-day roulette (m=1): the face (BanMen 4/6/8/10) from the grade points sent (r), the bonus hit
-        // (1..7) drawn by OneDayRouletteBonusSelect's ratios among those below the top rank (the first
-        // play, p=1, hits the rare-gacha ticket), its rank raised; the ranks are the account's, kept for
-        // the day. The hit that completes all seven pays the complete bonus in coins and opens the one-day race.
+        // One-day roulette (m=1): the face (BanMen) from the grade points sent (r): 10 parts once the
+        // day's bonuses 1-6 are all hit and on the first play (p=1), else 4 from 100 points, 6 from 90, 8;
+        // the bonus hit drawn by OneDayRouletteBonusSelect's ratios among the face's bonuses below the top
+        // rank (the first play hits the rare-gacha ticket), its rank raised. The ranks are the account's,
+        // kept for the day; the hit that completes bonuses 1-6 pays the complete bonus in coins and opens
+        // the one-day race.
         const int RouletteRankMax = 5, RouletteCompleteCoins = 5;
 
         Dictionary<string, object> OneDayRoulette(Request req, Account a, Dictionary<string, object> m)
         {
             if (!a.UsedSendNo.Add(req.GetInt("SendNo", -1))) return Fail(m, 3);
             if (a.RouletteDay != Now.Date) { Array.Clear(a.RouletteRank, 0, a.RouletteRank.Length); a.RouletteDay = Now.Date; }
-            bool complete = a.RouletteRank.Skip(1).All(r => r > 0);
+            bool first = req.GetInt("p") == 1, complete = RouletteComplete(a);
             int point = Math.Max(0, req.GetInt("r"));
-            var open = RouletteRatios().Where(kv => a.RouletteRank[kv.Key] < RouletteRankMax).ToList();
-            int hit = req.GetInt("p") == 1 ? 1 : 0;
-            if (hit == 0 && open.Count > 0)
+            int banMen = first || complete ? 10 : point >= 100 ? 4 : point >= 90 ? 6 : 8;
+            // the bonuses on each face (OneDayRouletteMain.SetRouletteType)
+            int[] face = banMen == 10 ? new[] { 1, 2, 3, 4, 5, 6 } : banMen == 4 ? new[] { 2, 3, 4, 5 } : new[] { 2, 3, 4, 5, 6 };
+            var open = RouletteRatios().Where(kv => face.Contains(kv.Key) && a.RouletteRank[kv.Key] < RouletteRankMax).ToList();
+            int hit = first ? 1 : face[face.Length - 1];
+            if (!first && open.Count > 0)
             {
                 double pick = random.NextDouble() * open.Sum(kv => kv.Value);
                 hit = open[open.Count - 1].Key;
                 foreach (var kv in open) if ((pick -= kv.Value) < 0) { hit = kv.Key; break; }
             }
-            if (hit > 0) a.RouletteRank[hit] = Math.Min(RouletteRankMax, a.RouletteRank[hit] + 1);
-            bool completes = !complete && a.RouletteRank.Skip(1).All(r => r > 0);
-            m["ItemType"] = hit; m["GroupID"] = 1;
-            m["BanMen"] = complete ? 10 : point >= 100 ? 4 : point >= 90 ? 6 : 8;
+            a.RouletteRank[hit] = Math.Min(RouletteRankMax, a.RouletteRank[hit] + 1);
+            // the bonus paid now (as OneDayRouletteMain.MoveBonusElement pays it): tickets, hearts, friend points
+            int paid = (int)RouletteTable("OneDayRouletteBonusRank").First(r => r.GetProperty("GroupID").GetInt32() == 1
+                && r.GetProperty("ItemTypeNumber").GetInt32() == hit).GetProperty("Rank" + a.RouletteRank[hit]).GetDouble();
+            if (hit == 1) a.GachaTicket += paid;
+            if (hit == 3) a.Hearts += paid;
+            if (hit == 6) a.FriendPoint += paid;
+            bool completes = !complete && RouletteComplete(a);
+            m["ItemType"] = hit; m["GroupID"] = 1; m["BanMen"] = banMen;
             for (int i = 1; i <= 7; i++) m["ItemType" + i + "Rank"] = a.RouletteRank[i];
             a.GRCoin += completes ? RouletteCompleteCoins : 0;
             m["GRCoin"] = completes ? RouletteCompleteCoins : 0;
@@ -300,14 +310,21 @@ namespace GameServer
             return m;
         }
 
+        static bool RouletteComplete(Account a) { return a.RouletteRank.Skip(1).Take(6).All(r => r > 0); }
+
         // OneDayRouletteBonusSelect: bonus type -> its weight in the draw
         List<KeyValuePair<int, double>> RouletteRatios()
         {
-            string file = Path.Combine(resources, "Table", "json", "Share", "OneDayRouletteBonusSelect.json");
+            return RouletteTable("OneDayRouletteBonusSelect")
+                .Select(r => new KeyValuePair<int, double>(r.GetProperty("ItemTypeNumber").GetInt32(), r.GetProperty("Ratio").GetDouble())).ToList();
+        }
+
+        // the rows of a shipped one-day roulette table (Resources/Table/json/Share)
+        List<System.Text.Json.JsonElement> RouletteTable(string name)
+        {
+            string file = Path.Combine(resources, "Table", "json", "Share", name + ".json");
             using var doc = System.Text.Json.JsonDocument.Parse(File.ReadAllText(file));
-            return doc.RootElement.GetProperty("OneDayRouletteBonusSelect").GetProperty("record").EnumerateArray()
-                .Select(r => new KeyValuePair<int, double>(r.GetProperty("ItemTypeNumber").GetInt32(), r.GetProperty("Ratio").GetDouble()))
-                .Where(kv => kv.Key >= 1 && kv.Key <= 7).ToList();
+            return doc.RootElement.GetProperty(name).GetProperty("record").EnumerateArray().Select(r => r.Clone()).ToList();
         }
 
         // ---- present box ----
