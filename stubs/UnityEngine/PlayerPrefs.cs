@@ -83,6 +83,7 @@ namespace UnityEngine
         public static string GetString(string key, string defaultValue) { return Get(key, defaultValue); }
         public static bool HasKey(string key) { lock (gate) return Values.ContainsKey(key); }
         public static void Save() { lock (gate) Write(); }
+        public static void DeleteAll() { lock (gate) { Values.Clear(); Write(); } }
 
         // Forget the loaded values (the file stays); the next call reads the file again.
         internal static void ResetState() { lock (gate) values = null; }

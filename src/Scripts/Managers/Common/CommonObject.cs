@@ -960,6 +960,13 @@ public class CommonObject : SingletonMonoBehaviour<CommonObject>
 	/// </summary>
 	protected void ResetAllDataImpl()
     {
+		string saveFile;
+		if(UserInfo.IsExistSaveData(out saveFile))
+		{
+			System.IO.File.Delete(saveFile);
+		}
+		PlayerPrefs.DeleteAll();
+		RenewInformationImpl();
     }
 
     /// <summary>

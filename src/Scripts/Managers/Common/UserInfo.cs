@@ -1632,6 +1632,7 @@ public class UserInfo
 	/// </summary>
 	public void ChangeDisplayOrientation(ScreenOrientation orientation)
 	{
+		SetOrientation(orientation);
 		Screen.orientation = orientation;
 	}
 
