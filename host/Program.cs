@@ -3,6 +3,8 @@
 //   tap <method> [text]  a button tap: the method is sent to the scene's scripts that have it, with the
 //                  text typed into an input field when one is given
 //   gui <text>     presses the OnGUI button with that text
+//   type <n> <text> types the text into the n-th OnGUI text field (from 0, as `show` lists them)
+//   click          a mouse click (button 0 down, then up)
 //   wait <seconds> runs frames
 //   show           prints the scene, the visible labels' texts and the OnGUI labels and buttons
 //   quit           ends the run
@@ -87,6 +89,17 @@ namespace Host
 						Engine.PressButton(arg);
 						Engine.Frame();
 						break;
+					case "type":
+						int at = arg.IndexOf(' ');
+						Engine.TypeText(int.Parse(at < 0 ? arg : arg.Substring(0, at)), at < 0 ? string.Empty : arg.Substring(at + 1));
+						Engine.Frame();
+						break;
+					case "click":
+						Engine.SetMouseButton(0, true);
+						Engine.Frame();
+						Engine.SetMouseButton(0, false);
+						Engine.Frame();
+						break;
 					case "wait":
 						Wait(float.Parse(arg, System.Globalization.CultureInfo.InvariantCulture));
 						break;
@@ -96,7 +109,7 @@ namespace Host
 					case "quit":
 						return;
 					default:
-						output.WriteLine("unknown command: " + command + " (tap, gui, wait, show, quit)");
+						output.WriteLine("unknown command: " + command + " (tap, gui, type, click, wait, show, quit)");
 						break;
 				}
 			}
@@ -148,6 +161,10 @@ namespace Host
 			foreach (string text in Engine.GuiLabels)
 			{
 				output.WriteLine("gui label: " + text);
+			}
+			for (int i = 0; i < Engine.GuiFields.Count; i++)
+			{
+				output.WriteLine("gui field " + i + ": " + Engine.GuiFields[i]);
 			}
 			foreach (string text in Engine.GuiButtons)
 			{

@@ -59,6 +59,10 @@ namespace UnityEngine
         public static IReadOnlyList<string> GuiLabels { get { return GUI.lastLabels; } }
         public static IReadOnlyList<string> GuiButtons { get { return GUI.lastButtons; } }
 
+        // The next frame, the OnGUI text field at this index (from 0, in the order drawn) returns the text.
+        public static void TypeText(int field, string text) { GUI.pendingTexts[field] = text; }
+        public static IReadOnlyList<string> GuiFields { get { return GUI.lastFields; } }
+
         // Mouse state that Input reports: GetMouseButtonDown is true in the first frame after a press,
         // GetMouseButtonUp in the first frame after a release.
         public static void SetMouseButton(int button, bool pressed) { Input.Set(button, pressed); }

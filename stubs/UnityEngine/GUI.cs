@@ -1,7 +1,8 @@
 // Stand-in for Unity's engine (not Unity's code): the immediate-mode GUI (OnGUI). Nothing is drawn;
 // each frame's labels and buttons are recorded for Engine.GuiLabels / Engine.GuiButtons, and a
 // button reports a press once in the frame after Engine.PressButton(text). Other controls return
-// their input value.
+// their input value; a TextField returns, in the frame after Engine.TypeText(n, text), that text
+// (n counts the frame's text fields from 0), and Engine.GuiFields holds what each field showed.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -14,6 +15,10 @@ namespace UnityEngine
         static List<string> buttons = new List<string>();
         internal static IReadOnlyList<string> lastLabels = new List<string>();
         internal static IReadOnlyList<string> lastButtons = new List<string>();
+        internal static readonly Dictionary<int, string> pendingTexts = new Dictionary<int, string>();
+        static Dictionary<int, string> activeTexts = new Dictionary<int, string>();
+        static List<string> fields = new List<string>();
+        internal static IReadOnlyList<string> lastFields = new List<string>();
 
         public delegate void WindowFunction(int id);
 
@@ -31,14 +36,18 @@ namespace UnityEngine
         {
             activePresses = new List<string>(pendingPresses);
             pendingPresses.Clear();
+            activeTexts = new Dictionary<int, string>(pendingTexts);
+            pendingTexts.Clear();
             labels = new List<string>();
             buttons = new List<string>();
+            fields = new List<string>();
         }
 
         internal static void EndFrame()
         {
             lastLabels = labels;
             lastButtons = buttons;
+            lastFields = fields;
             activePresses.Clear();
         }
 
@@ -50,6 +59,10 @@ namespace UnityEngine
             buttons = new List<string>();
             lastLabels = new List<string>();
             lastButtons = new List<string>();
+            pendingTexts.Clear();
+            activeTexts.Clear();
+            fields = new List<string>();
+            lastFields = new List<string>();
             matrix = Matrix4x4.identity;
             depth = 0;
             currentSkin = null;
@@ -73,7 +86,12 @@ namespace UnityEngine
 
         public static bool Toggle(Rect position, bool value, string text) { return Press(text) ? !value : value; }
 
-        public static string TextField(Rect position, string text) { return text; }
+        public static string TextField(Rect position, string text)
+        {
+            if (activeTexts.TryGetValue(fields.Count, out string typed)) text = typed;
+            fields.Add(text ?? "");
+            return text;
+        }
 
         public static float HorizontalSlider(Rect position, float value, float leftValue, float rightValue) { return value; }
 
