@@ -966,6 +966,7 @@ public class CommonObject : SingletonMonoBehaviour<CommonObject>
 			System.IO.File.Delete(saveFile);
 		}
 		PlayerPrefs.DeleteAll();
+		ConnectorBase.ResetBaseURL();
 		RenewInformationImpl();
     }
 
