@@ -1,0 +1,105 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// The debug menu and the test scenes, run as a player runs them in a debug build (UNITY_DEBUG_BUILD=1):
+// the host boots the game with its own server stand-in, and the commands press the OnGUI buttons.
+public class JobDebugMenuTests : IDisposable
+{
+	readonly string saveDir = Path.Combine(Path.GetTempPath(), "debug-menu-tests-" + Guid.NewGuid().ToString("N"));
+	readonly StringWriter log = new StringWriter();
+
+	public JobDebugMenuTests()
+	{
+		Environment.SetEnvironmentVariable("UNITY_DEBUG_BUILD", "1");
+		Engine.Reset();
+		Engine.ResourcesRoot = Path.Combine(Path.GetDirectoryName(Path.GetDirectoryName(SourceFile())), "Resources");
+		Engine.Log = log;
+		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", saveDir);
+		Environment.SetEnvironmentVariable("GAME_SERVER_URL", null);
+		ConnectorBase.ResetBaseURL();
+	}
+
+	static string SourceFile([System.Runtime.CompilerServices.CallerFilePath] string path = null) { return path; }
+
+	public void Dispose()
+	{
+		Environment.SetEnvironmentVariable("UNITY_DEBUG_BUILD", null);
+		Engine.Reset();
+		Engine.Log = null;
+		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", null);
+		Environment.SetEnvironmentVariable("GAME_SERVER_URL", NoFixedServerAddress.ClosedPort);
+		ConnectorBase.ResetBaseURL();
+		if (Directory.Exists(saveDir)) Directory.Delete(saveDir, true);
+	}
+
+	static string Run(string commands)
+	{
+		var output = new StringWriter();
+		Host.Program.Run(new StringReader(commands), output);
+		return output.ToString();
+	}
+
+	static void WaitForScene(string scene)
+	{
+		for (int i = 0; i < 600 && Application.loadedLevelName != scene; i++) Host.Program.Wait(Engine.StepSeconds);
+		Assert.Equal(scene, Application.loadedLevelName);
+	}
+
+	// Opens the category of the open debug menu and presses its buttons, a frame apart.
+	static void Item(string category, params string[] buttons)
+	{
+		Run("gui " + category + "\n" + string.Concat(buttons.Select(b => "gui " + b + "\nwait 0.1\n")));
+	}
+
+	static void NewPlayer(string name)
+	{
+		Run("tap OnAgree\ntap OnSubmitName " + name + "\ntap OnDecideName\n");
+		WaitForScene("HomeScreen");
+	}
+
+	[Fact]
+	public void EachDebugItemChangesWhatItNames()
+	{
+		Host.Program.Boot("Title");
+		NewPlayer("Alice");
+		CommonObject common = CommonObject.Instance;
+		UserInfo user = common.TargetUserInfo;
+		GameInfo game = common.GameInformation;
+		int coins = user.GRCoin, sendNo = user.SendNo, version = UserInfo.GetSaveDataVersion();
+		Run("gui Debug\n");
+
+		Item("UserInfo", "GR +10");
+		Assert.Equal(coins + 10, user.GRCoin);
+		Item("GameInfo", "> +1", "Set");
+		Assert.Equal(1, game.GradePoint);
+		Item("Connect", ":");
+		Assert.True(DebugItemForConnect.IsNextForceUpdate);
+		Item("SaveData", "> +1", "Version Set");
+		Assert.Equal(version + 1, UserInfo.GetSaveDataVersion());
+		Item("Tutorial", "Tutorial Complete");
+		Assert.True(TutorialController.CheckTutorialComplete());
+		Item("RaceTime", ":", "年+1", "SET");
+		Assert.True(game.bDebugRaceTime);
+		Item("MISSION", "mission2 Set");
+		Assert.True(user.MissionFlagCheck((int)GameInfo.ACTIVEMISSION.MISSION_2));
+		Item("Present", "Send");
+		Assert.Equal(sendNo + 1, user.SendNo);
+		Item("Sound", ">", "Play BGM", "Play SE");
+		Assert.Equal("bgm_home", SoundPlayer.Instance.BGM.clip.name);
+		Assert.NotNull(SoundPlayer.Instance.SEList.Single().clip);
+		Item("Common", "force return Home");
+		WaitForScene("HomeScreen");
+
+		// reset all data: the save file and PlayerPrefs are gone, and Title greets a new player
+		Item("Common", "reset all data");
+		WaitForScene("Title");
+		Assert.False(File.Exists(UserInfo.GetSaveFilePath()));
+		Assert.Contains("利用規約", Run("show\n"));
+		NewPlayer("Bob");
+		Assert.Equal("Bob", CommonObject.Instance.TargetUserInfo.UserName);
+		Assert.NotEqual(user.InviteCode, CommonObject.Instance.TargetUserInfo.InviteCode);
+	}
+}
