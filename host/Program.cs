@@ -10,7 +10,8 @@
 //   type <n> <text> types the text into the n-th OnGUI text field (from 0, as `show` lists them)
 //   click          a mouse click (button 0 down, then up)
 //   wait <seconds> runs frames
-//   show           prints the scene, the visible labels' texts and the OnGUI labels and buttons
+//   show           prints the scene, the visible labels' texts, the OnGUI labels, fields and buttons,
+//                  and the sounds playing (SoundPlayer's BGM and SEs)
 //   quit           ends the run
 // The game server is reached at GAME_SERVER_URL; without it the host starts the server stand-in
 // (stubs/GameServer) on a free port of 127.0.0.1 and points GAME_SERVER_URL at it.
@@ -200,6 +201,17 @@ namespace Host
 			foreach (string text in Engine.GuiButtons)
 			{
 				output.WriteLine("gui button: [" + text + "]");
+			}
+			foreach (SoundPlayer sound in Engine.AllObjects.SelectMany(go => go.GetComponents<SoundPlayer>()))
+			{
+				if (sound.BGM != null)
+				{
+					output.WriteLine("sound bgm: " + (sound.BGM.clip == null ? "(none)" : sound.BGM.clip.name));
+				}
+				foreach (SoundPlayer.Playing se in sound.SEList)
+				{
+					output.WriteLine("sound se: " + (se.clip == null ? "(none)" : se.clip.name));
+				}
 			}
 		}
 

@@ -57,6 +57,8 @@ namespace Host
 			{ "Friend", new[] { "Friend" } },
 			{ "TestTitle", new[] { "TestTitleMain" } },
 			{ "TestNetwork", new[] { "TestNetworkMain" } },
+			{ "TestUIMain", new[] { "TestUIMain", "TestUIMain/TextInput:TextInputController", "TextInputController.eventReceiver=TestUIMain" } },
+			{ "UISpriteColorChanger", new[] { "UISpriteColorChanger", "UISpriteColorChanger:UISprite" } },
 		};
 
 		// Prefab path -> the script its root holds, where the last part of the path is not the script's name.
@@ -93,6 +95,11 @@ namespace Host
 		//   { "Shop.CoinBar", new[] { "Label:UILabel", "Icon:UISprite.spriteName=coin" } },
 		public static readonly Dictionary<string, string[]> Views = new Dictionary<string, string[]>
 		{
+			// test scenes: the model prefabs that a tester drags onto the inspector
+			{ "TestPaletteChangeMain.PrefabObject", new[] { "ModelObject", "MeshRenderer.material=jky_body004" } },
+			{ "TestWaiting.controller", new[] { "ScreenObjects0:UILabel.text=Waiting", "ScreenObjects1:UILabel.text=Connecting",
+				"ScreenObjects2:UILabel.text=RaceConnecting", "ScreenObjects3:UILabel.text=DataDownload" } },
+			{ "TestMotionMain.TargetPrefabModel", new[] { "ModelObject", "Animation.clips=rhb01_r_normalrun,rhb02_l_normalrun,rhb09_stand01,rhb10_stand02" } },
 		};
 
 		const int ArrayPlaceholders = 10;
@@ -138,7 +145,7 @@ namespace Host
 				int colon = item.LastIndexOf(':');
 				string script = item.Substring(colon + 1);
 				string path = colon < 0 ? script : item.Substring(0, colon);
-				Type type = Script(script);
+				Type type = Script(script) ?? TypeOf(script);
 				if (type == null)
 				{
 					Debug.LogError("scene " + name + ": script " + script + " is not in the build");
@@ -161,7 +168,8 @@ namespace Host
 				Component to = scripts.FirstOrDefault(c => c.GetType().Name == parts[2]);
 				if (from != null && to != null)
 				{
-					from.GetType().GetField(parts[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(from, to);
+					FieldInfo field = from.GetType().GetField(parts[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+					field.SetValue(from, field.FieldType == typeof(GameObject) ? (object)to.gameObject : to);
 				}
 			}
 			foreach (Component c in scripts)
@@ -394,8 +402,7 @@ namespace Host
 					}
 					continue;
 				}
-				Type type = Script(what[0]) ?? Game.GetType(what[0]) ?? typeof(UILabel).Assembly.GetType(what[0])
-					?? typeof(GameObject).Assembly.GetType("UnityEngine." + what[0]);
+				Type type = Script(what[0]) ?? TypeOf(what[0]);
 				if (type == null)
 				{
 					Debug.LogError("view " + key + ": no type " + what[0]);
@@ -409,14 +416,31 @@ namespace Host
 			}
 		}
 
-		// Sets a field or property from its text (a string, number, bool or enum name).
+		// A type of the game, NGUI or the engine by its name.
+		static Type TypeOf(string name)
+		{
+			return Game.GetType(name) ?? typeof(UILabel).Assembly.GetType(name) ?? typeof(GameObject).Assembly.GetType("UnityEngine." + name);
+		}
+
+		// Sets a field or property from its text (a string, number, bool or enum name; a Material is a blank
+		// one of that name). An Animation's "clips" are blank one-second clips of the names listed.
 		static void Set(Component c, string member, string text)
 		{
 			const BindingFlags any = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+			var animation = c as Animation;
+			if (animation != null && member == "clips")
+			{
+				foreach (string clip in text.Split(','))
+				{
+					animation.AddClip(new AnimationClip { name = clip, length = 1f }, clip);
+				}
+				return;
+			}
 			FieldInfo f = c.GetType().GetField(member, any);
 			PropertyInfo p = f == null ? c.GetType().GetProperty(member, any) : null;
 			Type type = f != null ? f.FieldType : p.PropertyType;
-			object value = type.IsEnum ? Enum.Parse(type, text) : Convert.ChangeType(text, type, System.Globalization.CultureInfo.InvariantCulture);
+			object value = type == typeof(Material) ? new Material((Shader)null) { name = text }
+				: type.IsEnum ? Enum.Parse(type, text) : Convert.ChangeType(text, type, System.Globalization.CultureInfo.InvariantCulture);
 			if (f != null)
 			{
 				f.SetValue(c, value);
