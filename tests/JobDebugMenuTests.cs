@@ -20,12 +20,20 @@ public class JobDebugMenuTests : IDisposable
 		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", saveDir);
 		Environment.SetEnvironmentVariable("GAME_SERVER_URL", null);
 		ConnectorBase.ResetBaseURL();
+		ForgetSentGift();
+	}
+
+	// The Present item sends once per send number, a static guard that outlives a test's player.
+	static void ForgetSentGift()
+	{
+		typeof(GiftItem).GetField("RecordSendNo", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, -1L);
 	}
 
 	static string SourceFile([System.Runtime.CompilerServices.CallerFilePath] string path = null) { return path; }
 
 	public void Dispose()
 	{
+		ForgetSentGift();
 		Environment.SetEnvironmentVariable("UNITY_DEBUG_BUILD", null);
 		Engine.Reset();
 		Engine.Log = null;
@@ -77,6 +85,7 @@ public class JobDebugMenuTests : IDisposable
 		Assert.Equal(1, game.GradePoint);
 		Item("Connect", ":");
 		Assert.True(DebugItemForConnect.IsNextForceUpdate);
+		Item("Connect", ":");
 		Item("SaveData", "> +1", "Version Set");
 		Assert.Equal(version + 1, UserInfo.GetSaveDataVersion());
 		Item("Tutorial", "Tutorial Complete");
@@ -86,7 +95,7 @@ public class JobDebugMenuTests : IDisposable
 		Item("MISSION", "mission2 Set");
 		Assert.True(user.MissionFlagCheck((int)GameInfo.ACTIVEMISSION.MISSION_2));
 		Item("Present", "Send");
-		Assert.Equal(sendNo + 1, user.SendNo);
+		Assert.Equal(sendNo + 2, user.SendNo);	// once at the send, once at the server's answer
 		Item("Sound", ">", "Play BGM", "Play SE");
 		Assert.Equal("bgm_home", SoundPlayer.Instance.BGM.clip.name);
 		Assert.NotNull(SoundPlayer.Instance.SEList.Single().clip);
@@ -101,5 +110,50 @@ public class JobDebugMenuTests : IDisposable
 		NewPlayer("Bob");
 		Assert.Equal("Bob", CommonObject.Instance.TargetUserInfo.UserName);
 		Assert.NotEqual(user.InviteCode, CommonObject.Instance.TargetUserInfo.InviteCode);
+	}
+
+	[Fact]
+	public void ChangedOrientationIsRecordedAndKept()
+	{
+		Host.Program.Boot("Title");
+		NewPlayer("Alice");
+		CommonObject.Instance.TargetUserInfo.ChangeDisplayOrientation(ScreenOrientation.LandscapeLeft);
+		Run("wait 0.1\n");
+		var loaded = new UserInfo();
+		Assert.True(loaded.Load());
+		Assert.Equal(ScreenOrientation.LandscapeLeft, loaded.Orientation);
+		Assert.Equal(ScreenOrientation.LandscapeLeft, Screen.orientation);
+	}
+
+	static T Find<T>() where T : Component
+	{
+		return Engine.AllObjects.SelectMany(go => go.GetComponents<T>()).First();
+	}
+
+	[Fact]
+	public void TestScenesDoWhatTheirButtonsSay()
+	{
+		Host.Program.Boot("TestPaletteChangeMain");
+		Run("wait 0.1\ngui set image\ngui set palette\n");
+		var texture = (Texture2D)Find<ModelObject>().GetComponent<MeshRenderer>().material.mainTexture;
+		Assert.Equal(64 * 64, texture.GetPixels().Length);
+
+		SceneChanger.ChangeScene("TestUIMain");
+		Run("wait 0.1\ntap OnSubmit hello\n");
+		Assert.Contains("output text:hello", log.ToString());
+
+		SceneChanger.ChangeScene("TestMotionMain");
+		Run("wait 0.1\ntype 0 rhb09_stand01\ngui play motion\n");
+		Assert.True(Find<ModelObject>().GetComponent<Animation>().IsPlaying("rhb09_stand01"));
+
+		SceneChanger.ChangeScene("TestWaiting");
+		Assert.Contains("ScreenObjects1: Connecting", Run("wait 0.1\nclick\nshow\n"));
+
+		SceneChanger.ChangeScene("TestSoundMain");
+		Assert.Contains("sound bgm: BgmClip", Run("wait 0.1\ngui play bgm\nshow\n"));
+
+		SceneChanger.ChangeScene("UISpriteColorChanger");
+		Run("wait 0.1\n");
+		Assert.DoesNotContain("Exception", log.ToString());
 	}
 }
