@@ -96,9 +96,9 @@ public class JobDebugMenuTests : IDisposable
 		Assert.True(user.MissionFlagCheck((int)GameInfo.ACTIVEMISSION.MISSION_2));
 		Item("Present", "Send");
 		Assert.Equal(sendNo + 2, user.SendNo);	// once at the send, once at the server's answer
-		Item("Sound", ">", "Play BGM", "Play SE");
-		Assert.Equal("bgm_home", SoundPlayer.Instance.BGM.clip.name);
-		Assert.NotNull(SoundPlayer.Instance.SEList.Single().clip);
+		Item("Sound", ">", ">", "Play BGM", "Play SE");
+		Assert.Equal(GRSPSoundPlayer.BGM.GSP_DREAMRACE.ToString(), SoundPlayer.Instance.BGM.clip.name);
+		Assert.Equal(GRSPSoundPlayer.SE.START.ToString(), SoundPlayer.Instance.SEList.Last().clip.name);
 		Item("Common", "force return Home");
 		WaitForScene("HomeScreen");
 
