@@ -34,7 +34,7 @@ namespace Host
 			{ "Race", new[] { "Race" } },
 			{ "OneDayRoulette", new[] { "OneDayRouletteMain" } },
 			{ "Gatsha", new[] { "Gatsha" } },
-			{ "GatshaProduction", new[] { "GatshaPickupCardsController" } },
+			{ "GatshaProduction", new[] { "GatshaProduction" } },
 			{ "ItemBox", new[] { "ItemBox" } },
 			{ "Shop", new[] { "Shop" } },
 			{ "HorseBoxList", new[] { "HorseBoxList" } },

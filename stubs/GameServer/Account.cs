@@ -44,7 +44,7 @@ namespace GameServer
         public int FriendPoint;
         public int GachaTicket;
         public int PremiumTicket;
-        public int CardListSize = 50;
+        public int CardListSize = 30;        // UserInfo.CARD_LIST_SIZE_DEFAULT
         public int FriendWaku = 20;
         public int Medal;
         public string Scene = string.Empty;

@@ -16,6 +16,7 @@ namespace GameServer
 
         readonly Server server;
         readonly string resources;
+        readonly MasterTables tables;
         readonly Random random = new Random(1);
         readonly Dictionary<string, Account> accounts = new Dictionary<string, Account>();
         readonly Dictionary<string, Account> sessions = new Dictionary<string, Account>();
@@ -40,6 +41,7 @@ namespace GameServer
         {
             this.server = server;
             resources = resourcesRoot;
+            tables = new MasterTables(resourcesRoot);
             // other players, for friends, searches and rentals
             foreach (string name in new[] { "Aoi", "Ren", "Sora" })
             {
@@ -55,9 +57,9 @@ namespace GameServer
             while (code == null || accounts.ContainsKey(code)) code = random.Next(100000, 1000000).ToString();
             var a = new Account { InviteCode = code, Name = name ?? "Player" + code, GRCoin = 0, Secret = random.Next(1000, 10000).ToString() };
             accounts[code] = a;
-            // a welcome gift: 5 coins and 100 friend points
-            a.AddPresent("運営", 7005, 5, Now);
-            a.AddPresent("運営", 9100, 100, Now);
+            // the welcome gifts GiftItem.PRESENT_ID_001 and _002 (5 coins and 100 friend points)
+            a.AddPresent("運営", 1, GiftValue(1), Now);
+            a.AddPresent("運営", 2, GiftValue(2), Now);
             return a;
         }
 
@@ -121,6 +123,7 @@ namespace GameServer
             Account a = Session(req);
             if (req.Has("ban") && a != null) a.Banned = req.GetInt("ban") == 1;
             if (req.Has("coin") && a != null) a.GRCoin = req.GetInt("coin");
+            if (req.Has("monthly") && a != null) a.MonthlySpent = req.GetInt("monthly");
             return new Answer { Raw = Encoding.UTF8.GetBytes("ok"), ContentType = "text/plain" };
         }
 
@@ -184,6 +187,10 @@ namespace GameServer
         static readonly int[] CoinPacks = { 1, 5, 15, 30, 50 };
         static readonly int[] CoinPrices = { 100, 500, 1500, 3000, 5000 };
 
+        // items bought with coins, by shop number: hearts (6..15) n for n coins, card-box size (16..25) 5n for 2n coins
+        static int ItemCount(int no) { return no <= 15 ? no - 5 : (no - 15) * 5; }
+        static int ItemPrice(int no) { return no <= 15 ? no - 5 : (no - 15) * 2; }
+
         Dictionary<string, object> Buy(Request req, Account a)
         {
             var m = new Dictionary<string, object> { ["result"] = 0 };
@@ -196,8 +203,7 @@ namespace GameServer
                     m["count" + (i + 1)] = CoinPacks[i];
                     m["price" + (i + 1)] = CoinPrices[i];
                 }
-                // hearts (6..15) and card-box sizes (16..25) bought with coins: count and coin price
-                for (int i = 5; i < 25; i++) { m["count" + (i + 1)] = i < 15 ? i - 4 : (i - 14) * 5; m["price" + (i + 1)] = i < 15 ? i - 4 : i - 14; }
+                for (int no = 6; no <= 25; no++) { m["count" + no] = ItemCount(no); m["price" + no] = ItemPrice(no); }
                 foreach (int id in new[] { 1, 6, 16 }) m["coment" + id] = 0;
                 return m;
             }
@@ -220,9 +226,11 @@ namespace GameServer
                 m["GRCoin"] = a.GRCoin;
                 return m;
             }
-            // an item bought with coins: hearts (stock) or card-box size (csize); 1..5 are coin packs
-            if (pno <= 5) return Fail(m, 1);
-            if (count <= 0 || price > a.GRCoin) { m["result"] = 3; m["GRCoin"] = a.GRCoin; return m; }
+            // an item bought with coins: hearts (stock) or card-box size (csize), at the catalogue's count and price; 1..5 are coin packs
+            if (pno <= 5 || pno > 25) return Fail(m, 1);
+            count = ItemCount(pno);
+            price = ItemPrice(pno);
+            if (price > a.GRCoin) { m["result"] = 3; m["GRCoin"] = a.GRCoin; return m; }
             a.GRCoin -= price;
             if (pno >= 16) a.CardListSize += count; else a.Hearts += count;
             m["GRCoin"] = a.GRCoin;
@@ -244,19 +252,31 @@ namespace GameServer
                     return m;
                 case 2:
                 {
-                    // p: the price the client shows (coins, or friend points), t: tickets used
+                    // g: the gacha, c: the draws, t: the tickets used for them (rare gacha, event and premium tickets);
+                    // the rest is paid at the price of GachaPrice / GachaEventPrice, in coins or friend points
                     string kind = req.Get("g");
-                    int times = Math.Max(1, req.GetInt("c", 1));
-                    int price = Math.Max(0, req.GetInt("p")), tickets = Math.Max(0, req.GetInt("t"));
+                    int times = Math.Max(1, Math.Min(10, req.GetInt("c", 1)));
+                    int tickets = Math.Max(0, Math.Min(times, req.GetInt("t")));
+                    if (a.Cards.Count + times > a.CardListSize) return Fail(m, 5);
                     bool byFriendPoint = kind == "friend" || kind == "eventfriend";
                     bool byPremium = kind == "premiumticket";
+                    int price;
+                    switch (kind)
+                    {
+                        case "friend": price = GachaPrice("Share/GachaPrice", 0, times); break;
+                        case "pay": price = GachaPrice("Share/GachaPrice", 1, times - tickets); break;
+                        case "eventfriend": price = GachaPrice("Share/GachaEventPrice", 0, times); break;
+                        case "eventpay": price = GachaPrice("Share/GachaEventPrice", 1, times); break;
+                        case "eventticket": price = 0; tickets = GachaPrice("Share/GachaEventPrice", 2, times); break;
+                        case "premiumticket": price = 0; tickets = times; break;
+                        default: return Fail(m, 1);
+                    }
                     if (byFriendPoint ? a.FriendPoint < price : a.GRCoin < price) return Fail(m, 4);
                     if (byPremium ? a.PremiumTicket < tickets : a.GachaTicket < tickets) return Fail(m, 4);
-                    if (price == 0 && tickets == 0) return Fail(m, 1);
                     if (byFriendPoint) a.FriendPoint -= price; else a.GRCoin -= price;
                     if (byPremium) a.PremiumTicket -= tickets; else a.GachaTicket -= tickets;
-                    if (a.Cards.Count + times > a.CardListSize) return Fail(m, 5);
-                    for (int i = 0; i < times && i < 10; i++) m["c" + (i + 1)] = a.AddCard(1 + random.Next(0, 50)).CardId;
+                    List<int> pool = GachaCards(kind);
+                    for (int i = 0; i < times; i++) m["c" + (i + 1)] = a.AddCard(pool[random.Next(pool.Count)]).CardId;
                     m["GRCoin"] = a.GRCoin;
                     m["FriendPoint"] = a.FriendPoint;
                     return m;
@@ -281,9 +301,28 @@ namespace GameServer
 
         static Dictionary<string, object> Fail(Dictionary<string, object> m, int code) { m["result"] = code; return m; }
 
+        // the price of that many draws: Point for each Count of draws, by the table's kind
+        int GachaPrice(string table, int kind, int draws)
+        {
+            Dictionary<string, object> row = tables.Find(table, "kind", kind);
+            return draws / Math.Max(1, MasterTables.Int(row, "Count", 1)) * MasterTables.Int(row, "Point", 0);
+        }
+
+        // the cards a draw gives: event gachas the event card list, the others GachaCardList; a friend
+        // gacha only its cards of rarity 2 or less (CardProfile)
+        List<int> GachaCards(string kind)
+        {
+            string list = kind.StartsWith("event") ? "Download/GachaEventCardList" : "Download/GachaCardList";
+            List<int> cards = tables.Rows(list).Select(r => MasterTables.Int(r, "NormalHorse")).Where(c => c >= 0).Distinct().ToList();
+            if (kind != "friend") return cards;
+            List<Dictionary<string, object>> profile = tables.Rows("Share/CardProfile");
+            return cards.Where(c => c < profile.Count && MasterTables.Int(profile[c], "Rarity") <= 2).ToList();
+        }
+
         // ---- present box ----
-        static int ItemType(int itemId) { return itemId / 1000; }
-        static int ItemValue(int itemId) { return itemId % 1000; }
+        // a gift by its ItemID in the GiftItem table: what it is (ItemTypeID) and how many or which card (ItemValue); -1 if not there
+        int GiftType(int itemId) { return MasterTables.Int(tables.Find("Share/GiftItem", "ItemID", itemId), "ItemTypeID"); }
+        int GiftValue(int itemId) { return MasterTables.Int(tables.Find("Share/GiftItem", "ItemID", itemId), "ItemValue"); }
 
         Dictionary<string, object> PresentBox(Request req, Account a)
         {
@@ -299,7 +338,7 @@ namespace GameServer
                         {
                             Present p = a.Presents[i];
                             string n = (i + 1).ToString();
-                            m["SendID" + n] = p.SendId; m["UserName" + n] = p.UserName; m["ReceiveID" + n] = a.InviteCode;
+                            m["SendID" + n] = p.SendId; m["UserName" + n] = B64(p.UserName); m["ReceiveID" + n] = a.InviteCode;
                             m["SendNo" + n] = p.SendNo; m["ItemID" + n] = p.ItemId;
                             m["Distribution" + n] = p.Distribution.ToString("yyyy-MM-dd HH:mm:ss"); m["Expiration" + n] = p.Expiration.ToString("yyyy-MM-dd HH:mm:ss");
                         }
@@ -309,13 +348,14 @@ namespace GameServer
                 {
                     List<Present> taken = req.Get("m") == "all" ? a.Presents.ToList() : a.Presents.Where(p => p.SendNo == req.GetInt("SendNo", -1)).ToList();
                     if (taken.Count == 0) return Fail(m, 1);
+                    if (a.Cards.Count + taken.Count(p => GiftType(p.ItemId) == 0) > a.CardListSize) return Fail(m, 2);   // the card box is full
                     var byType = new List<int>[13];
                     for (int t = 0; t < 13; t++) byType[t] = new List<int>();
                     foreach (Present p in taken)
                     {
                         Receive(a, p.ItemId, p.Value);
                         a.Presents.Remove(p);
-                        byType[Math.Min(12, ItemType(p.ItemId))].Add(p.Value);
+                        byType[GiftType(p.ItemId)].Add(p.Value);
                     }
                     // cards (type 0) list each card id; the other types give their count and summed value
                     for (int t = 0; t < 13; t++)
@@ -325,8 +365,8 @@ namespace GameServer
                 case "self":
                 {
                     int itemId = req.GetInt("ItemID", -1);
-                    if (itemId < 0) return Fail(m, 1);
-                    a.AddPresent(a.InviteCode, itemId, ItemValue(itemId), now);
+                    if (GiftType(itemId) < 0) return Fail(m, 1);
+                    a.AddPresent(a.InviteCode, itemId, GiftValue(itemId), now);
                     return m;
                 }
             }
@@ -337,7 +377,7 @@ namespace GameServer
         // 7 coins, 8 and 12 gacha tickets, 9 friend points, 11 premium tickets (whips and items are not kept)
         void Receive(Account a, int itemId, int value)
         {
-            switch (ItemType(itemId))
+            switch (GiftType(itemId))
             {
                 case 0: a.AddCard(value); break;
                 case 4: a.CardListSize += value; break;
@@ -358,12 +398,12 @@ namespace GameServer
             string code = req.Get("c");
             if (req.Get("m") != "serial") return Fail(m, 1);
             if (code.Length == 0) return Fail(m, 3);
-            if (!code.StartsWith("SERIAL") || !int.TryParse(code.Substring(6), out int itemId) || itemId < 0) return Fail(m, 4);
+            if (!code.StartsWith("SERIAL") || !int.TryParse(code.Substring(6), out int itemId) || GiftType(itemId) < 0) return Fail(m, 4);
             int sendNo = req.GetInt("SendNo", -1);
             if (sendNo < a.SerialSendNo) return Fail(m, 2);
             if (!a.UsedSerials.Add(itemId)) return Fail(m, 1);
             a.SerialSendNo = sendNo + 1;
-            a.AddPresent("serial", itemId, ItemValue(itemId), Now);
+            a.AddPresent("serial", itemId, GiftValue(itemId), Now);
             return m;
         }
 
