@@ -52,14 +52,16 @@ namespace GameServer
             }
         }
 
+        const int WelcomeCoins = 66, WelcomeFriendPoints = 67;   // GiftItem ItemIDs
+
         Account NewAccount(string name, string code = null)
         {
             while (code == null || accounts.ContainsKey(code)) code = random.Next(100000, 1000000).ToString();
             var a = new Account { InviteCode = code, Name = name ?? "Player" + code, GRCoin = 0, Secret = random.Next(1000, 10000).ToString() };
             accounts[code] = a;
-            // the welcome gifts GiftItem.PRESENT_ID_001 and _002 (5 coins and 100 friend points)
-            a.AddPresent("運営", 1, GiftValue(1), Now);
-            a.AddPresent("運営", 2, GiftValue(2), Now);
+            // the welcome gifts of the GiftItem table: 5 coins and 100 friend points
+            a.AddPresent("運営", WelcomeCoins, GiftValue(WelcomeCoins), Now);
+            a.AddPresent("運営", WelcomeFriendPoints, GiftValue(WelcomeFriendPoints), Now);
             return a;
         }
 
