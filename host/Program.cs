@@ -6,6 +6,7 @@
 //                  path of (the whole path or its last parts), or the label with that text, or the
 //                  nearest object above it whose scripts have the method; #n picks the n-th match
 //                  (1 = the first, the default), e.g. `tap OnPush @はい`
+//   tap <method> <text> @<target>  the text typed into that one input field, e.g. `tap OnSubmit 2010 @inputYear`
 //   gui <text>     presses the OnGUI button with that text
 //   wait <seconds> runs frames
 //   show           prints the scene, the visible labels' texts and the OnGUI labels and buttons
@@ -127,9 +128,10 @@ namespace Host
 			Func<GameObject, bool> answers = go => go.activeInHierarchy && go.GetComponents<MonoBehaviour>().Any(mb => mb.GetType().GetMethod(method,
 				BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) != null);
 			var receivers = Engine.AllObjects.Where(answers).ToList();
-			if (text != null && text.StartsWith("@"))
+			int at = text == null ? -1 : text.StartsWith("@") ? 0 : text.IndexOf(" @");
+			if (at >= 0)
 			{
-				string target = text.Substring(1);
+				string target = text.Substring(at).TrimStart().Substring(1);
 				int pick = 1, hash = target.LastIndexOf('#');
 				if (hash > 0 && int.TryParse(target.Substring(hash + 1), out pick))
 				{
@@ -139,7 +141,7 @@ namespace Host
 				{
 					pick = 1;
 				}
-				text = null;
+				text = at == 0 ? null : text.Substring(0, at);
 				var matches = Engine.AllObjects.Where(go => go.activeInHierarchy && (PathOf(go.transform) == target
 						|| PathOf(go.transform).EndsWith("/" + target)
 						|| go.GetComponents<UILabel>().Any(l => l.enabled && l.text == target)))

@@ -41,10 +41,10 @@ namespace Host
 			{ "AbilityFriend", new[] { "AbilityFriend" } },
 			{ "Race", new[] { "Race" } },
 			{ "OneDayRoulette", new[] { "OneDayRouletteMain" } },
-			{ "Gatsha", new[] { "Gatsha" } },
+			{ "Gatsha", new[] { "Gatsha", "MainMove" } },
 			{ "GatshaProduction", new[] { "GatshaProduction" } },
 			{ "ItemBox", new[] { "ItemBox" } },
-			{ "Shop", new[] { "Shop" } },
+			{ "Shop", new[] { "Shop", "MainMove", "MainMove.ShopData=Shop" } },
 			{ "HorseBoxList", new[] { "HorseBoxList" } },
 			{ "HorseInformation", new[] { "HorseInformation" } },
 			{ "MyBestHorse", new[] { "MyBestHorseList" } },
@@ -93,6 +93,9 @@ namespace Host
 		//   { "Shop.CoinBar", new[] { "Label:UILabel", "Icon:UISprite.spriteName=coin" } },
 		public static readonly Dictionary<string, string[]> Views = new Dictionary<string, string[]>
 		{
+			{ "Shop.CoinNumObj", new[] { "UIButtonMessage", "Label:UILabel" } },
+			{ "Shop.InstantiateGRCoinBuyObj", new[] { "BuyGRCoin" } },
+			{ "Shop.PulldownAnim", new[] { "TweenPosition" } },
 		};
 
 		const int ArrayPlaceholders = 10;

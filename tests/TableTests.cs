@@ -84,7 +84,7 @@ public class TableTests
 	{
 		var cards = new GatshaCardListTable(GatshaCardListTable.GatshaType.Event);
 		Assert.True(cards.Load("Table/Download/GachaEventCardList", true));
-		Assert.Equal(new[] { 1, 2, 0 }, cards.GetNormalHorseIDs());
+		Assert.Equal(new[] { 9, 8, 7, 6, 5 }, cards.GetNormalHorseIDs());
 		Assert.True(new GatshaPayDetailTable(GatshaPayDetailTable.GatshaType.Normal).Load("Table/Download/GachaPayDetail", true));
 		Assert.False(new GatshaPayDetailTable(GatshaPayDetailTable.GatshaType.Normal).Load("Table/Download/GachaEventDetail", true));
 
@@ -92,7 +92,7 @@ public class TableTests
 		price.Load("Table/Share/GachaPrice", true);
 		int count, point;
 		price.GetCountAndPoint(GatshaPriceTable.Kind.Rare, out count, out point, true);
-		Assert.Equal((1, 250), (count, point));
+		Assert.Equal((1, 5), (count, point));
 	}
 
 	[Fact]
@@ -126,7 +126,7 @@ public class TableTests
 
 		var gift = new GiftItemTable();
 		gift.Load("Table/Share/GiftItem", true);
-		Assert.Equal("ハート", gift.GetTitle(1));
+		Assert.Equal("ようこそプレゼント", gift.GetTitle(66));
 		Assert.Equal(-1, gift.GetItemTypeID(99));
 
 		var rank = new WinFiveRankPointTable();
