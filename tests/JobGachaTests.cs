@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net.Http;
@@ -162,5 +163,53 @@ public class JobGachaTests : IDisposable
 		Assert.Equal(year + "/4/1", User.Birthday);
 		Assert.True(Engine.AllObjects.First(go => go.name == "SetBirthdayObj").activeSelf);
 		Assert.DoesNotContain("GRコイン購入確認", shown);
+	}
+}
+
+// The server's rules that the gacha and the present box rest on, through the game's connectors.
+[Collection("GameServer")]
+public class GachaServerRuleTests : NetworkTestBase
+{
+	public GachaServerRuleTests(GameServerFixture server) : base(server) { }
+
+	List<int> Draw(Action<GatshaConnector.Notify> send)
+	{
+		List<int> cards = null;
+		send(list => cards = list);
+		FramesUntil(() => cards != null);
+		return cards;
+	}
+
+	[Fact]
+	public void ADrawCostsTheGachaPriceWhateverTheClientSaysAndAFullBoxKeepsTheCoins()
+	{
+		GetSessionKey();
+		string session = Common.GameInformation.SessionKey;
+		server.Control("coin=7&csize=0", session);
+		Assert.Empty(Draw(n => new GatshaConnector().SendRareGatsha(n, 0, 1)));      // the box is full
+
+		server.Control("csize=30", session);
+		List<int> cards = Draw(n => new GatshaConnector().SendRareGatsha(n, 0, 1));   // 5 of the 7 coins
+		Assert.InRange(Assert.Single(cards), 3, 9);
+		Assert.Empty(Draw(n => new GatshaConnector().SendRareGatsha(n, 0, 1)));      // 2 coins are not enough
+	}
+
+	[Fact]
+	public void TakingAllPresentsOnAFullCardBoxAnswers2AndKeepsThem()
+	{
+		GetSessionKey();
+		int result = -100;
+		new ItemBoxConnector().SendItemPresentStart(Common.GameInformation, 0, 30, r => result = r);   // a card gift
+		FramesUntil(() => result != -100);
+		server.Control("csize=0", Common.GameInformation.SessionKey);
+
+		int taken = -100;
+		new ItemBoxConnector().SendItemBoxReceiveAll(Common.GameInformation, (r, n) => taken = r);
+		FramesUntil(() => taken != -100);
+		Assert.Equal(2, taken);
+		result = -100;
+		new ItemBoxConnector().SendItemBoxRecordNum(Common.GameInformation, r => result = r);
+		FramesUntil(() => result != -100);
+		Assert.Equal(3, Common.TargetUserInfo.ItemBoxUpdateNum);
 	}
 }

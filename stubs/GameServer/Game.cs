@@ -116,7 +116,8 @@ namespace GameServer
             return new Answer { Map = m };
         }
 
-        // Test switches: mainte=<0|1|text>, ban=<0|1> (the caller's session), ver=<n>, expire=1 (drop all sessions).
+        // Test switches: mainte=<0|1|text>, ban=<0|1> (the caller's session), ver=<n>, expire=1 (drop all sessions);
+        // for the caller's account: coin=<n>, monthly=<n> (the month's purchases), csize=<n> (card-box size).
         Answer Control(Request req)
         {
             if (req.Has("mainte")) Mainte = req.Get("mainte");
@@ -126,6 +127,7 @@ namespace GameServer
             if (req.Has("ban") && a != null) a.Banned = req.GetInt("ban") == 1;
             if (req.Has("coin") && a != null) a.GRCoin = req.GetInt("coin");
             if (req.Has("monthly") && a != null) a.MonthlySpent = req.GetInt("monthly");
+            if (req.Has("csize") && a != null) a.CardListSize = req.GetInt("csize");
             return new Answer { Raw = Encoding.UTF8.GetBytes("ok"), ContentType = "text/plain" };
         }
 
