@@ -20,20 +20,23 @@ public class JobDebugMenuTests : IDisposable
 		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", saveDir);
 		Environment.SetEnvironmentVariable("GAME_SERVER_URL", null);
 		ConnectorBase.ResetBaseURL();
-		ForgetSentGift();
+		ForgetPresentStatics();
 	}
 
-	// The Present item sends once per send number, a static guard that outlives a test's player.
-	static void ForgetSentGift()
+	// The Present item sends once per send number and only from the first item that read the table
+	// (static fields that outlive a test's CommonObject): each test starts as a new process would.
+	static void ForgetPresentStatics()
 	{
-		typeof(GiftItem).GetField("RecordSendNo", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, -1L);
+		const System.Reflection.BindingFlags statics = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static;
+		typeof(GiftItem).GetField("RecordSendNo", statics).SetValue(null, -1L);
+		typeof(DebugMenuItemForPresentBox).GetField("MAX_INDEX", statics).SetValue(null, 0);
 	}
 
 	static string SourceFile([System.Runtime.CompilerServices.CallerFilePath] string path = null) { return path; }
 
 	public void Dispose()
 	{
-		ForgetSentGift();
+		ForgetPresentStatics();
 		Environment.SetEnvironmentVariable("UNITY_DEBUG_BUILD", null);
 		Engine.Reset();
 		Engine.Log = null;
