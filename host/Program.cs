@@ -30,7 +30,7 @@ namespace Host
 			return 0;
 		}
 
-		// Sets the player's hooks, creates the common object and loads the first scene.
+		// Sets the player's hooks, builds the boot scene (CommonObject, GRSPSoundPlayer) and loads the first scene.
 		public static void Boot(string firstScene)
 		{
 			if (Engine.ResourcesRoot == null)
@@ -56,15 +56,7 @@ namespace Host
 			}
 			Engine.SceneLoader = Scenes.Load;
 			Engine.AssetLoader = Scenes.LoadAsset;
-			Type common = Scenes.Script("CommonObject");
-			if (common != null)
-			{
-				Scenes.Create(common, "CommonObject");
-			}
-			else
-			{
-				Debug.LogError("CommonObject is not in the build");
-			}
+			Scenes.Load("Boot");
 			Application.LoadLevel(firstScene);
 			Engine.Frame();
 		}

@@ -19,45 +19,56 @@ namespace Host
 		//   "Object/Child:Script"    the script on that object (root "Object", child "Child"), e.g.
 		//                            "UI Root:HomeScreen" names the root, "HomeScreen:UserInfoDraw" puts a
 		//                            second script on HomeScreen's object, "HomeScreen/Telop:TelopData" a child;
-		//   "Script.field=Other"     the field set to this scene's Other script (scene wiring).
+		//   "Script.field=Other"     the field set to this scene's Other script (scene wiring), or else
+		//                            to the value Other (a string, number, bool or enum name).
 		// The scene's objects are built inactive, wired and filled, then made active in order.
 		public static readonly Dictionary<string, string[]> Table = new Dictionary<string, string[]>
 		{
+			// the boot scene: the objects that stay from the first scene on (Program.Boot)
+			{ "Boot", new[] { "CommonObject", "GRSPSoundPlayer" } },
 			{ "Title", new[] { "Title" } },
+			{ "title", new[] { "Title" } },
 			{ "Download", new[] { "AssetDownloadController" } },
-			{ "HomeScreen", new[] { "HomeScreen", "MainMove" } },
-			{ "RaceMenu", new[] { "RaceMenu" } },
-			{ "HiRaceList", new[] { "HiRaceList" } },
-			{ "TiRaceList", new[] { "TiRaceList" } },
-			{ "TitleRace", new[] { "TitleRace" } },
-			{ "TeRaceList", new[] { "TeRaceList", "TeamRace" } },
-			{ "DrRaceList", new[] { "DrRaceList" } },
-			{ "DreamRace", new[] { "DreamRace", "CommendationShield", "RaceListDuplicate" } },
-			{ "EvRaceList", new[] { "EvRaceList" } },
-			{ "EventRace", new[] { "EventRace" } },
-			{ "RaceHorseList", new[] { "DrawHorseCard" } },
+			{ "HomeScreen", new[] { "HomeScreen", "MainMove", "UserInfoDraw", "TelopData", "TelopData.TargetTelopKey=Home" } },
+			{ "RaceMenu", new[] { "RaceMenu", "MainMove" } },
+			{ "HiRaceList", new[] { "HiRaceList", "MainMove" } },
+			{ "TiRaceList", new[] { "TiRaceList", "MainMove" } },
+			{ "TitleRace", new[] { "TitleRace", "MainMove" } },
+			{ "TeRaceList", new[] { "TeRaceList", "TeamRace", "MainMove" } },
+			{ "DrRaceList", new[] { "DrRaceList", "MainMove" } },
+			{ "DreamRace", new[] { "DreamRace", "CommendationShield", "RaceListDuplicate", "MainMove" } },
+			{ "EvRaceList", new[] { "EvRaceList", "MainMove" } },
+			{ "EventRace", new[] { "EventRace", "MainMove" } },
+			{ "RaceHorseList", new[] { "DrawHorseCard", "MainMove" } },
 			{ "FriendListHorse", new[] { "FriendListHorse" } },
 			{ "Candidacy", new[] { "Candidacy", "CandidacyWindow" } },
 			{ "AbilityFriend", new[] { "AbilityFriend" } },
 			{ "Race", new[] { "Race" } },
 			{ "OneDayRoulette", new[] { "OneDayRouletteMain" } },
-			{ "Gatsha", new[] { "Gatsha" } },
+			{ "Gatsha", new[] { "Gatsha", "MainMove" } },
 			{ "GatshaProduction", new[] { "GatshaPickupCardsController" } },
-			{ "ItemBox", new[] { "ItemBox" } },
-			{ "Shop", new[] { "Shop" } },
-			{ "HorseBoxList", new[] { "HorseBoxList" } },
-			{ "HorseInformation", new[] { "HorseInformation" } },
-			{ "MyBestHorse", new[] { "MyBestHorseList" } },
-			{ "Strengthening1", new[] { "Strengthening1" } },
-			{ "Strengthening2", new[] { "Strengthening2" } },
-			{ "Strengthening4", new[] { "Strengthening4" } },
-			{ "HorseEvolution1", new[] { "HorseEvolution1" } },
+			{ "ItemBox", new[] { "ItemBox", "MainMove" } },
+			{ "Shop", new[] { "Shop", "MainMove", "MainMove.ShopData=Shop" } },
+			{ "shop", new[] { "Shop", "MainMove", "MainMove.ShopData=Shop" } },
+			{ "HorseBoxList", new[] { "HorseBoxList", "MainMove" } },
+			{ "HorseInformation", new[] { "HorseInformation", "MainMove" } },
+			{ "MyBestHorse", new[] { "MyBestHorseList", "MainMove" } },
+			{ "Strengthening1", new[] { "Strengthening1", "MainMove" } },
+			{ "Strengthening2", new[] { "Strengthening2", "MainMove" } },
+			{ "Strengthening4", new[] { "Strengthening4", "MainMove" } },
+			{ "HorseEvolution1", new[] { "HorseEvolution1", "MainMove" } },
 			{ "Evolution3DScene", new[] { "EvolutionSceneController" } },
 			{ "Evolution2DScene", new[] { "Evolution2DSceneController" } },
-			{ "Friend", new[] { "Friend" } },
+			{ "Friend", new[] { "Friend", "MainMove" } },
+			// loaded additively over Friend (Friend.cs:243)
+			{ "FriendData", new[] { "FriendData" } },
 			{ "TestTitle", new[] { "TestTitleMain" } },
 			{ "TestNetwork", new[] { "TestNetworkMain" } },
+			// Named by the code, but their scripts are not in the first commit (README "Scenes not here"):
+			// TeFriend, DrFriend, EvHorseList, EvHorseConfirmation, FriendRequest, RaceComment, GallopCh,
+			// FriendSearch, Invitation, WhipSelect, AfterRace, raceFrendInfo.
 		};
+
 
 		// Prefab path -> the script its root holds, where the last part of the path is not the script's name.
 		static readonly Dictionary<string, string> prefabTable = new Dictionary<string, string>
@@ -93,6 +104,8 @@ namespace Host
 		//   { "Shop.CoinBar", new[] { "Label:UILabel", "Icon:UISprite.spriteName=coin" } },
 		public static readonly Dictionary<string, string[]> Views = new Dictionary<string, string[]>
 		{
+			// the news ticker: its label scrolls over and over by a TweenPosition (TelopData.cs:38)
+			{ "TelopData.Telop", new[] { "TweenPosition.style=Loop", "TweenPosition.enabled=true" } },
 		};
 
 		const int ArrayPlaceholders = 10;
@@ -103,6 +116,8 @@ namespace Host
 		{
 			"CommonObject.DebugWindow", "CommonObject.WWWObject", "CommonObject.Payment",
 			"CommonObject.PushNotification", "CommonObject.AssertWindow",
+			// set only in the Shop scene, to that scene's Shop (MainMove.cs:134)
+			"MainMove.ShopData",
 		};
 
 		// Asset folders of missing art that is not a prefab: sounds are AudioClips; prefabs and models are
@@ -156,17 +171,29 @@ namespace Host
 			}
 			foreach (string item in items.Where(i => i.Contains("=")))
 			{
-				string[] parts = item.Split('=', '.');
+				string[] parts = item.Split(new[] { '=', '.' }, 3);
 				Component from = scripts.FirstOrDefault(c => c.GetType().Name == parts[0]);
 				Component to = scripts.FirstOrDefault(c => c.GetType().Name == parts[2]);
 				if (from != null && to != null)
 				{
 					from.GetType().GetField(parts[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(from, to);
 				}
+				else if (from != null)
+				{
+					Set(from, parts[1], parts[2]);
+				}
 			}
 			foreach (Component c in scripts)
 			{
 				Fill(c, 0);
+				var sound = c as GRSPSoundPlayer;
+				if (sound != null)
+				{
+					// the sound player's name lists: each sound's file name (here its enum name)
+					Array.Copy(Enum.GetNames(typeof(GRSPSoundPlayer.BGM)), sound.BGMNameList, sound.BGMNameList.Length);
+					Array.Copy(Enum.GetNames(typeof(GRSPSoundPlayer.SE)), sound.SENameList, sound.SENameList.Length);
+					Array.Copy(Enum.GetNames(typeof(GRSPSoundPlayer.VOICE)), sound.VoiceNameList, sound.VoiceNameList.Length);
+				}
 			}
 			foreach (GameObject root in roots)
 			{
@@ -198,17 +225,6 @@ namespace Host
 				t = child;
 			}
 			return t.gameObject;
-		}
-
-		// Makes a live object holding the script, its references filled before Awake runs.
-		public static Component Create(Type type, string name)
-		{
-			var go = new GameObject(name);
-			go.SetActive(false);
-			Component c = go.AddComponent(type);
-			Fill(c, 0);
-			go.SetActive(true);
-			return c;
 		}
 
 		// Engine.AssetLoader: the missing asset at the path, of the type asked for (see soundFolders).
@@ -350,7 +366,12 @@ namespace Host
 		// script's object; a game script's own references are filled in turn.
 		static Component Add(GameObject go, Type type, GameObject scriptObject, int depth)
 		{
-			Component component = go.GetComponent(type) ?? go.AddComponent(type);
+			Component component = go.GetComponent(type);
+			if (component != null)
+			{
+				return component;
+			}
+			component = go.AddComponent(type);
 			var tween = component as UITweener;
 			if (tween != null)
 			{

@@ -57,7 +57,7 @@ public class HostTests : IDisposable
 
 		Engine.Reset();
 		Host.Program.Boot("Title");
-		Assert.Contains("objects: CommonObject, Title", Run("show\n"));
+		Assert.Contains("objects: CommonObject, GRSPSoundPlayer, Title", Run("show\n"));
 		Run("tap OnTapStart\n");
 		WaitForScene("HomeScreen");
 		Assert.Equal("Alice", CommonObject.Instance.TargetUserInfo.UserName);
