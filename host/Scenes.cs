@@ -100,8 +100,8 @@ namespace Host
 		//   "[Child/Path:]Type.member=value"  a value set on that component (added if missing);
 		//                             Type GameObject sets the object's own name, or active=false.
 		// Others add their screens' entries here, e.g.
-		//   { "TelopData.TelopLabel", new[] { "UILabel", "TweenPosition" } },
-		//   { "Shop.CoinBar", new[] { "Label:UILabel", "Icon:UISprite.spriteName=coin" } },
+		//   { "Script.template", new[] { "UISprite.spriteName=icon", "Name:UILabel", "GameObject.active=false" } },
+		//   { "Shop.CoinNumObj", new[] { "UIButtonMessage", "Label:UILabel", "Icon:UISprite.spriteName=coin" } },
 		public static readonly Dictionary<string, string[]> Views = new Dictionary<string, string[]>
 		{
 			// the news ticker: its label scrolls over and over by a TweenPosition (TelopData.cs:38)
