@@ -46,7 +46,7 @@ namespace Host
 			{ "Race", new[] { "Race" } },
 			{ "OneDayRoulette", new[] { "OneDayRouletteMain" } },
 			{ "Gatsha", new[] { "Gatsha", "MainMove" } },
-			{ "GatshaProduction", new[] { "GatshaPickupCardsController" } },
+			{ "GatshaProduction", new[] { "GatshaProduction" } },
 			{ "ItemBox", new[] { "ItemBox", "MainMove" } },
 			{ "Shop", new[] { "Shop", "MainMove", "MainMove.ShopData=Shop" } },
 			{ "shop", new[] { "Shop", "MainMove", "MainMove.ShopData=Shop" } },
@@ -68,7 +68,6 @@ namespace Host
 			// TeFriend, DrFriend, EvHorseList, EvHorseConfirmation, FriendRequest, RaceComment, GallopCh,
 			// FriendSearch, Invitation, WhipSelect, AfterRace, raceFrendInfo.
 		};
-
 
 		// Prefab path -> the script its root holds, where the last part of the path is not the script's name.
 		static readonly Dictionary<string, string> prefabTable = new Dictionary<string, string>
@@ -101,11 +100,13 @@ namespace Host
 		//                             Type GameObject sets the object's own name, or active=false.
 		// Others add their screens' entries here, e.g.
 		//   { "Script.template", new[] { "UISprite.spriteName=icon", "Name:UILabel", "GameObject.active=false" } },
-		//   { "Shop.CoinNumObj", new[] { "UIButtonMessage", "Label:UILabel", "Icon:UISprite.spriteName=coin" } },
 		public static readonly Dictionary<string, string[]> Views = new Dictionary<string, string[]>
 		{
 			// the news ticker: its label scrolls over and over by a TweenPosition (TelopData.cs:38)
 			{ "TelopData.Telop", new[] { "TweenPosition.style=Loop", "TweenPosition.enabled=true" } },
+			{ "Shop.CoinNumObj", new[] { "UIButtonMessage", "Label:UILabel" } },
+			{ "Shop.InstantiateGRCoinBuyObj", new[] { "BuyGRCoin" } },
+			{ "Shop.PulldownAnim", new[] { "TweenPosition" } },
 		};
 
 		const int ArrayPlaceholders = 10;
