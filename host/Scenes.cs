@@ -36,7 +36,7 @@ namespace Host
 			{ "TitleRace", new[] { "TitleRace", "MainMove" } },
 			{ "TeRaceList", new[] { "TeRaceList", "TeamRace", "MainMove" } },
 			{ "DrRaceList", new[] { "DrRaceList", "MainMove" } },
-			{ "DreamRace", new[] { "DreamRace", "CommendationShield", "RaceListDuplicate", "MainMove" } },
+			{ "DreamRace", new[] { "DreamRace", "CommendationShield", "MainMove" } },
 			{ "EvRaceList", new[] { "EvRaceList", "MainMove" } },
 			{ "EventRace", new[] { "EventRace", "MainMove" } },
 			{ "RaceHorseList", new[] { "DrawHorseCard", "MainMove" } },

@@ -66,7 +66,7 @@ public class JobHomeMenuTests : IDisposable
 		Assert.True(TutorialController.CheckTutorialComplete());
 
 		foreach (var pair in new[] { ("NextRaceMenu", "RaceMenu"), ("NextHorseBox", "HorseBoxList"), ("NextGatsha", "Gatsha"),
-			("NextShop", "Shop"), ("NextFriend", "Friend"), ("NextItemBox", "ItemBox"), ("nextSprint", "HorseBoxList"), ("nextPictorialBook", "MyBestHorse") })
+			("NextShop", "Shop"), ("NextFriend", "Friend"), ("NextItemBox", "ItemBox"), ("nextSprint", "HorseBoxList"), ("nextPictorialBook", "MyBestHorse"), ("DreamRaceChange", "DreamRace") })
 		{
 			Assert.DoesNotContain("nothing in the scene answers", Run("tap " + pair.Item1 + "\n"));
 			WaitForScene(pair.Item2);
