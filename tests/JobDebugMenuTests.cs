@@ -105,6 +105,13 @@ public class JobDebugMenuTests : IDisposable
 		Item("Common", "force return Home");
 		WaitForScene("HomeScreen");
 
+		// a scene's own category: Friend adds its present switch while it is open
+		Run("tap NextFriend\nwait 3\n");
+		Item("Friend", "OFF");
+		Assert.False(Friend.PresentLimit);
+		Item("Friend", "ON");
+		Assert.True(Friend.PresentLimit);
+
 		// reset all data: the save file and PlayerPrefs are gone, and Title greets a new player
 		Item("Common", "reset all data");
 		WaitForScene("Title");
