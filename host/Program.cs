@@ -6,9 +6,13 @@
 //                  path of (the whole path or its last parts), or the label with that text, or the
 //                  nearest object above it whose scripts have the method; #n picks the n-th match
 //                  (1 = the first, the default), e.g. `tap OnPush @はい`
+//   tap <method> <text> @<target>  the text typed into that one input field, e.g. `tap OnSubmit 2010 @inputYear`
 //   gui <text>     presses the OnGUI button with that text
+//   type <n> <text> types the text into the n-th OnGUI text field (from 0, as `show` lists them)
+//   click          a mouse click (button 0 down, then up)
 //   wait <seconds> runs frames
-//   show           prints the scene, the visible labels' texts and the OnGUI labels and buttons
+//   show           prints the scene, the visible labels' texts, the OnGUI labels, fields and buttons,
+//                  and the sounds playing (SoundPlayer's BGM and SEs)
 //   quit           ends the run
 // The game server is reached at GAME_SERVER_URL; without it the host starts the server stand-in
 // (stubs/GameServer) on a free port of 127.0.0.1 and points GAME_SERVER_URL at it.
@@ -30,7 +34,7 @@ namespace Host
 			return 0;
 		}
 
-		// Sets the player's hooks, creates the common object and loads the first scene.
+		// Sets the player's hooks, builds the boot scene (CommonObject, GRSPSoundPlayer) and loads the first scene.
 		public static void Boot(string firstScene)
 		{
 			if (Engine.ResourcesRoot == null)
@@ -56,15 +60,7 @@ namespace Host
 			}
 			Engine.SceneLoader = Scenes.Load;
 			Engine.AssetLoader = Scenes.LoadAsset;
-			Type common = Scenes.Script("CommonObject");
-			if (common != null)
-			{
-				Scenes.Create(common, "CommonObject");
-			}
-			else
-			{
-				Debug.LogError("CommonObject is not in the build");
-			}
+			Scenes.Load("Boot");
 			Application.LoadLevel(firstScene);
 			Engine.Frame();
 		}
@@ -92,6 +88,17 @@ namespace Host
 						Engine.PressButton(arg);
 						Engine.Frame();
 						break;
+					case "type":
+						int at = arg.IndexOf(' ');
+						Engine.TypeText(int.Parse(at < 0 ? arg : arg.Substring(0, at)), at < 0 ? string.Empty : arg.Substring(at + 1));
+						Engine.Frame();
+						break;
+					case "click":
+						Engine.SetMouseButton(0, true);
+						Engine.Frame();
+						Engine.SetMouseButton(0, false);
+						Engine.Frame();
+						break;
 					case "wait":
 						Wait(float.Parse(arg, System.Globalization.CultureInfo.InvariantCulture));
 						break;
@@ -101,7 +108,7 @@ namespace Host
 					case "quit":
 						return;
 					default:
-						output.WriteLine("unknown command: " + command + " (tap, gui, wait, show, quit)");
+						output.WriteLine("unknown command: " + command + " (tap, gui, type, click, wait, show, quit)");
 						break;
 				}
 			}
@@ -127,9 +134,10 @@ namespace Host
 			Func<GameObject, bool> answers = go => go.activeInHierarchy && go.GetComponents<MonoBehaviour>().Any(mb => mb.GetType().GetMethod(method,
 				BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) != null);
 			var receivers = Engine.AllObjects.Where(answers).ToList();
-			if (text != null && text.StartsWith("@"))
+			int at = text == null ? -1 : text.StartsWith("@") ? 0 : text.IndexOf(" @");
+			if (at >= 0)
 			{
-				string target = text.Substring(1);
+				string target = text.Substring(at).TrimStart().Substring(1);
 				int pick = 1, hash = target.LastIndexOf('#');
 				if (hash > 0 && int.TryParse(target.Substring(hash + 1), out pick))
 				{
@@ -139,7 +147,7 @@ namespace Host
 				{
 					pick = 1;
 				}
-				text = null;
+				text = at == 0 ? null : text.Substring(0, at);
 				var matches = Engine.AllObjects.Where(go => go.activeInHierarchy && (PathOf(go.transform) == target
 						|| PathOf(go.transform).EndsWith("/" + target)
 						|| go.GetComponents<UILabel>().Any(l => l.enabled && l.text == target)))
@@ -180,9 +188,24 @@ namespace Host
 			{
 				output.WriteLine("gui label: " + text);
 			}
+			for (int i = 0; i < Engine.GuiFields.Count; i++)
+			{
+				output.WriteLine("gui field " + i + ": " + Engine.GuiFields[i]);
+			}
 			foreach (string text in Engine.GuiButtons)
 			{
 				output.WriteLine("gui button: [" + text + "]");
+			}
+			foreach (SoundPlayer sound in Engine.AllObjects.SelectMany(go => go.GetComponents<SoundPlayer>()))
+			{
+				if (sound.BGM != null)
+				{
+					output.WriteLine("sound bgm: " + (sound.BGM.clip == null ? "(none)" : sound.BGM.clip.name));
+				}
+				foreach (SoundPlayer.Playing se in sound.SEList)
+				{
+					output.WriteLine("sound se: " + (se.clip == null ? "(none)" : se.clip.name));
+				}
 			}
 		}
 

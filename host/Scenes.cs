@@ -19,44 +19,56 @@ namespace Host
 		//   "Object/Child:Script"    the script on that object (root "Object", child "Child"), e.g.
 		//                            "UI Root:HomeScreen" names the root, "HomeScreen:UserInfoDraw" puts a
 		//                            second script on HomeScreen's object, "HomeScreen/Telop:TelopData" a child;
-		//   "Script.field=Other"     the field set to this scene's Other script (scene wiring).
+		//   "Script.field=Other"     the field set to this scene's Other script (scene wiring), or else
+		//                            to the value Other (a string, number, bool or enum name).
 		// The scene's objects are built inactive, wired and filled, then made active in order.
 		public static readonly Dictionary<string, string[]> Table = new Dictionary<string, string[]>
 		{
+			// the boot scene: the objects that stay from the first scene on (Program.Boot)
+			{ "Boot", new[] { "CommonObject", "GRSPSoundPlayer" } },
 			{ "Title", new[] { "Title" } },
+			{ "title", new[] { "Title" } },
 			{ "Download", new[] { "AssetDownloadController" } },
-			{ "HomeScreen", new[] { "HomeScreen", "MainMove" } },
-			{ "RaceMenu", new[] { "RaceMenu" } },
-			{ "HiRaceList", new[] { "HiRaceList" } },
-			{ "TiRaceList", new[] { "TiRaceList" } },
-			{ "TitleRace", new[] { "TitleRace" } },
-			{ "TeRaceList", new[] { "TeRaceList", "TeamRace" } },
-			{ "DrRaceList", new[] { "DrRaceList" } },
-			{ "DreamRace", new[] { "DreamRace", "CommendationShield", "RaceListDuplicate" } },
-			{ "EvRaceList", new[] { "EvRaceList" } },
-			{ "EventRace", new[] { "EventRace" } },
-			{ "RaceHorseList", new[] { "DrawHorseCard" } },
+			{ "HomeScreen", new[] { "HomeScreen", "MainMove", "UserInfoDraw", "TelopData", "TelopData.TargetTelopKey=Home" } },
+			{ "RaceMenu", new[] { "RaceMenu", "MainMove" } },
+			{ "HiRaceList", new[] { "HiRaceList", "MainMove" } },
+			{ "TiRaceList", new[] { "TiRaceList", "MainMove" } },
+			{ "TitleRace", new[] { "TitleRace", "MainMove" } },
+			{ "TeRaceList", new[] { "TeRaceList", "TeamRace", "MainMove" } },
+			{ "DrRaceList", new[] { "DrRaceList", "MainMove" } },
+			{ "DreamRace", new[] { "DreamRace", "CommendationShield", "MainMove" } },
+			{ "EvRaceList", new[] { "EvRaceList", "MainMove" } },
+			{ "EventRace", new[] { "EventRace", "MainMove" } },
+			{ "RaceHorseList", new[] { "DrawHorseCard", "MainMove" } },
 			{ "FriendListHorse", new[] { "FriendListHorse" } },
 			{ "Candidacy", new[] { "Candidacy", "CandidacyWindow" } },
 			{ "AbilityFriend", new[] { "AbilityFriend" } },
 			{ "Race", new[] { "UI Root (2D):UIRoot", "UI Root (2D)/Panel:UIPanel", "Race" } },
 			{ "OneDayRoulette", new[] { "OneDayRouletteMain" } },
-			{ "Gatsha", new[] { "Gatsha" } },
-			{ "GatshaProduction", new[] { "GatshaPickupCardsController" } },
-			{ "ItemBox", new[] { "ItemBox" } },
-			{ "Shop", new[] { "Shop" } },
-			{ "HorseBoxList", new[] { "HorseBoxList" } },
-			{ "HorseInformation", new[] { "HorseInformation" } },
-			{ "MyBestHorse", new[] { "MyBestHorseList" } },
-			{ "Strengthening1", new[] { "Strengthening1" } },
-			{ "Strengthening2", new[] { "Strengthening2" } },
-			{ "Strengthening4", new[] { "Strengthening4" } },
-			{ "HorseEvolution1", new[] { "HorseEvolution1" } },
+			{ "Gatsha", new[] { "Gatsha", "MainMove" } },
+			{ "GatshaProduction", new[] { "GatshaProduction" } },
+			{ "ItemBox", new[] { "ItemBox", "MainMove" } },
+			{ "Shop", new[] { "Shop", "MainMove", "MainMove.ShopData=Shop" } },
+			{ "shop", new[] { "Shop", "MainMove", "MainMove.ShopData=Shop" } },
+			{ "HorseBoxList", new[] { "HorseBoxList", "MainMove" } },
+			{ "HorseInformation", new[] { "HorseInformation", "MainMove" } },
+			{ "MyBestHorse", new[] { "MyBestHorseList", "MainMove" } },
+			{ "Strengthening1", new[] { "Strengthening1", "MainMove" } },
+			{ "Strengthening2", new[] { "Strengthening2", "MainMove" } },
+			{ "Strengthening4", new[] { "Strengthening4", "MainMove" } },
+			{ "HorseEvolution1", new[] { "HorseEvolution1", "MainMove" } },
 			{ "Evolution3DScene", new[] { "EvolutionSceneController" } },
 			{ "Evolution2DScene", new[] { "Evolution2DSceneController" } },
-			{ "Friend", new[] { "Friend" } },
+			{ "Friend", new[] { "Friend", "MainMove" } },
+			// loaded additively over Friend (Friend.cs:243)
+			{ "FriendData", new[] { "FriendData" } },
 			{ "TestTitle", new[] { "TestTitleMain" } },
 			{ "TestNetwork", new[] { "TestNetworkMain" } },
+			{ "TestUIMain", new[] { "TestUIMain", "TestUIMain/TextInput:TextInputController", "TextInputController.eventReceiver=TestUIMain" } },
+			{ "UISpriteColorChanger", new[] { "UISpriteColorChanger", "UISpriteColorChanger:UISprite" } },
+			// Named by the code, but their scripts are not in the first commit (README "Scenes not here"):
+			// TeFriend, DrFriend, EvHorseList, EvHorseConfirmation, FriendRequest, RaceComment, GallopCh,
+			// FriendSearch, Invitation, WhipSelect, AfterRace, raceFrendInfo.
 		};
 
 		// Prefab path -> the script its root holds, where the last part of the path is not the script's name.
@@ -104,8 +116,7 @@ namespace Host
 		//                             a tween is disabled when added: its "enabled=true" comes last;
 		//                             Type GameObject sets the object's own name, or active=false.
 		// Others add their screens' entries here, e.g.
-		//   { "TelopData.TelopLabel", new[] { "UILabel", "TweenPosition" } },
-		//   { "Shop.CoinBar", new[] { "Label:UILabel", "Icon:UISprite.spriteName=coin" } },
+		//   { "Script.template", new[] { "UISprite.spriteName=icon", "Name:UILabel", "GameObject.active=false" } },
 		public static readonly Dictionary<string, string[]> Views = new Dictionary<string, string[]>
 		{
 			{ "Result.spriteRank", new[] { "UISprite.spriteName=result_rank01" } },
@@ -128,6 +139,16 @@ namespace Host
 			{ "Prefab/Model/gsp_jky_onna_event", new[] { "ctrl_l_arm:Transform", "ctrl_r_arm:Transform" } },
 			{ "Prefab/Model/gsp_jky_oyaji_race", new[] { "ctrl_l_arm:Transform", "ctrl_r_arm:Transform" } },
 			{ "Prefab/Model/gsp_jky_oyaji_event", new[] { "ctrl_l_arm:Transform", "ctrl_r_arm:Transform" } },
+			// the news ticker: its label scrolls over and over by a TweenPosition (TelopData.cs:38)
+			{ "TelopData.Telop", new[] { "TweenPosition.style=Loop", "TweenPosition.enabled=true" } },
+			{ "Shop.CoinNumObj", new[] { "UIButtonMessage", "Label:UILabel" } },
+			{ "Shop.InstantiateGRCoinBuyObj", new[] { "BuyGRCoin" } },
+			{ "Shop.PulldownAnim", new[] { "TweenPosition" } },
+			// test scenes: the model prefabs that a tester drags onto the inspector
+			{ "TestPaletteChangeMain.PrefabObject", new[] { "ModelObject", "MeshRenderer.material=jky_body004" } },
+			{ "TestWaiting.controller", new[] { "ScreenObjects0:UILabel.text=Waiting", "ScreenObjects1:UILabel.text=Connecting",
+				"ScreenObjects2:UILabel.text=RaceConnecting", "ScreenObjects3:UILabel.text=DataDownload" } },
+			{ "TestMotionMain.TargetPrefabModel", new[] { "ModelObject", "Animation.clips=rhb01_r_normalrun,rhb02_l_normalrun,rhb09_stand01,rhb10_stand02" } },
 		};
 
 		const int ArrayPlaceholders = 10;
@@ -138,6 +159,8 @@ namespace Host
 		{
 			"CommonObject.DebugWindow", "CommonObject.WWWObject", "CommonObject.Payment",
 			"CommonObject.PushNotification", "CommonObject.AssertWindow",
+			// set only in the Shop scene, to that scene's Shop (MainMove.cs:134)
+			"MainMove.ShopData",
 		};
 
 		// Asset folders of missing art that is not a prefab: sounds are AudioClips; prefabs and models are
@@ -174,7 +197,7 @@ namespace Host
 				int colon = item.LastIndexOf(':');
 				string script = item.Substring(colon + 1);
 				string path = colon < 0 ? script : item.Substring(0, colon);
-				Type type = Script(script) ?? typeof(UILabel).Assembly.GetType(script);
+				Type type = Script(script) ?? TypeOf(script);
 				if (type == null)
 				{
 					Debug.LogError("scene " + name + ": script " + script + " is not in the build");
@@ -192,17 +215,30 @@ namespace Host
 			}
 			foreach (string item in items.Where(i => i.Contains("=")))
 			{
-				string[] parts = item.Split('=', '.');
+				string[] parts = item.Split(new[] { '=', '.' }, 3);
 				Component from = scripts.FirstOrDefault(c => c.GetType().Name == parts[0]);
 				Component to = scripts.FirstOrDefault(c => c.GetType().Name == parts[2]);
 				if (from != null && to != null)
 				{
-					from.GetType().GetField(parts[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(from, to);
+					FieldInfo field = from.GetType().GetField(parts[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+					field.SetValue(from, field.FieldType == typeof(GameObject) ? (object)to.gameObject : to);
+				}
+				else if (from != null)
+				{
+					Set(from, parts[1], parts[2]);
 				}
 			}
 			foreach (Component c in scripts)
 			{
 				Fill(c, 0);
+				var sound = c as GRSPSoundPlayer;
+				if (sound != null)
+				{
+					// the sound player's name lists: each sound's file name (here its enum name)
+					Array.Copy(Enum.GetNames(typeof(GRSPSoundPlayer.BGM)), sound.BGMNameList, sound.BGMNameList.Length);
+					Array.Copy(Enum.GetNames(typeof(GRSPSoundPlayer.SE)), sound.SENameList, sound.SENameList.Length);
+					Array.Copy(Enum.GetNames(typeof(GRSPSoundPlayer.VOICE)), sound.VoiceNameList, sound.VoiceNameList.Length);
+				}
 			}
 			foreach (GameObject root in roots)
 			{
@@ -234,17 +270,6 @@ namespace Host
 				t = child;
 			}
 			return t.gameObject;
-		}
-
-		// Makes a live object holding the script, its references filled before Awake runs.
-		public static Component Create(Type type, string name)
-		{
-			var go = new GameObject(name);
-			go.SetActive(false);
-			Component c = go.AddComponent(type);
-			Fill(c, 0);
-			go.SetActive(true);
-			return c;
 		}
 
 		// Engine.AssetLoader: the missing asset at the path, of the type asked for (see soundFolders).
@@ -396,7 +421,12 @@ namespace Host
 		// script's object; a game script's own references are filled in turn.
 		static Component Add(GameObject go, Type type, GameObject scriptObject, int depth)
 		{
-			Component component = go.GetComponent(type) ?? go.AddComponent(type);
+			Component component = go.GetComponent(type);
+			if (component != null)
+			{
+				return component;
+			}
+			component = go.AddComponent(type);
 			var tween = component as UITweener;
 			if (tween != null)
 			{
@@ -440,8 +470,7 @@ namespace Host
 					}
 					continue;
 				}
-				Type type = Script(what[0]) ?? Game.GetType(what[0]) ?? typeof(UILabel).Assembly.GetType(what[0])
-					?? typeof(GameObject).Assembly.GetType("UnityEngine." + what[0]);
+				Type type = Script(what[0]) ?? TypeOf(what[0]);
 				if (type == null)
 				{
 					Debug.LogError("view " + key + ": no type " + what[0]);
@@ -455,16 +484,33 @@ namespace Host
 			}
 		}
 
-		// Sets a field or property from its text (a string, number, bool or enum name).
+		// A type of the game, NGUI or the engine by its name.
+		static Type TypeOf(string name)
+		{
+			return Game.GetType(name) ?? typeof(UILabel).Assembly.GetType(name) ?? typeof(GameObject).Assembly.GetType("UnityEngine." + name);
+		}
+
+		// Sets a field or property from its text (a string, number, bool or enum name; a Material is a blank
+		// one of that name). An Animation's "clips" are blank one-second clips of the names listed.
 		static void Set(Component c, string member, string text)
 		{
 			const BindingFlags any = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+			var animation = c as Animation;
+			if (animation != null && member == "clips")
+			{
+				foreach (string clip in text.Split(','))
+				{
+					animation.AddClip(new AnimationClip { name = clip, length = 1f }, clip);
+				}
+				return;
+			}
 			FieldInfo f = c.GetType().GetField(member, any);
 			PropertyInfo p = f == null ? c.GetType().GetProperty(member, any) : null;
 			Type type = f != null ? f.FieldType : p.PropertyType;
 			// "@child/path": the object below the component's own (a reference a prefab sets)
 			GameObject at = text.StartsWith("@") ? At(c.gameObject, text.Substring(1)) : null;
 			object value = at != null ? (type == typeof(GameObject) ? at : (object)at.GetComponent(type))
+				: type == typeof(Material) ? new Material((Shader)null) { name = text }
 				: type.IsEnum ? Enum.Parse(type, text) : Convert.ChangeType(text, type, System.Globalization.CultureInfo.InvariantCulture);
 			if (f != null)
 			{

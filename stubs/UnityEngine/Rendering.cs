@@ -58,10 +58,7 @@ namespace UnityEngine
         public Texture mainTexture;
         public Color color = Color.white;
 
-        public Material(Shader shader)
-        {
-            this.shader = shader;
-        }
+        public Material(Shader shader) { this.shader = shader; }
 
         public Material(Material source)
         {
