@@ -22,6 +22,6 @@ public static class Assertion
 		{
 			return;
 		}
-		Debug.LogError("Assertion failed: " + message + " @" + new System.Diagnostics.StackTrace(2, true).GetFrame(0));
+		Debug.LogError("Assertion failed: " + message);
 	}
 }
