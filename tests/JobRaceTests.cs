@@ -49,6 +49,17 @@ public class JobRaceTests : IDisposable
 	}
 
 	[Fact]
+	public void DevRetry()
+	{
+		Engine.DebugBuild = true;
+		NewPlayerAtHome();
+		string shown = Run("gui Debug\ngui Tutorial\ngui Tutorial Complete\ngui DRace\ngui Race Start\nwait 120\ntap SetRaceRideGrade\nwait 15\ntap SetRaceLevelup\nwait 3\n");
+		Game.bDebugRace = false;
+		shown += Run("tap Close\nwait 3\nshow\ntap OnClickYes\nwait 3\nshow\n");
+		File.WriteAllText("/tmp/retry.txt", shown + "\n----\n" + log);
+	}
+
+	[Fact]
 	public void AWonRaceGoesToTheRouletteWhichSpinsAndPaysItsBonusThroughRoulettePhp()
 	{
 		NewPlayerAtHome();

@@ -29,6 +29,11 @@ public class RetryDialog : MonoBehaviour
 
 	public UILabel messageLabel;
 
+	/// <summary>
+	/// ダイアログのハート表示. その演出の始まり・終わりを外へ知らせる.
+	/// </summary>
+	public HeartPlate heartPlate;
+
 	public event Action onClickYesButtonDelegate;
 	public event Action onClickNoButtonDelegate;
 	public event Action<ButtonID> onFinishCloseDialogDelegate;
@@ -40,6 +45,16 @@ public class RetryDialog : MonoBehaviour
 	public bool AllowPushButton { get; private set; }	// ボタンを受け付けるか (押した後は閉じるまで受け付けない)
 
 	protected ButtonID pushedButton = ButtonID.No;
+
+	void Start()
+	{
+		if (heartPlate != null)
+		{
+			heartPlate.OnStartHeartGetEff += StartHeartGetEff;
+			heartPlate.OnFinishHeartGetEff += FinishHeartGetEff;
+			heartPlate.OnFinishHeartLostEff += FinishHeartLostEff;
+		}
+	}
 
 	public void SetMessage(MessageID id)
 	{
@@ -73,6 +88,11 @@ public class RetryDialog : MonoBehaviour
 		AllowPushButton = false;
 		pushedButton = ButtonID.Yes;
 		if (onClickYesButtonDelegate != null) onClickYesButtonDelegate();
+		// ハートを使うなら、ハートが減る演出 (終わると閉じる)
+		if (heartPlate != null && CurrentMessageID == MessageID.UseHeart)
+		{
+			heartPlate.GoRaceLostEffect();
+		}
 	}
 
 	// いいえボタン
@@ -93,6 +113,11 @@ public class RetryDialog : MonoBehaviour
 	public void FinishHeartGetEff()
 	{
 		if (OnFinishHeartGetEff != null) OnFinishHeartGetEff();
+		// ストックから戻したハートを使う
+		if (heartPlate != null && !AllowPushButton && CurrentMessageID == MessageID.UseHeartStock)
+		{
+			heartPlate.GoRaceLostEffect();
+		}
 	}
 
 	public void FinishHeartLostEff()
