@@ -53,9 +53,11 @@ public class JobRaceTests : IDisposable
 	{
 		Engine.DebugBuild = true;
 		NewPlayerAtHome();
+		Run("tap NextItemBox\nwait 2\ntap ItemAllReceive\nwait 2\ntap OnPush @閉じる\nwait 2\ntap BackButtom\nwait 3\n");
 		string shown = Run("gui Debug\ngui Tutorial\ngui Tutorial Complete\ngui DRace\ngui Race Start\nwait 120\ntap SetRaceRideGrade\nwait 15\ntap SetRaceLevelup\nwait 3\n");
 		Game.bDebugRace = false;
-		shown += Run("tap Close\nwait 3\nshow\ntap OnClickYes\nwait 3\nshow\n");
+		User.RaceEntryStamina(User.Stamina);
+		shown += Run("tap Close\nwait 3\nshow\ntap OnClickYes\nwait 3\nshow\ntap OnPushStamina\nwait 1\nshow\ntap OnPush @はい\nwait 3\nshow\ntap OnPushBackButtom\nwait 2\nshow\ntap OnClickYes\nwait 3\nshow\n");
 		File.WriteAllText("/tmp/retry.txt", shown + "\n----\n" + log);
 	}
 
