@@ -48,27 +48,83 @@ public class JobRaceTests : IDisposable
 		Assert.Equal("HomeScreen", Application.loadedLevelName);
 	}
 
-	[Fact]
-	public void DevRetry()
+	// the debug race (debug build): race 1 at Tokyo with a field of 12, run to the finish and the first result screens
+	static string DebugRaceToItsRideGrade()
 	{
-		Engine.DebugBuild = true;
-		NewPlayerAtHome();
-		Run("tap NextItemBox\nwait 2\ntap ItemAllReceive\nwait 2\ntap OnPush @閉じる\nwait 2\ntap BackButtom\nwait 3\n");
-		string shown = Run("gui Debug\ngui Tutorial\ngui Tutorial Complete\ngui DRace\ngui Race Start\nwait 120\ntap SetRaceRideGrade\nwait 15\ntap SetRaceLevelup\nwait 3\n");
-		Game.bDebugRace = false;
-		User.RaceEntryStamina(User.Stamina);
-		shown += Run("tap Close\nwait 3\nshow\ntap OnClickYes\nwait 3\nshow\ntap OnPushStamina\nwait 1\nshow\ntap OnPush @はい\nwait 3\nshow\ntap OnPushBackButtom\nwait 2\nshow\ntap OnClickYes\nwait 3\nshow\n");
-		File.WriteAllText("/tmp/retry.txt", shown + "\n----\n" + log);
+		string shown = Run("gui Debug\ngui Tutorial\ngui Tutorial Complete\ngui DRace\ngui Race Start\nwait 20\nshow\nwait 100\nshow\n");
+		return shown + Run("tap SetRaceRideGrade\nwait 15\nshow\n");
 	}
 
 	[Fact]
-	public void AWonRaceGoesToTheRouletteWhichSpinsAndPaysItsBonusThroughRoulettePhp()
+	public void DebugRaceRunsItsFieldToTheFinishThroughTheResultScreensAndBackHome()
+	{
+		Engine.DebugBuild = true;
+		NewPlayerAtHome();
+		string shown = DebugRaceToItsRideGrade();
+		Assert.Contains("scene: Race", shown);
+		Assert.Contains("InRaceUI(Clone)/distLable: ", shown);
+		Assert.Contains("ResultRankAll(Clone)/resultManager/ResultCardController12/HorseNameLabel: ", shown);
+		Assert.Contains("RideGrade(Clone)/gradeContent/ContentLabel0: ", shown);
+		CRsRaceInitData init = CRsRaceInitData.Instance();
+		Assert.InRange(init.GetResultRank(init.GetPlayerID()), 0, 11);
+
+		shown = Run("tap SetRaceLevelup\nwait 3\nshow\ntap Close\nwait 5\nshow\n");
+		Assert.Contains("PlayerLevelup(Clone)/CurrentLevelLabel: 1 → ", shown);
+		Assert.Contains("scene: HomeScreen", shown);
+	}
+
+	[Fact]
+	public void ALostRaceRefusedForWantOfHeartsOpensTheRaceShopWhereAStockHeartBoughtRetriesIt()
+	{
+		Engine.DebugBuild = true;
+		NewPlayerAtHome();
+		// the welcome gift's 5 coins from the present box
+		Run("tap NextItemBox\nwait 2\ntap ItemAllReceive\nwait 2\ntap OnPush @閉じる\nwait 2\ntap BackButtom\nwait 3\n");
+		DebugRaceToItsRideGrade();
+		Run("tap SetRaceLevelup\nwait 3\n");
+		Game.bDebugRace = false;     // as a race from the lists: a lost race offers the retry
+		User.RaceEntryStamina(User.Stamina);
+		string shown = Run("tap Close\nwait 3\nshow\n");
+		Assert.Contains("RetryDialog(Clone)/messageLabel: ハートが足りません。", shown);
+
+		shown = Run("tap OnClickYes\nwait 3\ntap OnPushStamina\nwait 1\ntap OnPush @はい\nwait 3\nshow\n");
+		Assert.Contains("RaceShop(Clone)/shop/Possession: ハートストック：1/99個", shown);
+		Assert.Contains("RaceShop(Clone)/shop/PossessionCoin: GRコイン：4枚", shown);
+		Assert.Contains("buy.php", log.ToString());
+
+		shown = Run("tap OnPushBackButtom\nwait 2\nshow\n");
+		Assert.Contains("RetryDialog(Clone)/messageLabel: ハートのストックを使ってリトライしますか？", shown);
+		shown = Run("tap OnClickYes\nwait 3\nshow\n");
+		Assert.Contains("scene: Candidacy", shown);
+		Assert.Equal(0, User.Item_Stamina);
+		Assert.Equal(1, Game.RetryCounter);
+	}
+
+	// a won race (RaceResult 1) goes on to the roulette while a bonus of the day is left to hit
+	static string WonRaceToTheRoulette()
+	{
+		Game.SetRaceResult(1);
+		Assert.True(OneDayRouletteMain.GoToOneDayRoulette(false));
+		return Run("wait 5\ntap OnPush @閉じる\nwait 2\ntap OnPushStart\nwait 10\nshow\nwait 10\ntap OnPush @閉じる\nwait 5\nshow\n");
+	}
+
+	[Fact]
+	public void AWonRaceGoesToTheRouletteWhichSpinsPaysItsBonusAndKeepsTheRanksOnTheServer()
 	{
 		NewPlayerAtHome();
 		TutorialController.SetTutorialSkipCompletion();
-		Game.SetRaceResult(1);
-		Assert.True(OneDayRouletteMain.GoToOneDayRoulette(false));
-		string shown = Run("wait 5\nshow\ntap OnPush @閉じる\nwait 2\nshow\ntap OnPushStart\nwait 10\nshow\nwait 10\nshow\ntap OnPush @閉じる\nwait 5\nshow\n");
-		File.WriteAllText("/tmp/roul.txt", shown + "\n----\n" + log);
+		Assert.True(User.IsExistTodaysRoulette());
+		string shown = WonRaceToTheRoulette();
+		Assert.Contains("roulette.php", log.ToString());
+		Bonus hit = Assert.Single(User.RouletteBonusList.GetValidBonus());
+		Assert.Equal(1, hit.EffectRank);
+		Assert.Contains("GetBonusDialogController(Clone)/contextLabel: ", shown);
+		Assert.Contains("scene: RaceMenu", shown);
+
+		// the second spin: the server answers the ranks it kept, the first hit's among them
+		WonRaceToTheRoulette();
+		int ranks = 0;
+		foreach (Bonus b in User.RouletteBonusList.GetBonusList()) ranks += b.EffectRank;
+		Assert.Equal(2, ranks);
 	}
 }
