@@ -115,6 +115,18 @@ public class ResourceLoader : MonoBehaviour
 	}
 
 	/// <summary>
+	/// ダウンロードしたアセットバンドルをファイル名（拡張子付き）で登録する
+	/// </summary>
+	public static void AddAssetBundle(string filename, AssetBundle bundle)
+	{
+		RemoveAssetFile(filename);
+		if (bundle != null)
+		{
+			assetBundles[filename] = bundle;
+		}
+	}
+
+	/// <summary>
 	/// 読み込み済みのアセットバンドルをすべて外す
 	/// </summary>
 	public static void ClearAllAssetBundle()

@@ -53,7 +53,7 @@ namespace GameServer
         Account NewAccount(string name, string code = null)
         {
             while (code == null || accounts.ContainsKey(code)) code = random.Next(100000, 1000000).ToString();
-            var a = new Account { InviteCode = code, Name = name ?? "Player" + code, GRCoin = 0, Secret = random.Next(1000, 10000).ToString() };
+            var a = new Account { InviteCode = code, Name = name ?? "Player" + code, GRCoin = 0 };
             accounts[code] = a;
             // a welcome gift: 5 coins and 100 friend points
             a.AddPresent("運営", 7005, 5, Now);
@@ -100,6 +100,7 @@ namespace GameServer
                 case "dataTakeOver.php": m = TakeOver(req, a); break;
                 default: return new Answer { Status = 404, Raw = Encoding.UTF8.GetBytes("not found: " + req.Path) };
             }
+            if (m == null) return new Answer { Status = 403, Raw = Encoding.UTF8.GetBytes("refused: " + req.Path) };
             m["ban"] = a.Banned ? 1 : 0;
             return Map(req, m);
         }
@@ -138,7 +139,7 @@ namespace GameServer
             // the server points the client back at itself
             return new Dictionary<string, object>
             {
-                ["svtime"] = Now.ToString("yyyyMMddHHmmss"),
+                ["svtime"] = Now.ToString("yyyy/MM/dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture),
                 ["sv2http"] = server.BaseUrl,
                 ["sv2https"] = server.BaseUrl,
                 ["sv2dir"] = "",
@@ -575,7 +576,10 @@ namespace GameServer
             int mode = req.GetInt("m");
             if (mode != 1 && mode != 2) return Fail(m, 1);
             if (a.TutorialCard >= 0) { m["result"] = 2; m["c"] = a.TutorialCard; return m; }   // already given: repaired
-            a.TutorialCard = a.AddCard(mode == 1 ? 1 : 2).CardId;
+            // the card of the TutorialStartCard row whose TypeNumber is the mode (1: played to the end, 2: skipped)
+            var row = TableRows("TutorialStartCard").FirstOrDefault(r => Convert.ToInt32(r["TypeNumber"]) == mode);
+            if (row == null) return Fail(m, 1);
+            a.TutorialCard = a.AddCard(Convert.ToInt32(row["CardProfileNo01"])).CardId;
             m["result"] = 0;
             m["c"] = a.TutorialCard;
             return m;
@@ -583,26 +587,40 @@ namespace GameServer
 
         // ---- recovery and data take-over ----
         // what the server knows of an account (oid), for a client that lost its data: its stats (m=1)
-        // or its flags (m=2), and its cards until -1. The secret must match unless it is the caller.
+        // or its flags (m=2), and its cards until -1. The secret is the client's own: the first one that
+        // the account's own session sends (here or with dataTakeOver m=1) is kept, and must match after.
         Dictionary<string, object> Recovery(Request req, Account a)
         {
             var m = new Dictionary<string, object> { ["result"] = 0 };
-            if (!accounts.TryGetValue(req.Get("oid"), out Account old) || (old != a && old.Secret != req.Get("secret"))) return Fail(m, 1);
-            int i = 1;
-            foreach (Card c in old.Cards) m["card" + i++] = c.CardId;
-            m["card" + i] = -1;
-            m["CardSize"] = old.CardListSize;
+            if (!accounts.TryGetValue(req.Get("oid"), out Account old)) return Fail(m, 1);
+            if (old == a && old.Secret.Length == 0) old.Secret = req.Get("secret");
+            if (old.Secret.Length == 0 || old.Secret != req.Get("secret")) return Fail(m, 1);
+            AddCards(m, old);
             if (req.GetInt("m") == 1)
             {
-                m["JockeyTitleNo"] = old.Medal; m["CurrentExp"] = old.Exp; m["Level"] = old.Level;
-                m["GRCoin"] = old.GRCoin; m["GRCoinFree"] = 0; m["FriendPoint"] = old.FriendPoint;
-                m["GachaTicket"] = old.GachaTicket; m["HaertStock"] = old.Hearts; m["StaminaStock"] = 0;
-                m["FriendWhip"] = 0; m["LoveWhip"] = 0;
+                AddStats(m, old);
                 return m;
             }
-            m["TutorialFlag"] = old.TutorialCard >= 0 ? "1" : "0";
+            // the tutorial progression as GameInfo.SetTutorialFlag reads it: one "1" a finished step (47 steps and the end)
+            m["TutorialFlag"] = old.TutorialCard >= 0 ? new string('1', 48) : "0";
             m["MissionFlag"] = "";
             return m;
+        }
+
+        static void AddCards(Dictionary<string, object> m, Account a)
+        {
+            int i = 1;
+            foreach (Card c in a.Cards) m["card" + i++] = c.CardId;
+            m["card" + i] = -1;
+            m["CardSize"] = a.CardListSize;
+        }
+
+        static void AddStats(Dictionary<string, object> m, Account a)
+        {
+            m["JockeyTitleNo"] = a.Medal; m["CurrentExp"] = a.Exp; m["Level"] = a.Level;
+            m["GRCoin"] = a.GRCoin; m["GRCoinFree"] = 0; m["FriendPoint"] = a.FriendPoint;
+            m["GachaTicket"] = a.GachaTicket; m["HaertStock"] = a.Hearts; m["StaminaStock"] = 0;
+            m["FriendWhip"] = 0; m["LoveWhip"] = 0;
         }
 
         Dictionary<string, object> TakeOver(Request req, Account a)
@@ -612,16 +630,27 @@ namespace GameServer
             {
                 a.TakeOver = new Dictionary<string, string>(req.Form);
                 a.TakeOver.Remove("s"); a.TakeOver.Remove("m"); a.TakeOver.Remove("e");
-                a.Secret = req.Get("secret", a.Secret);
+                if (a.Secret.Length == 0) a.Secret = req.Get("secret");
                 m["keyCode"] = a.InviteCode + a.Secret;
                 return m;
             }
             string key = req.Get("inputPassword");
             Account from = accounts.Values.FirstOrDefault(u => u.TakeOver != null && u.InviteCode + u.Secret == key);
-            if (from == null) return Fail(m, 1);
+            if (from == null) return null;   // a wrong code: the request fails
             foreach (var kv in from.TakeOver) m[kv.Key] = kv.Value;
+            // the account's own values as they are now on the server, in the keys that the recovery part reads
+            AddCards(m, from);
+            AddStats(m, from);
             m["result"] = 0;
             return m;
+        }
+
+        // the rows of a shipped download table, as the bundle holds it
+        List<Dictionary<object, object>> TableRows(string name)
+        {
+            string file = Path.Combine(resources, "Table", "Download", name + ".bytes");
+            var root = (Dictionary<object, object>)MessagePack.MessagePackSerializer.Deserialize<object>(File.ReadAllBytes(file), MessagePack.Resolvers.ContractlessStandardResolver.Options);
+            return ((object[])((Dictionary<object, object>)root[name])["record"]).Cast<Dictionary<object, object>>().ToList();
         }
 
         // ---- asset bundles ----

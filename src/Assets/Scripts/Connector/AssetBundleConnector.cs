@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// アセットバンドルの取得.
-/// サーバーの AssetBundle/Android/ 以下から取り、ToLocal はバイト列のまま（ResultByte）、ToCache はキャッシュへ入れる.
+/// サーバーの AssetBundle/Android/ 以下から取り、ToLocal はバイト列のまま（ResultByte）、ToCache はキャッシュへ入れて ResourceLoader に名前で登録する.
 /// </summary>
 public class AssetBundleConnector : ConnectorBase
 {
@@ -24,6 +24,7 @@ public class AssetBundleConnector : ConnectorBase
 
 	protected NotifyData notifyData;
 	protected NotifyVersion notifyVersion;
+	protected bool isToCache;
 
 	/// <summary>
 	/// ファイルの版を問い合わせる
@@ -43,6 +44,7 @@ public class AssetBundleConnector : ConnectorBase
 	/// </summary>
 	public void SendGetAssetFilePathToLocal(string filename, int version, NotifyData notify, CommonCheckFlag checkFlag)
 	{
+		isToCache = false;
 		Send(ProtocolType.Http, ASSET_DIRECTORY + filename, filename, 0, notify, checkFlag);
 	}
 
@@ -51,6 +53,7 @@ public class AssetBundleConnector : ConnectorBase
 	/// </summary>
 	public void SendGetAssetFilePathToCache(string filename, int version, NotifyData notify, CommonCheckFlag checkFlag)
 	{
+		isToCache = true;
 		Send(ProtocolType.Http, ASSET_DIRECTORY + filename, filename, version, notify, checkFlag);
 	}
 
@@ -59,6 +62,7 @@ public class AssetBundleConnector : ConnectorBase
 	/// </summary>
 	public void SendGetAssetFileToCache(string url, string filename, int version, NotifyData notify, CommonCheckFlag checkFlag)
 	{
+		isToCache = true;
 		Send(ProtocolType.Direct, url, filename, version, notify, checkFlag);
 	}
 
@@ -72,6 +76,10 @@ public class AssetBundleConnector : ConnectorBase
 	protected ConnectInformation.ConnectResultType ReceiveData(ConnectResult result)
 	{
 		bool existError = (result.ResultType != ConnectInformation.ConnectResultType.SUCCEEDED);
+		if (!existError && isToCache)
+		{
+			ResourceLoader.AddAssetBundle(result.TargetConnectInformation.bundleName + ".unity3d", AssetBundle.CreateFromMemory(result.ResultByte).assetBundle);
+		}
 		if (notifyData != null)
 		{
 			notifyData(existError, result);

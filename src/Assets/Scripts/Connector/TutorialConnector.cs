@@ -47,7 +47,13 @@ public class TutorialConnector : ConnectorBase
 		{
 			accesser = this.MakeAccesserByte(result);
 			resultCode = accesser.GetInt("result", -1);
-			Debug.Log("tutorial card:" + accesser.GetInt("c", -1));
+			int cardId = accesser.GetInt("c", -1);
+			Debug.Log("tutorial card:" + cardId);
+			// 新しく貰ったカードを所持カードに加えて保存（登録済みなら既に持っている）
+			if (resultCode == RESULT_NO_ERROR && 0 <= cardId)
+			{
+				CommonObject.Instance.TargetUserInfo.SetCardData(CommonObject.Instance.GameInformation.InitCardData(cardId), true);
+			}
 		}
 
 		if (NotifyEnd != null)

@@ -92,7 +92,7 @@ public class Title : MonoBehaviour
 	/// </summary>
 	private void OnSubmitName(string text)
 	{
-		userName = text.Trim();
+		userName = (text ?? string.Empty).Trim();
 	}
 
 	/// <summary>
@@ -100,7 +100,7 @@ public class Title : MonoBehaviour
 	/// </summary>
 	private void OnSubmitInvitationCode(string text)
 	{
-		invitationCode = text.Trim();
+		invitationCode = (text ?? string.Empty).Trim();
 	}
 
 	/// <summary>
@@ -120,34 +120,84 @@ public class Title : MonoBehaviour
 		CommonObject common = SingletonMonoBehaviour<CommonObject>.Instance;
 		common.CreateUser(userName, NewCode(6), Guid.NewGuid().ToString("N"), invitationCode);
 		NameInputDialog.gameObject.SetActive(false);
-		StartDownload();
+		new SessionKeyConnector().SendGetSessionKey(EndReceiveSessionKeyNewPlayer);
+	}
+
+	protected void EndReceiveSessionKeyNewPlayer(string result)
+	{
+		AssetDownloadController.StartAssetDownload(NEXT_SCENE, EndDownloadNewPlayer);
 	}
 
 	/// <summary>
-	/// 既存プレイヤーのタップで開始
+	/// 新規プレイヤーのダウンロード後: チュートリアル開始カード(最初の行)の3枚を正規チームとして持たせて保存し、ホームへ
+	/// </summary>
+	protected static void EndDownloadNewPlayer(string nextScene)
+	{
+		CommonObject common = SingletonMonoBehaviour<CommonObject>.Instance;
+		TutorialStartCardTable startCard = new TutorialStartCardTable();
+		startCard.Load("Table/Download/" + TutorialStartCardTable.NameTable, true);
+		for (TutorialStartCardTable.ValueKey key = TutorialStartCardTable.ValueKey.CardProfileNo01; key <= TutorialStartCardTable.ValueKey.CardProfileNo03; key++)
+		{
+			UserHorseCard card = common.TargetUserInfo.SetCardData(common.GameInformation.InitCardData(startCard.GetInt(key)));
+			card.UmaListCard = (int)TableConstant.DOHAVE.TEAMMEMBER;
+		}
+		common.TargetUserInfo.SaveUserInfo();
+		common.DownloadEnd(nextScene);
+	}
+
+	/// <summary>
+	/// 既存プレイヤーのタップで開始. セーブデータの招待コードでセッションキーを取る
 	/// </summary>
 	private void OnTapStart()
 	{
+		SingletonMonoBehaviour<CommonObject>.Instance.LoadUser();
 		StartDownload();
 	}
 
 	/// <summary>
-	/// アカウント復旧
+	/// アカウント復旧. セーブデータが無ければ端末に残った招待コードとシークレットコードのユーザーとして、セッションキーを取ってから
 	/// </summary>
 	private void OnRecovery()
+	{
+		CommonObject common = SingletonMonoBehaviour<CommonObject>.Instance;
+		if (!common.LoadUser())
+		{
+			common.CreateUser(userName, common.TargetUserInfo.GetInviteCodeFromPlayerPrefs(), common.TargetUserInfo.GetSecretCodeFromPlayerPrefs(), invitationCode);
+		}
+		new SessionKeyConnector().SendGetSessionKey(SendRecovery);
+	}
+
+	private void SendRecovery(string result)
 	{
 		new RecoveryConnector().SendRecovery(EndRecovery);
 	}
 
+	/// <summary>
+	/// 復旧できたら、復旧したデータでダウンロードへ
+	/// </summary>
 	private void EndRecovery(string result)
 	{
-		MessageLabel.text = "recovery: " + result;
+		if (result != "0")
+		{
+			MessageLabel.text = "recovery: " + result;
+			return;
+		}
+		CommonObject.Save();
+		StartDownload();
 	}
 
 	/// <summary>
-	/// データ引き継ぎ
+	/// データ引き継ぎ. 入力したパスワードで、セッションキーを取ってから
 	/// </summary>
-	private void OnDataTakeOver()
+	private void OnDataTakeOver(string text)
+	{
+		CommonObject common = SingletonMonoBehaviour<CommonObject>.Instance;
+		common.LoadUser();
+		common.TargetUserInfo.InputPassword = (text ?? string.Empty).Trim();
+		new SessionKeyConnector().SendGetSessionKey(SendDataTakeOver);
+	}
+
+	private void SendDataTakeOver(string result)
 	{
 		new DataTakeOverConnector().SendLoadData(StartDownload, EndDataTakeOverError);
 	}

@@ -1140,6 +1140,7 @@ public class CommonObject : SingletonMonoBehaviour<CommonObject>
         GameInformation       = new GameInfo();
 
         TargetUserInfo        = new UserInfo();
+        TargetUserInfo.Reset(GameInformation);
         
         WWWObject             = GameObjectUtility.InstantiateWithComponent<WWWObject>("Prefab/WWWObject");
 

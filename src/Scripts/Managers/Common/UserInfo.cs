@@ -658,6 +658,9 @@ public class UserInfo
 		FriendUpdateNum = accesser.GetInt(keyFriendUpdateNum, FriendUpdateNum);
 		TargetInviteCode = accesser.GetString(keyTargetInviteCode, TargetInviteCode);
 		SecretCode = accesser.GetString(keySecretCode, SecretCode);
+		InviteCode = accesser.GetString(keyInviteCode, InviteCode);
+		PlayerPrefs.SetString(PrefsKeyInviteCode, InviteCode);
+		PlayerPrefs.SetString(PrefsKeySecretCode, SecretCode);
 		ItemBoxCheckNum = accesser.GetInt(keyItemBoxCheckNum, ItemBoxCheckNum);
 		ItemBoxUpdateNum = accesser.GetInt(keyItemBoxUpdateNum, ItemBoxUpdateNum);
 		SerialCampain = accesser.GetString(keySerialCampain, SerialCampain);
