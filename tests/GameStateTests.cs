@@ -190,9 +190,9 @@ public class GameStateTests : IDisposable
 		Assert.True(TutorialController.CheckTutorialHelp(TutorialController.GACHA_0));
 
 		// the dialog pages of a step come from Resources/Tutorial/TutorialText; past the last page there is none
-		Assert.NotEqual(string.Empty, TutorialController.GetTutorialTitle(TutorialController.HOME_0, 1));
-		Assert.Equal(string.Empty, TutorialController.GetTutorialTitle(TutorialController.HOME_0, 2));
-		Assert.Equal(2, TutorialController.GetTutorialTextLine(TutorialController.HOME_0, 0));
+		Assert.NotEqual(string.Empty, TutorialController.GetTutorialTitle(TutorialController.HOME_0, 5));
+		Assert.Equal(string.Empty, TutorialController.GetTutorialTitle(TutorialController.HOME_0, 6));
+		Assert.Equal(1, TutorialController.GetTutorialTextLine(TutorialController.HOME_0, 0));
 	}
 
 	[Fact]
