@@ -11,6 +11,7 @@ public class ResourceLoaderTests
 	public void ALoadedAssetBundleIsReadBeforeResourcesUntilItIsCleared()
 	{
 		Engine.Reset();
+		ResourceLoader.ClearAllAssetBundle();   // bundles that an earlier host run downloaded
 		TableTests.UseRepoResources();
 		byte[] fromResources = ResourceLoader.LoadByte("Table/Download/Role");
 		Assert.NotNull(fromResources);

@@ -3,7 +3,8 @@ using System.Collections.Generic;
 
 /// <summary>
 /// デバッグウィンドウ.
-/// 登録されたメニュー項目をカテゴリごとにOnGUIで表示し、毎フレーム各項目の更新処理を呼ぶ.
+/// 登録されたメニュー項目をカテゴリごとにOnGUIで表示し、開いている間は毎フレーム選択中のカテゴリの項目の更新処理を呼ぶ.
+/// (項目は最初の更新でその時のユーザー情報を持つので、起動直後のまだ作られていないユーザー情報を持たせない)
 /// </summary>
 public class DebugWindow : SingletonMonoBehaviour<DebugWindow>
 {
@@ -82,9 +83,16 @@ public class DebugWindow : SingletonMonoBehaviour<DebugWindow>
 
 	void Update()
 	{
+		if (!isOpen)
+		{
+			return;
+		}
 		foreach (DebugMenuItem item in items.ToArray())
 		{
-			item.Update();
+			if (item.GetCategoryName() == selectedCategory)
+			{
+				item.Update();
+			}
 		}
 	}
 

@@ -1,0 +1,183 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// The start as a player runs it (issue 11): a new player through Title and the download to home with the
+// three start horses; the same player coming back, recovering lost data and taking data over, against a
+// server stand-in started on its own; the tables that the game reads come from the downloaded bundle.
+public class JobStartTests : IDisposable
+{
+	static readonly string repo = Path.GetDirectoryName(Path.GetDirectoryName(SourceFile()));
+	readonly string temp = Path.Combine(Path.GetTempPath(), "job-start-" + Guid.NewGuid().ToString("N"));
+	readonly StringWriter log = new StringWriter();
+	GameServer.Server server;
+
+	static string SourceFile([System.Runtime.CompilerServices.CallerFilePath] string path = null) { return path; }
+
+	public JobStartTests()
+	{
+		Directory.CreateDirectory(temp);
+		Engine.Reset();
+		Engine.ResourcesRoot = Path.Combine(repo, "Resources");
+		Engine.Log = log;
+		StartServer(Path.Combine(repo, "Resources"));
+	}
+
+	public void Dispose()
+	{
+		Engine.Log = null;
+		Engine.Reset();
+		ResourceLoader.ClearAllAssetBundle();
+		server.Dispose();
+		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", null);
+		Environment.SetEnvironmentVariable("GAME_SERVER_URL", NoFixedServerAddress.ClosedPort);
+		ConnectorBase.ResetBaseURL();
+		Directory.Delete(temp, true);
+	}
+
+	void StartServer(string resources)
+	{
+		var probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+		probe.Start();
+		int port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
+		probe.Stop();
+		server = new GameServer.Server(port, resources);
+		server.Start();
+		Environment.SetEnvironmentVariable("GAME_SERVER_URL", server.BaseUrl);
+		ConnectorBase.ResetBaseURL();
+	}
+
+	// a player's device: its save folder, booted at Title
+	string Boot(string device)
+	{
+		string dir = Path.Combine(temp, device);
+		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", dir);
+		Engine.Reset();
+		Engine.Log = log;
+		ConnectorBase.ResetBaseURL();
+		Host.Program.Boot("Title");
+		return dir;
+	}
+
+	static string Run(string commands)
+	{
+		var output = new StringWriter();
+		Host.Program.Run(new StringReader(commands), output);
+		return output.ToString();
+	}
+
+	static void WaitForScene(string scene)
+	{
+		for (int i = 0; i < 600 && Application.loadedLevelName != scene; i++) Host.Program.Wait(Engine.StepSeconds);
+		Assert.Equal(scene, Application.loadedLevelName);
+	}
+
+	static UserInfo User { get { return CommonObject.Instance.TargetUserInfo; } }
+
+	string NewPlayer(string device, string name)
+	{
+		string dir = Boot(device);
+		Run("tap OnAgree\ntap OnSubmitName " + name + "\ntap OnDecideName\n");
+		WaitForScene("HomeScreen");
+		Host.Program.Wait(1f);
+		return dir;
+	}
+
+	[Fact]
+	public void NewPlayerOwnsTheThreeStartHorsesAndKeepsTheAccountWhenComingBack()
+	{
+		NewPlayer("a", "Alice");
+		Assert.Equal(new[] { "オルフェーヴル", "ディープインパクト", "ナリタブライアン" },
+			User.CardList.Select(c => HorseTable.GetHorseName((uint)c.HorseDataTableID)).ToArray());
+		Assert.Contains("label HomeScreen/CardNum: 3頭", Run("show\n"));
+		string code = User.InviteCode;
+
+		Boot("a");
+		log.GetStringBuilder().Clear();
+		Run("tap OnTapStart\n");
+		WaitForScene("HomeScreen");
+		Assert.Equal(code, User.InviteCode);
+		Assert.Equal(3, User.CardList.Count);
+		// every session key of the start was for the known account: none made anew (1) or under a new id (2)
+		string[] answers = log.ToString().Split('\n').Select(l => l.Trim()).Where(l => l.StartsWith("result:") && l.Length <= 8).ToArray();
+		Assert.NotEmpty(answers);
+		Assert.All(answers, a => Assert.Equal("result:0", a));
+	}
+
+	[Fact]
+	public void TakeOverWithAWrongCodeLeavesTheSaveBehindTheErrorDialog()
+	{
+		NewPlayer("a", "Alice");
+		User.AddGRCoin(7);
+		User.AddFriendPoint(30);
+		CommonObject.Save();
+
+		Boot("a");
+		Run("tap OnDataTakeOver 000000nothing\n");
+		Host.Program.Wait(2f);
+		Assert.Equal("Title", Application.loadedLevelName);
+		Assert.Contains("通信に失敗しました", Run("show\n"));
+		CommonObject.Save();
+		var saved = new UserInfo();
+		Assert.True(saved.Load());
+		Assert.Equal(new[] { 7, 30, 1, 3 }, new[] { saved.GRCoin, saved.FriendPoint, saved.Level, saved.CardList.Count });
+	}
+
+	[Fact]
+	public void TakeOverWithTheGoodCodeMakesTheNewDeviceThatPlayer()
+	{
+		NewPlayer("a", "Alice");
+		string code = User.InviteCode;
+		// the player issues a take-over code (the options screen that calls this is not in the first commit)
+		new DataTakeOverConnector().SendDataTakeOver(null);
+		for (int i = 0; i < 200 && string.IsNullOrEmpty(User.OutputPassword); i++) Host.Program.Wait(Engine.StepSeconds);
+		string password = User.OutputPassword;
+		Assert.False(string.IsNullOrEmpty(password));
+
+		Boot("b");
+		Run("tap OnDataTakeOver " + password + "\n");
+		WaitForScene("HomeScreen");
+		Assert.Equal(code, User.InviteCode);
+	}
+
+	[Fact]
+	public void TheGameReadsTheTablesOfTheDownloadedBundle()
+	{
+		// the server's bundle holds a renamed first horse; the client's own Resources hold no download tables
+		string serverResources = Path.Combine(temp, "server");
+		CopyDirectory(Path.Combine(repo, "Resources"), serverResources);
+		string horse = Path.Combine(serverResources, "Table", "Download", "Horse.bytes");
+		File.WriteAllBytes(horse, RenameFirstHorse(File.ReadAllBytes(horse), "テストホース"));
+		server.Dispose();
+		StartServer(serverResources);
+		string clientResources = Path.Combine(temp, "client");
+		CopyDirectory(Path.Combine(repo, "Resources"), clientResources);
+		Directory.Delete(Path.Combine(clientResources, "Table", "Download"), true);
+		Engine.ResourcesRoot = clientResources;
+
+		NewPlayer("a", "Alice");
+		Assert.Equal("テストホース", HorseTable.GetHorseName((uint)User.CardList[0].HorseDataTableID));
+		Assert.DoesNotContain("not found", log.ToString());
+	}
+
+	static byte[] RenameFirstHorse(byte[] table, string name)
+	{
+		var options = MessagePack.Resolvers.ContractlessStandardResolver.Options;
+		var root = (System.Collections.Generic.Dictionary<object, object>)MessagePack.MessagePackSerializer.Deserialize<object>(table, options);
+		var rows = (object[])((System.Collections.Generic.Dictionary<object, object>)root["Horse"])["record"];
+		((System.Collections.Generic.Dictionary<object, object>)rows[0])["HorseName"] = name;
+		return MessagePack.MessagePackSerializer.Serialize<object>(root, options);
+	}
+
+	static void CopyDirectory(string from, string to)
+	{
+		foreach (string file in Directory.GetFiles(from, "*", SearchOption.AllDirectories))
+		{
+			string target = Path.Combine(to, Path.GetRelativePath(from, file));
+			Directory.CreateDirectory(Path.GetDirectoryName(target));
+			File.Copy(file, target);
+		}
+	}
+}
