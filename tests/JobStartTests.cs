@@ -107,6 +107,62 @@ public class JobStartTests : IDisposable
 	}
 
 	[Fact]
+	public void NewPlayerSkipsTheTutorialAndFindsTheTutorialCardInTheBox()
+	{
+		NewPlayer("a", "Bob");
+		Run("tap OnPush @次へ\ntap OnPush @次へ\ntap OnPush @いいえ\ntap OnPush @はい\nwait 2\n");
+		Assert.Contains("チュートリアルの馬をプレゼントしました。", Run("show\n"));
+		Run("tap OnPush @閉じる\n");
+		Assert.True(TutorialController.CheckTutorialComplete());
+		var saved = new UserInfo();
+		Assert.True(saved.Load());
+		Assert.Equal(new[] { 0, 1, 2, 2 }, saved.CardList.Select(c => c.CardID).ToArray());
+	}
+
+	[Fact]
+	public void TheTutorialsLastPagesFollowItsRaceHorseAndEndWithTheCard()
+	{
+		NewPlayer("a", "Bob");
+		Run("tap OnPush @次へ\ntap OnPush @次へ\ntap OnPush @はい\ntap OnPush @閉じる\n");
+		// back home from the tutorial races, run with ディープインパクト
+		CommonObject.Instance.GameInformation.SetTutorialProgression(TutorialController.HOME_1);
+		CommonObject.Instance.GameInformation.TutorialHorseCard = User.CardList[1];
+		SceneChanger.ChangeScene("HomeScreen");
+		Host.Program.Wait(1f);
+		string pages = Run("show\ntap OnPush @次へ\ntap OnPush @次へ\ntap OnPush @次へ\nshow\ntap OnPush @次へ\ntap OnPush @次へ\ntap OnPush @次へ\nshow\ntap OnPush @次へ\nshow\n");
+		Assert.Contains("label CommonObject/ParentObject/TutorialDialogController(Clone)/LabelTitle: ディープインパクト", pages);
+		Assert.DoesNotContain("オルフェーヴル", pages);
+		Assert.Contains("これでチュートリアルは終わりです。", pages);
+		Run("tap OnPush @閉じる\nwait 2\n");
+		Assert.True(TutorialController.CheckTutorialComplete());
+		Assert.Equal(new[] { 0, 1, 2, 1 }, User.CardList.Select(c => c.CardID).ToArray());
+	}
+
+	[Fact]
+	public void RecoveryBringsBackTheServersCardsAndTutorialWithTheSecretOnly()
+	{
+		string dir = NewPlayer("a", "Bob");
+		string code = User.InviteCode;
+		Run("tap OnPush @次へ\ntap OnPush @次へ\ntap OnPush @いいえ\ntap OnPush @はい\nwait 2\ntap OnPush @閉じる\n");
+		File.Delete(Path.Combine(dir, "UserInfo.dat"));
+
+		Boot("a");
+		Run("tap OnRecovery\n");
+		WaitForScene("HomeScreen");
+		Assert.Equal(code, User.InviteCode);
+		Assert.Equal(new[] { 2 }, User.CardList.Select(c => c.CardID).ToArray());
+		Assert.True(TutorialController.CheckTutorialComplete());
+
+		// another secret than the one that the account's client holds: refused, nothing downloaded
+		File.Delete(Path.Combine(dir, "UserInfo.dat"));
+		Boot("a");
+		PlayerPrefs.SetString("SecretCode", "not-the-secret");
+		Run("tap OnRecovery\nwait 2\n");
+		Assert.Equal("Title", Application.loadedLevelName);
+		Assert.Contains("recovery: 1", Run("show\n"));
+	}
+
+	[Fact]
 	public void TakeOverWithAWrongCodeLeavesTheSaveBehindTheErrorDialog()
 	{
 		NewPlayer("a", "Alice");
