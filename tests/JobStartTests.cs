@@ -163,6 +163,22 @@ public class JobStartTests : IDisposable
 	}
 
 	[Fact]
+	public void TheDebugCardItemGivesCardsToThePlayerOfTheMoment()
+	{
+		Environment.SetEnvironmentVariable("UNITY_DEBUG_BUILD", "1");
+		try
+		{
+			NewPlayer("a", "Dev");
+			Run("gui Debug\ngui Card\ngui All Card Get\nwait 1\n");
+			Assert.Equal(new[] { 0, 1, 2, 1, 2 }, User.CardList.Select(c => c.CardID).ToArray());
+		}
+		finally
+		{
+			Environment.SetEnvironmentVariable("UNITY_DEBUG_BUILD", null);
+		}
+	}
+
+	[Fact]
 	public void TakeOverWithAWrongCodeLeavesTheSaveBehindTheErrorDialog()
 	{
 		NewPlayer("a", "Alice");
