@@ -114,14 +114,14 @@ public class JobGachaTests : IDisposable
 		WaitForScene("Gatsha");
 
 		Assert.Null(GameObject.Find("GatshaProduction"));
-		Assert.Equal(2, User.CardList.Count);
-		Assert.All(User.CardList, card => Assert.InRange(card.CardID, 3, 9));
+		Assert.Equal(5, User.CardList.Count);   // the three start horses and the two drawn
+		Assert.All(User.CardList.Skip(3), card => Assert.InRange(card.CardID, 3, 9));
 		Assert.Equal((0, 90), (User.GRCoin, User.FriendPoint));
 
 		Assert.Contains("GRコインが\n足りません。", Run("tap ActionGRGatshaOne\nshow\n"));
 		Run("tap OnPush @ショップ\n");
 		WaitForScene("Shop");
-		Assert.Equal(2, User.CardList.Count);
+		Assert.Equal(5, User.CardList.Count);
 	}
 
 	[Fact]

@@ -150,7 +150,7 @@ public class JobStartTests : IDisposable
 		Run("tap OnRecovery\n");
 		WaitForScene("HomeScreen");
 		Assert.Equal(code, User.InviteCode);
-		Assert.Equal(new[] { 2 }, User.CardList.Select(c => c.CardID).ToArray());
+		Assert.Equal(new[] { 0, 1, 2, 2 }, User.CardList.Select(c => c.CardID).OrderBy(c => c).ToArray());
 		Assert.True(TutorialController.CheckTutorialComplete());
 
 		// another secret than the one that the account's client holds: refused, nothing downloaded
@@ -170,7 +170,8 @@ public class JobStartTests : IDisposable
 		{
 			NewPlayer("a", "Dev");
 			Run("gui Debug\ngui Card\ngui All Card Get\nwait 1\n");
-			Assert.Equal(new[] { 0, 1, 2, 1, 2 }, User.CardList.Select(c => c.CardID).ToArray());
+			// the start horses, then every card of the profile table but card 0
+			Assert.Equal(3 + CommonObject.Instance.GameInformation.GetCardProfileTable().GetLength() - 1, User.CardList.Count);
 		}
 		finally
 		{
@@ -212,6 +213,7 @@ public class JobStartTests : IDisposable
 		Run("tap OnDataTakeOver " + password + "\n");
 		WaitForScene("HomeScreen");
 		Assert.Equal(code, User.InviteCode);
+		Assert.Equal(new[] { 0, 1, 2 }, User.CardList.Select(c => c.CardID).OrderBy(c => c).ToArray());
 	}
 
 	[Fact]

@@ -62,6 +62,10 @@ namespace GameServer
             // the welcome gifts of the GiftItem table: 5 coins and 100 friend points
             a.AddPresent("運営", WelcomeCoins, GiftValue(WelcomeCoins), Now);
             a.AddPresent("運営", WelcomeFriendPoints, GiftValue(WelcomeFriendPoints), Now);
+            // the start horses that the client gives a new player: the cards of the first TutorialStartCard row
+            var start = tables.Rows("Download/TutorialStartCard").FirstOrDefault();
+            foreach (string column in new[] { "CardProfileNo01", "CardProfileNo02", "CardProfileNo03" })
+                if (MasterTables.Int(start, column) >= 0) a.AddCard(MasterTables.Int(start, column));
             return a;
         }
 
@@ -621,9 +625,9 @@ namespace GameServer
             if (mode != 1 && mode != 2) return Fail(m, 1);
             if (a.TutorialCard >= 0) { m["result"] = 2; m["c"] = a.TutorialCard; return m; }   // already given: repaired
             // the card of the TutorialStartCard row whose TypeNumber is the mode (1: played to the end, 2: skipped)
-            var row = TableRows("TutorialStartCard").FirstOrDefault(r => Convert.ToInt32(r["TypeNumber"]) == mode);
-            if (row == null) return Fail(m, 1);
-            a.TutorialCard = a.AddCard(Convert.ToInt32(row["CardProfileNo01"])).CardId;
+            int card = MasterTables.Int(tables.Find("Download/TutorialStartCard", "TypeNumber", mode), "CardProfileNo01");
+            if (card < 0) return Fail(m, 1);
+            a.TutorialCard = a.AddCard(card).CardId;
             m["result"] = 0;
             m["c"] = a.TutorialCard;
             return m;
@@ -687,14 +691,6 @@ namespace GameServer
             AddStats(m, from);
             m["result"] = 0;
             return m;
-        }
-
-        // the rows of a shipped download table, as the bundle holds it
-        List<Dictionary<object, object>> TableRows(string name)
-        {
-            string file = Path.Combine(resources, "Table", "Download", name + ".bytes");
-            var root = (Dictionary<object, object>)MessagePack.MessagePackSerializer.Deserialize<object>(File.ReadAllBytes(file), MessagePack.Resolvers.ContractlessStandardResolver.Options);
-            return ((object[])((Dictionary<object, object>)root[name])["record"]).Cast<Dictionary<object, object>>().ToList();
         }
 
         // ---- asset bundles ----
