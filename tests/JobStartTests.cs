@@ -79,7 +79,10 @@ public class JobStartTests : IDisposable
 	string NewPlayer(string device, string name)
 	{
 		string dir = Boot(device);
-		Run("tap OnAgree\ntap OnSubmitName " + name + "\ntap OnDecideName\n");
+		// a name field submitted empty is an empty name
+		Assert.Contains("名前を入力してください", Run("tap OnAgree\ntap OnSubmitName\ntap OnDecideName\nshow\n"));
+		Assert.DoesNotContain("Exception", log.ToString());
+		Run("tap OnSubmitName " + name + "\ntap OnDecideName\n");
 		WaitForScene("HomeScreen");
 		Host.Program.Wait(1f);
 		return dir;

@@ -135,13 +135,15 @@ public class Title : MonoBehaviour
 	{
 		CommonObject common = SingletonMonoBehaviour<CommonObject>.Instance;
 		TutorialStartCardTable startCard = new TutorialStartCardTable();
-		startCard.Load("Table/Download/" + TutorialStartCardTable.NameTable, true);
-		for (TutorialStartCardTable.ValueKey key = TutorialStartCardTable.ValueKey.CardProfileNo01; key <= TutorialStartCardTable.ValueKey.CardProfileNo03; key++)
+		if (startCard.Load("Table/Download/" + TutorialStartCardTable.NameTable, true))
 		{
-			UserHorseCard card = common.TargetUserInfo.SetCardData(common.GameInformation.InitCardData(startCard.GetInt(key)));
-			card.UmaListCard = (int)TableConstant.DOHAVE.TEAMMEMBER;
+			for (TutorialStartCardTable.ValueKey key = TutorialStartCardTable.ValueKey.CardProfileNo01; key <= TutorialStartCardTable.ValueKey.CardProfileNo03; key++)
+			{
+				UserHorseCard card = common.TargetUserInfo.SetCardData(common.GameInformation.InitCardData(startCard.GetInt(key)));
+				card.UmaListCard = (int)TableConstant.DOHAVE.TEAMMEMBER;
+			}
+			common.TargetUserInfo.SaveUserInfo();
 		}
-		common.TargetUserInfo.SaveUserInfo();
 		common.DownloadEnd(nextScene);
 	}
 
