@@ -1635,6 +1635,7 @@ public class UserInfo
 	/// </summary>
 	public void ChangeDisplayOrientation(ScreenOrientation orientation)
 	{
+		SetOrientation(orientation);
 		Screen.orientation = orientation;
 	}
 

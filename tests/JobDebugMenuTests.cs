@@ -1,0 +1,169 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// The debug menu and the test scenes, run as a player runs them in a debug build (UNITY_DEBUG_BUILD=1):
+// the host boots the game with its own server stand-in, and the commands press the OnGUI buttons.
+public class JobDebugMenuTests : IDisposable
+{
+	readonly string saveDir = Path.Combine(Path.GetTempPath(), "debug-menu-tests-" + Guid.NewGuid().ToString("N"));
+	readonly StringWriter log = new StringWriter();
+
+	public JobDebugMenuTests()
+	{
+		Environment.SetEnvironmentVariable("UNITY_DEBUG_BUILD", "1");
+		Engine.Reset();
+		Engine.ResourcesRoot = Path.Combine(Path.GetDirectoryName(Path.GetDirectoryName(SourceFile())), "Resources");
+		Engine.Log = log;
+		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", saveDir);
+		Environment.SetEnvironmentVariable("GAME_SERVER_URL", null);
+		ConnectorBase.ResetBaseURL();
+		ForgetPresentStatics();
+	}
+
+	// The Present item sends once per send number and only from the first item that read the table
+	// (static fields that outlive a test's CommonObject): each test starts as a new process would.
+	static void ForgetPresentStatics()
+	{
+		const System.Reflection.BindingFlags statics = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static;
+		typeof(GiftItem).GetField("RecordSendNo", statics).SetValue(null, -1L);
+		typeof(DebugMenuItemForPresentBox).GetField("MAX_INDEX", statics).SetValue(null, 0);
+	}
+
+	static string SourceFile([System.Runtime.CompilerServices.CallerFilePath] string path = null) { return path; }
+
+	public void Dispose()
+	{
+		ForgetPresentStatics();
+		Environment.SetEnvironmentVariable("UNITY_DEBUG_BUILD", null);
+		Engine.Reset();
+		Engine.Log = null;
+		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", null);
+		Environment.SetEnvironmentVariable("GAME_SERVER_URL", NoFixedServerAddress.ClosedPort);
+		ConnectorBase.ResetBaseURL();
+		if (Directory.Exists(saveDir)) Directory.Delete(saveDir, true);
+	}
+
+	static string Run(string commands)
+	{
+		var output = new StringWriter();
+		Host.Program.Run(new StringReader(commands), output);
+		return output.ToString();
+	}
+
+	static void WaitForScene(string scene)
+	{
+		for (int i = 0; i < 600 && Application.loadedLevelName != scene; i++) Host.Program.Wait(Engine.StepSeconds);
+		Assert.Equal(scene, Application.loadedLevelName);
+	}
+
+	// Opens the category of the open debug menu and presses its buttons, a frame apart.
+	static void Item(string category, params string[] buttons)
+	{
+		Run("gui " + category + "\n" + string.Concat(buttons.Select(b => "gui " + b + "\nwait 0.1\n")));
+	}
+
+	static void NewPlayer(string name)
+	{
+		Run("tap OnAgree\ntap OnSubmitName " + name + "\ntap OnDecideName\n");
+		WaitForScene("HomeScreen");
+	}
+
+	[Fact]
+	public void EachDebugItemChangesWhatItNames()
+	{
+		Host.Program.Boot("Title");
+		NewPlayer("Alice");
+		CommonObject common = CommonObject.Instance;
+		UserInfo user = common.TargetUserInfo;
+		GameInfo game = common.GameInformation;
+		int coins = user.GRCoin, sendNo = user.SendNo, version = UserInfo.GetSaveDataVersion();
+		Run("gui Debug\n");
+
+		Item("UserInfo", "GR +10");
+		Assert.Equal(coins + 10, user.GRCoin);
+		Item("GameInfo", "> +1", "Set");
+		Assert.Equal(1, game.GradePoint);
+		Item("Connect", ":");
+		Assert.True(DebugItemForConnect.IsNextForceUpdate);
+		Item("Connect", ":");
+		Item("SaveData", "> +1", "Version Set");
+		Assert.Equal(version + 1, UserInfo.GetSaveDataVersion());
+		Item("Tutorial", "Tutorial Complete");
+		Assert.True(TutorialController.CheckTutorialComplete());
+		Item("RaceTime", ":", "年+1", "SET");
+		Assert.True(game.bDebugRaceTime);
+		Item("MISSION", "mission2 Set");
+		Assert.True(user.MissionFlagCheck((int)GameInfo.ACTIVEMISSION.MISSION_2));
+		Item("Present", "Send");
+		Assert.Equal(sendNo + 2, user.SendNo);	// once at the send, once at the server's answer
+		Item("Sound", ">", ">", "Play BGM", "Play SE");
+		Assert.Equal(GRSPSoundPlayer.BGM.GSP_DREAMRACE.ToString(), SoundPlayer.Instance.BGM.clip.name);
+		Assert.Equal(GRSPSoundPlayer.SE.START.ToString(), SoundPlayer.Instance.SEList.Last().clip.name);
+		Item("Common", "force return Home");
+		WaitForScene("HomeScreen");
+
+		// a scene's own category: Friend adds its present switch while it is open
+		Run("tap NextFriend\nwait 3\n");
+		Item("Friend", "OFF");
+		Assert.False(Friend.PresentLimit);
+		Item("Friend", "ON");
+		Assert.True(Friend.PresentLimit);
+
+		// reset all data: the save file and PlayerPrefs are gone, and Title greets a new player
+		Item("Common", "reset all data");
+		WaitForScene("Title");
+		Assert.False(File.Exists(UserInfo.GetSaveFilePath()));
+		Assert.Contains("利用規約", Run("show\n"));
+		NewPlayer("Bob");
+		Assert.Equal("Bob", CommonObject.Instance.TargetUserInfo.UserName);
+		Assert.NotEqual(user.InviteCode, CommonObject.Instance.TargetUserInfo.InviteCode);
+	}
+
+	[Fact]
+	public void ChangedOrientationIsRecordedAndKept()
+	{
+		Host.Program.Boot("Title");
+		NewPlayer("Alice");
+		CommonObject.Instance.TargetUserInfo.ChangeDisplayOrientation(ScreenOrientation.LandscapeLeft);
+		Run("wait 0.1\n");
+		var loaded = new UserInfo();
+		Assert.True(loaded.Load());
+		Assert.Equal(ScreenOrientation.LandscapeLeft, loaded.Orientation);
+		Assert.Equal(ScreenOrientation.LandscapeLeft, Screen.orientation);
+	}
+
+	static T Find<T>() where T : Component
+	{
+		return Engine.AllObjects.SelectMany(go => go.GetComponents<T>()).First();
+	}
+
+	[Fact]
+	public void TestScenesDoWhatTheirButtonsSay()
+	{
+		Host.Program.Boot("TestPaletteChangeMain");
+		Run("wait 0.1\ngui set image\ngui set palette\n");
+		var texture = (Texture2D)Find<ModelObject>().GetComponent<MeshRenderer>().material.mainTexture;
+		Assert.Equal(64 * 64, texture.GetPixels().Length);
+
+		SceneChanger.ChangeScene("TestUIMain");
+		Run("wait 0.1\ntap OnSubmit hello\n");
+		Assert.Contains("output text:hello", log.ToString());
+
+		SceneChanger.ChangeScene("TestMotionMain");
+		Run("wait 0.1\ntype 0 rhb09_stand01\ngui play motion\n");
+		Assert.True(Find<ModelObject>().GetComponent<Animation>().IsPlaying("rhb09_stand01"));
+
+		SceneChanger.ChangeScene("TestWaiting");
+		Assert.Contains("ScreenObjects1: Connecting", Run("wait 0.1\nclick\nshow\n"));
+
+		SceneChanger.ChangeScene("TestSoundMain");
+		Assert.Contains("sound bgm: BgmClip", Run("wait 0.1\ngui play bgm\nshow\n"));
+
+		SceneChanger.ChangeScene("UISpriteColorChanger");
+		Run("wait 0.1\n");
+		Assert.DoesNotContain("Exception", log.ToString());
+	}
+}
