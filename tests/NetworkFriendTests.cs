@@ -21,10 +21,10 @@ public class NetworkFriendTests : NetworkTestBase
 		FramesUntil(() => sent != -100);
 		Assert.Equal(0, sent);
 
-		List<FriendUserData> friends = null, unapproved = null;
-		new FriendConnector().SendFriendCatalogStart(game, (r, users, pending, waiting) => { friends = users; unapproved = waiting; });
+		List<FriendUserData> friends = null, pending = null;
+		new FriendConnector().SendFriendCatalogStart(game, (r, users, sentList, waiting) => { friends = users; pending = sentList; });
 		FramesUntil(() => friends != null);
 		Assert.Empty(friends);
-		Assert.Equal("Ren", Assert.Single(unapproved).UserName);
+		Assert.Equal("Ren", Assert.Single(pending).UserName);
 	}
 }

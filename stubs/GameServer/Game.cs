@@ -138,7 +138,7 @@ namespace GameServer
             // the server points the client back at itself
             return new Dictionary<string, object>
             {
-                ["svtime"] = Now.ToString("yyyyMMddHHmmss"),
+                ["svtime"] = Now.ToString("yyyy/MM/dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture),
                 ["sv2http"] = server.BaseUrl,
                 ["sv2https"] = server.BaseUrl,
                 ["sv2dir"] = "",
@@ -373,7 +373,7 @@ namespace GameServer
         void PutUser(Dictionary<string, object> m, string suffix, Account u, bool withWaku)
         {
             m["Name" + suffix] = B64(u.Name); m["id" + suffix] = u.InviteCode; m["lv" + suffix] = u.Level;
-            m["last" + suffix] = u.LastLogin.ToString("yyyyMMddHHmmss"); m["friend" + suffix] = u.Friends.Count;
+            m["last" + suffix] = u.LastLogin.ToString("yyyy/MM/dd HH:mm:ss"); m["friend" + suffix] = u.Friends.Count;
             m["medal" + suffix] = u.Medal;
             if (withWaku) m["waku" + suffix] = u.FriendWaku;
         }
@@ -387,8 +387,8 @@ namespace GameServer
             {
                 case "catalog":
                 {
-                    // status 3: friends, 2: my request waits for their approval, 1: their request waits for mine
-                    var list = a.Friends.Select(c => (3, accounts[c])).Concat(a.RequestsTo.Select(c => (2, accounts[c]))).Concat(a.RequestsFrom.Select(c => (1, accounts[c]))).ToList();
+                    // status 3: friends, 1: my request waits for their approval (pending), 2: their request waits for mine (unapproved)
+                    var list = a.Friends.Select(c => (3, accounts[c])).Concat(a.RequestsTo.Select(c => (1, accounts[c]))).Concat(a.RequestsFrom.Select(c => (2, accounts[c]))).ToList();
                     m["recordNum"] = list.Count; m["friendNum"] = a.Friends.Count; m["machiNum"] = a.RequestsFrom.Count; m["eventCP"] = 0;
                     if (req.Get("d") == "1")
                         for (int i = 0; i < list.Count; i++)
@@ -397,12 +397,13 @@ namespace GameServer
                             PutUser(m, n, list[i].Item2, true);
                             m["status" + n] = list[i].Item1;
                             m["whip" + n] = a.LastWhip.ContainsKey(list[i].Item2.InviteCode) && a.LastWhip[list[i].Item2.InviteCode].Date == Now.Date ? 1 : 0;
-                            m["lastwhip" + n] = a.LastWhip.TryGetValue(list[i].Item2.InviteCode, out DateTime w) ? w.ToString("yyyyMMddHHmmss") : "";
+                            m["lastwhip" + n] = a.LastWhip.TryGetValue(list[i].Item2.InviteCode, out DateTime w) ? w.ToString("yyyy-MM-dd HH:mm:ss") : "";
                         }
                     return m;
                 }
                 case "id":
-                    if (other == null || other == a) return Fail(m, 1);
+                    if (other == null) return Fail(m, 2);   // no such player
+                    if (other == a) return Fail(m, 1);
                     PutUser(m, "", other, true);
                     return m;
                 case "name":
@@ -415,12 +416,13 @@ namespace GameServer
                     return m;
                 }
                 case "friend":
-                    if (other == null || other == a || a.Friends.Contains(other.InviteCode)) return Fail(m, 1);
+                    if (other == null || other == a || a.Friends.Contains(other.InviteCode) || a.RequestsFrom.Contains(other.InviteCode)) return Fail(m, 1);
                     if (a.Friends.Count >= a.FriendWaku) return Fail(m, 2);
                     if (!a.RequestsTo.Contains(other.InviteCode)) { a.RequestsTo.Add(other.InviteCode); other.RequestsFrom.Add(a.InviteCode); }
                     return m;
                 case "cancel":
-                    if (other == null || !a.RequestsTo.Remove(other.InviteCode)) return Fail(m, 1);
+                    if (other == null) return Fail(m, 1);
+                    if (!a.RequestsTo.Remove(other.InviteCode)) return Fail(m, 2);   // gone: they answered first
                     other.RequestsFrom.Remove(a.InviteCode);
                     return m;
                 case "approval":
@@ -443,11 +445,13 @@ namespace GameServer
                 }
                 case "extend":
                 {
+                    // paid with friend points: oc before, nc after
                     int nwaku = req.GetInt("nwaku"), cost = req.GetInt("oc") - req.GetInt("nc");
-                    if (req.GetInt("owaku") != a.FriendWaku || nwaku <= a.FriendWaku || cost < 0 || cost > a.GRCoin) return Fail(m, 1);
-                    a.GRCoin -= cost;
+                    if (req.GetInt("owaku") != a.FriendWaku || nwaku <= a.FriendWaku || cost < 0) return Fail(m, 1);
+                    if (cost > a.FriendPoint) return Fail(m, 2);
+                    a.FriendPoint -= cost;
                     a.FriendWaku = nwaku;
-                    m["waku"] = a.FriendWaku; m["c"] = a.GRCoin;
+                    m["waku"] = a.FriendWaku; m["c"] = a.FriendPoint;
                     return m;
                 }
                 case "seven":

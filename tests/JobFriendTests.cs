@@ -1,0 +1,118 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// Friends between two players on one server stand-in: each plays through the host from Title (own save
+// folder), and FriendConnector's public calls go out as that player.
+public class JobFriendTests : IDisposable
+{
+	readonly string saveRoot = Path.Combine(Path.GetTempPath(), "friend-tests-" + Guid.NewGuid().ToString("N"));
+
+	public JobFriendTests()
+	{
+		Engine.Reset();
+		Engine.ResourcesRoot = Path.Combine(Path.GetDirectoryName(Path.GetDirectoryName(SourceFile())), "Resources");
+		Environment.SetEnvironmentVariable("GAME_SERVER_URL", null);
+		ConnectorBase.ResetBaseURL();
+	}
+
+	static string SourceFile([System.Runtime.CompilerServices.CallerFilePath] string path = null) { return path; }
+
+	public void Dispose()
+	{
+		Engine.Reset();
+		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", null);
+		Environment.SetEnvironmentVariable("GAME_SERVER_URL", NoFixedServerAddress.ClosedPort);
+		ConnectorBase.ResetBaseURL();
+		if (Directory.Exists(saveRoot)) Directory.Delete(saveRoot, true);
+	}
+
+	static string Run(string commands)
+	{
+		var output = new StringWriter();
+		Host.Program.Run(new StringReader(commands), output);
+		return output.ToString();
+	}
+
+	static void WaitUntil(Func<bool> done)
+	{
+		for (int i = 0; i < 900 && !done(); i++) Host.Program.Wait(Engine.StepSeconds);
+		Assert.True(done(), "timed out");
+	}
+
+	static GameInfo Game { get { return CommonObject.Instance.GameInformation; } }
+	static UserInfo User { get { return CommonObject.Instance.TargetUserInfo; } }
+
+	// The player whose save data is in that folder comes to the home screen: a new one when a name is given.
+	string Play(string folder, string newName = null)
+	{
+		Engine.Reset();
+		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Path.Combine(saveRoot, folder));
+		ConnectorBase.ResetBaseURL();
+		Host.Program.Boot("Title");
+		Run(newName != null ? "tap OnAgree\ntap OnDecideName\ntap OnSubmitName " + newName + "\ntap OnDecideName\n" : "tap OnTapStart\n");
+		WaitUntil(() => Application.loadedLevelName == "HomeScreen");
+		return User.InviteCode;
+	}
+
+	// One FriendConnector call as the player: its result and list once the answer is in.
+	static int Send(Action<FriendConnector, FriendConnector.Notify> send, out List<FriendUserData> list)
+	{
+		int result = -100;
+		List<FriendUserData> got = null;
+		send(new FriendConnector(), (r, l) => { result = r; got = l; });
+		WaitUntil(() => result != -100);
+		list = got;
+		return result;
+	}
+
+	static int Send(Action<FriendConnector, FriendConnector.Notify> send)
+	{
+		List<FriendUserData> list;
+		return Send(send, out list);
+	}
+
+	// The friend list, the pending (sent) and the unapproved (received) requests, by id.
+	static List<string>[] Catalog()
+	{
+		List<string>[] lists = null;
+		new FriendConnector().SendFriendCatalogStart(Game, (r, friends, pending, unapproved) =>
+			lists = new[] { friends.ConvertAll(f => f.FriendId), pending.ConvertAll(f => f.FriendId), unapproved.ConvertAll(f => f.FriendId) });
+		WaitUntil(() => lists != null);
+		return lists;
+	}
+
+	[Fact]
+	public void TwoPlayersRequestApproveWhipAndDeleteThroughFriendConnector()
+	{
+		string bob = Play("b", "Bob");
+		string alice = Play("a", "Alice");
+
+		// A finds B by id and asks; B shows in A's pending list. An unknown id is refused.
+		List<FriendUserData> found;
+		Assert.Equal(0, Send((c, n) => c.SendFriendIdSearchStart(Game, bob, n), out found));
+		Assert.Equal(bob, Assert.Single(found).FriendId);
+		Assert.Equal(0, Send((c, n) => c.SendFriendRequestStart(Game, bob, n)));
+		Assert.Equal(1, Send((c, n) => c.SendFriendRequestStart(Game, "000000", n)));
+		Assert.Equal(new[] { bob }, Catalog()[1]);
+
+		// B sees A among the unapproved and approves
+		Play("b");
+		Assert.Equal(new[] { alice }, Catalog()[2]);
+		Assert.Equal(0, Send((c, n) => c.SendFriendRequestApprovalStart(Game, alice, "1", n)));
+		Assert.Equal(new[] { alice }, Catalog()[0]);
+
+		// A has B as a friend, whips B (once a day) and deletes B
+		Play("a");
+		Assert.Equal(new[] { bob }, Catalog()[0]);
+		int sendNo = User.SendNo;
+		Assert.Equal(0, Send((c, n) => c.SendFriendWhipStart(Game, User, bob, n)));
+		Assert.Equal(sendNo + 1, User.SendNo);
+		Assert.Equal(2, Send((c, n) => c.SendFriendWhipStart(Game, User, bob, n)));
+		Assert.Equal(0, Send((c, n) => c.SendFriendDeleteStart(Game, bob, n)));
+		Assert.Empty(Catalog()[0]);
+		Assert.Equal(1, Send((c, n) => c.SendFriendWhipStart(Game, User, bob, n)));
+	}
+}
