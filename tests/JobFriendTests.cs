@@ -111,6 +111,11 @@ public class JobFriendTests : IDisposable
 		Assert.Equal(0, Send((c, n) => c.SendFriendWhipStart(Game, User, bob, n)));
 		Assert.Equal(sendNo + 1, User.SendNo);
 		Assert.Equal(2, Send((c, n) => c.SendFriendWhipStart(Game, User, bob, n)));
+		Assert.Equal(new[] { bob }, Catalog()[0]);
+		List<UserHorseCard> best = null;
+		new FriendConnector().SendFriendBestHorse(Game, User, bob, (r, horses) => best = horses);
+		WaitUntil(() => best != null);
+		Assert.Equal(7, best.Count);
 		Assert.Equal(0, Send((c, n) => c.SendFriendDeleteStart(Game, bob, n)));
 		Assert.Empty(Catalog()[0]);
 		Assert.Equal(1, Send((c, n) => c.SendFriendWhipStart(Game, User, bob, n)));
