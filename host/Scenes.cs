@@ -55,6 +55,7 @@ namespace Host
 			{ "Evolution3DScene", new[] { "EvolutionSceneController" } },
 			{ "Evolution2DScene", new[] { "Evolution2DSceneController" } },
 			{ "Friend", new[] { "Friend" } },
+			{ "FriendData", new[] { "FriendData" } },
 			{ "TestTitle", new[] { "TestTitleMain" } },
 			{ "TestNetwork", new[] { "TestNetworkMain" } },
 		};
@@ -93,6 +94,11 @@ namespace Host
 		//   { "Shop.CoinBar", new[] { "Label:UILabel", "Icon:UISprite.spriteName=coin" } },
 		public static readonly Dictionary<string, string[]> Views = new Dictionary<string, string[]>
 		{
+			// Friend: each list's row is a FriendDataBar; the friend-list tab's label
+			{ "Friend.FriendListBar", new[] { "FriendDataBar" } },
+			{ "Friend.PendingListBar", new[] { "FriendDataBar" } },
+			{ "Friend.UnapprovedListBar", new[] { "FriendDataBar" } },
+			{ "Friend.FriendListLabel", new[] { "UILabel.text=フレンドリスト" } },
 		};
 
 		const int ArrayPlaceholders = 10;

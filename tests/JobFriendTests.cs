@@ -54,6 +54,7 @@ public class JobFriendTests : IDisposable
 		Host.Program.Boot("Title");
 		Run(newName != null ? "tap OnAgree\ntap OnDecideName\ntap OnSubmitName " + newName + "\ntap OnDecideName\n" : "tap OnTapStart\n");
 		WaitUntil(() => Application.loadedLevelName == "HomeScreen");
+		Host.Program.Wait(3);
 		return User.InviteCode;
 	}
 
@@ -85,37 +86,52 @@ public class JobFriendTests : IDisposable
 	}
 
 	[Fact]
-	public void TwoPlayersRequestApproveWhipAndDeleteThroughFriendConnector()
+	public void TwoPlayersBecomeFriendsOnTheFriendScreenThroughFriendConnectorThenWhipAndPart()
 	{
 		string bob = Play("b", "Bob");
 		string alice = Play("a", "Alice");
 
-		// A finds B by id and asks; B shows in A's pending list. An unknown id is refused.
+		// A finds B by id and asks; an unknown id is refused
 		List<FriendUserData> found;
 		Assert.Equal(0, Send((c, n) => c.SendFriendIdSearchStart(Game, bob, n), out found));
 		Assert.Equal(bob, Assert.Single(found).FriendId);
 		Assert.Equal(0, Send((c, n) => c.SendFriendRequestStart(Game, bob, n)));
 		Assert.Equal(1, Send((c, n) => c.SendFriendRequestStart(Game, "000000", n)));
-		Assert.Equal(new[] { bob }, Catalog()[1]);
 
-		// B sees A among the unapproved and approves
+		// A's friend screen: A's own info, the three tabs, B in the pending tab
+		string shown = Run("tap NextFriend\nwait 2\ntap PendingButton\nshow\n");
+		Assert.Contains("Friend/InfoPanel/UserNameLabel: Alice", shown);
+		Assert.Contains("Friend/FriendListLabel: フレンドリスト", shown);
+		Assert.Contains("Friend/PendingLabel: 申請中(1)", shown);
+		Assert.Contains("Friend/UnapprovedLabel: 未承認(0)", shown);
+		Assert.Contains("Friend/PendingListBar/UserNameLabel: Player" + bob, shown);
+
+		// B sees A in the unapproved tab and approves; B's friend list then holds A
 		Play("b");
-		Assert.Equal(new[] { alice }, Catalog()[2]);
+		Assert.Contains("Friend/UnapprovedListBar/UserNameLabel: Player" + alice, Run("tap NextFriend\nwait 2\ntap UnapprovedButton\nshow\n"));
 		Assert.Equal(0, Send((c, n) => c.SendFriendRequestApprovalStart(Game, alice, "1", n)));
 		Assert.Equal(new[] { alice }, Catalog()[0]);
 
-		// A has B as a friend, whips B (once a day) and deletes B
+		// A's friend list shows B; A opens B's data over the friend screen and B's best horses
 		Play("a");
-		Assert.Equal(new[] { bob }, Catalog()[0]);
+		shown = Run("tap NextFriend\nwait 2\ntap OnClick @FriendListBar\ntap FriendData\nwait 1\nshow\n");
+		Assert.Contains("objects: CommonObject, Friend, FriendData", shown);
+		Assert.Contains("FriendData/friendData/UserNameLabel: Player" + bob, shown);
+		List<UserHorseCard> best = null;
+		new FriendConnector().SendFriendBestHorse(Game, User, bob, (r, horses) => best = horses);
+		WaitUntil(() => best != null);
+		Assert.Equal(7, best.Count);
+		// the request was answered: cancelling it is refused; no friend points for more friend slots
+		Assert.Equal(2, Send((c, n) => c.SendFriendRequestCancelStart(Game, bob, n)));
+		Assert.Equal(2, Send((c, n) => c.SendFriendExtend(Game, User, n)));
+		Assert.Equal(20, User.FriendMax);
+
+		// A whips B (once a day) and deletes B; a whip to a player who is no friend is refused
 		int sendNo = User.SendNo;
 		Assert.Equal(0, Send((c, n) => c.SendFriendWhipStart(Game, User, bob, n)));
 		Assert.Equal(sendNo + 1, User.SendNo);
 		Assert.Equal(2, Send((c, n) => c.SendFriendWhipStart(Game, User, bob, n)));
 		Assert.Equal(new[] { bob }, Catalog()[0]);
-		List<UserHorseCard> best = null;
-		new FriendConnector().SendFriendBestHorse(Game, User, bob, (r, horses) => best = horses);
-		WaitUntil(() => best != null);
-		Assert.Equal(7, best.Count);
 		Assert.Equal(0, Send((c, n) => c.SendFriendDeleteStart(Game, bob, n)));
 		Assert.Empty(Catalog()[0]);
 		Assert.Equal(1, Send((c, n) => c.SendFriendWhipStart(Game, User, bob, n)));

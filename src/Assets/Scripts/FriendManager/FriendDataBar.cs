@@ -93,6 +93,20 @@ public class FriendDataBar : MonoBehaviour
 	}
 
 	/// <summary>
+	/// 行を押した処理 (フレンドデータ画面に出すフレンドと戻り先を渡す)
+	/// </summary>
+	void OnClick()
+	{
+		if (UserData == null)
+		{
+			return;
+		}
+		FriendData.UserData = UserData;
+		FriendData.FriendId = UserData.FriendId;
+		FriendData.BackScene = sceneType == Friend.FRIEND_SCENE.FRIEND_MAIN ? string.Empty : Application.loadedLevelName;
+	}
+
+	/// <summary>
 	/// 借りられるアビリティを表示する
 	/// </summary>
 	public void SetRentalFriendAbility(int abilityId)
