@@ -91,10 +91,15 @@ public class JobFriendTests : IDisposable
 		string bob = Play("b", "Bob");
 		string alice = Play("a", "Alice");
 
-		// A finds B by id and asks; an unknown id is refused
+		// A finds B by id and by name and asks (and takes it back once); an unknown id is refused
 		List<FriendUserData> found;
 		Assert.Equal(0, Send((c, n) => c.SendFriendIdSearchStart(Game, bob, n), out found));
 		Assert.Equal(bob, Assert.Single(found).FriendId);
+		Assert.Equal(0, Send((c, n) => c.SendFriendNameSearchStart(Game, "Player" + bob, n), out found));
+		Assert.Equal(bob, Assert.Single(found).FriendId);
+		Assert.Equal(2, Send((c, n) => c.SendFriendIdSearchStart(Game, "000000", n)));
+		Assert.Equal(0, Send((c, n) => c.SendFriendRequestStart(Game, bob, n)));
+		Assert.Equal(0, Send((c, n) => c.SendFriendRequestCancelStart(Game, bob, n)));
 		Assert.Equal(0, Send((c, n) => c.SendFriendRequestStart(Game, bob, n)));
 		Assert.Equal(1, Send((c, n) => c.SendFriendRequestStart(Game, "000000", n)));
 
