@@ -373,7 +373,7 @@ namespace GameServer
         void PutUser(Dictionary<string, object> m, string suffix, Account u, bool withWaku)
         {
             m["Name" + suffix] = B64(u.Name); m["id" + suffix] = u.InviteCode; m["lv" + suffix] = u.Level;
-            m["last" + suffix] = u.LastLogin.ToString("yyyy/MM/dd HH:mm:ss"); m["friend" + suffix] = u.Friends.Count;
+            m["last" + suffix] = u.LastLogin.ToString("yyyy/MM/dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture); m["friend" + suffix] = u.Friends.Count;
             m["medal" + suffix] = u.Medal;
             if (withWaku) m["waku" + suffix] = u.FriendWaku;
         }
@@ -397,7 +397,7 @@ namespace GameServer
                             PutUser(m, n, list[i].Item2, true);
                             m["status" + n] = list[i].Item1;
                             m["whip" + n] = a.LastWhip.ContainsKey(list[i].Item2.InviteCode) && a.LastWhip[list[i].Item2.InviteCode].Date == Now.Date ? 1 : 0;
-                            m["lastwhip" + n] = a.LastWhip.TryGetValue(list[i].Item2.InviteCode, out DateTime w) ? w.ToString("yyyy-MM-dd HH:mm:ss") : "";
+                            m["lastwhip" + n] = a.LastWhip.TryGetValue(list[i].Item2.InviteCode, out DateTime w) ? w.ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture) : "";
                         }
                     return m;
                 }
