@@ -120,6 +120,7 @@ public class JobFriendTests : IDisposable
 		// A's friend list shows B; A opens B's data over the friend screen and B's best horses
 		Play("a");
 		shown = Run("tap NextFriend\nwait 2\ntap OnClick @FriendListBar\ntap FriendData\nwait 1\nshow\n");
+		Assert.Contains("Friend/FriendListBar/UserNameLabel: Player" + bob, shown);
 		Assert.Contains("Friend, MainMove, FriendData", shown);
 		Assert.Contains("FriendData/friendData/UserNameLabel: Player" + bob, shown);
 		List<UserHorseCard> best = null;
