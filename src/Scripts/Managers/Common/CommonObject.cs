@@ -960,6 +960,14 @@ public class CommonObject : SingletonMonoBehaviour<CommonObject>
 	/// </summary>
 	protected void ResetAllDataImpl()
     {
+		string saveFile;
+		if(UserInfo.IsExistSaveData(out saveFile))
+		{
+			System.IO.File.Delete(saveFile);
+		}
+		PlayerPrefs.DeleteAll();
+		ConnectorBase.ResetBaseURL();
+		RenewInformationImpl();
     }
 
     /// <summary>
