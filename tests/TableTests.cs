@@ -121,7 +121,7 @@ public class TableTests
 
 		var extra = new CardExtraTable();
 		extra.Load("Table/Download/CardExtra", true);
-		Assert.Equal(1.5f, extra.GetRate(2));
+		Assert.Equal(0.5f, extra.GetRate(17));
 		Assert.Equal(0f, extra.GetRate(0));
 
 		var gift = new GiftItemTable();
