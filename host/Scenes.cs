@@ -37,7 +37,7 @@ namespace Host
 			{ "GatshaProduction", new[] { "GatshaPickupCardsController" } },
 			{ "ItemBox", new[] { "ItemBox" } },
 			{ "Shop", new[] { "Shop" } },
-			{ "HorseBoxList", new[] { "HorseBoxList" } },
+			{ "HorseBoxList", new[] { "HorseBoxList", "DrawHorseCard" } },
 			{ "HorseInformation", new[] { "HorseInformation" } },
 			{ "MyBestHorse", new[] { "MyBestHorseList" } },
 			{ "Strengthening1", new[] { "Strengthening1" } },
