@@ -47,10 +47,10 @@ namespace Host
 			{ "Shop", new[] { "Shop" } },
 			{ "HorseBoxList", new[] { "HorseBoxList", "DrawHorseCard" } },
 			{ "HorseInformation", new[] { "HorseInformation" } },
-			{ "MyBestHorse", new[] { "MyBestHorseList" } },
-			{ "Strengthening1", new[] { "Strengthening1" } },
+			{ "MyBestHorse", new[] { "MyBestHorseList", "DirectoryList" } },
+			{ "Strengthening1", new[] { "Strengthening1Object:Strengthening1" } },
 			{ "Strengthening2", new[] { "Strengthening2" } },
-			{ "Strengthening4", new[] { "Strengthening4" } },
+			{ "Strengthening4", new[] { "Strengthening1Object:Strengthening1", "StrengtheningProduction:Strengthening4", "Strengthening4.MyObj=Strengthening1" } },
 			{ "HorseEvolution1", new[] { "HorseEvolution1" } },
 			{ "Evolution3DScene", new[] { "EvolutionSceneController" } },
 			{ "Evolution2DScene", new[] { "Evolution2DSceneController" } },
@@ -93,6 +93,20 @@ namespace Host
 		//   { "Shop.CoinBar", new[] { "Label:UILabel", "Icon:UISprite.spriteName=coin" } },
 		public static readonly Dictionary<string, string[]> Views = new Dictionary<string, string[]>
 		{
+			{ "DrawHorseCard.copy", new[] { "CardDataReference" } },
+			// cards: box, strengthening, evolution (issue 16)
+			{ "Strengthening2.copy", new[] { "CardDataReference" } },
+			{ "Strengthening1.copyobj", new[] { "MaterialCard" } },
+			{ "MaterialCard.PosStart", new[] { "TweenPosition.callWhenFinished=StartPositionMove", "TweenPosition.enabled=true" } },
+			{ "MaterialCard.PosMove", new[] { "TweenPosition.callWhenFinished=StartPositionEnd" } },
+			{ "Strengthening4.HorceTex", new[] { "GameObject.active=false", "TweenScale.callWhenFinished=StrengtheningAfter", "TweenScale.enabled=true" } },
+			{ "HorseEvolution1.HorsePanel", new[] { "HorseInfoPanel" } },
+		};
+
+		// Arrays that a scene sizes otherwise than the script's initializer ("Script.field" -> length).
+		static readonly Dictionary<string, int> arraySizes = new Dictionary<string, int>
+		{
+			{ "EvolutionSceneController.EffectPrefab", 28 },
 		};
 
 		const int ArrayPlaceholders = 10;
@@ -161,7 +175,8 @@ namespace Host
 				Component to = scripts.FirstOrDefault(c => c.GetType().Name == parts[2]);
 				if (from != null && to != null)
 				{
-					from.GetType().GetField(parts[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(from, to);
+					FieldInfo f = from.GetType().GetField(parts[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+					f.SetValue(from, f.FieldType == typeof(GameObject) ? (object)to.gameObject : to);
 				}
 			}
 			foreach (Component c in scripts)
@@ -257,6 +272,14 @@ namespace Host
 						continue;
 					}
 					var sized = f.GetValue(c) as Array;
+					int size;
+					if (sized != null && arraySizes.TryGetValue(t.Name + "." + f.Name, out size))
+					{
+						// the scene sizes the array beyond the script's initializer
+						Array resized = Array.CreateInstance(sized.GetType().GetElementType(), size);
+						Array.Copy(sized, resized, Math.Min(sized.Length, size));
+						f.SetValue(c, sized = resized);
+					}
 					if (sized != null && IsObject(sized.GetType().GetElementType()))
 					{
 						// an array the script sized itself: its empty slots get placeholders too

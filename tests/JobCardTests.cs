@@ -43,50 +43,16 @@ public class JobCardTests : IDisposable
 		Assert.Equal(scene, Application.loadedLevelName);
 	}
 
-	static void Patch()
+	// A player with the cards 10 (ハヤブサオー), 13, 14, 18 (スナアラシ) and 19 (ハナミチクイーン), at home.
+	static UserInfo PlayerWithCards()
 	{
-		foreach (var s1 in System.Linq.Enumerable.SelectMany(Engine.AllObjects, go => go.GetComponents<Strengthening1>()))
-		{
-			if (s1.copyobj.GetComponent<MaterialCard>() == null) Host.Scenes.Fill(s1.copyobj.AddComponent<MaterialCard>(), 1);
-		}
-	}
-
-	static string Press(string label)
-	{
-		foreach (var l in System.Linq.Enumerable.SelectMany(Engine.AllObjects, go => go.GetComponents<UILabel>()))
-		{
-			if (l.text == label && l.gameObject.activeInHierarchy)
-			{
-				for (Transform t = l.transform; t != null; t = t.parent)
-				{
-					if (t.GetComponent<CommonDialogButtonController>() != null) { t.gameObject.SendMessage("OnPush", null, SendMessageOptions.DontRequireReceiver); Engine.Frame(); return "pressed " + label; }
-				}
-			}
-		}
-		return "no " + label;
-	}
-
-	[Fact]
-	public void Scratch2()
-	{
-		var logs = new StringWriter();
-		Engine.Log = logs;
 		Host.Program.Boot("Title");
-		Engine.SceneLoader = name => { bool ok = Host.Scenes.Load(name); Patch(); return ok; };
 		Run("tap OnAgree\ntap OnDecideName\ntap OnSubmitName Alice\ntap OnDecideName\n");
 		WaitForScene("HomeScreen");
 		TutorialController.SetTutorialSkipCompletion();
 		UserInfo user = CommonObject.Instance.TargetUserInfo;
-		GameInfo game = CommonObject.Instance.GameInformation;
-		foreach (int id in new[] { 10, 13, 14, 15, 16, 18, 19, 17 }) user.SetCardData(game.InitCardData(id), true);
-		user.CardList[0].Level = 10;
-		logs.GetStringBuilder().Clear();
-		game.FocusHorseCard = user.CardList[0];
-		SceneChanger.ChangeScene("HorseEvolution1");
-		WaitForScene("HorseEvolution1");
-		log.WriteLine(Run("wait 1\nshow\ntap Evolution\nwait 3\nshow\nwait 8\nshow\nwait 10\nshow\n"));
-		log.WriteLine(Application.loadedLevelName + " " + user.CardList.Count + " " + user.CardList[0].CardID + " " + user.CardList[0].Level + " " + user.CardList[0].Rera);
-		log.WriteLine(logs.ToString());
+		foreach (int id in new[] { 10, 13, 14, 18, 19 }) user.SetCardData(CommonObject.Instance.GameInformation.InitCardData(id), true);
+		return user;
 	}
 
 	[Fact]
@@ -94,23 +60,10 @@ public class JobCardTests : IDisposable
 	{
 		var logs = new StringWriter();
 		Engine.Log = logs;
-		Host.Program.Boot("Title");
-		Engine.SceneLoader = name => { bool ok = Host.Scenes.Load(name); Patch(); return ok; };
-		Run("tap OnAgree\ntap OnDecideName\ntap OnSubmitName Alice\ntap OnDecideName\n");
-		WaitForScene("HomeScreen");
-		TutorialController.SetTutorialSkipCompletion();
-		UserInfo user = CommonObject.Instance.TargetUserInfo;
-		GameInfo game = CommonObject.Instance.GameInformation;
-		foreach (int id in new[] { 10, 13, 14, 15, 16, 18, 19, 17 }) user.SetCardData(game.InitCardData(id), true);
+		UserInfo user = PlayerWithCards();
 		logs.GetStringBuilder().Clear();
-		game.FocusHorseCard = user.CardList[0];
-		game.SelectingHorseCard.Add(user.CardList[5]);
-		game.SelectingHorseCard.Add(user.CardList[6]);
-		SceneChanger.ChangeScene("Strengthening1");
-		WaitForScene("Strengthening1");
-		log.WriteLine(Run("wait 1\nshow\ntap Strengtheningl\n"));
-		log.WriteLine(Press("はい"));
-		log.WriteLine(Run("wait 3\nshow\nwait 5\nshow\n"));
+		log.WriteLine("complete " + TutorialController.CheckTutorialComplete() + " " + CommonObject.Instance.GameInformation.TutorialProgression);
+		log.WriteLine(Run("wait 1\ntap NextHorseBox\nwait 2\nshow\ntap OnClick @copy(Clone)\nwait 2\nshow\ntap DrawNextDialod\nshow\ntap OnPush @強化\nwait 2\nshow\ntap Strengtheningl\nshow\ntap OnPush @OK\ntap MaterialSelection\nwait 2\nshow\ntap OnClick @copy(Clone)#3\ntap OnClick @copy(Clone)#4\ntap NextPage\nwait 2\nshow\ntap Strengtheningl\ntap OnPush @はい\nwait 3\nshow\nwait 5\nshow\n"));
 		log.WriteLine(Application.loadedLevelName + " " + user.CardList.Count + " " + user.CardList[0].Level + " " + user.CardList[0].CurrentExp);
 		log.WriteLine(logs.ToString());
 	}
