@@ -56,6 +56,19 @@ public class JobCardTests : IDisposable
 	}
 
 	[Fact]
+	public void Scratch2()
+	{
+		var logs = new StringWriter();
+		Engine.Log = logs;
+		UserInfo user = PlayerWithCards();
+		user.CardList[0].Level = user.CardList[0].MaxLevel;
+		logs.GetStringBuilder().Clear();
+		log.WriteLine(Run("wait 1\ntap NextHorseBox\nwait 2\ntap OnClick @copy(Clone)\nwait 2\ntap DrawNextDialod\ntap OnPush @進化\nwait 2\nshow\ntap Evolution\nwait 3\nshow\nwait 8\nshow\nwait 10\nshow\ntap Close\nwait 2\nshow\n"));
+		log.WriteLine(Application.loadedLevelName + " " + user.CardList.Count + " " + user.CardList[0].CardID + " " + user.CardList[0].Level + " " + user.CardList[0].Rera);
+		log.WriteLine(logs.ToString());
+	}
+
+	[Fact]
 	public void Scratch()
 	{
 		var logs = new StringWriter();
