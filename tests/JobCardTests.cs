@@ -2,16 +2,15 @@ using System;
 using System.IO;
 using UnityEngine;
 using Xunit;
-using Xunit.Abstractions;
 
+// Cards through the host, as a player goes: the card box, a card's details, strengthening (Strengthening1 ->
+// Strengthening2 -> Strengthening4) and evolving (HorseEvolution1 -> Evolution3DScene -> Evolution2DScene).
+// The player's cards are the test's own setup (UserInfo.SetCardData), as a draw or a present would give them.
 public class JobCardTests : IDisposable
 {
 	readonly string saveDir = Path.Combine(Path.GetTempPath(), "card-tests-" + Guid.NewGuid().ToString("N"));
-	readonly ITestOutputHelper log;
-
-	public JobCardTests(ITestOutputHelper log)
+	public JobCardTests()
 	{
-		this.log = log;
 		Engine.Reset();
 		Engine.ResourcesRoot = Path.Combine(Path.GetDirectoryName(Path.GetDirectoryName(SourceFile())), "Resources");
 		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", saveDir);
@@ -43,7 +42,7 @@ public class JobCardTests : IDisposable
 		Assert.Equal(scene, Application.loadedLevelName);
 	}
 
-	// A player with the cards 10 (ハヤブサオー), 13, 14, 18 (スナアラシ) and 19 (ハナミチクイーン), at home.
+	// A player at home, past the tutorial, with the cards 10 (ハヤブサオー), 13, 14, 18 (スナアラシ) and 19 (ハナミチクイーン).
 	static UserInfo PlayerWithCards()
 	{
 		Host.Program.Boot("Title");
@@ -52,32 +51,51 @@ public class JobCardTests : IDisposable
 		TutorialController.SetTutorialSkipCompletion();
 		UserInfo user = CommonObject.Instance.TargetUserInfo;
 		foreach (int id in new[] { 10, 13, 14, 18, 19 }) user.SetCardData(CommonObject.Instance.GameInformation.InitCardData(id), true);
+		Run("wait 1\ntap NextHorseBox\nwait 1\n");
+		WaitForScene("HorseBoxList");
 		return user;
 	}
 
 	[Fact]
-	public void Scratch2()
+	public void StrengtheningACardWithTwoMaterialsRaisesItsLevelAndTakesTheMaterials()
 	{
-		var logs = new StringWriter();
-		Engine.Log = logs;
 		UserInfo user = PlayerWithCards();
-		user.CardList[0].Level = user.CardList[0].MaxLevel;
-		logs.GetStringBuilder().Clear();
-		log.WriteLine(Run("wait 1\ntap NextHorseBox\nwait 2\ntap OnClick @copy(Clone)\nwait 2\ntap DrawNextDialod\ntap OnPush @進化\nwait 2\nshow\ntap Evolution\nwait 3\nshow\nwait 8\nshow\nwait 10\nshow\ntap Close\nwait 2\nshow\n"));
-		log.WriteLine(Application.loadedLevelName + " " + user.CardList.Count + " " + user.CardList[0].CardID + " " + user.CardList[0].Level + " " + user.CardList[0].Rera);
-		log.WriteLine(logs.ToString());
+		Run("tap OnClick @copy(Clone)\nwait 1\ntap DrawNextDialod\ntap OnPush @強化\nwait 1\n");
+		WaitForScene("Strengthening1");
+		Assert.Contains("素材カードが\nセットされていません。", Run("tap Strengtheningl\nshow\n"));
+		string chosen = Run("tap OnPush @OK\ntap MaterialSelection\nwait 1\ntap OnClick @copy(Clone)#3\ntap OnClick @copy(Clone)#4\ntap NextPage\nwait 1\nshow\n");
+		Assert.Contains("MaterialName: スナアラシ", chosen);
+		Assert.Contains("GetExp: 獲得経験値\n+390", chosen);		// (100 + 200) x (0.5 + 0.5 + 0.1 x 3)
+
+		string after = Run("tap Strengtheningl\ntap OnPush @はい\nwait 8\nshow\n");
+		Assert.Equal("Strengthening4", Application.loadedLevelName);
+		Assert.Contains("AfterCardLvLabel: 4", after);
+		Assert.Equal(new[] { 10, 13, 14 }, user.CardList.ConvertAll(c => c.CardID));
+		Assert.Equal(4, user.CardList[0].Level);
+		Assert.Equal(90, user.CardList[0].CurrentExp);
+		Run("tap closesBottum\nwait 2\n");
+		Assert.Equal("Strengthening1", Application.loadedLevelName);
 	}
 
 	[Fact]
-	public void Scratch()
+	public void EvolvingACardAtItsMaxLevelWithItsRequiredCardsMakesItTheEvolvedCard()
 	{
-		var logs = new StringWriter();
-		Engine.Log = logs;
 		UserInfo user = PlayerWithCards();
-		logs.GetStringBuilder().Clear();
-		log.WriteLine("complete " + TutorialController.CheckTutorialComplete() + " " + CommonObject.Instance.GameInformation.TutorialProgression);
-		log.WriteLine(Run("wait 1\ntap NextHorseBox\nwait 2\nshow\ntap OnClick @copy(Clone)\nwait 2\nshow\ntap DrawNextDialod\nshow\ntap OnPush @強化\nwait 2\nshow\ntap Strengtheningl\nshow\ntap OnPush @OK\ntap MaterialSelection\nwait 2\nshow\ntap OnClick @copy(Clone)#3\ntap OnClick @copy(Clone)#4\ntap NextPage\nwait 2\nshow\ntap Strengtheningl\ntap OnPush @はい\nwait 3\nshow\nwait 5\nshow\n"));
-		log.WriteLine(Application.loadedLevelName + " " + user.CardList.Count + " " + user.CardList[0].Level + " " + user.CardList[0].CurrentExp);
-		log.WriteLine(logs.ToString());
+		Run("tap OnClick @copy(Clone)#2\nwait 1\ntap DrawNextDialod\ntap OnPush @進化\n");
+		Assert.Contains("進化上限に達しています", Run("show\n"));		// card 13 evolves no further
+		user.CardList[0].Level = user.CardList[0].MaxLevel;
+		Run("tap OnPush @はい\ntap HomeBack\nwait 1\ntap OnClick @copy(Clone)\nwait 1\ntap DrawNextDialod\ntap OnPush @進化\nwait 1\n");
+		WaitForScene("HorseEvolution1");
+		Assert.Contains("MaterialCardName1: アカツキロード", Run("show\n"));
+
+		Run("tap Evolution\nwait 1\n");
+		Assert.Equal("Evolution3DScene", Application.loadedLevelName);
+		WaitForScene("Evolution2DScene");
+		Assert.Contains("ButtonLabel: OK", Run("wait 10\nshow\n"));
+		Run("tap Close\nwait 1\n");
+		Assert.Equal("HorseInformation", Application.loadedLevelName);
+		Assert.Equal(11, user.CardList[0].CardID);
+		Assert.Equal(2, user.CardList[0].Rera);
+		Assert.Equal(1, user.CardList[0].Level);
 	}
 }
