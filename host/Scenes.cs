@@ -87,7 +87,8 @@ namespace Host
 		//   "Type"                    a component on the placeholder (a game script is filled in turn);
 		//   "Child/Path:Type"         a component on a child (the children are made as needed);
 		//   "[Child/Path:]Type.member=value"  a value set on that component (added if missing);
-		//                             Type GameObject sets the object's own name, or active=false.
+		//                             Type GameObject sets the object's own name, or active=false;
+		//                             Renderer.materials=n gives a renderer n blank materials.
 		// Others add their screens' entries here, e.g.
 		//   { "TelopData.TelopLabel", new[] { "UILabel", "TweenPosition" } },
 		//   { "Shop.CoinBar", new[] { "Label:UILabel", "Icon:UISprite.spriteName=coin" } },
@@ -101,6 +102,8 @@ namespace Host
 			{ "MaterialCard.PosMove", new[] { "TweenPosition.callWhenFinished=StartPositionEnd" } },
 			{ "Strengthening4.HorceTex", new[] { "GameObject.active=false", "TweenScale.callWhenFinished=StrengtheningAfter", "TweenScale.enabled=true" } },
 			{ "HorseEvolution1.HorsePanel", new[] { "HorseInfoPanel" } },
+			{ "EvolutionHorseModel.HorseBodyObject", new[] { "Renderer.materials=8" } },
+			{ "EvolutionHorseModel.HorseTailObject", new[] { "Renderer.materials=4" } },
 		};
 
 		// Arrays that a scene sizes otherwise than the script's initializer ("Script.field" -> length).
@@ -439,7 +442,8 @@ namespace Host
 			FieldInfo f = c.GetType().GetField(member, any);
 			PropertyInfo p = f == null ? c.GetType().GetProperty(member, any) : null;
 			Type type = f != null ? f.FieldType : p.PropertyType;
-			object value = type.IsEnum ? Enum.Parse(type, text) : Convert.ChangeType(text, type, System.Globalization.CultureInfo.InvariantCulture);
+			object value = type == typeof(Material[]) ? Enumerable.Range(0, int.Parse(text)).Select(i => new Material((Shader)null)).ToArray()
+				: type.IsEnum ? Enum.Parse(type, text) : Convert.ChangeType(text, type, System.Globalization.CultureInfo.InvariantCulture);
 			if (f != null)
 			{
 				f.SetValue(c, value);

@@ -58,6 +58,11 @@ namespace UnityEngine
         public Texture mainTexture;
         public Color color = Color.white;
 
+        public Material(Shader shader)
+        {
+            this.shader = shader;
+        }
+
         public Material(Material source)
         {
             shader = source.shader;
