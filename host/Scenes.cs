@@ -50,11 +50,11 @@ namespace Host
 			{ "ItemBox", new[] { "ItemBox", "MainMove" } },
 			{ "Shop", new[] { "Shop", "MainMove", "MainMove.ShopData=Shop" } },
 			{ "shop", new[] { "Shop", "MainMove", "MainMove.ShopData=Shop" } },
-			{ "HorseBoxList", new[] { "HorseBoxList", "DrawHorseCard", "MainMove" } },
+			{ "HorseBoxList", new[] { "HorseBoxList", "DrawHorseCard", "PopUpSortList", "MainMove" } },
 			{ "HorseInformation", new[] { "HorseInformation", "MainMove" } },
 			{ "MyBestHorse", new[] { "MyBestHorseList", "DirectoryList", "MainMove" } },
 			{ "Strengthening1", new[] { "Strengthening1Object:Strengthening1", "MainMove" } },
-			{ "Strengthening2", new[] { "Strengthening2", "MainMove" } },
+			{ "Strengthening2", new[] { "Strengthening2", "PopUpSortList", "MainMove" } },
 			{ "Strengthening4", new[] { "Strengthening1Object:Strengthening1", "StrengtheningProduction:Strengthening4", "Strengthening4.MyObj=Strengthening1", "MainMove" } },
 			{ "HorseEvolution1", new[] { "HorseEvolution1", "MainMove" } },
 			{ "Evolution3DScene", new[] { "EvolutionSceneController" } },
@@ -120,10 +120,12 @@ namespace Host
 			{ "EvolutionHorseModel.HorseTailObject", new[] { "Renderer.materials=4" } },
 		};
 
-		// Arrays that a scene sizes otherwise than the script's initializer ("Script.field" -> length).
+		// Arrays whose size the scene sets ("Script.field" -> length), where the script's initializer or the
+		// default few placeholders fall short of the indices that the code reads.
 		static readonly Dictionary<string, int> arraySizes = new Dictionary<string, int>
 		{
 			{ "EvolutionSceneController.EffectPrefab", 28 },
+			{ "PopUpSortList.SortSprite", 12 },
 		};
 
 		const int ArrayPlaceholders = 10;
@@ -339,7 +341,8 @@ namespace Host
 			{
 				// A scene sizes its arrays of objects; their size is not known here, so a few placeholders.
 				Type element = type.GetElementType();
-				Array array = Array.CreateInstance(element, IsObject(element) ? ArrayPlaceholders : 0);
+				int size;
+				Array array = Array.CreateInstance(element, arraySizes.TryGetValue(key, out size) ? size : IsObject(element) ? ArrayPlaceholders : 0);
 				for (int i = 0; i < array.Length; i++)
 				{
 					array.SetValue(Placeholder(owner, key, name + i, element, depth), i);

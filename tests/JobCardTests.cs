@@ -60,6 +60,9 @@ public class JobCardTests : IDisposable
 	public void StrengtheningACardWithTwoMaterialsRaisesItsLevelAndTakesTheMaterials()
 	{
 		UserInfo user = PlayerWithCards();
+		Run("tap CardSortData4\n");		// by rarity: card 19 (rarity 3), 18 (2), then the rarity-1 cards
+		DrawHorseCard box = System.Linq.Enumerable.First(System.Linq.Enumerable.SelectMany(Engine.AllObjects, go => go.GetComponents<DrawHorseCard>()));
+		Assert.Equal(new[] { 19, 18 }, box.Duplicate.GetRange(0, 2).ConvertAll(d => d.card.CardID));
 		Run("tap OnClick @copy(Clone)\nwait 1\ntap DrawNextDialod\ntap OnPush @強化\nwait 1\n");
 		WaitForScene("Strengthening1");
 		Assert.Contains("素材カードが\nセットされていません。", Run("tap Strengtheningl\nshow\n"));
