@@ -50,12 +50,12 @@ namespace Host
 			{ "ItemBox", new[] { "ItemBox", "MainMove" } },
 			{ "Shop", new[] { "Shop", "MainMove", "MainMove.ShopData=Shop" } },
 			{ "shop", new[] { "Shop", "MainMove", "MainMove.ShopData=Shop" } },
-			{ "HorseBoxList", new[] { "HorseBoxList", "MainMove" } },
+			{ "HorseBoxList", new[] { "HorseBoxList", "DrawHorseCard", "PopUpSortList", "MainMove" } },
 			{ "HorseInformation", new[] { "HorseInformation", "MainMove" } },
-			{ "MyBestHorse", new[] { "MyBestHorseList", "MainMove" } },
-			{ "Strengthening1", new[] { "Strengthening1", "MainMove" } },
-			{ "Strengthening2", new[] { "Strengthening2", "MainMove" } },
-			{ "Strengthening4", new[] { "Strengthening4", "MainMove" } },
+			{ "MyBestHorse", new[] { "MyBestHorseList", "DirectoryList", "MainMove" } },
+			{ "Strengthening1", new[] { "Strengthening1Object:Strengthening1", "MainMove" } },
+			{ "Strengthening2", new[] { "Strengthening2", "PopUpSortList", "MainMove" } },
+			{ "Strengthening4", new[] { "Strengthening1Object:Strengthening1", "StrengtheningProduction:Strengthening4", "Strengthening4.MyObj=Strengthening1", "MainMove" } },
 			{ "HorseEvolution1", new[] { "HorseEvolution1", "MainMove" } },
 			{ "Evolution3DScene", new[] { "EvolutionSceneController" } },
 			{ "Evolution2DScene", new[] { "Evolution2DSceneController" } },
@@ -99,7 +99,8 @@ namespace Host
 		//   "Type"                    a component on the placeholder (a game script is filled in turn);
 		//   "Child/Path:Type"         a component on a child (the children are made as needed);
 		//   "[Child/Path:]Type.member=value"  a value set on that component (added if missing);
-		//                             Type GameObject sets the object's own name, or active=false.
+		//                             Type GameObject sets the object's own name, or active=false;
+		//                             Renderer.materials=n gives a renderer n blank materials.
 		// Others add their screens' entries here, e.g.
 		//   { "Script.template", new[] { "UISprite.spriteName=icon", "Name:UILabel", "GameObject.active=false" } },
 		public static readonly Dictionary<string, string[]> Views = new Dictionary<string, string[]>
@@ -119,6 +120,24 @@ namespace Host
 			{ "TestWaiting.controller", new[] { "ScreenObjects0:UILabel.text=Waiting", "ScreenObjects1:UILabel.text=Connecting",
 				"ScreenObjects2:UILabel.text=RaceConnecting", "ScreenObjects3:UILabel.text=DataDownload" } },
 			{ "TestMotionMain.TargetPrefabModel", new[] { "ModelObject", "Animation.clips=rhb01_r_normalrun,rhb02_l_normalrun,rhb09_stand01,rhb10_stand02" } },
+			{ "DrawHorseCard.copy", new[] { "CardDataReference" } },
+			// cards: box, strengthening, evolution (issue 16)
+			{ "Strengthening2.copy", new[] { "CardDataReference" } },
+			{ "Strengthening1.copyobj", new[] { "MaterialCard" } },
+			{ "MaterialCard.PosStart", new[] { "TweenPosition.callWhenFinished=StartPositionMove", "TweenPosition.enabled=true" } },
+			{ "MaterialCard.PosMove", new[] { "TweenPosition.callWhenFinished=StartPositionEnd" } },
+			{ "Strengthening4.HorceTex", new[] { "GameObject.active=false", "TweenScale.callWhenFinished=StrengtheningAfter", "TweenScale.enabled=true" } },
+			{ "HorseEvolution1.HorsePanel", new[] { "HorseInfoPanel" } },
+			{ "EvolutionHorseModel.HorseBodyObject", new[] { "Renderer.materials=8" } },
+			{ "EvolutionHorseModel.HorseTailObject", new[] { "Renderer.materials=4" } },
+		};
+
+		// Arrays whose size the scene sets ("Script.field" -> length), where the script's initializer or the
+		// default few placeholders fall short of the indices that the code reads.
+		static readonly Dictionary<string, int> arraySizes = new Dictionary<string, int>
+		{
+			{ "EvolutionSceneController.EffectPrefab", 28 },
+			{ "PopUpSortList.SortSprite", 12 },
 		};
 
 		const int ArrayPlaceholders = 10;
@@ -287,6 +306,14 @@ namespace Host
 						continue;
 					}
 					var sized = f.GetValue(c) as Array;
+					int size;
+					if (sized != null && arraySizes.TryGetValue(t.Name + "." + f.Name, out size))
+					{
+						// the scene sizes the array beyond the script's initializer
+						Array resized = Array.CreateInstance(sized.GetType().GetElementType(), size);
+						Array.Copy(sized, resized, Math.Min(sized.Length, size));
+						f.SetValue(c, sized = resized);
+					}
 					if (sized != null && IsObject(sized.GetType().GetElementType()))
 					{
 						// an array the script sized itself: its empty slots get placeholders too
@@ -326,7 +353,8 @@ namespace Host
 			{
 				// A scene sizes its arrays of objects; their size is not known here, so a few placeholders.
 				Type element = type.GetElementType();
-				Array array = Array.CreateInstance(element, IsObject(element) ? ArrayPlaceholders : 0);
+				int size;
+				Array array = Array.CreateInstance(element, arraySizes.TryGetValue(key, out size) ? size : IsObject(element) ? ArrayPlaceholders : 0);
 				for (int i = 0; i < array.Length; i++)
 				{
 					array.SetValue(Placeholder(owner, key, name + i, element, depth), i);
@@ -467,6 +495,7 @@ namespace Host
 			PropertyInfo p = f == null ? c.GetType().GetProperty(member, any) : null;
 			Type type = f != null ? f.FieldType : p.PropertyType;
 			object value = type == typeof(Material) ? new Material((Shader)null) { name = text }
+				: type == typeof(Material[]) ? Enumerable.Range(0, int.Parse(text)).Select(i => new Material((Shader)null)).ToArray()
 				: type.IsEnum ? Enum.Parse(type, text) : Convert.ChangeType(text, type, System.Globalization.CultureInfo.InvariantCulture);
 			if (f != null)
 			{
