@@ -50,12 +50,12 @@ namespace Host
 			{ "ItemBox", new[] { "ItemBox", "MainMove" } },
 			{ "Shop", new[] { "Shop", "MainMove", "MainMove.ShopData=Shop" } },
 			{ "shop", new[] { "Shop", "MainMove", "MainMove.ShopData=Shop" } },
-			{ "HorseBoxList", new[] { "HorseBoxList", "MainMove" } },
+			{ "HorseBoxList", new[] { "HorseBoxList", "DrawHorseCard", "PopUpSortList", "MainMove" } },
 			{ "HorseInformation", new[] { "HorseInformation", "MainMove" } },
-			{ "MyBestHorse", new[] { "MyBestHorseList", "MainMove" } },
-			{ "Strengthening1", new[] { "Strengthening1", "MainMove" } },
-			{ "Strengthening2", new[] { "Strengthening2", "MainMove" } },
-			{ "Strengthening4", new[] { "Strengthening4", "MainMove" } },
+			{ "MyBestHorse", new[] { "MyBestHorseList", "DirectoryList", "MainMove" } },
+			{ "Strengthening1", new[] { "Strengthening1Object:Strengthening1", "MainMove" } },
+			{ "Strengthening2", new[] { "Strengthening2", "PopUpSortList", "MainMove" } },
+			{ "Strengthening4", new[] { "Strengthening1Object:Strengthening1", "StrengtheningProduction:Strengthening4", "Strengthening4.MyObj=Strengthening1", "MainMove" } },
 			{ "HorseEvolution1", new[] { "HorseEvolution1", "MainMove" } },
 			{ "Evolution3DScene", new[] { "EvolutionSceneController" } },
 			{ "Evolution2DScene", new[] { "Evolution2DSceneController" } },
@@ -114,7 +114,8 @@ namespace Host
 		//   "[Child/Path:]Type.member=value"  a value set on that component (added if missing); a value
 		//                             "@Child/Path" is the object at that path (a reference the prefab sets);
 		//                             a tween is disabled when added: its "enabled=true" comes last;
-		//                             Type GameObject sets the object's own name, or active=false.
+		//                             Type GameObject sets the object's own name, or active=false;
+		//                             Renderer.materials=n gives a renderer n blank materials.
 		// Others add their screens' entries here, e.g.
 		//   { "Script.template", new[] { "UISprite.spriteName=icon", "Name:UILabel", "GameObject.active=false" } },
 		public static readonly Dictionary<string, string[]> Views = new Dictionary<string, string[]>
@@ -141,6 +142,11 @@ namespace Host
 			{ "Prefab/Model/gsp_jky_oyaji_event", new[] { "ctrl_l_arm:Transform", "ctrl_r_arm:Transform" } },
 			// the news ticker: its label scrolls over and over by a TweenPosition (TelopData.cs:38)
 			{ "TelopData.Telop", new[] { "TweenPosition.style=Loop", "TweenPosition.enabled=true" } },
+			// Friend: each list's row is a FriendDataBar; the friend-list tab's label
+			{ "Friend.FriendListBar", new[] { "FriendDataBar" } },
+			{ "Friend.PendingListBar", new[] { "FriendDataBar" } },
+			{ "Friend.UnapprovedListBar", new[] { "FriendDataBar" } },
+			{ "Friend.FriendListLabel", new[] { "UILabel.text=フレンドリスト" } },
 			{ "Shop.CoinNumObj", new[] { "UIButtonMessage", "Label:UILabel" } },
 			{ "Shop.InstantiateGRCoinBuyObj", new[] { "BuyGRCoin" } },
 			{ "Shop.PulldownAnim", new[] { "TweenPosition" } },
@@ -149,6 +155,24 @@ namespace Host
 			{ "TestWaiting.controller", new[] { "ScreenObjects0:UILabel.text=Waiting", "ScreenObjects1:UILabel.text=Connecting",
 				"ScreenObjects2:UILabel.text=RaceConnecting", "ScreenObjects3:UILabel.text=DataDownload" } },
 			{ "TestMotionMain.TargetPrefabModel", new[] { "ModelObject", "Animation.clips=rhb01_r_normalrun,rhb02_l_normalrun,rhb09_stand01,rhb10_stand02" } },
+			{ "DrawHorseCard.copy", new[] { "CardDataReference" } },
+			// cards: box, strengthening, evolution (issue 16)
+			{ "Strengthening2.copy", new[] { "CardDataReference" } },
+			{ "Strengthening1.copyobj", new[] { "MaterialCard" } },
+			{ "MaterialCard.PosStart", new[] { "TweenPosition.callWhenFinished=StartPositionMove", "TweenPosition.enabled=true" } },
+			{ "MaterialCard.PosMove", new[] { "TweenPosition.callWhenFinished=StartPositionEnd" } },
+			{ "Strengthening4.HorceTex", new[] { "GameObject.active=false", "TweenScale.callWhenFinished=StrengtheningAfter", "TweenScale.enabled=true" } },
+			{ "HorseEvolution1.HorsePanel", new[] { "HorseInfoPanel" } },
+			{ "EvolutionHorseModel.HorseBodyObject", new[] { "Renderer.materials=8" } },
+			{ "EvolutionHorseModel.HorseTailObject", new[] { "Renderer.materials=4" } },
+		};
+
+		// Arrays whose size the scene sets ("Script.field" -> length), where the script's initializer or the
+		// default few placeholders fall short of the indices that the code reads.
+		static readonly Dictionary<string, int> arraySizes = new Dictionary<string, int>
+		{
+			{ "EvolutionSceneController.EffectPrefab", 28 },
+			{ "PopUpSortList.SortSprite", 12 },
 		};
 
 		const int ArrayPlaceholders = 10;
@@ -322,6 +346,14 @@ namespace Host
 						continue;
 					}
 					var sized = f.GetValue(c) as Array;
+					int size;
+					if (sized != null && arraySizes.TryGetValue(t.Name + "." + f.Name, out size))
+					{
+						// the scene sizes the array beyond the script's initializer
+						Array resized = Array.CreateInstance(sized.GetType().GetElementType(), size);
+						Array.Copy(sized, resized, Math.Min(sized.Length, size));
+						f.SetValue(c, sized = resized);
+					}
 					if (sized != null && IsObject(sized.GetType().GetElementType()))
 					{
 						// an array the script sized itself: its empty slots get placeholders too
@@ -361,7 +393,8 @@ namespace Host
 			{
 				// A scene sizes its arrays of objects; their size is not known here, so a few placeholders.
 				Type element = type.GetElementType();
-				Array array = Array.CreateInstance(element, IsObject(element) ? ArrayPlaceholders : 0);
+				int size;
+				Array array = Array.CreateInstance(element, arraySizes.TryGetValue(key, out size) ? size : IsObject(element) ? ArrayPlaceholders : 0);
 				for (int i = 0; i < array.Length; i++)
 				{
 					object item = Placeholder(owner, key, name + i, element, depth);
@@ -511,6 +544,7 @@ namespace Host
 			GameObject at = text.StartsWith("@") ? At(c.gameObject, text.Substring(1)) : null;
 			object value = at != null ? (type == typeof(GameObject) ? at : (object)at.GetComponent(type))
 				: type == typeof(Material) ? new Material((Shader)null) { name = text }
+				: type == typeof(Material[]) ? Enumerable.Range(0, int.Parse(text)).Select(i => new Material((Shader)null)).ToArray()
 				: type.IsEnum ? Enum.Parse(type, text) : Convert.ChangeType(text, type, System.Globalization.CultureInfo.InvariantCulture);
 			if (f != null)
 			{
