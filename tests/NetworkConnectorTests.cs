@@ -78,7 +78,7 @@ public class NetworkConnectorTests : NetworkTestBase
 		new OneDayRouletteConnector().SendRoulette(0, false, (ok, info) => { success = ok; got = info; });
 		FramesUntil(() => success != null);
 		Assert.True(success.Value);
-		Assert.InRange(got.BanMen, 1, 7);
+		Assert.Contains(got.BanMen, new[] { 4, 6, 8, 10 });
 	}
 
 	[Fact]
