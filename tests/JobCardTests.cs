@@ -42,7 +42,7 @@ public class JobCardTests : IDisposable
 		Assert.Equal(scene, Application.loadedLevelName);
 	}
 
-	// A player at home, past the tutorial, with the cards 10 (ハヤブサオー), 13, 14, 18 (スナアラシ) and 19 (ハナミチクイーン).
+	// A player at home, past the tutorial, with only the cards 10 (ハヤブサオー), 13, 14, 18 (スナアラシ) and 19 (ハナミチクイーン).
 	static UserInfo PlayerWithCards()
 	{
 		Host.Program.Boot("Title");
@@ -50,6 +50,7 @@ public class JobCardTests : IDisposable
 		WaitForScene("HomeScreen");
 		TutorialController.SetTutorialSkipCompletion();
 		UserInfo user = CommonObject.Instance.TargetUserInfo;
+		while (user.CardList.Count > 0) user.RemoveCardList(0);		// the three start horses leave: the test's own cards only
 		foreach (int id in new[] { 10, 13, 14, 18, 19 }) user.SetCardData(CommonObject.Instance.GameInformation.InitCardData(id), true);
 		Run("wait 1\ntap NextHorseBox\nwait 1\n");
 		WaitForScene("HorseBoxList");
