@@ -56,7 +56,7 @@ public class JobRaceTests : IDisposable
 	}
 
 	[Fact]
-	public void DebugRaceRunsItsFieldToTheFinishThroughTheResultScreensAndBackHome()
+	public void DebugRaceRunsItsFieldToTheFinishThroughTheResultScreensAndALostRaceIsRetired()
 	{
 		Engine.DebugBuild = true;
 		NewPlayerAtHome();
@@ -68,9 +68,14 @@ public class JobRaceTests : IDisposable
 		CRsRaceInitData init = CRsRaceInitData.Instance();
 		Assert.InRange(init.GetResultRank(init.GetPlayerID()), 0, 11);
 
-		shown = Run("tap SetRaceLevelup\nwait 3\nshow\ntap Close\nwait 5\nshow\n");
+		shown = Run("tap SetRaceLevelup\nwait 3\nshow\n");
 		Assert.Contains("PlayerLevelup(Clone)/CurrentLevelLabel: 1 → ", shown);
-		Assert.Contains("scene: HomeScreen", shown);
+		Game.bDebugRace = false;     // as a race from the lists: a lost race offers the retry, here refused and retired
+		shown = Run("tap Close\nwait 3\nshow\ntap OnClickNo\nwait 1\ntap OnClickRetire\nwait 5\nshow\n");
+		Assert.Contains("RetryDialog(Clone)/messageLabel: ハートを使ってリトライしますか？", shown);
+		Assert.Contains("ShowRetryReconfirmationDialog", log.ToString());
+		Assert.Contains("scene: RaceMenu", shown);
+		Assert.Equal(User.StaminaMax, User.Stamina);     // no heart spent on a retire
 	}
 
 	[Fact]
