@@ -105,6 +105,25 @@ public class JobRaceTests : IDisposable
 		Assert.Equal(1, Game.RetryCounter);
 	}
 
+	// a request to the host's server stand-in in this player's session, answered in JSON
+	static string Post(string php, string form)
+	{
+		using (var client = new System.Net.Http.HttpClient())
+		{
+			var body = new System.Net.Http.StringContent("e=j&s=" + Game.SessionKey + "&" + form, System.Text.Encoding.ASCII, "application/x-www-form-urlencoded");
+			return client.PostAsync(Environment.GetEnvironmentVariable("GAME_SERVER_URL") + php, body).Result.Content.ReadAsStringAsync().Result;
+		}
+	}
+
+	[Fact]
+	public void RacePhpStoresThePlaceTheClientCountsFromZeroSoASecondPlaceIsNoWin()
+	{
+		NewPlayerAtHome();
+		Post("race.php", "m=1&n=1&c=1&racemode=0");
+		Post("race.php", "m=2&j=1&r=0&x=0");
+		Assert.Contains("\"r1g\":\"2\"", Post("winfive.php", ""));
+	}
+
 	// a won race (RaceResult 1) goes on to the roulette while a bonus of the day is left to hit
 	static string WonRaceToTheRoulette()
 	{
