@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 
 /// <summary>
 /// カード一覧の一枚の表示. カードの情報をラベルやスプライトにセットする.
@@ -94,6 +95,94 @@ public class CardDataReference : MonoBehaviour
 	public void SetCardActionType(CardActionType type)
 	{
 		ActionType = type;
+	}
+
+	/// <summary>
+	/// カードがタップされたとき. 画面の種類に応じてカードを選ぶ.
+	/// </summary>
+	protected void OnClick()
+	{
+		GameInfo gameInfo = SingletonMonoBehaviour<CommonObject>.Instance.GameInformation;
+		if (Card == null)
+		{
+			GRSPSoundPlayer.PlaySE(GRSPSoundPlayer.SE.BEEP);
+			return;
+		}
+		switch (ActionType)
+		{
+		case CardActionType.DrawHorse:
+			gameInfo.FocusHorseCard = Card;
+			if (Application.loadedLevelName == "RaceHorseList" && gameInfo.MybestScene == 0)
+			{
+				// レースに出す馬を選んでレース一覧へ戻る
+				GRSPSoundPlayer.PlaySE(GRSPSoundPlayer.SE.DECIDE);
+				SceneChanger.ChangeScene(gameInfo.GetRaceSceneName());
+				break;
+			}
+			for (Transform t = transform; t != null; t = t.parent)
+			{
+				DrawHorseCard drawHorseCard = t.GetComponent<DrawHorseCard>();
+				if (drawHorseCard != null)
+				{
+					drawHorseCard.PopupDraw();
+					break;
+				}
+			}
+			break;
+		case CardActionType.Strengthening:
+			ToggleSelecting(gameInfo.SelectingHorseCard, gameInfo.CardSizeOver == (int)Strengthening2.SceneType.CardSelectForDiscard);
+			break;
+		case CardActionType.StrengtheningExtra:
+			// 強化専用カードは素材の後ろの枠
+			List<UserHorseCard> list = gameInfo.SelectingHorseCard;
+			while (list.Count <= Strengthening1.MATERIAL_CARD_MAX)
+			{
+				list.Add(null);
+			}
+			bool selected = (list[Strengthening1.MATERIAL_CARD_MAX] != null && list[Strengthening1.MATERIAL_CARD_MAX].CardListID == Card.CardListID);
+			list[Strengthening1.MATERIAL_CARD_MAX] = selected ? null : Card;
+			GRSPSoundPlayer.PlaySE(selected ? GRSPSoundPlayer.SE.CANCEL : GRSPSoundPlayer.SE.DECIDE);
+			break;
+		}
+	}
+
+	/// <summary>
+	/// 選択中のカードに加える, または選択中なら外す.
+	/// </summary>
+	/// <param name="list">選択中のカード. 強化では素材の枠(空きはnull)の後ろに強化専用カードの枠.</param>
+	/// <param name="discard">捨てるカードの選択かどうか(枠なし).</param>
+	protected void ToggleSelecting(List<UserHorseCard> list, bool discard)
+	{
+		int index = list.FindIndex(c => c != null && c.CardListID == Card.CardListID);
+		if (index >= 0)
+		{
+			if (discard)
+			{
+				list.RemoveAt(index);
+			}
+			else
+			{
+				list[index] = null;
+			}
+			GRSPSoundPlayer.PlaySE(GRSPSoundPlayer.SE.CANCEL);
+			return;
+		}
+		int empty = list.IndexOf(null);
+		if (!discard && 0 <= empty && empty < Strengthening1.MATERIAL_CARD_MAX)
+		{
+			list[empty] = Card;
+		}
+		else if (discard || list.Count < Strengthening1.MATERIAL_CARD_MAX)
+		{
+			list.Add(Card);
+		}
+		else
+		{
+			// 素材の枠がいっぱい
+			GRSPSoundPlayer.PlaySE(GRSPSoundPlayer.SE.BEEP);
+			return;
+		}
+		GRSPSoundPlayer.PlaySE(GRSPSoundPlayer.SE.DECIDE);
 	}
 
 	/// <summary>
