@@ -1254,7 +1254,7 @@ public class UserInfo
 			return null;
 		}
 		card.SetCardListID(CardList.Count);
-		card.UmaListCard = card.CardListID;
+		card.UmaListCard = (int)TableConstant.DOHAVE.TEAMMEMBER;
 		CardList.Add(card);
 		HorseCardBase directory = GetDirectoryCard(card.CardID);
 		if (directory != null && directory.CheckGetCard == HorseCardBase.CHECK_NONE)
@@ -1284,11 +1284,11 @@ public class UserInfo
 	}
 
 	/// <summary>
-	/// 並べ直した後のカードの一覧番号をそろえる.
+	/// 並べ直した後のカードを正規チームの所属にそろえる.
 	/// </summary>
 	public UserHorseCard UmaListSet(UserHorseCard card)
 	{
-		card.UmaListCard = card.CardListID;
+		card.UmaListCard = (int)TableConstant.DOHAVE.TEAMMEMBER;
 		return card;
 	}
 
