@@ -890,6 +890,12 @@ public class GameInfo
 	public void SetRaceDataID(int id)
 	{
 		dataID = id;
+		// レース・馬番などを設定テーブルから取る
+		RaceSettingsTable table = GetRaceSettingsTable();
+		if (table != null && 0 <= id)
+		{
+			table.Setup(id);
+		}
 		Save();
 	}
 
