@@ -93,6 +93,15 @@ namespace Host
 		//   { "Shop.CoinBar", new[] { "Label:UILabel", "Icon:UISprite.spriteName=coin" } },
 		public static readonly Dictionary<string, string[]> Views = new Dictionary<string, string[]>
 		{
+			// race lists to the entry table (issue 12)
+			{ "DrawHorseCard.copy", new[] { "CardDataReference" } },
+			{ "Remuneration.flashPrefab", new[] { "CardFlashController" } },
+			{ "HiRaceList.copy", new[] { "Remuneration" } },
+			{ "TiRaceList.copy", new[] { "Remuneration" } },
+			{ "TeRaceList.copy", new[] { "Remuneration" } },
+			{ "DrRaceList.copy", new[] { "Remuneration" } },
+			{ "RaceListDuplicate.copy", new[] { "InRaceCheck", "Remuneration" } },
+			{ "CandidacyWindow.spriteWhip", new[] { "UISprite.spriteName=090060001" } },
 		};
 
 		const int ArrayPlaceholders = 10;
