@@ -46,7 +46,7 @@ namespace GameServer
                 Account npc = NewAccount(name);
                 npc.Level = 5 + accounts.Count;
                 npc.Medal = accounts.Count;
-                for (int i = 0; i < 7; i++) { npc.BestId[i] = 100 + i + accounts.Count * 10; npc.BestLevel[i] = npc.Level; npc.BestAbility[i] = (i + 1) + "," + (i + 2); }
+                for (int i = 0; i < 7; i++) { npc.BestId[i] = 1 + (i + accounts.Count) % 2; npc.BestLevel[i] = npc.Level; npc.BestAbility[i] = (i % 3) + "," + (i % 3 + 1); }
             }
         }
 
@@ -456,9 +456,12 @@ namespace GameServer
                     return m;
                 case "ability":
                 {
-                    // horses to race with: friends first, then others; rental=1 counts a rental for the owner
-                    int cat = Math.Max(0, Math.Min(6, req.GetInt("cat")));
-                    var owners = accounts.Values.Where(u => u != a && u.BestId[cat] > 0).OrderBy(u => a.Friends.Contains(u.InviteCode) ? 0 : 1).Take(10).ToList();
+                    // horses to race with: each owner's best horse of the race's category (cat 1-7: sprint,
+                    // mile, middle, long, dirt, distaff, classic) that meets the race's ability (id), foot
+                    // (type) and sex limits; friends first, then others; rental=1 counts a rental for the owner
+                    int cat = BestOfCategory[Math.Max(1, Math.Min(7, req.GetInt("cat"))) - 1];
+                    var owners = accounts.Values.Where(u => u != a && u.BestId[cat] > 0 && Fits(u.BestId[cat], u.BestAbility[cat], req))
+                        .OrderBy(u => a.Friends.Contains(u.InviteCode) ? 0 : 1).Take(10).ToList();
                     for (int i = 0; i < owners.Count; i++)
                     {
                         Account u = owners[i];
@@ -473,6 +476,46 @@ namespace GameServer
                 }
             }
             return Fail(m, 1);
+        }
+
+        // race category (1-7) -> the index of the best horse (HorceConstants: sprint 0, mile 1, middle 2,
+        // classic 3, long 4, dirt 5, distaff 6)
+        static readonly int[] BestOfCategory = { 0, 1, 2, 4, 5, 6, 3 };
+
+        // Whether a rented card meets the race's limits: "id" an ability it has, "type" its running style
+        // (1 front, 2 stalker, 3 closer, 4 deep closer: its best of Nige/Senko/Sashi/Oikomi), "sex" as the
+        // client's horse list reads it (0 colt, 1 filly, 2 gelding allowed alone; 3 colt or gelding...).
+        bool Fits(int cardId, string abilities, Request req)
+        {
+            Dictionary<string, object> horse = Row("Download/Horse", Convert.ToInt32(Row("Share/CardProfile", cardId)?["HorseDataNo"] ?? -1));
+            if (horse == null) return false;
+            if (req.Get("id", null) != null && !(abilities ?? "").Split(',').Contains(req.Get("id"))) return false;
+            if (req.Get("type", null) != null)
+            {
+                string[] legs = { "Nige", "Senko", "Sashi", "Oikomi" };
+                int type = req.GetInt("type");
+                if (type < 1 || type > 4 || legs.Any(l => Convert.ToInt32(horse[l]) > Convert.ToInt32(horse[legs[type - 1]]))) return false;
+            }
+            if (req.Get("sex", null) != null)
+            {
+                int[][] excluded = { new[] { 1, 2, 3 }, new[] { 0, 2, 4 }, new[] { 0, 1, 5 } };
+                int sex = Convert.ToInt32(horse["Sex"]);
+                if (sex < 0 || sex > 2 || excluded[sex].Contains(req.GetInt("sex"))) return false;
+            }
+            return true;
+        }
+
+        // A row of a shipped master table (Resources/Table/json/<table>.json), or null.
+        Dictionary<string, object> Row(string table, int id)
+        {
+            string file = resources == null ? null : Path.Combine(resources, "Table", "json", table + ".json");
+            if (id < 0 || file == null || !File.Exists(file)) return null;
+            using (var doc = System.Text.Json.JsonDocument.Parse(File.ReadAllText(file)))
+            {
+                var records = doc.RootElement.EnumerateObject().First().Value.GetProperty("record");
+                if (id >= records.GetArrayLength()) return null;
+                return records[id].EnumerateObject().ToDictionary(p => p.Name, p => (object)(p.Value.ValueKind == System.Text.Json.JsonValueKind.Number ? p.Value.GetDouble() : (object)p.Value.ToString()));
+            }
         }
 
         // ---- races ----

@@ -1079,12 +1079,39 @@ public class GameInfo
 	}
 
 	/// <summary>
-	/// デバッグ: 次のレースを必ず勝たせる.
+	/// デバッグ: 次のレースを必ず勝たせるかを聞いてから、指定のシーンへ移る.
 	/// </summary>
+	/// <param name="value">聞くかどうか. falseなら強制勝利にせずに移る.</param>
 	public void DispForceVictory(bool value, string sceneName)
 	{
-		isForceVictory = value;
-		Debug.Log("force victory " + value + " : " + sceneName);
+		isForceVictory = false;
+		if (!value)
+		{
+			SceneChanger.ChangeScene(sceneName);
+			return;
+		}
+		CommonDialogController.DialogOption option = new CommonDialogController.DialogOption();
+		CommonDialogController.DialogButtonOption yes = new CommonDialogController.DialogButtonOption();
+		yes.Text = "はい";
+		yes.OnPushButton += (target, opt) =>
+		{
+			target.Close();
+			isForceVictory = true;
+			Debug.Log("force victory : " + sceneName);
+			SceneChanger.ChangeScene(sceneName);
+			return true;
+		};
+		option.ButtonOptionList.Add(yes);
+		CommonDialogController.DialogButtonOption no = new CommonDialogController.DialogButtonOption();
+		no.Text = "いいえ";
+		no.OnPushButton += (target, opt) =>
+		{
+			target.Close();
+			SceneChanger.ChangeScene(sceneName);
+			return true;
+		};
+		option.ButtonOptionList.Add(no);
+		CommonObject.OpenCommonDialog("デバッグ", "強制勝利にしますか？", option);
 	}
 
 	public bool IsForceVictory()
