@@ -27,9 +27,9 @@ namespace Host
 			{ "Download", new[] { "AssetDownloadController" } },
 			{ "HomeScreen", new[] { "HomeScreen", "MainMove" } },
 			{ "RaceMenu", new[] { "RaceMenu" } },
-			{ "HiRaceList", new[] { "HiRaceList" } },
-			{ "TiRaceList", new[] { "TiRaceList" } },
-			{ "TitleRace", new[] { "TitleRace" } },
+			{ "HiRaceList", new[] { "HiRaceListObject:HiRaceList" } },
+			{ "TiRaceList", new[] { "TiRaceListObject:TiRaceList" } },
+			{ "TitleRace", new[] { "TitleRaceObject:TitleRace" } },
 			{ "TeRaceList", new[] { "TeRaceList", "TeamRace" } },
 			{ "DrRaceList", new[] { "DrRaceList" } },
 			{ "DreamRace", new[] { "DreamRace", "CommendationShield", "RaceListDuplicate" } },
@@ -102,6 +102,10 @@ namespace Host
 			{ "DrRaceList.copy", new[] { "Remuneration" } },
 			{ "RaceListDuplicate.copy", new[] { "InRaceCheck", "Remuneration" } },
 			{ "CandidacyWindow.spriteWhip", new[] { "UISprite.spriteName=090060001" } },
+			{ "TitleRace.CopyObj", new[] { "SetDataID", "AttachmentLabel", "Plate:UITexture" } },
+			{ "TitleRace.TargetObject", new[] { "TweenPosition" } },
+			{ "TiRaceList.TargetObject", new[] { "TweenPosition" } },
+			{ "HiRaceList.TargetObject", new[] { "TweenPosition" } },
 		};
 
 		const int ArrayPlaceholders = 10;
