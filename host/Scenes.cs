@@ -106,6 +106,8 @@ namespace Host
 			{ "TitleRace.TargetObject", new[] { "TweenPosition" } },
 			{ "TiRaceList.TargetObject", new[] { "TweenPosition" } },
 			{ "HiRaceList.TargetObject", new[] { "TweenPosition" } },
+			{ "Prefab/GameUI/Dialog/RaceUseConfirmationDialog", new[] { "Message:UILabel.text=ハートが足りません。回復アイテムを使いますか？" } },
+			{ "Prefab/GameUI/Dialog/RaceBuyConfirmationDialog", new[] { "Message:UILabel.text=ハートが足りません。ショップで購入しますか？" } },
 		};
 
 		const int ArrayPlaceholders = 10;

@@ -1,0 +1,138 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// Race lists to the entry table, as a player runs them through the host: the race menu, a list, one of the
+// player's horses chosen, a race used with hearts (or refused without), and the Candidacy table with
+// RaceConnector.SendRaceStart.
+public class JobRaceListTests : IDisposable
+{
+	readonly string saveDir = Path.Combine(Path.GetTempPath(), "race-list-tests-" + Guid.NewGuid().ToString("N"));
+	readonly StringWriter log = new StringWriter();
+
+	public JobRaceListTests()
+	{
+		Engine.Reset();
+		Engine.ResourcesRoot = Path.Combine(Path.GetDirectoryName(Path.GetDirectoryName(SourceFile())), "Resources");
+		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", saveDir);
+		Environment.SetEnvironmentVariable("GAME_SERVER_URL", null);
+		ConnectorBase.ResetBaseURL();
+		Engine.Log = log;
+	}
+
+	static string SourceFile([System.Runtime.CompilerServices.CallerFilePath] string path = null) { return path; }
+
+	public void Dispose()
+	{
+		Engine.Reset();
+		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", null);
+		Environment.SetEnvironmentVariable("GAME_SERVER_URL", NoFixedServerAddress.ClosedPort);
+		ConnectorBase.ResetBaseURL();
+		if (Directory.Exists(saveDir)) Directory.Delete(saveDir, true);
+	}
+
+	static string Run(string commands)
+	{
+		var output = new StringWriter();
+		Host.Program.Run(new StringReader(commands), output);
+		return output.ToString();
+	}
+
+	static UserInfo User { get { return CommonObject.Instance.TargetUserInfo; } }
+	static GameInfo Game { get { return CommonObject.Instance.GameInformation; } }
+
+	// A new player at home with two horses of their own, then the race menu.
+	static void NewPlayerAtRaceMenu()
+	{
+		Host.Program.Boot("Title");
+		Run("tap OnAgree\ntap OnDecideName\ntap OnSubmitName Alice\ntap OnDecideName\nwait 5\n");
+		Assert.Equal("HomeScreen", Application.loadedLevelName);
+		for (int card = 0; User.CardList.Count < 2; card++)
+		{
+			User.SetCardData(Game.InitCardData(card));
+		}
+		Application.LoadLevel("RaceMenu");
+		Engine.Frame();
+	}
+
+	[Fact]
+	public void HistoryRaceHorseChosenRaceUsedWithAHeartReachesCandidacyAndSendsTheRaceStart()
+	{
+		NewPlayerAtRaceMenu();
+		string list = Run("tap NextHistory\nwait 2\nshow\n");
+		Assert.Contains("scene: RaceHorseList", list);
+		Assert.Contains("oya/copy(Clone)/number: 2", list);
+
+		string race = Run("tap OnClick @DrawHorseCard/oya/copy(Clone)#2\nwait 1\nshow\n");
+		Assert.Contains("scene: HiRaceList", race);
+		Assert.Contains("HorseDataInfo/HorseName: ミカヅキオー", race);
+		Assert.Contains("HeartLabel: 10/10", race);
+
+		Assert.Contains("scene: Candidacy", Run("tap GoRece\nwait 3\nshow\n"));
+		Assert.Equal(9, User.Stamina);
+		Assert.Equal(1, Game.GetRaceID());
+		Assert.Equal(User.CardList[1], Game.GetEntryHorseCard());
+
+		Run("tap SetProcessRace\nwait 3\n");
+		Assert.Contains("race.php", log.ToString());
+	}
+
+	[Fact]
+	public void WithoutHeartsTheRaceIsRefusedAndTheListOffersToBuy()
+	{
+		NewPlayerAtRaceMenu();
+		Run("tap NextHistory\nwait 2\ntap OnClick @DrawHorseCard/oya/copy(Clone)\nwait 1\n");
+		User.RaceEntryStamina(User.Stamina);
+		string shown = Run("tap GoRece\nwait 2\nshow\n");
+		Assert.Contains("scene: HiRaceList", shown);
+		Assert.Contains("ハートが足りません。ショップで購入しますか？", shown);
+		Assert.Equal(-1, User.UnderAdvanceRace);
+	}
+
+	[Fact]
+	public void TitleRaceTakesItsFieldFromTheChosenTitleAndHorse()
+	{
+		NewPlayerAtRaceMenu();
+		string titles = Run("tap NextTitle\nwait 2\nshow\n");
+		Assert.Contains("CopyObj(Clone)/label: ダービーへの道", titles);
+		Run("tap PushSetDataId @ダービーへの道\ntap NextPage\nwait 2\ntap Uma_Box\nwait 2\ntap OnClick @DrawHorseCard/oya/copy(Clone)\nwait 2\n");
+		Assert.Contains("scene: Candidacy", Run("tap GoRace\nwait 3\nshow\n"));
+		// ダービーへの道 (TitleManager row 1) starts with TitleSettings 1: 日本ダービー (race 1)
+		Assert.Equal(1, Game.GetDataID());
+		Assert.Equal(1, Game.GetRaceID());
+		Assert.Equal(9, User.Stamina);
+	}
+
+	[Fact]
+	public void DebugBuildAsksToForceTheWinBeforeCandidacy()
+	{
+		Engine.DebugBuild = true;
+		NewPlayerAtRaceMenu();
+		Run("tap NextHistory\nwait 2\ntap OnClick @DrawHorseCard/oya/copy(Clone)\nwait 1\n");
+		Assert.Contains("強制勝利にしますか？", Run("tap GoRece\nwait 1\nshow\n"));
+		Run("tap OnPush @はい\nwait 2\n");
+		Assert.True(Game.IsForceVictory());
+		// Candidacy, forced, sends the race start at once and goes on to the race
+		Assert.Contains("force victory : Candidacy", log.ToString());
+		Assert.Contains("race.php", log.ToString());
+	}
+
+	[Fact]
+	public void StrengtheningCardTapFillsTheFirstFreeMaterialSlotAndEmptiesItAgain()
+	{
+		NewPlayerAtRaceMenu();
+		var go = new GameObject("card");
+		var card = go.AddComponent<CardDataReference>();
+		card.Set_HorseCardData(User.CardList[1]);
+		card.SetCardActionType(CardDataReference.CardActionType.Strengthening);
+		Game.SelectingHorseCard.Clear();
+		Game.SelectingHorseCard.AddRange(new UserHorseCard[] { User.CardList[0], null, null, null, null, null });
+
+		go.SendMessage("OnClick");
+		Assert.Equal(User.CardList[1], Game.SelectingHorseCard[1]);
+		go.SendMessage("OnClick");
+		Assert.Null(Game.SelectingHorseCard[1]);
+		Assert.Equal(6, Game.SelectingHorseCard.Count);
+	}
+}
