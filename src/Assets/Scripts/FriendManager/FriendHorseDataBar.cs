@@ -27,6 +27,9 @@ public class FriendHorseDataBar : MonoBehaviour
 	// 馬の持ち主
 	protected FriendUserData friendUserData;
 
+	// 表示している馬
+	protected UserHorseCard horseCard;
+
 	/// <summary>
 	/// フレンド馬を表示する
 	/// </summary>
@@ -39,6 +42,7 @@ public class FriendHorseDataBar : MonoBehaviour
 			Assertion.Assert(false);
 			return;
 		}
+		horseCard = horseData;
 
 		if (HorseImage != null)
 		{
@@ -80,5 +84,21 @@ public class FriendHorseDataBar : MonoBehaviour
 	public void SetFriendUserData(FriendUserData data)
 	{
 		friendUserData = data;
+	}
+
+	/// <summary>
+	/// タップ: この馬を借りて、レースのフレンド馬の枠 (GameInfo.FrendInRace) に入れる
+	/// </summary>
+	protected void OnClick()
+	{
+		GameInfo gameInfo = SingletonMonoBehaviour<CommonObject>.Instance.GameInformation;
+		if (horseCard == null || gameInfo.FrendInRace < 0 || gameInfo.SelectingHorseCard.Count <= gameInfo.FrendInRace)
+		{
+			GRSPSoundPlayer.PlaySE(GRSPSoundPlayer.SE.BEEP);
+			return;
+		}
+		gameInfo.SelectingHorseCard[gameInfo.FrendInRace] = horseCard;
+		gameInfo.HorseRentalUser = friendUserData;
+		GRSPSoundPlayer.PlaySE(GRSPSoundPlayer.SE.DECIDE);
 	}
 }
