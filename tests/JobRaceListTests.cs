@@ -52,8 +52,7 @@ public class JobRaceListTests : IDisposable
 		{
 			User.SetCardData(Game.InitCardData(card));
 		}
-		Application.LoadLevel("RaceMenu");
-		Engine.Frame();
+		Assert.Contains("scene: RaceMenu", Run("tap NextRaceMenu\nwait 2\nshow\n"));
 	}
 
 	[Fact]
@@ -134,5 +133,43 @@ public class JobRaceListTests : IDisposable
 		go.SendMessage("OnClick");
 		Assert.Null(Game.SelectingHorseCard[1]);
 		Assert.Equal(6, Game.SelectingHorseCard.Count);
+	}
+
+	[Fact]
+	public void TeamRaceFillsItsSlotsWithOwnHorsesAndARentedFriendsHorse()
+	{
+		NewPlayerAtRaceMenu();
+		Run("tap NextTeam\nwait 2\ntap PushSetDataId @チーム戦 春\ntap NextPage\nwait 2\n");
+		Assert.Equal("TeRaceList", Application.loadedLevelName);
+		Run("tap SetInHorseInRace @RaceListDuplicate/oya/copy(Clone)#3\ntap CheckFrendHorse\ntap OnPush @フレンド馬\nwait 3\n");
+		string friends = Run("show\n");
+		Assert.Contains("scene: FriendListHorse", friends);
+		Assert.Contains("friendHorseBar/OwnerName: Aoi", friends);
+		Run("tap OnClick @FriendListHorse/copy/friendHorseBar\ntap NextPage\nwait 2\n");
+		Assert.Equal("TeRaceList", Application.loadedLevelName);
+		Assert.Equal("Aoi", Game.HorseRentalUser.UserName);
+		Assert.NotNull(Game.SelectingHorseCard[2]);
+
+		for (int slot = 1; slot <= 2; slot++)
+		{
+			Run("tap SetInHorseInRace @RaceListDuplicate/oya/copy(Clone)#" + slot + "\ntap CheckFrendHorse\nwait 2\ntap OnClick @DrawHorseCard/oya/copy(Clone)#" + slot + "\nwait 2\n");
+		}
+		Assert.Equal(new[] { User.CardList[0], User.CardList[1] }, Game.SelectingHorseCard.GetRange(0, 2));
+		Assert.Contains("scene: Candidacy", Run("tap NextRace\nwait 3\nshow\n"));
+		Assert.Equal(3, Game.EntryHorseCard.Count);
+		Assert.Equal(9, User.Stamina);
+	}
+
+	[Fact]
+	public void AfterTheTutorialCandidacyGoesOnToTheFriendsAbilities()
+	{
+		NewPlayerAtRaceMenu();
+		TutorialController.SetTutorialSkipCompletion();
+		Run("tap NextHistory\nwait 2\ntap OnClick @DrawHorseCard/oya/copy(Clone)#2\nwait 1\ntap GoRece\nwait 3\n");
+		string shown = Run("tap SetProcessRace\nwait 3\nshow\n");
+		Assert.Contains("scene: AbilityFriend", shown);
+		Assert.Contains("FriendListBar/UserNameLabel: Aoi", shown);
+		Assert.Contains("FriendListBar/AbilityLabel: 出遅れ癖", shown);
+		Assert.Contains("RaceHorseCard/HorseNameLabel: ミカヅキオー", shown);
 	}
 }
