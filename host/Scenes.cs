@@ -111,6 +111,7 @@ namespace Host
 			{ "DrRaceList.copy", new[] { "Remuneration" } },
 			{ "RaceListDuplicate.copy", new[] { "InRaceCheck", "Remuneration" } },
 			{ "CandidacyWindow.spriteWhip", new[] { "UISprite.spriteName=090060001" } },
+			{ "CandidacyWindow.headerParent", new[] { "RaceCardTitleController" } },
 			// the field's cards (up to 18), slid away before AbilityFriend
 			{ "Candidacy.TransitionObject", new[] { "Card01:RaceCardController", "Card02:RaceCardController", "Card03:RaceCardController", "Card04:RaceCardController", "Card05:RaceCardController", "Card06:RaceCardController", "Card07:RaceCardController", "Card08:RaceCardController", "Card09:RaceCardController", "Card10:RaceCardController", "Card11:RaceCardController", "Card12:RaceCardController", "Card13:RaceCardController", "Card14:RaceCardController", "Card15:RaceCardController", "Card16:RaceCardController", "Card17:RaceCardController", "Card18:RaceCardController" } },
 			{ "TitleRace.CopyObj", new[] { "SetDataID", "AttachmentLabel", "Plate:UITexture" } },
@@ -119,6 +120,11 @@ namespace Host
 			{ "FriendListHorse.copy", new[] { "FriendAndHorseBar" } },
 			{ "AbilityFriend.FriendListBar", new[] { "FriendDataBar" } },
 			{ "Umaban.Sprite", new[] { "UISprite.spriteName=waku_1" } },
+			// the lists' heart shop (Shop in heart-stock mode), shown when a race is refused and the player buys
+			{ "HiRaceList.ShopPrefab", new[] { "Shop", "GameObject.active=false" } },
+			{ "TiRaceList.ShopPrefab", new[] { "Shop", "GameObject.active=false" } },
+			{ "Strengthening2.copy", new[] { "CardDataReference" } },
+			{ "Strengthening2.copy_throw", new[] { "CardDataReference" } },
 			{ "DreamRace.SubTitleObjectcopy", new[] { "CommendationShield" } },
 			{ "DreamRace.FoundationObjectcopy", new[] { "CommendationShield" } },
 			{ "DreamRace.CommendationShieldcopy", new[] { "CommendationShield" } },
