@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -68,7 +69,9 @@ public class JobRaceListTests : IDisposable
 		Assert.Contains("HorseDataInfo/HorseName: ミカヅキオー", race);
 		Assert.Contains("HeartLabel: 10/10", race);
 
-		Assert.Contains("scene: Candidacy", Run("tap GoRece\nwait 3\nshow\n"));
+		string table = Run("tap GoRece\nwait 3\nshow\n");
+		Assert.Contains("scene: Candidacy", table);
+		Assert.Contains("GradeRaceNameLabel: ＧⅠ 日本ダービー", table);
 		Assert.Equal(9, User.Stamina);
 		Assert.Equal(1, Game.GetRaceID());
 		Assert.Equal(User.CardList[1], Game.GetEntryHorseCard());
@@ -171,5 +174,29 @@ public class JobRaceListTests : IDisposable
 		Assert.Contains("FriendListBar/UserNameLabel: Aoi", shown);
 		Assert.Contains("FriendListBar/AbilityLabel: 出遅れ癖", shown);
 		Assert.Contains("RaceHorseCard/HorseNameLabel: ミカヅキオー", shown);
+	}
+}
+
+// friend.php m=ability: the horses to rent meet the race's limits.
+[Collection("GameServer")]
+public class RaceRentalServerTests : NetworkTestBase
+{
+	public RaceRentalServerTests(GameServerFixture server) : base(server) { }
+
+	List<string> Owners(int sex)
+	{
+		List<FriendUserData> users = null;
+		new FriendConnector().SendRaceUserList(Common.GameInformation, Common.TargetUserInfo, "1", -1, -1, sex, (r, list, horses, abilities) => users = list);
+		FramesUntil(() => users != null);
+		return users.ConvertAll(u => u.UserName);
+	}
+
+	[Fact]
+	public void ASexLimitLeavesOnlyTheOwnersWhoseBestSprinterMeetsIt()
+	{
+		GetSessionKey();
+		Assert.Equal(new[] { "Aoi", "Ren", "Sora" }, Owners(-1).ToArray());
+		// sex 1: fillies only; Ren's best sprinter is ミカヅキオー (card 1), the others' クロガネダッシュ (card 2)
+		Assert.Equal(new[] { "Ren" }, Owners(1).ToArray());
 	}
 }
