@@ -1148,6 +1148,7 @@ public class CommonObject : SingletonMonoBehaviour<CommonObject>
         GameInformation       = new GameInfo();
 
         TargetUserInfo        = new UserInfo();
+        TargetUserInfo.Reset(GameInformation);
         
         WWWObject             = GameObjectUtility.InstantiateWithComponent<WWWObject>("Prefab/WWWObject");
 
