@@ -106,7 +106,6 @@ namespace Host
 		public static readonly Dictionary<string, string[]> Views = new Dictionary<string, string[]>
 		{
 			// race lists to the entry table (issue 12)
-			{ "DrawHorseCard.copy", new[] { "CardDataReference" } },
 			{ "Remuneration.flashPrefab", new[] { "CardFlashController" } },
 			{ "HiRaceList.copy", new[] { "Remuneration" } },
 			{ "TiRaceList.copy", new[] { "Remuneration" } },
@@ -126,7 +125,6 @@ namespace Host
 			// the lists' heart shop (Shop in heart-stock mode), shown when a race is refused and the player buys
 			{ "HiRaceList.ShopPrefab", new[] { "Shop", "GameObject.active=false" } },
 			{ "TiRaceList.ShopPrefab", new[] { "Shop", "GameObject.active=false" } },
-			{ "Strengthening2.copy", new[] { "CardDataReference" } },
 			{ "Strengthening2.copy_throw", new[] { "CardDataReference" } },
 			{ "DreamRace.SubTitleObjectcopy", new[] { "CommendationShield" } },
 			{ "DreamRace.FoundationObjectcopy", new[] { "CommendationShield" } },

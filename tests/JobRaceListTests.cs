@@ -43,17 +43,14 @@ public class JobRaceListTests : IDisposable
 	static UserInfo User { get { return CommonObject.Instance.TargetUserInfo; } }
 	static GameInfo Game { get { return CommonObject.Instance.GameInformation; } }
 
-	// A new player at home with two horses of their own, then the race menu.
+	// A new player (with the start horses) at home, then the race menu.
 	static void NewPlayerAtRaceMenu()
 	{
 		Host.Program.Boot("Title");
-		Run("tap OnAgree\ntap OnDecideName\ntap OnSubmitName Alice\ntap OnDecideName\nwait 5\n");
+		Run("tap OnAgree\ntap OnDecideName\ntap OnSubmitName Alice\ntap OnDecideName\n");
+		for (int i = 0; i < 600 && Application.loadedLevelName != "HomeScreen"; i++) Host.Program.Wait(Engine.StepSeconds);
 		Assert.Equal("HomeScreen", Application.loadedLevelName);
-		for (int card = 0; User.CardList.Count < 2; card++)
-		{
-			User.SetCardData(Game.InitCardData(card));
-		}
-		Assert.Contains("scene: RaceMenu", Run("tap NextRaceMenu\nwait 2\nshow\n"));
+		Assert.Contains("scene: RaceMenu", Run("wait 2\ntap NextRaceMenu\nwait 2\nshow\n"));
 	}
 
 	[Fact]
@@ -66,7 +63,7 @@ public class JobRaceListTests : IDisposable
 
 		string race = Run("tap OnClick @DrawHorseCard/oya/copy(Clone)#2\nwait 1\nshow\n");
 		Assert.Contains("scene: HiRaceList", race);
-		Assert.Contains("HorseDataInfo/HorseName: ミカヅキオー", race);
+		Assert.Contains("HorseDataInfo/HorseName: ディープインパクト", race);
 		Assert.Contains("HeartLabel: 10/10", race);
 
 		string table = Run("tap GoRece\nwait 3\nshow\n");
@@ -173,7 +170,7 @@ public class JobRaceListTests : IDisposable
 		Assert.Contains("scene: AbilityFriend", shown);
 		Assert.Contains("FriendListBar/UserNameLabel: Aoi", shown);
 		Assert.Contains("FriendListBar/AbilityLabel: 出遅れ癖", shown);
-		Assert.Contains("RaceHorseCard/HorseNameLabel: ミカヅキオー", shown);
+		Assert.Contains("RaceHorseCard/HorseNameLabel: ディープインパクト", shown);
 	}
 }
 
@@ -196,7 +193,7 @@ public class RaceRentalServerTests : NetworkTestBase
 	{
 		GetSessionKey();
 		Assert.Equal(new[] { "Aoi", "Ren", "Sora" }, Owners(-1).ToArray());
-		// sex 1: fillies only; Ren's best sprinter is ミカヅキオー (card 1), the others' クロガネダッシュ (card 2)
-		Assert.Equal(new[] { "Ren" }, Owners(1).ToArray());
+		// sex 1: fillies only; Aoi's best sprinter is ウオッカ (card 4), Ren's シンボリルドルフ, Sora's ディープインパクト
+		Assert.Equal(new[] { "Aoi" }, Owners(1).ToArray());
 	}
 }

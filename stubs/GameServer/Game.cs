@@ -48,7 +48,7 @@ namespace GameServer
                 Account npc = NewAccount(name);
                 npc.Level = 5 + accounts.Count;
                 npc.Medal = accounts.Count;
-                for (int i = 0; i < 7; i++) { npc.BestId[i] = 1 + (i + accounts.Count) % 2; npc.BestLevel[i] = npc.Level; npc.BestAbility[i] = (i % 3) + "," + (i % 3 + 1); }
+                for (int i = 0; i < 7; i++) { npc.BestId[i] = new[] { 1, 4, 3 }[(i + accounts.Count) % 3]; npc.BestLevel[i] = npc.Level; npc.BestAbility[i] = (i % 3) + "," + (i % 3 + 1); }
             }
         }
 
