@@ -120,6 +120,8 @@ namespace Host
 			{ "TitleRace.TargetObject", new[] { "TweenPosition" } },
 			{ "TiRaceList.TargetObject", new[] { "TweenPosition" } },
 			{ "FriendListHorse.copy", new[] { "FriendAndHorseBar" } },
+			// the scene's background sprite, which the dream race's list recolours (FriendListHorse_Fr.cs:38)
+			{ "FriendListHorse.parent", new[] { "Sprite (BG):UISprite" } },
 			{ "AbilityFriend.FriendListBar", new[] { "FriendDataBar" } },
 			{ "Umaban.Sprite", new[] { "UISprite.spriteName=waku_1" } },
 			// the lists' heart shop (Shop in heart-stock mode), shown when a race is refused and the player buys
