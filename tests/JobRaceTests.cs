@@ -48,6 +48,22 @@ public class JobRaceTests : IDisposable
 		Assert.Equal("HomeScreen", Application.loadedLevelName);
 	}
 
+	[Fact]
+	public void AHistoryRaceFromCandidacyRunsItsFieldToTheResultAndSendsRacePhp()
+	{
+		NewPlayerAtHome();
+		string shown = Run("tap NextRaceMenu\nwait 2\ntap NextHistory\nwait 2\ntap OnClick @DrawHorseCard/oya/copy(Clone)#2\nwait 1\ntap GoRece\nwait 3\nshow\n");
+		Assert.Contains("scene: Candidacy", shown);
+		shown = Run("tap SetProcessRace\nwait 10\nshow\nwait 110\nshow\n");
+		Assert.Contains("InRaceUI(Clone)/horseName: ディープインパクト", shown);
+		Assert.Contains("ResultRankAll(Clone)/resultManager/ResultCardController8/HorseNameLabel: ", shown);     // the history race's field of 8
+		// the start and, the tutorial's first race being won for the player, the result
+		Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(log.ToString(), "connect:.*/race.php").Count);
+		Assert.Equal(1, Game.RaceResult);
+		shown = Run("tap SetRaceRideGrade\nwait 15\ntap SetRaceLevelup\nwait 3\ntap Close\nwait 5\nshow\n");
+		Assert.Contains("scene: HiRaceList", shown);
+	}
+
 	// the debug race (debug build): race 1 at Tokyo with a field of 12, run to the finish and the first result screens
 	static string DebugRaceToItsRideGrade()
 	{
