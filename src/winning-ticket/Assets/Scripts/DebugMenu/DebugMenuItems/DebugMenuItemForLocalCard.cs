@@ -23,7 +23,7 @@ public class DebugMenuItemForCard : DebugWindow.DebugMenuItem
 	
 	public override void Update()
 	{
-		if ((gameInfo == null) || (userInfo == null))
+		if ((gameInfo == null) || (userInfo == null) || (CommonObject.Instance != null && userInfo != CommonObject.Instance.TargetUserInfo))
 		{
 			if (CommonObject.Instance != null)
 			{
