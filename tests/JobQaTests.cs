@@ -56,4 +56,23 @@ public class JobQaTests : IDisposable
 		Run("gui Card\ngui CardId Set\nwait 0.1\n");
 		Assert.Equal(cards + 1, bob.CardList.Count);
 	}
+
+	[Fact]
+	public void RecoveredCardsAreMadeFromTheCardTables()
+	{
+		Host.Program.Boot("Title");
+		NewPlayer("Alice");
+		File.Delete(UserInfo.GetSaveFilePath());
+		Engine.Reset();
+		Host.Program.Boot("Title");		// a new start of the app: no table read yet
+		Run("tap OnRecovery\n");
+		for (int i = 0; i < 600 && Application.loadedLevelName != "HomeScreen"; i++) Host.Program.Wait(Engine.StepSeconds);
+		GameInfo game = CommonObject.Instance.GameInformation;
+		foreach (UserHorseCard card in CommonObject.Instance.TargetUserInfo.CardList)
+		{
+			Assert.Equal(game.InitCardData(card.CardID).NextLevelPoint, card.NextLevelPoint);
+			Assert.Equal(game.InitCardData(card.CardID).HorseDataTableID, card.HorseDataTableID);
+		}
+		Assert.Equal(3, CommonObject.Instance.TargetUserInfo.CardList.Count);
+	}
 }

@@ -166,6 +166,8 @@ public class Title : MonoBehaviour
 		{
 			common.CreateUser(userName, common.TargetUserInfo.GetInviteCodeFromPlayerPrefs(), common.TargetUserInfo.GetSecretCodeFromPlayerPrefs(), invitationCode);
 		}
+		// 復旧したカードはカードテーブル(アプリ同梱のShare)から作るので、先に読んでおく
+		common.GameInformation.LoadBinary();
 		new SessionKeyConnector().SendGetSessionKey(SendRecovery);
 	}
 
