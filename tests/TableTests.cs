@@ -116,7 +116,7 @@ public class TableTests
 	{
 		var profile = new CardProfileTable();
 		profile.Load("Table/Share/CardProfile", true);
-		Assert.Equal(CardProfileTable.Usefulness_Extra, profile.GetInt(2, CardProfileTable.ValueIntKey.Usefulness));
+		Assert.Equal(CardProfileTable.Usefulness_Extra, profile.GetInt(17, CardProfileTable.ValueIntKey.Usefulness));
 		Assert.Equal(3, profile.GetInt(1, CardProfileTable.ValueIntKey.Rarity));
 
 		var extra = new CardExtraTable();
