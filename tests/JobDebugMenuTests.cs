@@ -149,20 +149,25 @@ public class JobDebugMenuTests : IDisposable
 		Assert.Equal(64 * 64, texture.GetPixels().Length);
 
 		SceneChanger.ChangeScene("TestUIMain");
+		WaitForScene("TestUIMain");
 		Run("wait 0.1\ntap OnSubmit hello\n");
 		Assert.Contains("output text:hello", log.ToString());
 
 		SceneChanger.ChangeScene("TestMotionMain");
+		WaitForScene("TestMotionMain");
 		Run("wait 0.1\ntype 0 rhb09_stand01\ngui play motion\n");
 		Assert.True(Find<ModelObject>().GetComponent<Animation>().IsPlaying("rhb09_stand01"));
 
 		SceneChanger.ChangeScene("TestWaiting");
+		WaitForScene("TestWaiting");
 		Assert.Contains("ScreenObjects1: Connecting", Run("wait 0.1\nclick\nshow\n"));
 
 		SceneChanger.ChangeScene("TestSoundMain");
+		WaitForScene("TestSoundMain");
 		Assert.Contains("sound bgm: BgmClip", Run("wait 0.1\ngui play bgm\nshow\n"));
 
 		SceneChanger.ChangeScene("UISpriteColorChanger");
+		WaitForScene("UISpriteColorChanger");
 		Run("wait 0.1\n");
 		Assert.DoesNotContain("Exception", log.ToString());
 	}
