@@ -39,6 +39,8 @@ namespace Host
 			{ "DreamRace", new[] { "DreamRace", "CommendationShield", "MainMove" } },
 			{ "EvRaceList", new[] { "EvRaceList", "MainMove" } },
 			{ "EventRace", new[] { "EventRace", "MainMove" } },
+			{ "EvHorseList", new[] { "EvHorseList", "MainMove" } },
+			{ "EvHorseConfirmation", new[] { "EvHorseConfirmation", "MainMove" } },
 			{ "RaceHorseList", new[] { "DrawHorseCard", "MainMove" } },
 			{ "FriendListHorse", new[] { "FriendListHorse" } },
 			{ "Candidacy", new[] { "Candidacy", "CandidacyWindow" } },
@@ -65,7 +67,7 @@ namespace Host
 			{ "TestTitle", new[] { "TestTitleMain" } },
 			{ "TestNetwork", new[] { "TestNetworkMain" } },
 			// Named by the code, but their scripts are not in the first commit (README "Scenes not here"):
-			// TeFriend, DrFriend, EvHorseList, EvHorseConfirmation, FriendRequest, RaceComment, GallopCh,
+			// TeFriend, DrFriend, FriendRequest, RaceComment, GallopCh,
 			// FriendSearch, Invitation, WhipSelect, AfterRace, raceFrendInfo.
 		};
 
@@ -110,6 +112,16 @@ namespace Host
 		};
 
 		const int ArrayPlaceholders = 10;
+
+		// Arrays of objects that a scene sizes ("Script.field" -> length) where the code needs that length.
+		static readonly Dictionary<string, int> arraySizes = new Dictionary<string, int>
+		{
+			// WinFive: five races a week (EvRaceList.cs:233), one record row a week (WinFiveWeekController.cs:70)
+			{ "EvRaceList.plateArray", 5 },
+			{ "EvRaceList.plateButtonSpriteArray", 5 },
+			{ "EvHorseList.plateArray", 12 },
+			{ "WinFiveWeekController.infomationArray", 5 },
+		};
 
 		// Fields that a scene leaves unassigned: the game's own code fills them (Initialize), or another
 		// scene's wiring sets them.
@@ -313,7 +325,12 @@ namespace Host
 			{
 				// A scene sizes its arrays of objects; their size is not known here, so a few placeholders.
 				Type element = type.GetElementType();
-				Array array = Array.CreateInstance(element, IsObject(element) ? ArrayPlaceholders : 0);
+				int size;
+				if (!arraySizes.TryGetValue(key, out size))
+				{
+					size = IsObject(element) ? ArrayPlaceholders : 0;
+				}
+				Array array = Array.CreateInstance(element, size);
 				for (int i = 0; i < array.Length; i++)
 				{
 					array.SetValue(Placeholder(owner, key, name + i, element, depth), i);

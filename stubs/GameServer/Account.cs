@@ -31,6 +31,12 @@ namespace GameServer
         public int Rank;        // 0 = still running
         public bool Retired;
         public int Point;
+        // a WIN5 race (racemode 4): the week (WinFiveSchedule row), the settings row, the horse ridden
+        public int Week = -1;
+        public int Settings = -1;
+        public int Umaban;
+        public int WinFivePoint;
+        public DateTime Date;
     }
 
     public sealed class Account

@@ -65,7 +65,8 @@ namespace GameServer
             return a;
         }
 
-        DateTime Now { get { return DateTime.Now; } }
+        DateTime Now { get { return DateTime.Now + Clock; } }
+        public TimeSpan Clock = TimeSpan.Zero;
 
         public Answer Handle(Request req)
         {
@@ -99,7 +100,7 @@ namespace GameServer
                 case "race.php": m = Race(req, a); break;
                 case "User.php": m = User(req, a); break;
                 case "tutorial.php": m = Tutorial(req, a); break;
-                case "winfive.php": m = WinFive(a); break;
+                case "winfive.php": m = WinFive(req, a); break;
                 case "recovery.php": m = Recovery(req, a); break;
                 case "dataTakeOver.php": m = TakeOver(req, a); break;
                 default: return new Answer { Status = 404, Raw = Encoding.UTF8.GetBytes("not found: " + req.Path) };
@@ -116,11 +117,12 @@ namespace GameServer
             return new Answer { Map = m };
         }
 
-        // Test switches: mainte=<0|1|text>, ban=<0|1> (the caller's session), ver=<n>, expire=1 (drop all sessions);
+        // Test switches: now=<yyyyMMddHHmmss> (the server's clock), mainte=<0|1|text>, ban=<0|1> (the caller's session), ver=<n>, expire=1 (drop all sessions);
         // for the caller's account: coin=<n>, monthly=<n> (the month's purchases), csize=<n> (card-box size).
         Answer Control(Request req)
         {
             if (req.Has("mainte")) Mainte = req.Get("mainte");
+            if (req.Has("now")) Clock = DateTime.ParseExact(req.Get("now"), "yyyyMMddHHmmss", null) - DateTime.Now;
             if (req.Has("ver")) AppVersion = req.GetInt("ver");
             if (req.Has("expire")) sessions.Clear();
             Account a = Session(req);
@@ -531,6 +533,7 @@ namespace GameServer
                     a.Hearts--;
                     var r = new RaceRecord { SendNo = a.NextSendNo++, RaceId = req.GetInt("n"), Mode = req.GetInt("racemode"), CardId = req.GetInt("c") };
                     a.Races.Add(r);
+                    if (r.Mode == WinFiveMode) WinFiveEntry(req, r);
                     m["e"] = "";
                     m["c"] = 1 + (r.RaceId * 7 + r.SendNo) % 50;     // the card this race may drop
                     m["pop"] = 1 + (r.CardId + r.RaceId) % 10;
@@ -544,6 +547,7 @@ namespace GameServer
                     // j: the finishing place, r: the grade points earned, x: the player's experience now
                     r.Rank = Math.Max(1, req.GetInt("j", 1));
                     r.Point = Math.Max(0, req.GetInt("r"));
+                    if (r.Mode == WinFiveMode) r.WinFivePoint = Math.Max(0, req.GetInt("p"));
                     a.Exp = Math.Max(a.Exp, req.GetInt("x"));
                     return m;
                 }
@@ -558,26 +562,130 @@ namespace GameServer
             return Fail(m, 1);
         }
 
-        // WIN5 results of this account's finished races: the week, months and years
-        Dictionary<string, object> WinFive(Account a)
+        // ---- WIN5: the WIN5 races of race.php and the records of winfive.php ----
+        const int WinFiveMode = 4;      // racemode of an event race (GameInfo.SCENE_CHECK.EVENT_RACE)
+        const int WinFiveRaces = 5;     // races in a week (RaceSettingsID_01..05)
+
+        static string Str(Dictionary<string, object> row, string key)
+        {
+            return row != null && row.TryGetValue(key, out object v) && v != null ? v.ToString() : string.Empty;
+        }
+
+        // The WinFiveSchedule row whose week holds the time (-1: none); racing: its races are not yet over.
+        int WinFiveWeek(DateTime t, out bool racing)
+        {
+            var rows = tables.Rows("Share/WinFiveSchedule");
+            for (int i = 0; i < rows.Count; i++)
+            {
+                DateTime start, raceEnd, end;
+                if (DateTime.TryParse(Str(rows[i], "StartTime"), out start) && DateTime.TryParse(Str(rows[i], "RaceEndTime"), out raceEnd)
+                    && DateTime.TryParse(Str(rows[i], "EndTime"), out end) && start <= t && t < end)
+                {
+                    racing = t < raceEnd;
+                    return i;
+                }
+            }
+            racing = false;
+            return -1;
+        }
+
+        // race.php m=1 of a WIN5 race: the week, its n-th race's settings row and the horse (u, its umaban)
+        void WinFiveEntry(Request req, RaceRecord r)
+        {
+            bool racing;
+            r.Week = WinFiveWeek(Now, out racing);
+            r.Settings = r.Week < 0 ? -1 : MasterTables.Int(tables.Rows("Share/WinFiveSchedule")[r.Week], "RaceSettingsID_0" + (r.RaceId + 1));
+            r.Umaban = req.GetInt("u");
+            r.Date = Now;
+        }
+
+        // the horses of a WinFiveSettings row (HorseID01.. set)
+        int WinFiveEntries(int settings)
+        {
+            var rows = tables.Rows("Download/WinFiveSettings");
+            if (settings < 0 || rows.Count <= settings) return 0;
+            int n = 0;
+            for (int i = 1; i <= 18; i++) if (MasterTables.Int(rows[settings], "HorseID" + i.ToString("00")) >= 0) n++;
+            return n;
+        }
+
+        // a race's trophy by its points and the WinFiveCommon row of its settings: 0 none, 1 bronze .. 4 platinum
+        int WinFiveTrophy(int settings, int point)
+        {
+            var rows = tables.Rows("Download/WinFiveCommon");
+            if (settings < 0 || rows.Count <= settings) return 0;
+            string[] keys = { "BronzePoint", "SilverPoint", "GoldPoint", "PlatinumPoint" };
+            int trophy = 0;
+            for (int i = 0; i < keys.Length; i++)
+            {
+                int need = MasterTables.Int(rows[settings], keys[i], 0);
+                if (0 < need && need <= point) trophy = i + 1;
+            }
+            return trophy;
+        }
+
+        static List<RaceRecord> WinFiveDone(Account a)
+        {
+            return a.Races.Where(r => r.Mode == WinFiveMode && r.Week >= 0 && r.Rank > 0 && !r.Retired).ToList();
+        }
+
+        // a race's points: the best points of each horse ridden
+        static int WinFivePoint(IEnumerable<RaceRecord> rides)
+        {
+            return rides.GroupBy(r => r.Umaban).Sum(g => g.Max(r => r.WinFivePoint));
+        }
+
+        // Month and year records: races, wins (1st places), points, rank among the players, trophies by kind
+        // ("n.w.p.rank.bronze.silver.gold.platinum"); the races of a week count where they were last run.
+        string WinFiveAccumulation(Account a, Func<DateTime, bool> inPeriod)
+        {
+            Func<Account, int> points = u => WinFiveDone(u).GroupBy(r => new { r.Week, r.RaceId })
+                .Where(g => inPeriod(g.Max(r => r.Date))).Sum(g => WinFivePoint(g));
+            var rides = WinFiveDone(a).Where(r => inPeriod(r.Date)).ToList();
+            int mine = points(a);
+            int rank = mine <= 0 ? -1 : 1 + accounts.Values.Count(u => u != a && points(u) > mine);
+            var trophies = new int[5];
+            foreach (var g in WinFiveDone(a).GroupBy(r => new { r.Week, r.RaceId }).Where(g => inPeriod(g.Max(r => r.Date))))
+                trophies[WinFiveTrophy(g.First().Settings, WinFivePoint(g))]++;
+            return rides.Count + "." + rides.Count(r => r.Rank == 1) + "." + mine + "." + rank + "." + trophies[1] + "." + trophies[2] + "." + trophies[3] + "." + trophies[4];
+        }
+
+        // winfive.php m=result: this week's five races (each horse's best place and points), the months of
+        // this year and the years from 2014 on, from the account's WIN5 races and the WinFive tables
+        Dictionary<string, object> WinFive(Request req, Account a)
         {
             var m = new Dictionary<string, object> { ["result"] = 0 };
-            var done = a.Races.Where(r => r.Rank > 0).ToList();
-            var week = done.Skip(Math.Max(0, done.Count - 5)).ToList();
-            m["d1_h"] = B64(a.Name + " WIN5 " + Now.ToString("yyyy/MM/dd"));
-            m["d1"] = week.Sum(r => r.Point);
-            for (int i = 0; i < week.Count; i++)
+            if (req.Get("m") != "result") return Fail(m, 1);
+            DateTime now = Now;
+            bool racing;
+            int week = WinFiveWeek(now, out racing);
+            List<RaceRecord> done = WinFiveDone(a);
+            if (0 <= week)
             {
-                RaceRecord r = week[i];
-                string n = (i + 1).ToString();
-                m["r" + n] = r.RaceId + "." + r.CardId;
-                m["d1_" + n + "r"] = r.RaceId + "." + (r.Rank == 1 ? 1 : 0) + ".0.0";
-                m["r" + n + "g"] = r.Rank.ToString();
-                m["r" + n + "p"] = r.Point.ToString();
+                var row = tables.Rows("Share/WinFiveSchedule")[week];
+                m["d1_h"] = B64(Str(row, "AggregateYears") + "年 " + Str(row, "Title"));
+                int total = 0;
+                for (int i = 0; i < WinFiveRaces; i++)
+                {
+                    string n = (i + 1).ToString();
+                    int settings = MasterTables.Int(row, "RaceSettingsID_0" + n);
+                    var rides = done.Where(r => r.Week == week && r.RaceId == i).ToList();
+                    var horses = Enumerable.Range(1, WinFiveEntries(settings)).ToList();
+                    int point = WinFivePoint(rides);
+                    total += point;
+                    m["r" + n] = settings + string.Concat(rides.Select(r => r.Umaban).Distinct().Select(u => "." + u));
+                    DateTime date = rides.Count == 0 ? now : rides.Max(r => r.Date);
+                    m["d1_" + n + "r"] = date.ToString("yyyyMMdd") + "." + rides.Count + "." + rides.Count(r => r.Rank == 1) + "." + point + "." + WinFiveTrophy(settings, point);
+                    m["r" + n + "g"] = string.Join(".", horses.Select(u => rides.Where(r => r.Umaban == u).Select(r => r.Rank).DefaultIfEmpty(0).Min()));
+                    m["r" + n + "p"] = string.Join(".", horses.Select(u => rides.Where(r => r.Umaban == u).Select(r => r.WinFivePoint).DefaultIfEmpty(0).Max()));
+                }
+                m["d1"] = total;
             }
-            int wins = done.Count(r => r.Rank == 1);
-            m["m" + Now.Month] = done.Count + "." + wins + ".0." + (done.Count == 0 ? 0 : done.Min(r => r.Rank)) + ".0.0.0";
-            m["y" + (Now.Year % 100)] = done.Count + "." + wins + ".0." + (done.Count == 0 ? 0 : done.Min(r => r.Rank)) + ".0.0.0";
+            for (int month = 1; month <= 12; month++)
+                if (done.Any(r => r.Date.Year == now.Year && r.Date.Month == month))
+                    m["m" + month] = WinFiveAccumulation(a, t => t.Year == now.Year && t.Month == month);
+            for (int year = 2014; year <= now.Year; year++)
+                m["y" + (year % 100)] = WinFiveAccumulation(a, t => t.Year == year);
             return m;
         }
 

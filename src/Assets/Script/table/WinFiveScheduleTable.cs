@@ -308,4 +308,23 @@ public class WinFiveScheduleTable : BaseTable
 		
 		return groupID;
 	}
+
+	/// <summary>
+	/// 今の週のレースの締切 (RaceEndTime) 前かどうか. 週が無ければ false
+	/// </summary>
+	public bool IsRaceTime( DateTime nowTime )
+	{
+		for( int j = 0; j < elements.Length; ++j) {
+			DateTime startTime;
+			DateTime raceEndTime;
+			
+			if( DateTime.TryParse( GetString( j, ValueStrKey.StartTime ), out startTime )		&&
+			    DateTime.TryParse( GetString( j, ValueStrKey.RaceEndTime ), out raceEndTime ) 	&&
+			    GameInfo.IsInside( nowTime, startTime, raceEndTime ) )		{
+				return true;
+			}
+		}
+		
+		return false;
+	}
 }

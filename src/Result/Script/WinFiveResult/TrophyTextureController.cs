@@ -6,12 +6,12 @@ using UnityEngine;
 public class TrophyTextureController : MonoBehaviour
 {
 	/// <summary>
-	/// トロフィーの種類. 上のものほど大きい値.
+	/// トロフィーの種類. 上のものほど大きい値. 0 は未獲得 (戦歴の初期値、WinFiveTrophyReward の 1～4).
 	/// </summary>
 	public enum TrophyType
 	{
-		NONE = -1,
-		BRONZE = 0,
+		NONE = 0,
+		BRONZE = 1,
 		SILVER,
 		GOLD,
 		PLATINUM,
