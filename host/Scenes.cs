@@ -116,11 +116,10 @@ namespace Host
 		// Arrays of objects that a scene sizes ("Script.field" -> length) where the code needs that length.
 		static readonly Dictionary<string, int> arraySizes = new Dictionary<string, int>
 		{
-			// WinFive: five races a week (EvRaceList.cs:233), one record row a week (WinFiveWeekController.cs:70)
+			// WinFive: five races a week (EvRaceList.cs:233), a field of up to 12 horses (WinFiveCommonTable.ENTRY_MAX)
 			{ "EvRaceList.plateArray", 5 },
 			{ "EvRaceList.plateButtonSpriteArray", 5 },
 			{ "EvHorseList.plateArray", 12 },
-			{ "WinFiveWeekController.infomationArray", 5 },
 		};
 
 		// Fields that a scene leaves unassigned: the game's own code fills them (Initialize), or another

@@ -1,0 +1,135 @@
+using System;
+using System.IO;
+using System.Net.Http;
+using System.Text;
+using UnityEngine;
+using Xunit;
+
+// The WinFive weekly event as a new player runs it through the host, with the server stand-in that the
+// host starts itself: the week's five races, a horse of the first race chosen and entered, its result
+// recorded by the server and shown in the week's record; and the week after its races have closed.
+public class JobWinFiveTests : IDisposable
+{
+	readonly string saveDir = Path.Combine(Path.GetTempPath(), "winfive-tests-" + Guid.NewGuid().ToString("N"));
+
+	public JobWinFiveTests()
+	{
+		Engine.Reset();
+		Engine.ResourcesRoot = Path.Combine(Path.GetDirectoryName(Path.GetDirectoryName(SourceFile())), "Resources");
+		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", saveDir);
+		Environment.SetEnvironmentVariable("GAME_SERVER_URL", null);
+		ConnectorBase.ResetBaseURL();
+	}
+
+	static string SourceFile([System.Runtime.CompilerServices.CallerFilePath] string path = null) { return path; }
+
+	public void Dispose()
+	{
+		Engine.Reset();
+		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", null);
+		Environment.SetEnvironmentVariable("GAME_SERVER_URL", NoFixedServerAddress.ClosedPort);
+		ConnectorBase.ResetBaseURL();
+		if (Directory.Exists(saveDir)) Directory.Delete(saveDir, true);
+	}
+
+	static GameInfo Game { get { return CommonObject.Instance.GameInformation; } }
+	static WinFiveRecord Record { get { return CommonObject.Instance.TargetUserInfo.Record; } }
+
+	static string Run(string commands)
+	{
+		var output = new StringWriter();
+		Host.Program.Run(new StringReader(commands), output);
+		return output.ToString();
+	}
+
+	static void WaitForScene(string scene)
+	{
+		for (int i = 0; i < 600 && Application.loadedLevelName != scene; i++) Host.Program.Wait(Engine.StepSeconds);
+		Assert.Equal(scene, Application.loadedLevelName);
+		Host.Program.Wait(1f);
+	}
+
+	// a request to the server stand-in with this player's session (race.php as the race sends it, _control.php)
+	static void Post(string php, string query)
+	{
+		string session = CommonObject.Instance == null || Game.SessionKey == null ? "" : Game.SessionKey;
+		using (var client = new HttpClient())
+		{
+			var form = new StringContent("e=m&s=" + session + "&" + query, Encoding.ASCII, "application/x-www-form-urlencoded");
+			client.PostAsync(Environment.GetEnvironmentVariable("GAME_SERVER_URL") + php, form).Result.EnsureSuccessStatusCode();
+		}
+	}
+
+	static void NewPlayerAtTheEvent()
+	{
+		Run("tap OnAgree\ntap OnDecideName\ntap OnSubmitName Alice\ntap OnDecideName\n");
+		WaitForScene("HomeScreen");
+		Run("tap NextRaceMenu\n");
+		WaitForScene("RaceMenu");
+		Run("tap NextEvent\nwait 2\n");
+		WaitForScene("EventRace");
+	}
+
+	[Fact]
+	public void PlayerEntersTheFirstRaceWithAHorseOfItsFieldAndTheWeekRecordsTheResult()
+	{
+		Host.Program.Boot("Title");
+		NewPlayerAtTheEvent();
+		Assert.True(Record.IsServiceWithIn());
+
+		string shown = Run("tap PushRidingButton\nwait 2\nshow\n");
+		WaitForScene("EvRaceList");
+		Assert.Contains("plateArray0/raceName: 皐月賞", shown);
+		Assert.Contains("plateArray4/raceName: 青葉賞", shown);
+
+		Run("tap OnClickPlate @plateArray0\n");
+		WaitForScene("EvHorseList");
+		Assert.Equal(9, CommonObject.Instance.TargetUserInfo.Stamina);
+		Assert.Contains("plateArray2/horseName: ミドリノヤイバ", Run("show\n"));
+
+		shown = Run("tap OnClickPlate @plateArray2\nwait 2\nshow\n");
+		WaitForScene("EvHorseConfirmation");
+		Assert.Contains("horseNameLabel: ミドリノヤイバ", Run("show\n"));
+		Assert.Equal((3, 2), (Game.GetSelectUmaban(), Game.GetSelectHorseID()));
+
+		Run("tap PushDecideButton\n");
+		WaitForScene("Candidacy");
+		Assert.True(Game.IsWinFiveRace());
+
+		// the race start and its result as WinFiveRaceConnector sends them: horse 3 came first for 120 points
+		RaceConnector.CreateInstance().SendRaceStart(CommonObject.Instance.TargetUserInfo, Game);
+		Host.Program.Wait(2f);
+		Assert.True(RaceConnector.GetInstance().bConnectComplete);
+		Post("race.php", "m=2&j=0&n=0&u=3&p=120&r=0&racemode=4");
+
+		// after the race the list, then back to the event, which asks winfive.php for the week
+		Game.SetWinFiveConnection(true);
+		SceneChanger.ChangeScene(Game.GetRaceSceneName());
+		WaitForScene("EvRaceList");
+		Run("wait 2\ntap PushBackButton\n");
+		WaitForScene("EventRace");
+		WinFiveRecord.WeekRecord.RaceRecord first = Record.weekRecord.raceRecords[0];
+		Assert.Equal((120, 1, 1), (first.horseRecords[2].Point, first.horseRecords[2].BestRank, first.WinNumber));
+		Assert.Equal((120, 1), (Record.weekRecord.Point, Record.weekRecord.RaceNumber));
+		Assert.Equal(2, first.GetTrophyType());   // silver from 100 points (WinFiveCommon)
+		Assert.Equal(80, first.NextTrophyPoint);   // gold at 200
+		shown = Run("tap OnClickTabWeek\nshow\n");
+		Assert.Contains("weekController/pointLabel: 120P", shown);
+		shown = Run("tap OnClickTabMonth\nshow\n");
+		Assert.Contains("monthArray0/headerLabel: " + Game.BaseTime.ServerNow.Year + "年" + Game.BaseTime.ServerNow.Month + "月", shown);
+		Assert.Contains("monthArray0/pointLabel: 120P", shown);
+		Assert.Contains("monthArray0/rankLabel: 1位", shown);
+	}
+
+	[Fact]
+	public void AfterTheWeeksRacesHaveClosedTheEventSaysSo()
+	{
+		Host.Program.Boot("Title");
+		Post("_control.php", "now=20991231120000");   // the week's races closed at 2099/12/30 23:00
+		NewPlayerAtTheEvent();
+		Assert.False(Record.IsServiceWithIn());
+		string shown = Run("tap PushRidingButton\nwait 2\nshow\n");
+		Assert.Equal("EventRace", Application.loadedLevelName);
+		Assert.Contains("WIN5レースは終了しました。", shown);
+	}
+}
