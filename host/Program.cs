@@ -8,8 +8,11 @@
 //                  (1 = the first, the default), e.g. `tap OnPush @はい`
 //   tap <method> <text> @<target>  the text typed into that one input field, e.g. `tap OnSubmit 2010 @inputYear`
 //   gui <text>     presses the OnGUI button with that text
+//   type <n> <text> types the text into the n-th OnGUI text field (from 0, as `show` lists them)
+//   click          a mouse click (button 0 down, then up)
 //   wait <seconds> runs frames
-//   show           prints the scene, the visible labels' texts and the OnGUI labels and buttons
+//   show           prints the scene, the visible labels' texts, the OnGUI labels, fields and buttons,
+//                  and the sounds playing (SoundPlayer's BGM and SEs)
 //   quit           ends the run
 // The game server is reached at GAME_SERVER_URL; without it the host starts the server stand-in
 // (stubs/GameServer) on a free port of 127.0.0.1 and points GAME_SERVER_URL at it.
@@ -85,6 +88,17 @@ namespace Host
 						Engine.PressButton(arg);
 						Engine.Frame();
 						break;
+					case "type":
+						int at = arg.IndexOf(' ');
+						Engine.TypeText(int.Parse(at < 0 ? arg : arg.Substring(0, at)), at < 0 ? string.Empty : arg.Substring(at + 1));
+						Engine.Frame();
+						break;
+					case "click":
+						Engine.SetMouseButton(0, true);
+						Engine.Frame();
+						Engine.SetMouseButton(0, false);
+						Engine.Frame();
+						break;
 					case "wait":
 						Wait(float.Parse(arg, System.Globalization.CultureInfo.InvariantCulture));
 						break;
@@ -94,7 +108,7 @@ namespace Host
 					case "quit":
 						return;
 					default:
-						output.WriteLine("unknown command: " + command + " (tap, gui, wait, show, quit)");
+						output.WriteLine("unknown command: " + command + " (tap, gui, type, click, wait, show, quit)");
 						break;
 				}
 			}
@@ -174,9 +188,24 @@ namespace Host
 			{
 				output.WriteLine("gui label: " + text);
 			}
+			for (int i = 0; i < Engine.GuiFields.Count; i++)
+			{
+				output.WriteLine("gui field " + i + ": " + Engine.GuiFields[i]);
+			}
 			foreach (string text in Engine.GuiButtons)
 			{
 				output.WriteLine("gui button: [" + text + "]");
+			}
+			foreach (SoundPlayer sound in Engine.AllObjects.SelectMany(go => go.GetComponents<SoundPlayer>()))
+			{
+				if (sound.BGM != null)
+				{
+					output.WriteLine("sound bgm: " + (sound.BGM.clip == null ? "(none)" : sound.BGM.clip.name));
+				}
+				foreach (SoundPlayer.Playing se in sound.SEList)
+				{
+					output.WriteLine("sound se: " + (se.clip == null ? "(none)" : se.clip.name));
+				}
 			}
 		}
 
