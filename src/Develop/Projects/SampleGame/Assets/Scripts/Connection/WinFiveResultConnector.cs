@@ -69,9 +69,12 @@ public class WinFiveResultConnector : ConnectorBase
 
         // 配信状態: 今の週のレースの締切前ならサービス中、週が無いか締切後なら終了
         GameInfo gameInfo = SingletonMonoBehaviour<CommonObject>.Instance.GameInformation;
-        WinFiveRecord record = SingletonMonoBehaviour<CommonObject>.Instance.TargetUserInfo.Record;
-        bool raceTime = gameInfo.WinFiveData.WinFiveSchedule.IsRaceTime( gameInfo.BaseTime.ServerNow );
-        record.SetService( raceTime ? WinFiveRecord.Service.WithIn : WinFiveRecord.Service.WithOut );
+        UserInfo userInfo = SingletonMonoBehaviour<CommonObject>.Instance.TargetUserInfo;
+        if ( userInfo != null && userInfo.Record != null && gameInfo.WinFiveData != null )
+        {
+            bool raceTime = gameInfo.WinFiveData.WinFiveSchedule.IsRaceTime( gameInfo.BaseTime.ServerNow );
+            userInfo.Record.SetService( raceTime ? WinFiveRecord.Service.WithIn : WinFiveRecord.Service.WithOut );
+        }
 
         if ( notifyFinish != null )
         {
