@@ -108,6 +108,11 @@ namespace Host
 		{
 			// the news ticker: its label scrolls over and over by a TweenPosition (TelopData.cs:38)
 			{ "TelopData.Telop", new[] { "TweenPosition.style=Loop", "TweenPosition.enabled=true" } },
+			// Friend: each list's row is a FriendDataBar; the friend-list tab's label
+			{ "Friend.FriendListBar", new[] { "FriendDataBar" } },
+			{ "Friend.PendingListBar", new[] { "FriendDataBar" } },
+			{ "Friend.UnapprovedListBar", new[] { "FriendDataBar" } },
+			{ "Friend.FriendListLabel", new[] { "UILabel.text=フレンドリスト" } },
 			{ "Shop.CoinNumObj", new[] { "UIButtonMessage", "Label:UILabel" } },
 			{ "Shop.InstantiateGRCoinBuyObj", new[] { "BuyGRCoin" } },
 			{ "Shop.PulldownAnim", new[] { "TweenPosition" } },
