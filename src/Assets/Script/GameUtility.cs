@@ -114,7 +114,7 @@ public class GameUtility {
     public static void SetBaseTime (string time) {
         DateTime    resultTime;
 
-        if (IsExistCommonInstance () && DateTime.TryParseExact (time, "yyyyMMddHHmmss", null, System.Globalization.DateTimeStyles.None, out resultTime)) {
+        if (IsExistCommonInstance () && DateTime.TryParse (time, out resultTime)) {
             SingletonMonoBehaviour <CommonObject>.Instance.GameInformation.BaseTime.Reset (resultTime);
         }
     } // end SetBaseTime ()
