@@ -132,4 +132,29 @@ public class JobWinFiveTests : IDisposable
 		Assert.Equal("EventRace", Application.loadedLevelName);
 		Assert.Contains("WIN5レースは終了しました。", shown);
 	}
+
+	[Fact]
+	public void ARaceScoresEachHorsesBestPointsAndTheMonthCountsEveryRide()
+	{
+		Host.Program.Boot("Title");
+		NewPlayerAtTheEvent();
+		// the first race ridden three times: horse 3 for 30 then 90 points, horse 5 for 50
+		foreach (var ride in new[] { (3, 2, 30), (3, 0, 90), (5, 3, 50) })
+		{
+			Post("race.php", "m=1&n=0&u=" + ride.Item1 + "&c=-1&racemode=4");
+			Post("race.php", "m=2&n=0&u=" + ride.Item1 + "&j=" + ride.Item2 + "&p=" + ride.Item3 + "&racemode=4");
+		}
+		DataAccesser got = null;
+		WinFiveResultConnector.CreateInstance().SendRequestResult(a => got = a);
+		for (int i = 0; i < 300 && got == null; i++) Host.Program.Wait(Engine.StepSeconds);
+		Assert.Equal("0.0.90.0.50.0.0.0", got.GetString("r1p", ""));
+		Assert.Equal("1", got.GetString("r1g", "").Split('.')[2]);
+		Assert.Equal("0.3.5", got.GetString("r1", ""));
+		Assert.EndsWith(".3.1.140.2", got.GetString("d1_1r", ""));   // 3 rides, 1 win, 140 points: silver
+		Assert.Equal(140, got.GetInt("d1", 0));
+		Assert.Equal("0", got.GetString("r2p", "").Split('.')[0]);
+		DateTime now = Game.BaseTime.ServerNow;
+		Assert.StartsWith("3.1.140.1.0.1.0.0", got.GetString("m" + now.Month, ""));
+		Assert.True(got.GetString("y14", "").Length > 0 && got.GetString("y" + (now.Year % 100), "").StartsWith("3.1.140."));
+	}
 }
