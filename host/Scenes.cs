@@ -132,6 +132,8 @@ namespace Host
 			{ "HorseEvolution1.HorsePanel", new[] { "HorseInfoPanel" } },
 			{ "EvolutionHorseModel.HorseBodyObject", new[] { "Renderer.materials=8" } },
 			{ "EvolutionHorseModel.HorseTailObject", new[] { "Renderer.materials=4" } },
+			// the WIN5 score after a race slides in, then counts its points (WinFiveScore.EndSlide)
+			{ "Prefab/WinFive/WinFiveScore", new[] { "TweenPosition.callWhenFinished=EndSlide", "TweenPosition.enabled=true" } },
 		};
 
 		// Arrays whose size the scene sets ("Script.field" -> length), where the script's initializer or the

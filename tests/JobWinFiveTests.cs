@@ -157,4 +157,21 @@ public class JobWinFiveTests : IDisposable
 		Assert.StartsWith("3.1.140.1.0.1.0.0", got.GetString("m" + now.Month, ""));
 		Assert.True(got.GetString("y14", "").Length > 0 && got.GetString("y" + (now.Year % 100), "").StartsWith("3.1.140."));
 	}
+
+	[Fact]
+	public void TheScoreAfterARaceCountsItsPointsAndMarksANewBestForTheHorse()
+	{
+		Host.Program.Boot("Title");
+		NewPlayerAtTheEvent();
+		// a WIN5 race of the first race on horse 3 just ended: 100 rank points and 20 technique points
+		Game.SetWinFiveRace(true);
+		Game.Racenum = 0;
+		Game.SetSelectUmaban(3);
+		CommonObject.Instance.TargetUserInfo.SetRankPoint(100);
+		CommonObject.Instance.TargetUserInfo.SetTechniquePoint(20);
+		WinFiveScore score = GameObjectUtility.InstantiateWithComponent<WinFiveScore>("Prefab/WinFive/WinFiveScore");
+		Host.Program.Wait(6f);
+		Assert.Equal(("0", "20", "100", "120"), (score.currentPointLabel.text, score.techniquePointLabel.text, score.rankPointLabel.text, score.totalPointLabel.text));
+		Assert.True(score.updateRecordSprite.activeSelf);
+	}
 }
