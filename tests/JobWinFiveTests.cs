@@ -79,8 +79,8 @@ public class JobWinFiveTests : IDisposable
 
 		string shown = Run("tap PushRidingButton\nwait 2\nshow\n");
 		WaitForScene("EvRaceList");
-		Assert.Contains("plateArray0/raceName: 皐月賞", shown);
-		Assert.Contains("plateArray4/raceName: 青葉賞", shown);
+		Assert.Contains("plateArray0/raceName: 日本ダービー", shown);
+		Assert.Contains("plateArray4/raceName: フェブラリーステークス", shown);
 
 		Run("tap OnClickPlate @plateArray0\n");
 		WaitForScene("EvHorseList");
@@ -100,6 +100,7 @@ public class JobWinFiveTests : IDisposable
 		RaceConnector.CreateInstance().SendRaceStart(CommonObject.Instance.TargetUserInfo, Game);
 		Host.Program.Wait(2f);
 		Assert.True(RaceConnector.GetInstance().bConnectComplete);
+		Assert.Equal(6, WinFiveRaceConnector.userPopularity);   // five horses of the field have lower odds than 12.5
 		Post("race.php", "m=2&j=0&n=0&u=3&p=120&r=0&racemode=4");
 
 		// after the race the list, then back to the event, which asks winfive.php for the week

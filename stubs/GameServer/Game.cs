@@ -542,10 +542,10 @@ namespace GameServer
                     a.Hearts--;
                     var r = new RaceRecord { SendNo = a.NextSendNo++, RaceId = req.GetInt("n"), Mode = req.GetInt("racemode"), CardId = req.GetInt("c") };
                     a.Races.Add(r);
-                    if (r.Mode == WinFiveMode) WinFiveEntry(req, r);
                     m["e"] = "";
                     m["c"] = 1 + (r.RaceId * 7 + r.SendNo) % 50;     // the card this race may drop
                     m["pop"] = 1 + (r.CardId + r.RaceId) % 10;
+                    if (r.Mode == WinFiveMode) WinFiveEntry(req, r, m);
                     m["SendNo"] = r.SendNo;
                     return m;
                 }
@@ -598,14 +598,19 @@ namespace GameServer
             return -1;
         }
 
-        // race.php m=1 of a WIN5 race: the week, its n-th race's settings row and the horse (u, its umaban)
-        void WinFiveEntry(Request req, RaceRecord r)
+        // race.php m=1 of a WIN5 race: the week, its n-th race's settings row and the horse (u, its umaban);
+        // pop: the horse's popularity, 1 + the horses of the field with lower odds
+        void WinFiveEntry(Request req, RaceRecord r, Dictionary<string, object> m)
         {
             bool racing;
             r.Week = WinFiveWeek(Now, out racing);
             r.Settings = r.Week < 0 ? -1 : MasterTables.Int(tables.Rows("Share/WinFiveSchedule")[r.Week], "RaceSettingsID_0" + (r.RaceId + 1));
             r.Umaban = req.GetInt("u");
             r.Date = Now;
+            var rows = tables.Rows("Download/WinFiveSettings");
+            if (r.Settings < 0 || rows.Count <= r.Settings) return;
+            Func<int, double> odds = u => Convert.ToDouble(rows[r.Settings].TryGetValue("Odds" + u.ToString("00"), out object v) ? v : 0.0);
+            m["pop"] = 1 + Enumerable.Range(1, WinFiveEntries(r.Settings)).Count(u => odds(u) < odds(r.Umaban));
         }
 
         // the horses of a WinFiveSettings row (HorseID01.. set)
