@@ -46,7 +46,7 @@ public class JobWinFiveTests : IDisposable
 	{
 		for (int i = 0; i < 600 && Application.loadedLevelName != scene; i++) Host.Program.Wait(Engine.StepSeconds);
 		Assert.Equal(scene, Application.loadedLevelName);
-		Host.Program.Wait(1f);
+		Host.Program.Wait(2f);
 	}
 
 	// a request to the server stand-in with this player's session (race.php as the race sends it, _control.php)
@@ -60,10 +60,13 @@ public class JobWinFiveTests : IDisposable
 		}
 	}
 
-	static void NewPlayerAtTheEvent()
+	static void NewPlayerAtTheEvent(bool skipTutorial = true)
 	{
 		Run("tap OnAgree\ntap OnDecideName\ntap OnSubmitName Alice\ntap OnDecideName\n");
 		WaitForScene("HomeScreen");
+		// the tutorial skipped: いいえ asks to skip, はい skips
+		if (skipTutorial) Run("tap OnPush @次へ\nwait 1\ntap OnPush @次へ\nwait 1\ntap OnPush @いいえ\nwait 1\ntap OnPush @はい\nwait 3\ntap OnPush @閉じる\nwait 1\n");
+		Assert.Equal(skipTutorial, TutorialController.CheckTutorialComplete());
 		Run("tap NextRaceMenu\n");
 		WaitForScene("RaceMenu");
 		Run("tap NextEvent\nwait 2\n");

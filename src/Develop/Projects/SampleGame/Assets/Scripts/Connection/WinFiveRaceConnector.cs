@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// WIN5 レース用のレースコネクタ.
-/// 自分のカードではなくレースの馬 (馬番) に乗るので、開始では馬番を、結果では着順と獲得P (着順P+技術P) を送る.
+/// 自分のカードではなくレースの馬 (馬番) に乗るので、開始では馬番を、結果 (強制優勝も) では着順と獲得P (着順P+技術P) を送る.
 /// レース開始の応答から自分の馬の人気（pop）を受け取る.
 /// </summary>
 public class WinFiveRaceConnector : RaceConnector
@@ -85,6 +85,34 @@ public class WinFiveRaceConnector : RaceConnector
         newRaceResult.Add( "racemode", gameInfo.GetSceneCheck().ToString() );
 
         SendHttp( "race.php", newRaceResult, ReceiveRaceResult, true );
+        bSendResult = true;
+    }
+
+    /// <summary>
+    /// 強制優勝通信 (チュートリアル中の一着扱い. 馬番 u と獲得P p も送る)
+    /// </summary>
+    public override void SendRaceForceVictory( UserInfo userInfo, GameInfo gameInfo )
+    {
+        if ( ( userInfo == null ) || ( gameInfo == null ) )
+        {
+            Assertion.Assert( false );
+            return;
+        }
+        if ( bSendResult )
+        {
+            return;
+        }
+
+        WWWFormWrapper newRaceResult = GetRaceResultForm( userInfo, gameInfo );
+        newRaceResult.Add( "t", RaceTable.GetRaceTitleNameInRace( (uint)gameInfo.GetRaceID() ) );
+        newRaceResult.Add( "n", string.Empty + gameInfo.Racenum );
+        newRaceResult.Add( "r", string.Empty + CRideGrading.GetTotalGradePoint( gameInfo.GetSelectUmaban() - 1 ) );
+        newRaceResult.Add( "j", "0" );
+        newRaceResult.Add( "u", string.Empty + gameInfo.GetSelectUmaban( false ) );
+        newRaceResult.Add( "p", string.Empty + ( userInfo.RankPoint + userInfo.TechniquePoint ) );
+        newRaceResult.Add( "racemode", gameInfo.GetSceneCheck().ToString() );
+
+        SendHttp( "race.php", newRaceResult, false, true );
         bSendResult = true;
     }
 }
