@@ -79,6 +79,7 @@ namespace Host
 			{ "Prefab/Flash_Circle", "CardFlashController" },
 			{ "Prefab/Flash_Square", "CardFlashController" },
 			{ "Prefab/WinFive/WinFiveAccumulationList", "WinFiveAccumulationController" },
+			{ "Prefab/WinFive/TrophyPerformance", "TrophyPerformanceController" },
 			{ "Prefab/RaceUI/ResultCardController1", "ResultCardController" },
 			{ "Prefab/RaceUI/ResultCardController2", "ResultCardController" },
 		};

@@ -7,7 +7,7 @@ using UnityEngine;
 public class TrophyPerformanceController : MonoBehaviour
 {
 	/// <summary>
-	/// 演出するトロフィーの種類 (TrophyTextureController.TrophyType と同じ順).
+	/// 演出するトロフィーの種類 (TrophyTextureController.TrophyType の BRONZE～PLATINUM から 1 引いた値).
 	/// </summary>
 	public enum TrophyPerformanceType
 	{
