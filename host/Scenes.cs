@@ -45,7 +45,7 @@ namespace Host
 			{ "FriendListHorse", new[] { "FriendListHorse" } },
 			{ "Candidacy", new[] { "Candidacy", "CandidacyWindow" } },
 			{ "AbilityFriend", new[] { "AbilityFriend" } },
-			{ "Race", new[] { "Race" } },
+			{ "Race", new[] { "UI Root (2D):UIRoot", "UI Root (2D)/Panel:UIPanel", "Race" } },
 			{ "OneDayRoulette", new[] { "OneDayRouletteMain" } },
 			{ "Gatsha", new[] { "Gatsha", "MainMove" } },
 			{ "GatshaProduction", new[] { "GatshaProduction" } },
@@ -82,6 +82,14 @@ namespace Host
 			{ "Prefab/WinFive/TrophyPerformance", "TrophyPerformanceController" },
 			{ "Prefab/RaceUI/ResultCardController1", "ResultCardController" },
 			{ "Prefab/RaceUI/ResultCardController2", "ResultCardController" },
+			{ "Prefab/Model/uma_race", "RegistTargetObject" },
+			{ "Prefab/Model/uma_event", "RegistTargetObject" },
+			{ "Prefab/Model/gsp_jky_otoko_race", "ModelObjectForJockey" },
+			{ "Prefab/Model/gsp_jky_otoko_event", "ModelObjectForJockey" },
+			{ "Prefab/Model/gsp_jky_onna_race", "ModelObjectForJockey" },
+			{ "Prefab/Model/gsp_jky_onna_event", "ModelObjectForJockey" },
+			{ "Prefab/Model/gsp_jky_oyaji_race", "ModelObjectForJockey" },
+			{ "Prefab/Model/gsp_jky_oyaji_event", "ModelObjectForJockey" },
 		};
 
 		// Prefab fields set in the inspector ("Script.field") -> the script the prefab's root holds.
@@ -94,20 +102,46 @@ namespace Host
 			{ "CommonObject.FadeScreenPrefab", "FadeScreenController" },
 			{ "CommonObject.MenuModeAtlasSetterPrefab", "AtlasSetter" },
 			{ "CommonDialogController.ButtonPrefab", "CommonDialogButtonController" },
+			{ "OneDayRouletteMain.GetBonusDialogPrefab", "GetBonusDialogController" },
+			{ "OneDayRouletteMain.GetRareGatshaSaleDialogPrefab", "GetBonusDialogController" },
+			{ "OneDayRouletteMain.OpenOneDayRaceDialogPrefab", "GetBonusDialogController" },
+			{ "BonusWindowController.BonusItemPrefab", "BonusWindowItemController" },
 		};
 
-		// Views: what a scene holds on a placeholder ("Script.field"; each element of an array field too)
+		// Views: what a scene holds on a placeholder ("Script.field"; each element of an array field too,
+		// and "Script.field[i]" the i-th only)
 		// or on a prefab (its path) beyond a blank object: the components and children that the code looks
 		// up and the values that a scene sets, nothing more. An item is
 		//   "Type"                    a component on the placeholder (a game script is filled in turn);
 		//   "Child/Path:Type"         a component on a child (the children are made as needed);
-		//   "[Child/Path:]Type.member=value"  a value set on that component (added if missing);
+		//   "[Child/Path:]Type.member=value"  a value set on that component (added if missing); a value
+		//                             "@Child/Path" is the object at that path (a reference the prefab sets);
+		//                             a tween is disabled when added: its "enabled=true" comes last;
 		//                             Type GameObject sets the object's own name, or active=false;
 		//                             Renderer.materials=n gives a renderer n blank materials.
 		// Others add their screens' entries here, e.g.
 		//   { "Script.template", new[] { "UISprite.spriteName=icon", "Name:UILabel", "GameObject.active=false" } },
 		public static readonly Dictionary<string, string[]> Views = new Dictionary<string, string[]>
 		{
+			{ "Result.spriteRank", new[] { "UISprite.spriteName=result_rank01" } },
+			{ "Prefab/RaceUI/ResultRankAll", new[] { "ResultRankAll.TransitionObject=@resultManager" } },
+			{ "RideGrade.gradeAbility", new[] { "TweenPosition.callWhenFinished=OnFinishTweenPositionGradeAbility", "TweenPosition.enabled=true" } },
+			{ "GradeItem.Contexts[0]", new[] { "GameObject.active=false", "TweenScale.callWhenFinished=OnFinishAnimation_Start", "TweenScale.enabled=true" } },
+			{ "GradeItem.Contexts[1]", new[] { "GameObject.active=false", "TweenScale.callWhenFinished=OnFinishAnimation_Itidori", "TweenScale.enabled=true" } },
+			{ "GradeItem.Contexts[2]", new[] { "GameObject.active=false", "TweenScale.callWhenFinished=OnFinishAnimation_Sikake", "TweenScale.enabled=true" } },
+			{ "GradeItem.Contexts[3]", new[] { "GameObject.active=false", "TweenScale.callWhenFinished=OnFinishAnimation_Spart", "TweenScale.enabled=true" } },
+			{ "GradePoints.pointSprite", new[] { "UISprite.spriteName=grade_num00" } },
+			{ "GradeItem.RankSprite", new[] { "UISprite.spriteName=grade_rank0" } },
+			{ "ResultRankAll.paceSprite", new[] { "UISprite.spriteName=pace1" } },
+			{ "ResultCardController.RankIconSprite", new[] { "UISprite.spriteName=rank01" } },
+			{ "RaceSpart.spriteArray", new[] { "UISprite.spriteName=race_whip1" } },
+			{ "RegistTargetObject.parts", new[] { "ModelObject", "BoneR_face:Transform" } },
+			{ "Prefab/Model/gsp_jky_otoko_race", new[] { "ctrl_l_arm:Transform", "ctrl_r_arm:Transform" } },
+			{ "Prefab/Model/gsp_jky_otoko_event", new[] { "ctrl_l_arm:Transform", "ctrl_r_arm:Transform" } },
+			{ "Prefab/Model/gsp_jky_onna_race", new[] { "ctrl_l_arm:Transform", "ctrl_r_arm:Transform" } },
+			{ "Prefab/Model/gsp_jky_onna_event", new[] { "ctrl_l_arm:Transform", "ctrl_r_arm:Transform" } },
+			{ "Prefab/Model/gsp_jky_oyaji_race", new[] { "ctrl_l_arm:Transform", "ctrl_r_arm:Transform" } },
+			{ "Prefab/Model/gsp_jky_oyaji_event", new[] { "ctrl_l_arm:Transform", "ctrl_r_arm:Transform" } },
 			// race lists to the entry table (issue 12)
 			{ "Remuneration.flashPrefab", new[] { "CardFlashController" } },
 			{ "HiRaceList.copy", new[] { "Remuneration" } },
@@ -194,6 +228,7 @@ namespace Host
 		// GameObjects; any other untyped load (Images/, Texture/, 06card/, ...) is an image, a Texture2D.
 		static readonly string[] soundFolders = { "Sound" };
 		static readonly string[] prefabFolders = { "Prefab/", "Model/", "Stage_" };
+		static readonly string[] materialFolders = { "Material/" };
 
 		static Assembly Game { get { return typeof(Assertion).Assembly; } }
 
@@ -312,6 +347,10 @@ namespace Host
 			{
 				return new AudioClip { name = last };
 			}
+			if (type.IsAssignableFrom(typeof(Material)) && materialFolders.Any(path.StartsWith))
+			{
+				return new Material((Shader)null) { name = last };
+			}
 			if (typeof(Texture).IsAssignableFrom(type) || (type == typeof(UnityEngine.Object) && !prefab))
 			{
 				return new Texture2D(1, 1) { name = last };
@@ -395,7 +434,13 @@ namespace Host
 				Array array = Array.CreateInstance(element, arraySizes.TryGetValue(key, out size) ? size : IsObject(element) ? ArrayPlaceholders : 0);
 				for (int i = 0; i < array.Length; i++)
 				{
-					array.SetValue(Placeholder(owner, key, name + i, element, depth), i);
+					object item = Placeholder(owner, key, name + i, element, depth);
+					array.SetValue(item, i);
+					GameObject itemObject = item as GameObject ?? (item as Component)?.gameObject;
+					if (itemObject != null)
+					{
+						ApplyView(itemObject, key + "[" + i + "]", owner.gameObject, depth);
+					}
 				}
 				return array;
 			}
@@ -532,7 +577,10 @@ namespace Host
 			FieldInfo f = c.GetType().GetField(member, any);
 			PropertyInfo p = f == null ? c.GetType().GetProperty(member, any) : null;
 			Type type = f != null ? f.FieldType : p.PropertyType;
-			object value = type == typeof(Material) ? new Material((Shader)null) { name = text }
+			// "@child/path": the object below the component's own (a reference a prefab sets)
+			GameObject at = text.StartsWith("@") ? At(c.gameObject, text.Substring(1)) : null;
+			object value = at != null ? (type == typeof(GameObject) ? at : (object)at.GetComponent(type))
+				: type == typeof(Material) ? new Material((Shader)null) { name = text }
 				: type == typeof(Material[]) ? Enumerable.Range(0, int.Parse(text)).Select(i => new Material((Shader)null)).ToArray()
 				: type.IsEnum ? Enum.Parse(type, text) : Convert.ChangeType(text, type, System.Globalization.CultureInfo.InvariantCulture);
 			if (f != null)

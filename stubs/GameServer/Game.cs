@@ -293,24 +293,62 @@ namespace GameServer
                     return m;
                 }
                 case 1:
-                {
-                    int sendNo = req.GetInt("SendNo", -1);
-                    if (!a.UsedSendNo.Add(sendNo)) return Fail(m, 3);
-                    int ban = random.Next(1, 8);
-                    m["ItemType"] = ban % 3; m["GroupID"] = 1; m["BanMen"] = ban;
-                    for (int i = 1; i <= 7; i++) m["ItemType" + i + "Rank"] = (i + ban) % 4;
-                    // the face decides the prize: coins grow with the grade points sent (r); 7 opens the one-day race
-                    int hit = ban % 3 == 0 ? 1 + Math.Max(0, req.GetInt("r")) / 100 : 0;
-                    a.GRCoin += hit;
-                    m["GRCoin"] = hit;
-                    m["Race1Day"] = ban == 7 ? 1 : 0;
-                    return m;
-                }
+                    return OneDayRoulette(req, a, m);
             }
             return Fail(m, 1);
         }
 
         static Dictionary<string, object> Fail(Dictionary<string, object> m, int code) { m["result"] = code; return m; }
+
+        // One-day roulette (m=1): the face (BanMen) from the grade points sent (r): 10 parts once the
+        // day's bonuses 1-6 are all hit and on the first play (p=1), else 4 from 100 points, 6 from 90, 8;
+        // the bonus hit drawn by OneDayRouletteBonusSelect's ratios among the face's bonuses below the top
+        // rank (the first play hits the rare-gacha ticket), its rank raised. The ranks are the account's,
+        // kept for the day; the hit that completes bonuses 1-6 pays the complete bonus in coins and opens
+        // the one-day race.
+        const int RouletteRankMax = 5, RouletteCompleteCoins = 5;
+
+        Dictionary<string, object> OneDayRoulette(Request req, Account a, Dictionary<string, object> m)
+        {
+            if (!a.UsedSendNo.Add(req.GetInt("SendNo", -1))) return Fail(m, 3);
+            if (a.RouletteDay != Now.Date) { Array.Clear(a.RouletteRank, 0, a.RouletteRank.Length); a.RouletteDay = Now.Date; }
+            bool first = req.GetInt("p") == 1, complete = RouletteComplete(a);
+            int point = Math.Max(0, req.GetInt("r"));
+            int banMen = first || complete ? 10 : point >= 100 ? 4 : point >= 90 ? 6 : 8;
+            // the bonuses on each face (OneDayRouletteMain.SetRouletteType)
+            int[] face = banMen == 10 ? new[] { 1, 2, 3, 4, 5, 6 } : banMen == 4 ? new[] { 2, 3, 4, 5 } : new[] { 2, 3, 4, 5, 6 };
+            var open = RouletteRatios().Where(kv => face.Contains(kv.Key) && a.RouletteRank[kv.Key] < RouletteRankMax).ToList();
+            int hit = first ? 1 : face[face.Length - 1];
+            if (!first && open.Count > 0)
+            {
+                double pick = random.NextDouble() * open.Sum(kv => kv.Value);
+                hit = open[open.Count - 1].Key;
+                foreach (var kv in open) if ((pick -= kv.Value) < 0) { hit = kv.Key; break; }
+            }
+            a.RouletteRank[hit] = Math.Min(RouletteRankMax, a.RouletteRank[hit] + 1);
+            // the bonus paid now (as OneDayRouletteMain.MoveBonusElement pays it): tickets, hearts, friend points
+            int paid = Convert.ToInt32(tables.Rows("Share/OneDayRouletteBonusRank").First(r => MasterTables.Int(r, "GroupID") == 1
+                && MasterTables.Int(r, "ItemTypeNumber") == hit)["Rank" + a.RouletteRank[hit]]);
+            if (hit == 1) a.GachaTicket += paid;
+            if (hit == 3) a.Hearts += paid;
+            if (hit == 6) a.FriendPoint += paid;
+            bool completes = !complete && RouletteComplete(a);
+            m["ItemType"] = hit; m["GroupID"] = 1; m["BanMen"] = banMen;
+            for (int i = 1; i <= 7; i++) m["ItemType" + i + "Rank"] = a.RouletteRank[i];
+            a.GRCoin += completes ? RouletteCompleteCoins : 0;
+            m["GRCoin"] = completes ? RouletteCompleteCoins : 0;
+            m["Race1Day"] = completes ? 1 : 0;
+            return m;
+        }
+
+        static bool RouletteComplete(Account a) { return a.RouletteRank.Skip(1).Take(6).All(r => r > 0); }
+
+        // OneDayRouletteBonusSelect: bonus type -> its weight in the draw
+        List<KeyValuePair<int, double>> RouletteRatios()
+        {
+            return tables.Rows("Share/OneDayRouletteBonusSelect")
+                .Select(r => new KeyValuePair<int, double>(MasterTables.Int(r, "ItemTypeNumber"), Convert.ToDouble(r["Ratio"]))).ToList();
+        }
 
         // the price of that many draws: Point for each Count of draws, by the table's kind
         int GachaPrice(string table, int kind, int draws)
@@ -584,8 +622,8 @@ namespace GameServer
                 {
                     RaceRecord r = a.Races.LastOrDefault(x => x.Rank == 0 && !x.Retired);
                     if (r == null) return Fail(m, 1);
-                    // j: the finishing place, r: the grade points earned, x: the player's experience now
-                    r.Rank = Math.Max(1, req.GetInt("j", 1));
+                    // j: the finishing place counted from 0, r: the grade points earned, x: the player's experience now
+                    r.Rank = Math.Max(0, req.GetInt("j")) + 1;
                     r.Point = Math.Max(0, req.GetInt("r"));
                     if (r.Mode == WinFiveMode) r.WinFivePoint = Math.Max(0, req.GetInt("p"));
                     a.Exp = Math.Max(a.Exp, req.GetInt("x"));
