@@ -178,4 +178,33 @@ public class JobWinFiveTests : IDisposable
 		Assert.Equal(("0", "20", "100", "120"), (score.currentPointLabel.text, score.techniquePointLabel.text, score.rankPointLabel.text, score.totalPointLabel.text));
 		Assert.True(score.updateRecordSprite.activeSelf);
 	}
+
+	[Fact]
+	public void TheEnteredHorseRunsTheRaceToItsScoreAndTheWeekRecordsIt()
+	{
+		// the first WIN5 race of a player still in the tutorial goes from the entry table straight to the race
+		Host.Program.Boot("Title");
+		NewPlayerAtTheEvent(false);
+		Run("tap PushRidingButton\n");
+		WaitForScene("EvRaceList");
+		Run("tap OnClickPlate @plateArray0\n");
+		WaitForScene("EvHorseList");
+		Run("tap OnClickPlate @plateArray7\n");
+		WaitForScene("EvHorseConfirmation");
+		Run("tap PushDecideButton\n");
+		WaitForScene("Candidacy");
+		string shown = Run("tap SetProcessRace\nwait 20\nshow\nwait 100\ntap SetRaceRideGrade\nwait 15\ntap SetRaceLevelup\nwait 3\ntap Close\nwait 8\nshow\n");
+		Assert.Contains("InRaceUI(Clone)/horseName: ハルカゼライン", shown);
+		UserInfo user = CommonObject.Instance.TargetUserInfo;
+		int points = user.RankPoint + user.TechniquePoint;
+		Assert.Contains("WinFiveScore(Clone)/totalPointLabel: " + points, shown);
+
+		Run("tap Close\n");
+		WaitForScene("EvRaceList");
+		Run("tap PushBackButton\n");
+		WaitForScene("EventRace");
+		WinFiveRecord.WeekRecord.RaceRecord first = Record.weekRecord.raceRecords[0];
+		// the tutorial's race counts as a win (RaceConnector.SendRaceForceVictory)
+		Assert.Equal((1, 1, 1, points), (first.RaceNumber, first.WinNumber, first.horseRecords[7].BestRank, first.horseRecords[7].Point));
+	}
 }
