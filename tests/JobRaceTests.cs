@@ -135,9 +135,10 @@ public class JobRaceTests : IDisposable
 	public void RacePhpStoresThePlaceTheClientCountsFromZeroSoASecondPlaceIsNoWin()
 	{
 		NewPlayerAtHome();
-		Post("race.php", "m=1&n=1&c=1&racemode=0");
+		// seen in the WIN5 record (winfive.php): a WIN5 race (racemode 4) on horse 1 of the first race
+		Post("race.php", "m=1&n=0&u=1&c=-1&racemode=4");
 		Post("race.php", "m=2&j=1&r=0&x=0");
-		Assert.Contains("\"r1g\":\"2\"", Post("winfive.php", ""));
+		Assert.Contains("\"r1g\":\"2.0.", Post("winfive.php", "m=result"));
 	}
 
 	// a won race (RaceResult 1) goes on to the roulette while a bonus of the day is left to hit
