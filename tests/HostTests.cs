@@ -5,43 +5,8 @@ using Xunit;
 
 // The start, as a player runs it: the host boots CommonObject and Title, with the server stand-in that it
 // starts itself on 127.0.0.1.
-public class HostTests : IDisposable
+public class HostTests : HostTest
 {
-	readonly string saveDir = Path.Combine(Path.GetTempPath(), "host-tests-" + Guid.NewGuid().ToString("N"));
-
-	public HostTests()
-	{
-		Engine.Reset();
-		Engine.ResourcesRoot = Path.Combine(Path.GetDirectoryName(Path.GetDirectoryName(SourceFile())), "Resources");
-		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", saveDir);
-		Environment.SetEnvironmentVariable("GAME_SERVER_URL", null);
-		ConnectorBase.ResetBaseURL();
-	}
-
-	static string SourceFile([System.Runtime.CompilerServices.CallerFilePath] string path = null) { return path; }
-
-	public void Dispose()
-	{
-		Engine.Reset();
-		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", null);
-		Environment.SetEnvironmentVariable("GAME_SERVER_URL", NoFixedServerAddress.ClosedPort);
-		ConnectorBase.ResetBaseURL();
-		if (Directory.Exists(saveDir)) Directory.Delete(saveDir, true);
-	}
-
-	static string Run(string commands)
-	{
-		var output = new StringWriter();
-		Host.Program.Run(new StringReader(commands), output);
-		return output.ToString();
-	}
-
-	static void WaitForScene(string scene)
-	{
-		for (int i = 0; i < 600 && Application.loadedLevelName != scene; i++) Host.Program.Wait(Engine.StepSeconds);
-		Assert.Equal(scene, Application.loadedLevelName);
-	}
-
 	[Fact]
 	public void NewPlayerReachesHomeThroughTitleAndDownloadAndComesBackAsAReturningPlayer()
 	{

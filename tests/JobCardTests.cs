@@ -6,42 +6,8 @@ using Xunit;
 // Cards through the host, as a player goes: the card box, a card's details, strengthening (Strengthening1 ->
 // Strengthening2 -> Strengthening4) and evolving (HorseEvolution1 -> Evolution3DScene -> Evolution2DScene).
 // The player's cards are the test's own setup (UserInfo.SetCardData), as a draw or a present would give them.
-public class JobCardTests : IDisposable
+public class JobCardTests : HostTest
 {
-	readonly string saveDir = Path.Combine(Path.GetTempPath(), "card-tests-" + Guid.NewGuid().ToString("N"));
-	public JobCardTests()
-	{
-		Engine.Reset();
-		Engine.ResourcesRoot = Path.Combine(Path.GetDirectoryName(Path.GetDirectoryName(SourceFile())), "Resources");
-		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", saveDir);
-		Environment.SetEnvironmentVariable("GAME_SERVER_URL", null);
-		ConnectorBase.ResetBaseURL();
-	}
-
-	static string SourceFile([System.Runtime.CompilerServices.CallerFilePath] string path = null) { return path; }
-
-	public void Dispose()
-	{
-		Engine.Reset();
-		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", null);
-		Environment.SetEnvironmentVariable("GAME_SERVER_URL", NoFixedServerAddress.ClosedPort);
-		ConnectorBase.ResetBaseURL();
-		if (Directory.Exists(saveDir)) Directory.Delete(saveDir, true);
-	}
-
-	static string Run(string commands)
-	{
-		var output = new StringWriter();
-		Host.Program.Run(new StringReader(commands), output);
-		return output.ToString();
-	}
-
-	static void WaitForScene(string scene)
-	{
-		for (int i = 0; i < 600 && Application.loadedLevelName != scene; i++) Host.Program.Wait(Engine.StepSeconds);
-		Assert.Equal(scene, Application.loadedLevelName);
-	}
-
 	// A player at home, past the tutorial, with only the cards 10 (ハヤブサオー), 13, 14, 18 (スナアラシ) and 19 (ハナミチクイーン).
 	static UserInfo PlayerWithCards()
 	{

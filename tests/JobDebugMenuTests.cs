@@ -6,20 +6,15 @@ using Xunit;
 
 // The debug menu and the test scenes, run as a player runs them in a debug build (UNITY_DEBUG_BUILD=1):
 // the host boots the game with its own server stand-in, and the commands press the OnGUI buttons.
-public class JobDebugMenuTests : IDisposable
+public class JobDebugMenuTests : HostTest
 {
-	readonly string saveDir = Path.Combine(Path.GetTempPath(), "debug-menu-tests-" + Guid.NewGuid().ToString("N"));
 	readonly StringWriter log = new StringWriter();
 
 	public JobDebugMenuTests()
 	{
 		Environment.SetEnvironmentVariable("UNITY_DEBUG_BUILD", "1");
 		Engine.Reset();
-		Engine.ResourcesRoot = Path.Combine(Path.GetDirectoryName(Path.GetDirectoryName(SourceFile())), "Resources");
 		Engine.Log = log;
-		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", saveDir);
-		Environment.SetEnvironmentVariable("GAME_SERVER_URL", null);
-		ConnectorBase.ResetBaseURL();
 		ForgetPresentStatics();
 	}
 
@@ -32,31 +27,12 @@ public class JobDebugMenuTests : IDisposable
 		typeof(DebugMenuItemForPresentBox).GetField("MAX_INDEX", statics).SetValue(null, 0);
 	}
 
-	static string SourceFile([System.Runtime.CompilerServices.CallerFilePath] string path = null) { return path; }
-
-	public void Dispose()
+	public override void Dispose()
 	{
 		ForgetPresentStatics();
 		Environment.SetEnvironmentVariable("UNITY_DEBUG_BUILD", null);
-		Engine.Reset();
 		Engine.Log = null;
-		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", null);
-		Environment.SetEnvironmentVariable("GAME_SERVER_URL", NoFixedServerAddress.ClosedPort);
-		ConnectorBase.ResetBaseURL();
-		if (Directory.Exists(saveDir)) Directory.Delete(saveDir, true);
-	}
-
-	static string Run(string commands)
-	{
-		var output = new StringWriter();
-		Host.Program.Run(new StringReader(commands), output);
-		return output.ToString();
-	}
-
-	static void WaitForScene(string scene)
-	{
-		for (int i = 0; i < 600 && Application.loadedLevelName != scene; i++) Host.Program.Wait(Engine.StepSeconds);
-		Assert.Equal(scene, Application.loadedLevelName);
+		base.Dispose();
 	}
 
 	// Opens the category of the open debug menu and presses its buttons, a frame apart.

@@ -6,36 +6,8 @@ using Xunit;
 
 // Friends between two players on one server stand-in: each plays through the host from Title (own save
 // folder), and FriendConnector's public calls go out as that player.
-public class JobFriendTests : IDisposable
+public class JobFriendTests : HostTest
 {
-	readonly string saveRoot = Path.Combine(Path.GetTempPath(), "friend-tests-" + Guid.NewGuid().ToString("N"));
-
-	public JobFriendTests()
-	{
-		Engine.Reset();
-		Engine.ResourcesRoot = Path.Combine(Path.GetDirectoryName(Path.GetDirectoryName(SourceFile())), "Resources");
-		Environment.SetEnvironmentVariable("GAME_SERVER_URL", null);
-		ConnectorBase.ResetBaseURL();
-	}
-
-	static string SourceFile([System.Runtime.CompilerServices.CallerFilePath] string path = null) { return path; }
-
-	public void Dispose()
-	{
-		Engine.Reset();
-		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", null);
-		Environment.SetEnvironmentVariable("GAME_SERVER_URL", NoFixedServerAddress.ClosedPort);
-		ConnectorBase.ResetBaseURL();
-		if (Directory.Exists(saveRoot)) Directory.Delete(saveRoot, true);
-	}
-
-	static string Run(string commands)
-	{
-		var output = new StringWriter();
-		Host.Program.Run(new StringReader(commands), output);
-		return output.ToString();
-	}
-
 	static void WaitUntil(Func<bool> done)
 	{
 		for (int i = 0; i < 900 && !done(); i++) Host.Program.Wait(Engine.StepSeconds);
@@ -49,7 +21,7 @@ public class JobFriendTests : IDisposable
 	string Play(string folder, string newName = null)
 	{
 		Engine.Reset();
-		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Path.Combine(saveRoot, folder));
+		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Path.Combine(saveDir, folder));
 		ConnectorBase.ResetBaseURL();
 		Host.Program.Boot("Title");
 		Run(newName != null ? "tap OnAgree\ntap OnDecideName\ntap OnSubmitName " + newName + "\ntap OnDecideName\n" : "tap OnTapStart\n");

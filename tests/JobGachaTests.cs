@@ -9,45 +9,11 @@ using Xunit;
 
 // The present box, the gacha and the shop as a new player runs them through the host, with the server
 // stand-in that the host starts itself.
-public class JobGachaTests : IDisposable
+public class JobGachaTests : HostTest
 {
-	readonly string saveDir = Path.Combine(Path.GetTempPath(), "gacha-tests-" + Guid.NewGuid().ToString("N"));
-
-	public JobGachaTests()
-	{
-		Engine.Reset();
-		Engine.ResourcesRoot = Path.Combine(Path.GetDirectoryName(Path.GetDirectoryName(SourceFile())), "Resources");
-		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", saveDir);
-		Environment.SetEnvironmentVariable("GAME_SERVER_URL", null);
-		ConnectorBase.ResetBaseURL();
-	}
-
-	static string SourceFile([System.Runtime.CompilerServices.CallerFilePath] string path = null) { return path; }
-
-	public void Dispose()
-	{
-		Engine.Reset();
-		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", null);
-		Environment.SetEnvironmentVariable("GAME_SERVER_URL", NoFixedServerAddress.ClosedPort);
-		ConnectorBase.ResetBaseURL();
-		if (Directory.Exists(saveDir)) Directory.Delete(saveDir, true);
-	}
-
 	static UserInfo User { get { return CommonObject.Instance.TargetUserInfo; } }
 
-	static string Run(string commands)
-	{
-		var output = new StringWriter();
-		Host.Program.Run(new StringReader(commands), output);
-		return output.ToString();
-	}
-
-	static void WaitForScene(string scene)
-	{
-		for (int i = 0; i < 600 && Application.loadedLevelName != scene; i++) Host.Program.Wait(Engine.StepSeconds);
-		Assert.Equal(scene, Application.loadedLevelName);
-		Host.Program.Wait(1f);
-	}
+	static void WaitForScene(string scene) { HostTest.WaitForScene(scene, 1f); }
 
 	static void NewPlayerAtHome()
 	{

@@ -6,44 +6,11 @@ using Xunit;
 
 // Home and the menu bar, as a new player uses them through the host: one dialog button at a time, the
 // news ticker and the counts, each menu-bar and home button to its scene and the menu bar back home.
-public class JobHomeMenuTests : IDisposable
+public class JobHomeMenuTests : HostTest
 {
-	readonly string saveDir = Path.Combine(Path.GetTempPath(), "home-menu-tests-" + Guid.NewGuid().ToString("N"));
+	public JobHomeMenuTests() { TelopData.Delete(); }
 
-	public JobHomeMenuTests()
-	{
-		Engine.Reset();
-		Engine.ResourcesRoot = Path.Combine(Path.GetDirectoryName(Path.GetDirectoryName(SourceFile())), "Resources");
-		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", saveDir);
-		Environment.SetEnvironmentVariable("GAME_SERVER_URL", null);
-		ConnectorBase.ResetBaseURL();
-		TelopData.Delete();
-	}
-
-	static string SourceFile([System.Runtime.CompilerServices.CallerFilePath] string path = null) { return path; }
-
-	public void Dispose()
-	{
-		Engine.Reset();
-		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", null);
-		Environment.SetEnvironmentVariable("GAME_SERVER_URL", NoFixedServerAddress.ClosedPort);
-		ConnectorBase.ResetBaseURL();
-		if (Directory.Exists(saveDir)) Directory.Delete(saveDir, true);
-	}
-
-	static string Run(string commands)
-	{
-		var output = new StringWriter();
-		Host.Program.Run(new StringReader(commands), output);
-		return output.ToString();
-	}
-
-	static void WaitForScene(string scene)
-	{
-		for (int i = 0; i < 300 && Application.loadedLevelName != scene; i++) Host.Program.Wait(Engine.StepSeconds);
-		Assert.Equal(scene, Application.loadedLevelName);
-		Host.Program.Wait(1f);
-	}
+	static void WaitForScene(string scene) { HostTest.WaitForScene(scene, 1f); }
 
 	static T Find<T>() where T : Component
 	{

@@ -4,44 +4,26 @@ using UnityEngine;
 using Xunit;
 
 // Faults found by running the landed jobs one after another, as a player does.
-public class JobQaTests : IDisposable
+public class JobQaTests : HostTest
 {
-	readonly string saveDir = Path.Combine(Path.GetTempPath(), "qa-tests-" + Guid.NewGuid().ToString("N"));
-
 	public JobQaTests()
 	{
 		Environment.SetEnvironmentVariable("UNITY_DEBUG_BUILD", "1");
 		Engine.Reset();
-		Engine.ResourcesRoot = Path.Combine(Path.GetDirectoryName(Path.GetDirectoryName(SourceFile())), "Resources");
 		Engine.Log = new StringWriter();
-		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", saveDir);
-		Environment.SetEnvironmentVariable("GAME_SERVER_URL", null);
-		ConnectorBase.ResetBaseURL();
 	}
 
-	static string SourceFile([System.Runtime.CompilerServices.CallerFilePath] string path = null) { return path; }
-
-	public void Dispose()
+	public override void Dispose()
 	{
 		Environment.SetEnvironmentVariable("UNITY_DEBUG_BUILD", null);
-		Engine.Reset();
 		Engine.Log = null;
-		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", null);
-		Environment.SetEnvironmentVariable("GAME_SERVER_URL", NoFixedServerAddress.ClosedPort);
-		ConnectorBase.ResetBaseURL();
-		if (Directory.Exists(saveDir)) Directory.Delete(saveDir, true);
-	}
-
-	static void Run(string commands)
-	{
-		Host.Program.Run(new StringReader(commands), new StringWriter());
+		base.Dispose();
 	}
 
 	static void NewPlayer(string name)
 	{
 		Run("tap OnAgree\ntap OnSubmitName " + name + "\ntap OnDecideName\n");
-		for (int i = 0; i < 600 && Application.loadedLevelName != "HomeScreen"; i++) Host.Program.Wait(Engine.StepSeconds);
-		Assert.Equal("HomeScreen", Application.loadedLevelName);
+		WaitForScene("HomeScreen");
 	}
 
 	[Fact]

@@ -7,38 +7,11 @@ using Xunit;
 // Race lists to the entry table, as a player runs them through the host: the race menu, a list, one of the
 // player's horses chosen, a race used with hearts (or refused without), and the Candidacy table with
 // RaceConnector.SendRaceStart.
-public class JobRaceListTests : IDisposable
+public class JobRaceListTests : HostTest
 {
-	readonly string saveDir = Path.Combine(Path.GetTempPath(), "race-list-tests-" + Guid.NewGuid().ToString("N"));
 	readonly StringWriter log = new StringWriter();
 
-	public JobRaceListTests()
-	{
-		Engine.Reset();
-		Engine.ResourcesRoot = Path.Combine(Path.GetDirectoryName(Path.GetDirectoryName(SourceFile())), "Resources");
-		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", saveDir);
-		Environment.SetEnvironmentVariable("GAME_SERVER_URL", null);
-		ConnectorBase.ResetBaseURL();
-		Engine.Log = log;
-	}
-
-	static string SourceFile([System.Runtime.CompilerServices.CallerFilePath] string path = null) { return path; }
-
-	public void Dispose()
-	{
-		Engine.Reset();
-		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", null);
-		Environment.SetEnvironmentVariable("GAME_SERVER_URL", NoFixedServerAddress.ClosedPort);
-		ConnectorBase.ResetBaseURL();
-		if (Directory.Exists(saveDir)) Directory.Delete(saveDir, true);
-	}
-
-	static string Run(string commands)
-	{
-		var output = new StringWriter();
-		Host.Program.Run(new StringReader(commands), output);
-		return output.ToString();
-	}
+	public JobRaceListTests() { Engine.Log = log; }
 
 	static UserInfo User { get { return CommonObject.Instance.TargetUserInfo; } }
 	static GameInfo Game { get { return CommonObject.Instance.GameInformation; } }
@@ -48,8 +21,7 @@ public class JobRaceListTests : IDisposable
 	{
 		Host.Program.Boot("Title");
 		Run("tap OnAgree\ntap OnDecideName\ntap OnSubmitName Alice\ntap OnDecideName\n");
-		for (int i = 0; i < 600 && Application.loadedLevelName != "HomeScreen"; i++) Host.Program.Wait(Engine.StepSeconds);
-		Assert.Equal("HomeScreen", Application.loadedLevelName);
+		WaitForScene("HomeScreen");
 		Assert.Contains("scene: RaceMenu", Run("wait 2\ntap NextRaceMenu\nwait 2\nshow\n"));
 	}
 

@@ -5,38 +5,11 @@ using Xunit;
 
 // A race to its result, as a player runs it through the host: the Race scene runs the field to the finish,
 // the result screens, race.php's result, and the one-day roulette after a win.
-public class JobRaceTests : IDisposable
+public class JobRaceTests : HostTest
 {
-	readonly string saveDir = Path.Combine(Path.GetTempPath(), "race-tests-" + Guid.NewGuid().ToString("N"));
 	readonly StringWriter log = new StringWriter();
 
-	public JobRaceTests()
-	{
-		Engine.Reset();
-		Engine.ResourcesRoot = Path.Combine(Path.GetDirectoryName(Path.GetDirectoryName(SourceFile())), "Resources");
-		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", saveDir);
-		Environment.SetEnvironmentVariable("GAME_SERVER_URL", null);
-		ConnectorBase.ResetBaseURL();
-		Engine.Log = log;
-	}
-
-	static string SourceFile([System.Runtime.CompilerServices.CallerFilePath] string path = null) { return path; }
-
-	public void Dispose()
-	{
-		Engine.Reset();
-		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", null);
-		Environment.SetEnvironmentVariable("GAME_SERVER_URL", NoFixedServerAddress.ClosedPort);
-		ConnectorBase.ResetBaseURL();
-		if (Directory.Exists(saveDir)) Directory.Delete(saveDir, true);
-	}
-
-	static string Run(string commands)
-	{
-		var output = new StringWriter();
-		Host.Program.Run(new StringReader(commands), output);
-		return output.ToString();
-	}
+	public JobRaceTests() { Engine.Log = log; }
 
 	static UserInfo User { get { return CommonObject.Instance.TargetUserInfo; } }
 	static GameInfo Game { get { return CommonObject.Instance.GameInformation; } }

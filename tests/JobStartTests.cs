@@ -7,34 +7,24 @@ using Xunit;
 // The start as a player runs it (issue 11): a new player through Title and the download to home with the
 // three start horses; the same player coming back, recovering lost data and taking data over, against a
 // server stand-in started on its own; the tables that the game reads come from the downloaded bundle.
-public class JobStartTests : IDisposable
+public class JobStartTests : HostTest
 {
-	static readonly string repo = Path.GetDirectoryName(Path.GetDirectoryName(SourceFile()));
-	readonly string temp = Path.Combine(Path.GetTempPath(), "job-start-" + Guid.NewGuid().ToString("N"));
 	readonly StringWriter log = new StringWriter();
 	GameServer.Server server;
 
-	static string SourceFile([System.Runtime.CompilerServices.CallerFilePath] string path = null) { return path; }
-
 	public JobStartTests()
 	{
-		Directory.CreateDirectory(temp);
-		Engine.Reset();
-		Engine.ResourcesRoot = Path.Combine(repo, "Resources");
+		Directory.CreateDirectory(saveDir);
 		Engine.Log = log;
-		StartServer(Path.Combine(repo, "Resources"));
+		StartServer(Path.Combine(Repo, "Resources"));
 	}
 
-	public void Dispose()
+	public override void Dispose()
 	{
 		Engine.Log = null;
-		Engine.Reset();
+		base.Dispose();
 		ResourceLoader.ClearAllAssetBundle();
 		server.Dispose();
-		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", null);
-		Environment.SetEnvironmentVariable("GAME_SERVER_URL", NoFixedServerAddress.ClosedPort);
-		ConnectorBase.ResetBaseURL();
-		Directory.Delete(temp, true);
 	}
 
 	void StartServer(string resources)
@@ -52,26 +42,13 @@ public class JobStartTests : IDisposable
 	// a player's device: its save folder, booted at Title
 	string Boot(string device)
 	{
-		string dir = Path.Combine(temp, device);
+		string dir = Path.Combine(saveDir, device);
 		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", dir);
 		Engine.Reset();
 		Engine.Log = log;
 		ConnectorBase.ResetBaseURL();
 		Host.Program.Boot("Title");
 		return dir;
-	}
-
-	static string Run(string commands)
-	{
-		var output = new StringWriter();
-		Host.Program.Run(new StringReader(commands), output);
-		return output.ToString();
-	}
-
-	static void WaitForScene(string scene)
-	{
-		for (int i = 0; i < 600 && Application.loadedLevelName != scene; i++) Host.Program.Wait(Engine.StepSeconds);
-		Assert.Equal(scene, Application.loadedLevelName);
 	}
 
 	static UserInfo User { get { return CommonObject.Instance.TargetUserInfo; } }
@@ -223,14 +200,14 @@ public class JobStartTests : IDisposable
 	public void TheGameReadsTheTablesOfTheDownloadedBundle()
 	{
 		// the server's bundle holds a renamed first horse; the client's own Resources hold no download tables
-		string serverResources = Path.Combine(temp, "server");
-		CopyDirectory(Path.Combine(repo, "Resources"), serverResources);
+		string serverResources = Path.Combine(saveDir, "server");
+		CopyDirectory(Path.Combine(Repo, "Resources"), serverResources);
 		string horse = Path.Combine(serverResources, "Table", "Download", "Horse.bytes");
 		File.WriteAllBytes(horse, RenameFirstHorse(File.ReadAllBytes(horse), "テストホース"));
 		server.Dispose();
 		StartServer(serverResources);
-		string clientResources = Path.Combine(temp, "client");
-		CopyDirectory(Path.Combine(repo, "Resources"), clientResources);
+		string clientResources = Path.Combine(saveDir, "client");
+		CopyDirectory(Path.Combine(Repo, "Resources"), clientResources);
 		Directory.Delete(Path.Combine(clientResources, "Table", "Download"), true);
 		Engine.ResourcesRoot = clientResources;
 

@@ -8,46 +8,12 @@ using Xunit;
 // The WinFive weekly event as a new player runs it through the host, with the server stand-in that the
 // host starts itself: the week's five races, a horse of the first race chosen and entered, its result
 // recorded by the server and shown in the week's record; and the week after its races have closed.
-public class JobWinFiveTests : IDisposable
+public class JobWinFiveTests : HostTest
 {
-	readonly string saveDir = Path.Combine(Path.GetTempPath(), "winfive-tests-" + Guid.NewGuid().ToString("N"));
-
-	public JobWinFiveTests()
-	{
-		Engine.Reset();
-		Engine.ResourcesRoot = Path.Combine(Path.GetDirectoryName(Path.GetDirectoryName(SourceFile())), "Resources");
-		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", saveDir);
-		Environment.SetEnvironmentVariable("GAME_SERVER_URL", null);
-		ConnectorBase.ResetBaseURL();
-	}
-
-	static string SourceFile([System.Runtime.CompilerServices.CallerFilePath] string path = null) { return path; }
-
-	public void Dispose()
-	{
-		Engine.Reset();
-		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", null);
-		Environment.SetEnvironmentVariable("GAME_SERVER_URL", NoFixedServerAddress.ClosedPort);
-		ConnectorBase.ResetBaseURL();
-		if (Directory.Exists(saveDir)) Directory.Delete(saveDir, true);
-	}
-
 	static GameInfo Game { get { return CommonObject.Instance.GameInformation; } }
 	static WinFiveRecord Record { get { return CommonObject.Instance.TargetUserInfo.Record; } }
 
-	static string Run(string commands)
-	{
-		var output = new StringWriter();
-		Host.Program.Run(new StringReader(commands), output);
-		return output.ToString();
-	}
-
-	static void WaitForScene(string scene)
-	{
-		for (int i = 0; i < 600 && Application.loadedLevelName != scene; i++) Host.Program.Wait(Engine.StepSeconds);
-		Assert.Equal(scene, Application.loadedLevelName);
-		Host.Program.Wait(2f);
-	}
+	static void WaitForScene(string scene) { HostTest.WaitForScene(scene, 2f); }
 
 	// a request to the server stand-in with this player's session (race.php as the race sends it, _control.php)
 	static void Post(string php, string query)
