@@ -4,16 +4,12 @@ using UnityEngine;
 /// 勝つ５の乗る馬の確認. 決定で出走表 (Candidacy) へ、戻るで対戦馬一覧 (EvHorseList) へ.
 /// 出走表から戻るとここに来る.
 /// </summary>
-public class EvHorseConfirmation : MonoBehaviour
+public class EvHorseConfirmation : EvHorseScreen
 {
 	// Inspectorの部品
-	public TweenPosition[] tweenPos;
-	public UILabel raceNameLabel;
 	public UILabel umabanLabel;
 	public UILabel horseNameLabel;
 	public UILabel recordLabel;		// 今週のこの馬のベスト着順と獲得P
-
-	bool bSlide = true;
 
 	void Start()
 	{
@@ -68,56 +64,10 @@ public class EvHorseConfirmation : MonoBehaviour
 	}
 
 	/// <summary>
-	/// ボタンが押されたとき(戻るボタン): 対戦馬一覧へ
+	/// スライドアウトの後(戻るボタン): 対戦馬一覧へ
 	/// </summary>
-	void PushBackButton()
-	{
-		if (bSlide)
-		{
-			return;
-		}
-		PlayTweenPos(false);
-		SetCallFinish("SlideoutFinish");
-	}
-
 	void SlideoutFinish()
 	{
 		SceneChanger.ChangeScene("EvHorseList");
-	}
-
-	void SlideinFinish()
-	{
-		bSlide = false;
-	}
-
-	void PlayTweenPos(bool bForward)
-	{
-		if (tweenPos != null)
-		{
-			for (int i = 0; i < tweenPos.Length; i++)
-			{
-				if (tweenPos[i] != null)
-				{
-					tweenPos[i].Play(bForward);
-				}
-			}
-		}
-		bSlide = true;
-	}
-
-	void SetCallFinish(string funcName)
-	{
-		if (tweenPos != null)
-		{
-			for (int i = 0; i < tweenPos.Length; i++)
-			{
-				if (tweenPos[i] == null)
-				{
-					continue;
-				}
-				tweenPos[i].callWhenFinished = funcName;
-				break;
-			}
-		}
 	}
 }

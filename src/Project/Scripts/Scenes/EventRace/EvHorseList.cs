@@ -4,14 +4,10 @@ using UnityEngine;
 /// 勝つ５の対戦馬一覧. 選んだレースの出走馬から乗る馬を選び、確認画面 (EvHorseConfirmation) へ進む.
 /// 勝つ５では自分のカードではなく、レースの馬に乗る.
 /// </summary>
-public class EvHorseList : MonoBehaviour
+public class EvHorseList : EvHorseScreen
 {
 	// Inspectorの部品
-	public TweenPosition[] tweenPos;
-	public UILabel raceNameLabel;
 	public WinFiveHorsePlate[] plateArray;
-
-	bool bSlide = true;
 
 	void Start()
 	{
@@ -97,9 +93,30 @@ public class EvHorseList : MonoBehaviour
 	}
 
 	/// <summary>
-	/// ボタンが押されたとき(戻るボタン): レース一覧へ
+	/// スライドアウトの後(戻るボタン): レース一覧へ
 	/// </summary>
-	void PushBackButton()
+	void SlideoutFinish()
+	{
+		SceneChanger.ChangeScene("EvRaceList");
+	}
+}
+
+/// <summary>
+/// 勝つ５の馬選びの画面 (対戦馬一覧・確認) の共通部分: スライドイン/アウトと戻るボタン.
+/// 戻るボタンはスライドアウトの後、各画面の SlideoutFinish を呼ぶ.
+/// </summary>
+public abstract class EvHorseScreen : MonoBehaviour
+{
+	// Inspectorの部品
+	public TweenPosition[] tweenPos;
+	public UILabel raceNameLabel;
+
+	protected bool bSlide = true;
+
+	/// <summary>
+	/// ボタンが押されたとき(戻るボタン)
+	/// </summary>
+	protected void PushBackButton()
 	{
 		if (bSlide)
 		{
@@ -109,17 +126,12 @@ public class EvHorseList : MonoBehaviour
 		SetCallFinish("SlideoutFinish");
 	}
 
-	void SlideoutFinish()
-	{
-		SceneChanger.ChangeScene("EvRaceList");
-	}
-
-	void SlideinFinish()
+	protected void SlideinFinish()
 	{
 		bSlide = false;
 	}
 
-	void PlayTweenPos(bool bForward)
+	protected void PlayTweenPos(bool bForward)
 	{
 		if (tweenPos != null)
 		{
@@ -134,7 +146,7 @@ public class EvHorseList : MonoBehaviour
 		bSlide = true;
 	}
 
-	void SetCallFinish(string funcName)
+	protected void SetCallFinish(string funcName)
 	{
 		if (tweenPos != null)
 		{

@@ -72,19 +72,8 @@ public class WinFiveRaceConnector : RaceConnector
 
         notifyEnd = notifyFunc;
 
-        WWWFormWrapper newRaceResult = GetRaceResultForm( userInfo, gameInfo );
-        newRaceResult.Add( "t", RaceTable.GetRaceTitleNameInRace( (uint)gameInfo.GetRaceID() ) );
-
         CRsRaceInitData intData = CRsRaceInitData.Instance();
-        int rank = intData.GetResultRank( intData.GetPlayerID() );
-        newRaceResult.Add( "j", string.Empty + rank );
-        newRaceResult.Add( "n", string.Empty + gameInfo.Racenum );
-        newRaceResult.Add( "r", string.Empty + CRideGrading.GetTotalGradePoint( gameInfo.GetSelectUmaban() - 1 ) );
-        newRaceResult.Add( "u", string.Empty + gameInfo.GetSelectUmaban( false ) );
-        newRaceResult.Add( "p", string.Empty + ( userInfo.RankPoint + userInfo.TechniquePoint ) );
-        newRaceResult.Add( "racemode", gameInfo.GetSceneCheck().ToString() );
-
-        SendHttp( "race.php", newRaceResult, ReceiveRaceResult, true );
+        SendHttp( "race.php", GetWinFiveResultForm( userInfo, gameInfo, intData.GetResultRank( intData.GetPlayerID() ) ), ReceiveRaceResult, true );
         bSendResult = true;
     }
 
@@ -103,16 +92,23 @@ public class WinFiveRaceConnector : RaceConnector
             return;
         }
 
+        SendHttp( "race.php", GetWinFiveResultForm( userInfo, gameInfo, 0 ), false, true );
+        bSendResult = true;
+    }
+
+    /// <summary>
+    /// 結果の送信内容 (着順 j、馬番 u、獲得P p)
+    /// </summary>
+    WWWFormWrapper GetWinFiveResultForm( UserInfo userInfo, GameInfo gameInfo, int rank )
+    {
         WWWFormWrapper newRaceResult = GetRaceResultForm( userInfo, gameInfo );
         newRaceResult.Add( "t", RaceTable.GetRaceTitleNameInRace( (uint)gameInfo.GetRaceID() ) );
+        newRaceResult.Add( "j", string.Empty + rank );
         newRaceResult.Add( "n", string.Empty + gameInfo.Racenum );
         newRaceResult.Add( "r", string.Empty + CRideGrading.GetTotalGradePoint( gameInfo.GetSelectUmaban() - 1 ) );
-        newRaceResult.Add( "j", "0" );
         newRaceResult.Add( "u", string.Empty + gameInfo.GetSelectUmaban( false ) );
         newRaceResult.Add( "p", string.Empty + ( userInfo.RankPoint + userInfo.TechniquePoint ) );
         newRaceResult.Add( "racemode", gameInfo.GetSceneCheck().ToString() );
-
-        SendHttp( "race.php", newRaceResult, false, true );
-        bSendResult = true;
+        return newRaceResult;
     }
 }
