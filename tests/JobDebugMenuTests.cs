@@ -93,6 +93,8 @@ public class JobDebugMenuTests : IDisposable
 		Assert.Equal(version + 1, UserInfo.GetSaveDataVersion());
 		Item("Tutorial", "Tutorial Complete");
 		Assert.True(TutorialController.CheckTutorialComplete());
+		int cards = user.CardList.Count;
+		Item("Card", "> ID+1", "CardId Set");
 		Item("RaceTime", ":", "年+1", "SET");
 		Assert.True(game.bDebugRaceTime);
 		Item("MISSION", "mission2 Set");
@@ -104,6 +106,7 @@ public class JobDebugMenuTests : IDisposable
 		Assert.Equal(GRSPSoundPlayer.SE.START.ToString(), SoundPlayer.Instance.SEList.Last().clip.name);
 		Item("Common", "force return Home");
 		WaitForScene("HomeScreen");
+		Assert.Equal(cards + 1, CommonObject.Instance.TargetUserInfo.CardList.Count);	// the player's box, kept past the scene
 
 		// a scene's own category: Friend adds its present switch while it is open
 		Run("tap NextFriend\nwait 3\n");
@@ -133,6 +136,42 @@ public class JobDebugMenuTests : IDisposable
 		Assert.True(loaded.Load());
 		Assert.Equal(ScreenOrientation.LandscapeLeft, loaded.Orientation);
 		Assert.Equal(ScreenOrientation.LandscapeLeft, Screen.orientation);
+	}
+
+	// the debug race from DRace runs, and the race's scenes add their categories whose buttons act
+	[Fact]
+	public void DebugRaceRunsAndItsSceneMenusAct()
+	{
+		Host.Program.Boot("Title");
+		NewPlayer("Alice");
+		Run("gui Debug\n");
+		Item("Tutorial", "Tutorial Complete");
+		Item("DRace", "Race Start");
+		WaitForScene("Race");
+		Assert.Contains("InRaceUI(Clone)/distLable", Run("wait 8\nshow\n"));
+		Item("RaceUI", "Orientation : Portrait");
+		var loaded = new UserInfo();
+		Assert.True(loaded.Load());
+		Assert.Equal(ScreenOrientation.LandscapeLeft, loaded.Orientation);
+		Item("Race", "Model : Event");
+		Assert.Contains("gui button: [Model : Race]", Run("show\n"));
+		Item("RaceInput");
+		Assert.Contains("gui label: InputType:", Run("show\n"));
+	}
+
+	// the roulette's category fixes the bonus that the spin hits
+	[Fact]
+	public void RouletteMenuFixesTheBonusHit()
+	{
+		Host.Program.Boot("Title");
+		NewPlayer("Alice");
+		TutorialController.SetTutorialSkipCompletion();
+		CommonObject.Instance.GameInformation.SetRaceResult(1);
+		Assert.True(OneDayRouletteMain.GoToOneDayRoulette(false));
+		Run("wait 5\ngui Debug\n");
+		Item("Roulette", "GetHeart");
+		Run("tap OnPush @閉じる\nwait 2\ntap OnPushStart\nwait 10\n");
+		Assert.Equal(Bonus.BonusType.GetHeart, Assert.Single(CommonObject.Instance.TargetUserInfo.RouletteBonusList.GetValidBonus()).CurrentType);
 	}
 
 	static T Find<T>() where T : Component
