@@ -157,6 +157,8 @@ public class JobDebugMenuTests : IDisposable
 		Assert.Contains("gui button: [Model : Race]", Run("show\n"));
 		Item("RaceInput");
 		Assert.Contains("gui label: InputType:", Run("show\n"));
+		Item("Common", "force return Home");	// the race's sounds stop while the sound player lives
+		WaitForScene("HomeScreen");
 	}
 
 	// the roulette's category fixes the bonus that the spin hits
