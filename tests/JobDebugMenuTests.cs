@@ -172,8 +172,9 @@ public class JobDebugMenuTests : IDisposable
 		Assert.True(OneDayRouletteMain.GoToOneDayRoulette(false));
 		Run("wait 5\ngui Debug\n");
 		Item("Roulette", "GetHeart");
-		Run("tap OnPush @閉じる\nwait 2\ntap OnPushStart\nwait 10\n");
+		Run("tap OnPush @閉じる\nwait 2\ntap OnPushStart\nwait 10\nwait 10\ntap OnPush @閉じる\n");
 		Assert.Equal(Bonus.BonusType.GetHeart, Assert.Single(CommonObject.Instance.TargetUserInfo.RouletteBonusList.GetValidBonus()).CurrentType);
+		WaitForScene("RaceMenu");	// out of the roulette, whose sounds stop while the sound player lives
 	}
 
 	static T Find<T>() where T : Component
