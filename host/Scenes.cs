@@ -39,6 +39,8 @@ namespace Host
 			{ "DreamRace", new[] { "DreamRace", "MainMove" } },
 			{ "EvRaceList", new[] { "EvRaceList", "MainMove" } },
 			{ "EventRace", new[] { "EventRace", "MainMove" } },
+			{ "EvHorseList", new[] { "EvHorseList", "MainMove" } },
+			{ "EvHorseConfirmation", new[] { "EvHorseConfirmation", "MainMove" } },
 			{ "RaceHorseList", new[] { "DrawHorseCard", "MainMove" } },
 			{ "FriendListHorse", new[] { "FriendListHorse" } },
 			{ "Candidacy", new[] { "Candidacy", "CandidacyWindow" } },
@@ -67,7 +69,7 @@ namespace Host
 			{ "TestUIMain", new[] { "TestUIMain", "TestUIMain/TextInput:TextInputController", "TextInputController.eventReceiver=TestUIMain" } },
 			{ "UISpriteColorChanger", new[] { "UISpriteColorChanger", "UISpriteColorChanger:UISprite" } },
 			// Named by the code, but their scripts are not in the first commit (README "Scenes not here"):
-			// TeFriend, DrFriend, EvHorseList, EvHorseConfirmation, FriendRequest, RaceComment, GallopCh,
+			// TeFriend, DrFriend, FriendRequest, RaceComment, GallopCh,
 			// FriendSearch, Invitation, WhipSelect, AfterRace, raceFrendInfo.
 		};
 
@@ -77,6 +79,7 @@ namespace Host
 			{ "Prefab/Flash_Circle", "CardFlashController" },
 			{ "Prefab/Flash_Square", "CardFlashController" },
 			{ "Prefab/WinFive/WinFiveAccumulationList", "WinFiveAccumulationController" },
+			{ "Prefab/WinFive/TrophyPerformance", "TrophyPerformanceController" },
 			{ "Prefab/RaceUI/ResultCardController1", "ResultCardController" },
 			{ "Prefab/RaceUI/ResultCardController2", "ResultCardController" },
 			{ "Prefab/Model/uma_race", "RegistTargetObject" },
@@ -193,6 +196,8 @@ namespace Host
 			{ "HorseEvolution1.HorsePanel", new[] { "HorseInfoPanel" } },
 			{ "EvolutionHorseModel.HorseBodyObject", new[] { "Renderer.materials=8" } },
 			{ "EvolutionHorseModel.HorseTailObject", new[] { "Renderer.materials=4" } },
+			// the WIN5 score after a race slides in, then counts its points (WinFiveScore.EndSlide)
+			{ "Prefab/WinFive/WinFiveScore", new[] { "TweenPosition.callWhenFinished=EndSlide", "TweenPosition.enabled=true" } },
 		};
 
 		// Arrays whose size the scene sets ("Script.field" -> length), where the script's initializer or the
@@ -201,6 +206,10 @@ namespace Host
 		{
 			{ "EvolutionSceneController.EffectPrefab", 28 },
 			{ "PopUpSortList.SortSprite", 12 },
+			// WinFive: five races a week (EvRaceList.cs:233), a field of up to 12 horses (WinFiveCommonTable.ENTRY_MAX)
+			{ "EvRaceList.plateArray", 5 },
+			{ "EvRaceList.plateButtonSpriteArray", 5 },
+			{ "EvHorseList.plateArray", 12 },
 		};
 
 		const int ArrayPlaceholders = 10;
