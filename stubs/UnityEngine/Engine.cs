@@ -384,11 +384,13 @@ namespace UnityEngine
         {
             pendingDestroys.Clear();
             pendingLevel = null;
-            foreach (GameObject go in SceneObjects())
-                if (!go.destroyed && go.transform.parent == null)
-                {
-                    try { DestroyNow(go); } catch (Exception e) { Debug.LogException(e); }
-                }
+            // an OnDestroy may make a new object (a singleton asked for again): it goes too
+            for (int pass = 0; pass < 3 && SceneObjects().Count > 0; pass++)
+                foreach (GameObject go in SceneObjects())
+                    if (!go.destroyed && go.transform.parent == null)
+                    {
+                        try { DestroyNow(go); } catch (Exception e) { Debug.LogException(e); }
+                    }
             objects.Clear();
             pendingDestroys.Clear();
         }
