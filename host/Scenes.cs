@@ -45,6 +45,9 @@ namespace Host
 			{ "FriendListHorse", new[] { "FriendListHorse" } },
 			{ "Candidacy", new[] { "Candidacy", "CandidacyWindow" } },
 			{ "AbilityFriend", new[] { "AbilityFriend" } },
+			// the race-preparation hub (RaceConnector.cs:150 ハブ画面へ戻る) and its アビリティセット, the friend-ability screen
+			{ "WhipSelect", new[] { "AbilityList" } },
+			{ "raceFrendInfo", new[] { "AbilityFriend" } },
 			{ "Race", new[] { "UI Root (2D):UIRoot", "UI Root (2D)/Panel:UIPanel", "Race" } },
 			{ "OneDayRoulette", new[] { "OneDayRouletteMain" } },
 			{ "Gatsha", new[] { "Gatsha", "MainMove" } },
@@ -70,7 +73,7 @@ namespace Host
 			{ "UISpriteColorChanger", new[] { "UISpriteColorChanger", "UISpriteColorChanger:UISprite" } },
 			// Named by the code, but their scripts are not in the first commit (README "Scenes not here"):
 			// TeFriend, DrFriend, FriendRequest, RaceComment, GallopCh,
-			// FriendSearch, Invitation, WhipSelect, AfterRace, raceFrendInfo.
+			// FriendSearch, Invitation, AfterRace.
 		};
 
 		// Prefab path -> the script its root holds, where the last part of the path is not the script's name.
