@@ -197,6 +197,10 @@ namespace Host
 			{ "MaterialCard.PosMove", new[] { "TweenPosition.callWhenFinished=StartPositionEnd" } },
 			{ "Strengthening4.HorceTex", new[] { "GameObject.active=false", "TweenScale.callWhenFinished=StrengtheningAfter", "TweenScale.enabled=true" } },
 			{ "HorseEvolution1.HorsePanel", new[] { "HorseInfoPanel" } },
+			// the evolve button, whose collider a refused evolution turns off (HorseEvolution1.cs:128)
+			{ "HorseEvolution1.Buttom", new[] { "BoxCollider" } },
+			// the 2D scene's OK button: a dialog button with no dialog (Initialize(null, ...)); its click closes the scene
+			{ "Evolution2DSceneController.ButtonOK", new[] { "UIButtonMessage.functionName=Close", "UIButtonMessage.target=@.." } },
 			{ "EvolutionHorseModel.HorseBodyObject", new[] { "Renderer.materials=8" } },
 			{ "EvolutionHorseModel.HorseTailObject", new[] { "Renderer.materials=4" } },
 			// the WIN5 score after a race slides in, then counts its points (WinFiveScore.EndSlide)
@@ -317,6 +321,11 @@ namespace Host
 			Transform t = root.transform;
 			foreach (string part in path.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries))
 			{
+				if (part == "..")
+				{
+					t = t.parent;
+					continue;
+				}
 				Transform child = null;
 				for (int i = 0; i < t.childCount; i++)
 				{
@@ -580,7 +589,7 @@ namespace Host
 			FieldInfo f = c.GetType().GetField(member, any);
 			PropertyInfo p = f == null ? c.GetType().GetProperty(member, any) : null;
 			Type type = f != null ? f.FieldType : p.PropertyType;
-			// "@child/path": the object below the component's own (a reference a prefab sets)
+			// "@child/path": the object below the component's own (a reference a prefab sets); ".." is the parent
 			GameObject at = text.StartsWith("@") ? At(c.gameObject, text.Substring(1)) : null;
 			object value = at != null ? (type == typeof(GameObject) ? at : (object)at.GetComponent(type))
 				: type == typeof(Material) ? new Material((Shader)null) { name = text }

@@ -23,6 +23,58 @@ public class JobCardTests : HostTest
 		return user;
 	}
 
+	// A new player at home with the tutorial skipped: the three start horses and the skip's card (a second ナリタブライアン).
+	static UserInfo NewPlayerAtHome()
+	{
+		Host.Program.Boot("Title");
+		Run("tap OnAgree\ntap OnDecideName\ntap OnSubmitName Alice\ntap OnDecideName\n");
+		WaitForScene("HomeScreen");
+		Run("wait 5\ntap OnPush @次へ\ntap OnPush @次へ\ntap OnPush @いいえ\ntap OnPush @はい\nwait 3\ntap OnPush @閉じる\n");
+		return CommonObject.Instance.TargetUserInfo;
+	}
+
+	[Fact]
+	public void TheCardBoxAndTheDetailsShowTheStrengthsAndCategoriesOfTheTables()
+	{
+		NewPlayerAtHome();
+		Assert.Contains("CategoryHorseNum3: 2頭\nlabel HomeScreen/CategoryHorseNum4: 1頭", Run("show\n"));	// distance and dirt
+		string shown = Run("tap NextHorseBox\nwait 2\ntap OnClick @copy(Clone)\nwait 1\nshow\n");
+		Assert.Contains("HorseName: オルフェーヴル", shown);
+		Assert.Contains("Turf: 101\nlabel HorseInformation/HorsePanel/Dirt: 72", shown);		// 6005 - (99 - 99) x 10 and 6005 - (99 - 70) x 10
+	}
+
+	[Fact]
+	public void BestHorsesStartByCategoryAreChosenFromTheListAndLeaveWithTheCardUsedUp()
+	{
+		UserInfo user = NewPlayerAtHome();
+		string best = Run("tap nextPictorialBook\nwait 2\nshow\n");
+		Assert.Contains("Classic/HorseName: ディープインパクト", best);
+		Assert.Contains("Distance/HorseName: オルフェーヴル", best);
+		Assert.Contains("Dart/HorseName: ナリタブライアン", best);
+		Assert.DoesNotContain("Sprint/HorseName", best);
+		Assert.Contains("SubtitleLabel: クラシック", Run("tap GoHorseList @Classic\nwait 2\nshow\n"));
+		Run("tap OnClick @copy(Clone)\nwait 2\n");
+		WaitForScene("MyBestHorse");
+		Assert.Contains("Classic/HorseName: オルフェーヴル", Run("show\n"));
+
+		// オルフェーヴル, the best horse of two categories, used up as a material for ディープインパクト empties both slots
+		Run("tap HomeBack\nwait 2\ntap NextHorseBox\nwait 2\ntap OnClick @copy(Clone)#2\nwait 1\ntap DrawNextDialod\ntap OnPush @強化\nwait 1\n");
+		Run("tap MaterialSelection\nwait 1\ntap OnClick @copy(Clone)#1\ntap NextPage\nwait 1\ntap Strengtheningl\ntap OnPush @はい\nwait 8\n");
+		Assert.Equal(3, user.CardList.Count);
+		Assert.Equal(new[] { -1, -1, -1, -1, 2, -1, -1 }, user.BestCardList.ConvertAll(c => c == null ? -1 : c.CardID));
+	}
+
+	[Fact]
+	public void RecommendationProposesTheSpareCardsNotTheTeam()
+	{
+		NewPlayerAtHome();
+		Run("tap NextHorseBox\nwait 2\ntap OnClick @copy(Clone)#3\nwait 1\ntap DrawNextDialod\ntap OnPush @強化\nwait 1\n");
+		WaitForScene("Strengthening1");
+		string shown = Run("tap Recommendation\nwait 1\nshow\n");
+		Assert.Contains("MaterialName: ナリタブライアン", shown);		// the second card of the horse, not a team member
+		Assert.Contains("GetExp: 獲得経験値\n+75", shown);
+	}
+
 	[Fact]
 	public void StrengtheningACardWithTwoMaterialsRaisesItsLevelAndTakesTheMaterials()
 	{
@@ -62,7 +114,7 @@ public class JobCardTests : HostTest
 		Assert.Equal("Evolution3DScene", Application.loadedLevelName);
 		WaitForScene("Evolution2DScene");
 		Assert.Contains("ButtonLabel: OK", Run("wait 10\nshow\n"));
-		Run("tap Close\nwait 1\n");
+		Run("tap OnClick @OK\nwait 1\n");
 		Assert.Equal("HorseInformation", Application.loadedLevelName);
 		Assert.Equal(11, user.CardList[0].CardID);
 		Assert.Equal(2, user.CardList[0].Rera);

@@ -81,7 +81,7 @@ public class JobGachaTests : HostTest
 
 		Assert.Null(GameObject.Find("GatshaProduction"));
 		Assert.Equal(5, User.CardList.Count);   // the three start horses and the two drawn
-		Assert.All(User.CardList.Skip(3), card => Assert.InRange(card.CardID, 3, 9));
+		Assert.All(User.CardList.Skip(3), card => Assert.InRange(card.CardID, 3, 19));   // GachaCardList: cards 3-10, 13-15, 17-19
 		Assert.Equal((0, 90), (User.GRCoin, User.FriendPoint));
 
 		Assert.Contains("GRコインが\n足りません。", Run("tap ActionGRGatshaOne\nshow\n"));

@@ -1257,8 +1257,8 @@ public class UserInfo
 			return null;
 		}
 		card.SetCardListID(CardList.Count);
-		card.UmaListCard = (int)TableConstant.DOHAVE.TEAMMEMBER;
 		CardList.Add(card);
+		UmaListSet(card);
 		HorseCardBase directory = GetDirectoryCard(card.CardID);
 		if (directory != null && directory.CheckGetCard == HorseCardBase.CHECK_NONE)
 		{
@@ -1282,16 +1282,24 @@ public class UserInfo
 			Assertion.Assert(false);
 			return;
 		}
+		for (int i = 0; i < BestCardList.Count; i++)
+		{
+			if (BestCardList[i] != null && BestCardList[i].CardListID == cardListId)
+			{
+				BestCardList[i] = null;
+			}
+		}
 		CardList.RemoveAt(cardListId);
 		Save();
 	}
 
 	/// <summary>
-	/// 並べ直した後のカードを正規チームの所属にそろえる.
+	/// 並べ直した後のカードの所属をそろえる. 正規チームには馬ごとに一覧で最初のカードが入り、同じ馬の残りは控え(素材).
 	/// </summary>
 	public UserHorseCard UmaListSet(UserHorseCard card)
 	{
-		card.UmaListCard = (int)TableConstant.DOHAVE.TEAMMEMBER;
+		bool spare = CardList.Exists(c => c.CardListID < card.CardListID && c.HorseDataTableID == card.HorseDataTableID);
+		card.UmaListCard = spare ? 0 : (int)TableConstant.DOHAVE.TEAMMEMBER;
 		return card;
 	}
 
@@ -1305,13 +1313,14 @@ public class UserInfo
 	}
 
 	/// <summary>
-	/// まだマイベストホースが無いカテゴリにカードをセットする.
+	/// カードのカテゴリのうち、まだマイベストホースが無いものにカードをセットする.
 	/// </summary>
 	public void AddStartBestCard(UserHorseCard card)
 	{
+		int category = HorseTable.GET_CATEGORY_TYPE((int)card.HorseDataTableID);
 		for (int i = 0; i < BestCardList.Count; i++)
 		{
-			if (BestCardList[i] == null)
+			if (BestCardList[i] == null && ((category >> i) & 1) == 1)
 			{
 				BestCardList[i] = card;
 				Save();

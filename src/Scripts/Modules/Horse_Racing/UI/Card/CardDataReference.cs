@@ -119,6 +119,14 @@ public class CardDataReference : MonoBehaviour
 				SceneChanger.ChangeScene(gameInfo.GetRaceSceneName());
 				break;
 			}
+			if (Application.loadedLevelName == "RaceHorseList" && gameInfo.MybestScene == 1)
+			{
+				// 選んだ馬をそのカテゴリのマイベストホースにしてマイベストへ戻る
+				SingletonMonoBehaviour<CommonObject>.Instance.TargetUserInfo.MyBestCardSet(Card, gameInfo.NextHorseBox);
+				GRSPSoundPlayer.PlaySE(GRSPSoundPlayer.SE.DECIDE);
+				SceneChanger.ChangeScene("MyBestHorse");
+				break;
+			}
 			for (Transform t = transform; t != null; t = t.parent)
 			{
 				DrawHorseCard drawHorseCard = t.GetComponent<DrawHorseCard>();
