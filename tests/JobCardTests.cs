@@ -105,8 +105,14 @@ public class JobCardTests : HostTest
 		UserInfo user = PlayerWithCards();
 		Run("tap OnClick @copy(Clone)#2\nwait 1\ntap DrawNextDialod\ntap OnPush @進化\n");
 		Assert.Contains("進化上限に達しています", Run("show\n"));		// card 13 evolves no further
-		user.CardList[0].Level = user.CardList[0].MaxLevel;
 		Run("tap OnPush @はい\ntap HomeBack\nwait 1\ntap OnClick @copy(Clone)\nwait 1\ntap DrawNextDialod\ntap OnPush @進化\nwait 1\n");
+		WaitForScene("HorseEvolution1");
+		string refused = Run("show\n");
+		Assert.Contains("text: レベルが足りないため、進化できません", refused);
+		Assert.Contains("BtnLabel: 不可", refused);	// refused, the button's collider off
+		Assert.False(GameObject.Find("HorseEvolution1").GetComponent<HorseEvolution1>().Buttom.GetComponent<Collider>().enabled);
+		user.CardList[0].Level = user.CardList[0].MaxLevel;
+		Run("tap BackPage\nwait 1\ntap DrawNextDialod\ntap OnPush @進化\nwait 1\n");
 		WaitForScene("HorseEvolution1");
 		Assert.Contains("MaterialCardName1: アカツキロード", Run("show\n"));
 
