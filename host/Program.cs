@@ -7,8 +7,14 @@
 //                  nearest object above it whose scripts have the method; #n picks the n-th match
 //                  (1 = the first, the default), e.g. `tap OnPush @はい`
 //   tap <method> <text> @<target>  the text typed into that one input field, e.g. `tap OnSubmit 2010 @inputYear`
-//   gui <text>     presses the OnGUI button with that text
+//   gui <text>[#n] presses the OnGUI button with that text (#n: the n-th of the same-named, as `show` lists them)
 //   type <n> <text> types the text into the n-th OnGUI text field (from 0, as `show` lists them)
+//   slide <n> <value> sets the n-th OnGUI slider (from 0, as `show` lists them) to the value
+//   touch <x> <y> [<dx> <dy>] [<seconds>] [@<target>]  a finger: down at x y (screen pixels, y up), moved
+//                  by dx dy over the time held (default one frame), lifted; NGUI's OnPress(true), OnDrag,
+//                  OnPress(false) and, if not moved, OnClick go to the target (as for tap) or else to
+//                  UICamera.fallThrough, e.g. `touch 480 320` a tap, `touch 480 320 1` a held press,
+//                  `touch 480 200 0 150` a flick up
 //   click          a mouse click (button 0 down, then up)
 //   wait <seconds> runs frames
 //   show           prints the scene, the visible labels' texts, the OnGUI labels, fields and buttons,
@@ -85,13 +91,22 @@ namespace Host
 						Tap(arg, output);
 						break;
 					case "gui":
-						Engine.PressButton(arg);
+						int nth = Nth(ref arg);
+						Engine.PressButton(arg, nth);
 						Engine.Frame();
 						break;
 					case "type":
 						int at = arg.IndexOf(' ');
 						Engine.TypeText(int.Parse(at < 0 ? arg : arg.Substring(0, at)), at < 0 ? string.Empty : arg.Substring(at + 1));
 						Engine.Frame();
+						break;
+					case "slide":
+						int sp = arg.IndexOf(' ');
+						Engine.SetSlider(int.Parse(arg.Substring(0, sp)), float.Parse(arg.Substring(sp + 1), System.Globalization.CultureInfo.InvariantCulture));
+						Engine.Frame();
+						break;
+					case "touch":
+						Touch(arg, output);
 						break;
 					case "click":
 						Engine.SetMouseButton(0, true);
@@ -108,7 +123,7 @@ namespace Host
 					case "quit":
 						return;
 					default:
-						output.WriteLine("unknown command: " + command + " (tap, gui, type, click, wait, show, quit)");
+						output.WriteLine("unknown command: " + command + " (tap, gui, type, slide, touch, click, wait, show, quit)");
 						break;
 				}
 			}
@@ -131,36 +146,14 @@ namespace Host
 			int space = command.IndexOf(' ');
 			string method = space < 0 ? command : command.Substring(0, space);
 			string text = space < 0 ? null : command.Substring(space + 1);
-			Func<GameObject, bool> answers = go => go.activeInHierarchy && go.GetComponents<MonoBehaviour>().Any(mb => mb.GetType().GetMethod(method,
-				BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) != null);
+			Func<GameObject, bool> answers = Answers(method);
 			var receivers = Engine.AllObjects.Where(answers).ToList();
 			int at = text == null ? -1 : text.StartsWith("@") ? 0 : text.IndexOf(" @");
 			if (at >= 0)
 			{
-				string target = text.Substring(at).TrimStart().Substring(1);
-				int pick = 1, hash = target.LastIndexOf('#');
-				if (hash > 0 && int.TryParse(target.Substring(hash + 1), out pick))
-				{
-					target = target.Substring(0, hash);
-				}
-				else
-				{
-					pick = 1;
-				}
+				GameObject button = Pick(text.Substring(at).TrimStart().Substring(1), answers, method, output);
 				text = at == 0 ? null : text.Substring(0, at);
-				var matches = Engine.AllObjects.Where(go => go.activeInHierarchy && (PathOf(go.transform) == target
-						|| PathOf(go.transform).EndsWith("/" + target)
-						|| go.GetComponents<UILabel>().Any(l => l.enabled && l.text == target)))
-					.Select(go => Up(go, answers)).Where(go => go != null).Distinct().ToList();
-				if (matches.Count < pick || pick < 1)
-				{
-					output.WriteLine("no button " + target + (pick > 1 ? "#" + pick : "") + " answers " + method);
-					receivers.Clear();
-				}
-				else
-				{
-					receivers = new List<GameObject> { matches[pick - 1] };
-				}
+				receivers = button == null ? new List<GameObject>() : new List<GameObject> { button };
 			}
 			else if (receivers.Count == 0)
 			{
@@ -170,6 +163,80 @@ namespace Host
 			{
 				go.SendMessage(method, text, SendMessageOptions.DontRequireReceiver);
 			}
+			Engine.Frame();
+		}
+
+		// Active objects with a script (enabled or not) that has the method.
+		static Func<GameObject, bool> Answers(params string[] methods)
+		{
+			return go => go.activeInHierarchy && go.GetComponents<MonoBehaviour>().Any(mb => methods.Any(m => mb.GetType().GetMethod(m,
+				BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) != null));
+		}
+
+		// "path or label text[#n]": the n-th object at that path (or its last parts) or with that label, or the
+		// nearest object above it that answers; null (and a line saying so) when there is none.
+		static GameObject Pick(string target, Func<GameObject, bool> answers, string method, TextWriter output)
+		{
+			int pick = Nth(ref target);
+			var matches = Engine.AllObjects.Where(go => go.activeInHierarchy && (PathOf(go.transform) == target
+					|| PathOf(go.transform).EndsWith("/" + target)
+					|| go.GetComponents<UILabel>().Any(l => l.enabled && l.text == target)))
+				.Select(go => Up(go, answers)).Where(go => go != null).Distinct().ToList();
+			if (matches.Count < pick || pick < 1)
+			{
+				output.WriteLine("no button " + target + (pick > 1 ? "#" + pick : "") + " answers " + method);
+				return null;
+			}
+			return matches[pick - 1];
+		}
+
+		// Takes a trailing "#n" off the text: n, else 1.
+		static int Nth(ref string text)
+		{
+			int pick, hash = text.LastIndexOf('#');
+			if (hash > 0 && int.TryParse(text.Substring(hash + 1), out pick))
+			{
+				text = text.Substring(0, hash);
+				return pick;
+			}
+			return 1;
+		}
+
+		// A finger on the screen: "x y [dx dy] [seconds] [@target]" (screen pixels, y up). It goes down at x y on
+		// the target (else UICamera.fallThrough), moves by dx dy in even steps over the frames that it is held
+		// (one frame by default), and is lifted; Input's mouse button 0 follows it, as on the player.
+		public static void Touch(string command, TextWriter output)
+		{
+			int at = command.IndexOf('@');
+			GameObject target = null;
+			if (at >= 0)
+			{
+				target = Pick(command.Substring(at + 1).Trim(), Answers("OnPress", "OnClick", "OnDrag"), "OnPress", output);
+				if (target == null)
+				{
+					return;
+				}
+				command = command.Substring(0, at);
+			}
+			float[] n = command.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)
+				.Select(a => float.Parse(a, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+			var drag = n.Length >= 4 ? new Vector2(n[2], n[3]) : Vector2.zero;
+			float seconds = n.Length == 3 ? n[2] : n.Length == 5 ? n[4] : 0f;
+			int frames = Math.Max(1, (int)Math.Round(seconds / Engine.StepSeconds));
+			Engine.MousePosition = new Vector3(n[0], n[1], 0f);
+			Engine.SetMouseButton(0, true);
+			UICamera.Press(target, new Vector2(n[0], n[1]));
+			for (int i = 0; i < frames; i++)
+			{
+				if (drag != Vector2.zero)
+				{
+					UICamera.Drag(new Vector2(drag.x / frames, drag.y / frames));
+					Engine.MousePosition = new Vector3(UICamera.currentTouch.pos.x, UICamera.currentTouch.pos.y, 0f);
+				}
+				Engine.Frame();
+			}
+			Engine.SetMouseButton(0, false);
+			UICamera.Release();
 			Engine.Frame();
 		}
 
@@ -191,6 +258,10 @@ namespace Host
 			for (int i = 0; i < Engine.GuiFields.Count; i++)
 			{
 				output.WriteLine("gui field " + i + ": " + Engine.GuiFields[i]);
+			}
+			for (int i = 0; i < Engine.GuiSliders.Count; i++)
+			{
+				output.WriteLine("gui slider " + i + ": " + Engine.GuiSliders[i].ToString(System.Globalization.CultureInfo.InvariantCulture));
 			}
 			foreach (string text in Engine.GuiButtons)
 			{

@@ -120,7 +120,8 @@ namespace Host
 		//   "[Child/Path:]Type.member=value"  a value set on that component (added if missing); a value
 		//                             "@Child/Path" is the object at that path (a reference the prefab sets);
 		//                             a tween is disabled when added: its "enabled=true" comes last;
-		//                             Type GameObject sets the object's own name, or active=false;
+		//                             Type GameObject sets the object's own name, or active=false, or
+		//                             parent=<path below the script's object> (the scene's parent object);
 		//                             Renderer.materials=n gives a renderer n blank materials.
 		// Others add their screens' entries here, e.g.
 		//   { "Script.template", new[] { "UISprite.spriteName=icon", "Name:UILabel", "GameObject.active=false" } },
@@ -176,10 +177,10 @@ namespace Host
 			{ "Prefab/GameUI/Dialog/RaceBuyConfirmationDialog", new[] { "Message:UILabel.text=ハートが足りません。ショップで購入しますか？" } },
 			// the news ticker: its label scrolls over and over by a TweenPosition (TelopData.cs:38)
 			{ "TelopData.Telop", new[] { "TweenPosition.style=Loop", "TweenPosition.enabled=true" } },
-			// Friend: each list's row is a FriendDataBar; the friend-list tab's label
-			{ "Friend.FriendListBar", new[] { "FriendDataBar" } },
-			{ "Friend.PendingListBar", new[] { "FriendDataBar" } },
-			{ "Friend.UnapprovedListBar", new[] { "FriendDataBar" } },
+			// Friend: each list's first row is a FriendDataBar in its list; the friend-list tab's label
+			{ "Friend.FriendListBar", new[] { "GameObject.parent=FriendList", "FriendDataBar" } },
+			{ "Friend.PendingListBar", new[] { "GameObject.parent=PendingList", "FriendDataBar" } },
+			{ "Friend.UnapprovedListBar", new[] { "GameObject.parent=UnapprovedList", "FriendDataBar" } },
 			{ "Friend.FriendListLabel", new[] { "UILabel.text=フレンドリスト" } },
 			{ "Shop.CoinNumObj", new[] { "UIButtonMessage", "Label:UILabel" } },
 			{ "Shop.InstantiateGRCoinBuyObj", new[] { "BuyGRCoin" } },
@@ -540,6 +541,10 @@ namespace Host
 					else if (what.Length > 1 && what[1] == "active")
 					{
 						target.SetActive(bool.Parse(item.Substring(eq + 1)));
+					}
+					else if (what.Length > 1 && what[1] == "parent")
+					{
+						target.transform.parent = At(scriptObject, item.Substring(eq + 1)).transform;
 					}
 					continue;
 				}

@@ -81,20 +81,22 @@ public class JobFriendTests : HostTest
 		Assert.Contains("Friend/FriendListLabel: フレンドリスト", shown);
 		Assert.Contains("Friend/PendingLabel: 申請中(1)", shown);
 		Assert.Contains("Friend/UnapprovedLabel: 未承認(0)", shown);
-		Assert.Contains("Friend/PendingListBar/UserNameLabel: Player" + bob, shown);
+		Assert.Contains("Friend/PendingList/PendingListBar/UserNameLabel: Player" + bob, shown);
 
 		// B sees A in the unapproved tab and approves; B's friend list then holds A
 		Play("b");
-		Assert.Contains("Friend/UnapprovedListBar/UserNameLabel: Player" + alice, Run("tap NextFriend\nwait 2\ntap UnapprovedButton\nshow\n"));
+		Assert.Contains("Friend/UnapprovedList/UnapprovedListBar/UserNameLabel: Player" + alice, Run("tap NextFriend\nwait 2\ntap UnapprovedButton\nshow\n"));
 		Assert.Equal(0, Send((c, n) => c.SendFriendRequestApprovalStart(Game, alice, "1", n)));
 		Assert.Equal(new[] { alice }, Catalog()[0]);
 
 		// A's friend list shows B; A opens B's data over the friend screen and B's best horses
 		Play("a");
 		shown = Run("tap NextFriend\nwait 2\ntap OnClick @FriendListBar\ntap FriendData\nwait 1\nshow\n");
-		Assert.Contains("Friend/FriendListBar/UserNameLabel: Player" + bob, shown);
+		Assert.Contains("Friend/FriendList/FriendListBar/UserNameLabel: Player" + bob, shown);
 		Assert.Contains("Friend, MainMove, FriendData", shown);
 		Assert.Contains("FriendData/friendData/UserNameLabel: Player" + bob, shown);
+		// the empty 申請中 tab shows no row, the friend list's row hidden with its list
+		Assert.DoesNotContain("ListBar/UserNameLabel", Run("tap backScene\nwait 1\ntap PendingButton\nshow\n"));
 		List<UserHorseCard> best = null;
 		new FriendConnector().SendFriendBestHorse(Game, User, bob, (r, horses) => best = horses);
 		WaitUntil(() => best != null);

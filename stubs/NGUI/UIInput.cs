@@ -1,5 +1,6 @@
 // Stand-in for NGUI's button and camera input classes, written for this project from what the game
-// calls (not NGUI's code). There is no touch input here: the host taps buttons through UIButtonMessage.Tap.
+// calls (not NGUI's code). The host taps buttons through UIButtonMessage.Tap, and puts a finger down, moves
+// it and lifts it through UICamera.Press, Drag and Release.
 using UnityEngine;
 
 /// <summary>Tints the button's widget to show whether it can be pressed.</summary>
@@ -60,4 +61,37 @@ public class UICamera : MonoBehaviour
 
 	/// <summary>Receives the events that no widget took.</summary>
 	public static GameObject fallThrough;
+
+	static GameObject pressed;
+	static bool dragged;
+
+	/// <summary>Stand-in only: the finger down at pos on target (fallThrough when nothing is under it): OnPress(true).</summary>
+	public static void Press(GameObject target, Vector2 pos)
+	{
+		currentTouch.pos = pos;
+		pressed = target != null ? target : fallThrough;
+		dragged = false;
+		Send("OnPress", true);
+	}
+
+	/// <summary>Stand-in only: the finger moved by delta: OnDrag(delta) to the pressed object.</summary>
+	public static void Drag(Vector2 delta)
+	{
+		currentTouch.pos += delta;
+		dragged = true;
+		Send("OnDrag", delta);
+	}
+
+	/// <summary>Stand-in only: the finger lifted: OnPress(false), then OnClick if it was not dragged.</summary>
+	public static void Release()
+	{
+		Send("OnPress", false);
+		if (!dragged) Send("OnClick", null);
+		pressed = null;
+	}
+
+	static void Send(string message, object value)
+	{
+		if (pressed != null) pressed.SendMessage(message, value, SendMessageOptions.DontRequireReceiver);
+	}
 }

@@ -65,8 +65,9 @@ namespace UnityEngine
 
         public static IEnumerable<GameObject> AllObjects { get { return Scene.SceneObjects(); } }
 
-        // The next frame, GUI.Button (or Toggle/SelectionGrid entry) with this text reports a press once.
-        public static void PressButton(string text) { GUI.pendingPresses.Add(text); }
+        // The next frame, the n-th GUI.Button (or Toggle/SelectionGrid entry) with this text (from 1, in the
+        // order drawn) reports a press once.
+        public static void PressButton(string text, int n = 1) { GUI.pendingPresses.Add(new KeyValuePair<string, int>(text, n)); }
 
         // What OnGUI showed in the last frame.
         public static IReadOnlyList<string> GuiLabels { get { return GUI.lastLabels; } }
@@ -75,6 +76,10 @@ namespace UnityEngine
         // The next frame, the OnGUI text field at this index (from 0, in the order drawn) returns the text.
         public static void TypeText(int field, string text) { GUI.pendingTexts[field] = text; }
         public static IReadOnlyList<string> GuiFields { get { return GUI.lastFields; } }
+
+        // The next frame, the OnGUI slider at this index (from 0, in the order drawn) returns the value (within its range).
+        public static void SetSlider(int slider, float value) { GUI.pendingSliders[slider] = value; }
+        public static IReadOnlyList<float> GuiSliders { get { return GUI.lastSliders; } }
 
         // Mouse state that Input reports: GetMouseButtonDown is true in the first frame after a press,
         // GetMouseButtonUp in the first frame after a release.

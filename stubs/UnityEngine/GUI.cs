@@ -1,16 +1,17 @@
 // Stand-in for Unity's engine (not Unity's code): the immediate-mode GUI (OnGUI). Nothing is drawn;
 // each frame's labels and buttons are recorded for Engine.GuiLabels / Engine.GuiButtons, and a
-// button reports a press once in the frame after Engine.PressButton(text). Other controls return
-// their input value; a TextField returns, in the frame after Engine.TypeText(n, text), that text
-// (n counts the frame's text fields from 0), and Engine.GuiFields holds what each field showed.
+// button reports a press once in the frame after Engine.PressButton(text, n) (the n-th button with that
+// text in the frame, from 1). Other controls return their input value; a TextField returns, in the frame
+// after Engine.TypeText(n, text), that text (n counts the frame's text fields from 0), a HorizontalSlider
+// likewise the value of Engine.SetSlider(n, value); Engine.GuiFields and GuiSliders hold what each showed.
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
     public static class GUI
     {
-        internal static readonly List<string> pendingPresses = new List<string>();
-        static List<string> activePresses = new List<string>();
+        internal static readonly List<KeyValuePair<string, int>> pendingPresses = new List<KeyValuePair<string, int>>();
+        static List<KeyValuePair<string, int>> activePresses = new List<KeyValuePair<string, int>>();
         static List<string> labels = new List<string>();
         static List<string> buttons = new List<string>();
         internal static IReadOnlyList<string> lastLabels = new List<string>();
@@ -19,6 +20,10 @@ namespace UnityEngine
         static Dictionary<int, string> activeTexts = new Dictionary<int, string>();
         static List<string> fields = new List<string>();
         internal static IReadOnlyList<string> lastFields = new List<string>();
+        internal static readonly Dictionary<int, float> pendingSliders = new Dictionary<int, float>();
+        static Dictionary<int, float> activeSliders = new Dictionary<int, float>();
+        static List<float> sliders = new List<float>();
+        internal static IReadOnlyList<float> lastSliders = new List<float>();
 
         public delegate void WindowFunction(int id);
 
@@ -34,13 +39,16 @@ namespace UnityEngine
 
         internal static void BeginFrame()
         {
-            activePresses = new List<string>(pendingPresses);
+            activePresses = new List<KeyValuePair<string, int>>(pendingPresses);
             pendingPresses.Clear();
             activeTexts = new Dictionary<int, string>(pendingTexts);
             pendingTexts.Clear();
             labels = new List<string>();
             buttons = new List<string>();
             fields = new List<string>();
+            activeSliders = new Dictionary<int, float>(pendingSliders);
+            pendingSliders.Clear();
+            sliders = new List<float>();
         }
 
         internal static void EndFrame()
@@ -48,6 +56,7 @@ namespace UnityEngine
             lastLabels = labels;
             lastButtons = buttons;
             lastFields = fields;
+            lastSliders = sliders;
             activePresses.Clear();
         }
 
@@ -63,6 +72,10 @@ namespace UnityEngine
             activeTexts.Clear();
             fields = new List<string>();
             lastFields = new List<string>();
+            pendingSliders.Clear();
+            activeSliders.Clear();
+            sliders = new List<float>();
+            lastSliders = new List<float>();
             matrix = Matrix4x4.identity;
             depth = 0;
             currentSkin = null;
@@ -70,12 +83,12 @@ namespace UnityEngine
 
         internal static void RecordLabel(string text) { labels.Add(text ?? ""); }
 
-        // Records a pressable control; true once if Engine.PressButton named it.
+        // Records a pressable control; true once if Engine.PressButton named it (and its place among the same-named).
         internal static bool Press(string text)
         {
             text = text ?? "";
             buttons.Add(text);
-            return activePresses.Remove(text);
+            return activePresses.Remove(new KeyValuePair<string, int>(text, buttons.FindAll(b => b == text).Count));
         }
 
         public static void Label(Rect position, string text) { RecordLabel(text); }
@@ -93,7 +106,12 @@ namespace UnityEngine
             return text;
         }
 
-        public static float HorizontalSlider(Rect position, float value, float leftValue, float rightValue) { return value; }
+        public static float HorizontalSlider(Rect position, float value, float leftValue, float rightValue)
+        {
+            if (activeSliders.TryGetValue(sliders.Count, out float set)) value = Mathf.Clamp(set, Mathf.Min(leftValue, rightValue), Mathf.Max(leftValue, rightValue));
+            sliders.Add(value);
+            return value;
+        }
 
         public static int SelectionGrid(Rect position, int selected, string[] texts, int xCount)
         {
