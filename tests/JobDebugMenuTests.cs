@@ -58,8 +58,10 @@ public class JobDebugMenuTests : HostTest
 		int coins = user.GRCoin, sendNo = user.SendNo, version = UserInfo.GetSaveDataVersion();
 		Run("gui Debug\n");
 
-		Item("UserInfo", "GR +10");
+		int slots = user.CardListSize;
+		Item("UserInfo", "GR +10", "+100#2");	// the second +100: CardSlot's, not Exp's
 		Assert.Equal(coins + 10, user.GRCoin);
+		Assert.Equal(slots + 100, user.CardListSize);
 		Item("GameInfo", "> +1", "Set");
 		Assert.Equal(1, game.GradePoint);
 		Item("Connect", ":");
@@ -77,9 +79,9 @@ public class JobDebugMenuTests : HostTest
 		Assert.True(user.MissionFlagCheck((int)GameInfo.ACTIVEMISSION.MISSION_2));
 		Item("Present", "Send");
 		Assert.Equal(sendNo + 2, user.SendNo);	// once at the send, once at the server's answer
-		Item("Sound", ">", ">", "Play BGM", "Play SE");
+		Item("Sound", ">", ">", "Play BGM", ">#2", "Play SE");
 		Assert.Equal(GRSPSoundPlayer.BGM.GSP_DREAMRACE.ToString(), SoundPlayer.Instance.BGM.clip.name);
-		Assert.Equal(GRSPSoundPlayer.SE.START.ToString(), SoundPlayer.Instance.SEList.Last().clip.name);
+		Assert.Equal(GRSPSoundPlayer.SE.GSP_GACHA_GREEN_START.ToString(), SoundPlayer.Instance.SEList.Last().clip.name);
 		Item("Common", "force return Home");
 		WaitForScene("HomeScreen");
 		Assert.Equal(cards + 1, CommonObject.Instance.TargetUserInfo.CardList.Count);	// the player's box, kept past the scene

@@ -67,6 +67,22 @@ public class JobRaceTests : HostTest
 		Assert.Equal(User.StaminaMax, User.Stamina);     // no heart spent on a retire
 	}
 
+	// a finger in the debug race reaches RaceInputCatcher (UICamera.fallThrough), as the debug item RaceInput shows
+	[Fact]
+	public void TouchesInARaceReachItsInputAndATapAtTheCountdownStopsTheStartNeedles()
+	{
+		Engine.DebugBuild = true;
+		NewPlayerAtHome();
+		Run("gui Debug\ngui Tutorial\ngui Tutorial Complete\ngui DRace\ngui Race Start\n");
+		WaitForScene("Race");
+		for (int i = 0; i < 300 && !Run("wait 0.1\nshow\n").Contains("startScene/countDownLabel: 2"); i++) { }
+		string shown = Run("gui RaceInput\ntouch 480 320\nshow\n");
+		Assert.Contains("gui label: InputType:TAP Distance:0", shown);
+		Assert.Contains("sound se: RC_START_STOP_", shown);     // the start is the player's, before the count ends
+		Assert.Contains("InputType:PRESS Distance:0 DistanceOnRelease:0", Run("touch 480 320 1\nshow\n"));
+		Assert.Contains("InputType:UP Distance:150 DistanceOnRelease:150", Run("touch 480 200 0 150\nshow\n"));
+	}
+
 	[Fact]
 	public void ALostRaceRefusedForWantOfHeartsOpensTheRaceShopWhereAStockHeartBoughtRetriesIt()
 	{
