@@ -217,6 +217,15 @@ namespace Host
 
 		const int ArrayPlaceholders = 10;
 
+		// Row templates ("Script.field") -> the script's fields that are views on the template, which the
+		// script writes a row's values onto before it instantiates the template, so each row keeps its own.
+		static readonly Dictionary<string, string> rowTemplates = new Dictionary<string, string>
+		{
+			{ "HiRaceList.copy", "RemunerationSpr Difficulty ReceName RaceInfo HorseInfo RaceButton CourseInfoData" },
+			{ "TiRaceList.copy", "RemunerationSpr RaceName RaceInfo HorseInfo Difficulty RaceButton CourseInfoData" },
+			{ "RaceListDuplicate.copy", "HorseTex Difficulty RemunerationSpr CardFram RaceName Conditions RaceInfo HorseName Rera HorceLv Button CourseInfoData" },
+		};
+
 		// Fields that a scene leaves unassigned: the game's own code fills them (Initialize), or another
 		// scene's wiring sets them.
 		static readonly HashSet<string> unassigned = new HashSet<string>
@@ -453,7 +462,7 @@ namespace Host
 			}
 			if (type == typeof(GameObject) || type == typeof(Transform))
 			{
-				GameObject child = Child(owner, name);
+				GameObject child = Child(owner, key, name);
 				ApplyView(child, key, owner.gameObject, depth);
 				return type == typeof(Transform) ? (object)child.transform : child;
 			}
@@ -463,7 +472,7 @@ namespace Host
 				{
 					return null;
 				}
-				GameObject child = Child(owner, name);
+				GameObject child = Child(owner, key, name);
 				Component component = Add(child, type, owner.gameObject, depth);
 				ApplyView(child, key, owner.gameObject, depth);
 				return component;
@@ -596,10 +605,17 @@ namespace Host
 			}
 		}
 
-		static GameObject Child(Component owner, string name)
+		static GameObject Child(Component owner, string key, string name)
 		{
+			// a row template is one object, whichever of its views is filled first; its views sit under it
+			if (rowTemplates.ContainsKey(key))
+			{
+				return At(owner.gameObject, name);
+			}
+			string script = key.Substring(0, key.IndexOf('.') + 1);
+			var row = rowTemplates.FirstOrDefault(r => r.Key.StartsWith(script) && r.Value.Split(' ').Contains(name));
 			var go = new GameObject(name);
-			go.transform.parent = owner.transform;
+			go.transform.parent = row.Key == null ? owner.transform : At(owner.gameObject, row.Key.Substring(script.Length)).transform;
 			return go;
 		}
 	}
