@@ -167,6 +167,7 @@ namespace Host
 			// the lists' heart shop (Shop in heart-stock mode), shown when a race is refused and the player buys
 			{ "HiRaceList.ShopPrefab", new[] { "Shop", "GameObject.active=false" } },
 			{ "TiRaceList.ShopPrefab", new[] { "Shop", "GameObject.active=false" } },
+			{ "EvRaceList.purchaseObjectPrefab", new[] { "Shop", "GameObject.active=false" } },
 			{ "Strengthening2.copy_throw", new[] { "CardDataReference" } },
 			{ "DreamRace.SubTitleObjectcopy", new[] { "CommendationShield" } },
 			{ "DreamRace.FoundationObjectcopy", new[] { "CommendationShield" } },
