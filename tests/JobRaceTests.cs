@@ -45,7 +45,7 @@ public class JobRaceTests : HostTest
 	}
 
 	[Fact]
-	public void DebugRaceRunsItsFieldToTheFinishThroughTheResultScreensAndALostRaceIsRetired()
+	public void DebugRaceRunsItsFieldToTheFinishThroughTheResultScreens()
 	{
 		Engine.DebugBuild = true;
 		NewPlayerAtHome();
@@ -59,12 +59,48 @@ public class JobRaceTests : HostTest
 
 		shown = Run("tap SetRaceLevelup\nwait 3\nshow\n");
 		Assert.Contains("PlayerLevelup(Clone)/CurrentLevelLabel: 1 → ", shown);
-		Game.bDebugRace = false;     // as a race from the lists: a lost race offers the retry, here refused and retired
-		shown = Run("tap Close\nwait 3\nshow\ntap OnClickNo\nwait 1\ntap OnClickRetire\nwait 5\nshow\n");
+	}
+
+	// a player past the tutorial (skipped at home: いいえ, はい) with the welcome gift's 5 coins from the present box,
+	// at the history list of its second horse
+	static string PastTheTutorialAtTheHistoryList()
+	{
+		NewPlayerAtHome();
+		Run("tap OnPush @次へ\nwait 1\ntap OnPush @次へ\nwait 1\ntap OnPush @いいえ\nwait 1\ntap OnPush @はい\nwait 3\ntap OnPush @閉じる\nwait 1\n"
+			+ "tap NextItemBox\nwait 2\ntap ItemAllReceive\nwait 2\ntap OnPush @閉じる\nwait 2\ntap BackButtom\nwait 3\n");
+		return Run("tap NextRaceMenu\nwait 2\ntap NextHistory\nwait 2\ntap OnClick @DrawHorseCard/oya/copy(Clone)#2\nwait 1\nshow\n");
+	}
+
+	// from the list's entry: Candidacy, AbilityFriend, the WhipSelect hub's レースへ, the race and its result screens
+	static string ListRace(string enter = "tap GoRece\nwait 3\n")
+	{
+		return Run(enter + "tap SetProcessRace\nwait 5\ntap NextWhipSelect\nwait 3\nshow\ngui レースへ\nwait 120\nshow\n"
+			+ "tap SetRaceRideGrade\nwait 15\ntap SetRaceLevelup\nwait 3\nshow\ntap Close\nwait 3\nshow\n");
+	}
+
+	int RacePhpSent { get { return System.Text.RegularExpressions.Regex.Matches(log.ToString(), "connect:.*/race.php").Count; } }
+
+	[Fact]
+	public void PastTheTutorialAListRaceRunsThroughWhipSelectAndALostOneIsRetriedWithAHeartThenRetired()
+	{
+		string shown = PastTheTutorialAtTheHistoryList();
+		// each row of the step keeps its race; the first is entered
+		Assert.Contains("oya/copy(Clone)/ReceName: 日本ダービー", shown);
+		Assert.Contains("oya/copy(Clone)/ReceName: 皐月賞", shown);
+		shown = ListRace();
+		Assert.Contains("scene: WhipSelect", shown);
+		Assert.Contains("gui button: [レースへ]", shown);
+		Assert.Contains("ResultCardController8/HorseNameLabel: ", shown);
+		Assert.Contains("PlayerLevelup(Clone)/NextLevelLabel: 2", shown);
 		Assert.Contains("RetryDialog(Clone)/messageLabel: ハートを使ってリトライしますか？", shown);
-		Assert.Contains("ShowRetryReconfirmationDialog", log.ToString());
-		Assert.Contains("scene: RaceMenu", shown);
-		Assert.Equal(User.StaminaMax, User.Stamina);     // no heart spent on a retire
+		Assert.Equal(2, RacePhpSent);     // the start and the result
+
+		shown = ListRace("tap OnPush @閉じる\nwait 1\ntap OnClickYes\nwait 3\n");     // the retry's tutorial note closed
+		Assert.Equal(1, Game.RetryCounter);
+		Assert.Contains("RetryDialog(Clone)/messageLabel: ", shown);
+		shown = Run("tap OnClickNo\nwait 1\ntap OnClickRetire\nwait 5\nshow\n");
+		Assert.Contains("scene: HiRaceList", shown);
+		Assert.Equal(4, RacePhpSent);     // no retire (m=3) after a sent result
 	}
 
 	[Fact]
