@@ -150,29 +150,30 @@ public class JobRaceTests : HostTest
 		Assert.Contains("\"r1g\":\"2.0.", Post("winfive.php", "m=result"));
 	}
 
-	// a won race (RaceResult 1) goes on to the roulette while a bonus of the day is left to hit
-	static string WonRaceToTheRoulette()
+	// a won race from the list goes on to the roulette while a bonus of the day is left to hit: a debug build's list
+	// asks 強制勝利にしますか？ (GameInfo.DispForceVictory), whose はい sends the start and a won result
+	static string ForcedWinToTheRoulette()
 	{
-		Game.SetRaceResult(1);
-		Assert.True(OneDayRouletteMain.GoToOneDayRoulette(false));
+		Run("tap GoRece\nwait 3\ntap OnPush @はい\n");
+		WaitForScene("OneDayRoulette");
 		return Run("wait 5\ntap OnPush @閉じる\nwait 2\ntap OnPushStart\nwait 10\nshow\nwait 10\ntap OnPush @閉じる\nwait 5\nshow\n");
 	}
 
 	[Fact]
 	public void AWonRaceGoesToTheRouletteWhichSpinsPaysItsBonusAndKeepsTheRanksOnTheServer()
 	{
-		NewPlayerAtHome();
-		TutorialController.SetTutorialSkipCompletion();
+		Engine.DebugBuild = true;
+		PastTheTutorialAtTheHistoryList();
 		Assert.True(User.IsExistTodaysRoulette());
-		string shown = WonRaceToTheRoulette();
+		string shown = ForcedWinToTheRoulette();
 		Assert.Contains("roulette.php", log.ToString());
 		Bonus hit = Assert.Single(User.RouletteBonusList.GetValidBonus());
 		Assert.Equal(1, hit.EffectRank);
 		Assert.Contains("GetBonusDialogController(Clone)/contextLabel: ", shown);
-		Assert.Contains("scene: RaceMenu", shown);
+		Assert.Contains("scene: HiRaceList", shown);
 
-		// the second spin: the server answers the ranks it kept, the first hit's among them
-		WonRaceToTheRoulette();
+		// the second won race's spin: the server answers the ranks it kept, the first hit's among them
+		ForcedWinToTheRoulette();
 		int ranks = 0;
 		foreach (Bonus b in User.RouletteBonusList.GetBonusList()) ranks += b.EffectRank;
 		Assert.Equal(2, ranks);
