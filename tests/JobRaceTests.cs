@@ -61,15 +61,16 @@ public class JobRaceTests : HostTest
 		Assert.Contains("PlayerLevelup(Clone)/CurrentLevelLabel: 1 → ", shown);
 	}
 
-	// a player past the tutorial (skipped at home: いいえ, はい) with the welcome gift's 5 coins from the present box,
-	// at the history list of its second horse
-	static string PastTheTutorialAtTheHistoryList()
+	// a player past the tutorial (skipped at home: いいえ, はい) with the welcome gift's 5 coins from the present box
+	static void PastTheTutorial()
 	{
 		NewPlayerAtHome();
 		Run("tap OnPush @次へ\nwait 1\ntap OnPush @次へ\nwait 1\ntap OnPush @いいえ\nwait 1\ntap OnPush @はい\nwait 3\ntap OnPush @閉じる\nwait 1\n"
 			+ "tap NextItemBox\nwait 2\ntap ItemAllReceive\nwait 2\ntap OnPush @閉じる\nwait 2\ntap BackButtom\nwait 3\n");
-		return Run("tap NextRaceMenu\nwait 2\ntap NextHistory\nwait 2\ntap OnClick @DrawHorseCard/oya/copy(Clone)#2\nwait 1\nshow\n");
 	}
+
+	// the history list of the second horse
+	const string ToTheHistoryList = "tap NextRaceMenu\nwait 2\ntap NextHistory\nwait 2\ntap OnClick @DrawHorseCard/oya/copy(Clone)#2\nwait 1\nshow\n";
 
 	// from the list's entry: Candidacy, AbilityFriend, the WhipSelect hub's レースへ, the race and its result screens
 	static string ListRace(string enter = "tap GoRece\nwait 3\n")
@@ -83,7 +84,8 @@ public class JobRaceTests : HostTest
 	[Fact]
 	public void PastTheTutorialAListRaceRunsThroughWhipSelectAndALostOneIsRetriedWithAHeartThenRetired()
 	{
-		string shown = PastTheTutorialAtTheHistoryList();
+		PastTheTutorial();
+		string shown = Run(ToTheHistoryList);
 		// each row of the step keeps its race; the first is entered
 		Assert.Contains("oya/copy(Clone)/ReceName: 日本ダービー", shown);
 		Assert.Contains("oya/copy(Clone)/ReceName: 皐月賞", shown);
@@ -106,15 +108,15 @@ public class JobRaceTests : HostTest
 	[Fact]
 	public void ALostRaceRefusedForWantOfHeartsOpensTheRaceShopWhereAStockHeartBoughtRetriesIt()
 	{
-		Engine.DebugBuild = true;
-		NewPlayerAtHome();
-		// the welcome gift's 5 coins from the present box
-		Run("tap NextItemBox\nwait 2\ntap ItemAllReceive\nwait 2\ntap OnPush @閉じる\nwait 2\ntap BackButtom\nwait 3\n");
-		DebugRaceToItsRideGrade();
-		Run("tap SetRaceLevelup\nwait 3\n");
-		Game.bDebugRace = false;     // as a race from the lists: a lost race offers the retry
-		User.RaceEntryStamina(User.Stamina);
-		string shown = Run("tap Close\nwait 3\nshow\n");
+		PastTheTutorial();
+		// a WIN5 race first, through WhipSelect too: its level-up refills the hearts, the next race's does not
+		string shown = ListRace("tap NextRaceMenu\nwait 2\ntap NextEvent\nwait 3\ntap PushRidingButton\nwait 3\ntap OnClickPlate @plateArray0\nwait 3\ntap OnClickPlate @plateArray7\nwait 3\ntap PushDecideButton\nwait 5\n");
+		Assert.Contains("scene: WhipSelect", shown);
+		Assert.Contains("WinFiveScore(Clone)/totalPointLabel: ", shown);
+		// all hearts but one spent on the WIN5 list's plates, the history race takes the last
+		Run("tap Close\nwait 5\n" + string.Concat(System.Linq.Enumerable.Repeat("tap OnClickPlate @plateArray0\nwait 3\ntap PushBackButton\nwait 3\n", User.Stamina - 1)) + ToTheHistoryList);
+		Assert.Equal(1, User.Stamina);
+		shown = ListRace();
 		Assert.Contains("RetryDialog(Clone)/messageLabel: ハートが足りません。", shown);
 
 		shown = Run("tap OnClickYes\nwait 3\ntap OnPushStamina\nwait 1\ntap OnPush @はい\nwait 3\nshow\n");
@@ -163,7 +165,8 @@ public class JobRaceTests : HostTest
 	public void AWonRaceGoesToTheRouletteWhichSpinsPaysItsBonusAndKeepsTheRanksOnTheServer()
 	{
 		Engine.DebugBuild = true;
-		PastTheTutorialAtTheHistoryList();
+		PastTheTutorial();
+		Run(ToTheHistoryList);
 		Assert.True(User.IsExistTodaysRoulette());
 		string shown = ForcedWinToTheRoulette();
 		Assert.Contains("roulette.php", log.ToString());
