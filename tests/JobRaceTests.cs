@@ -152,11 +152,11 @@ public class JobRaceTests : HostTest
 		Assert.Contains("\"r1g\":\"2.0.", Post("winfive.php", "m=result"));
 	}
 
-	// a won race from the list goes on to the roulette while a bonus of the day is left to hit: a debug build's list
-	// asks 強制勝利にしますか？ (GameInfo.DispForceVictory), whose はい sends the start and a won result
-	static string ForcedWinToTheRoulette()
+	// a won race goes on to the roulette while a bonus of the day is left to hit: the first horse wins the races of
+	// the title ダービーへの道
+	static string WonRaceToTheRoulette(string enter = "tap GoRace\nwait 3\n")
 	{
-		Run("tap GoRece\nwait 3\ntap OnPush @はい\n");
+		ListRace(enter);
 		WaitForScene("OneDayRoulette");
 		return Run("wait 5\ntap OnPush @閉じる\nwait 2\ntap OnPushStart\nwait 10\nshow\nwait 10\ntap OnPush @閉じる\nwait 5\nshow\n");
 	}
@@ -164,19 +164,17 @@ public class JobRaceTests : HostTest
 	[Fact]
 	public void AWonRaceGoesToTheRouletteWhichSpinsPaysItsBonusAndKeepsTheRanksOnTheServer()
 	{
-		Engine.DebugBuild = true;
 		PastTheTutorial();
-		Run(ToTheHistoryList);
 		Assert.True(User.IsExistTodaysRoulette());
-		string shown = ForcedWinToTheRoulette();
+		string shown = WonRaceToTheRoulette("tap NextRaceMenu\nwait 2\ntap NextTitle\nwait 2\ntap PushSetDataId @ダービーへの道\ntap NextPage\nwait 2\ntap Uma_Box\nwait 2\ntap OnClick @DrawHorseCard/oya/copy(Clone)\nwait 2\ntap GoRace\nwait 3\n");
 		Assert.Contains("roulette.php", log.ToString());
 		Bonus hit = Assert.Single(User.RouletteBonusList.GetValidBonus());
 		Assert.Equal(1, hit.EffectRank);
 		Assert.Contains("GetBonusDialogController(Clone)/contextLabel: ", shown);
-		Assert.Contains("scene: HiRaceList", shown);
+		Assert.Contains("scene: TiRaceList", shown);
 
-		// the second won race's spin: the server answers the ranks it kept, the first hit's among them
-		ForcedWinToTheRoulette();
+		// the title's second race won, a second spin: the server answers the ranks it kept, the first hit's among them
+		WonRaceToTheRoulette();
 		int ranks = 0;
 		foreach (Bonus b in User.RouletteBonusList.GetBonusList()) ranks += b.EffectRank;
 		Assert.Equal(2, ranks);
