@@ -129,6 +129,20 @@ public class JobWinFiveTests : HostTest
 	}
 
 	[Fact]
+	public void WithoutHeartsAPlateOffersTheHeartShop()
+	{
+		Host.Program.Boot("Title");
+		NewPlayerAtTheEvent();
+		Run("tap PushRidingButton\n");
+		WaitForScene("EvRaceList");
+		// each plate tapped takes a heart, kept when the player backs out of the horse list
+		string shown = Run(string.Concat(System.Linq.Enumerable.Repeat("tap OnClickPlate @plateArray0\nwait 3\ntap PushBackButton\nwait 3\n", CommonObject.Instance.TargetUserInfo.Stamina))
+			+ "tap OnClickPlate @plateArray0\nwait 2\nshow\ntap OnClickYes\nwait 3\nshow\n");
+		Assert.Contains("RaceBuyConfirmationDialog(Clone)/Message: ハートが足りません。ショップで購入しますか？", shown);
+		Assert.Contains("purchaseObjectPrefab(Clone)/Possession: ハートストック：0/99個", shown);
+	}
+
+	[Fact]
 	public void TheScoreAfterARaceCountsItsPointsAndMarksANewBestForTheHorse()
 	{
 		Host.Program.Boot("Title");
