@@ -45,7 +45,7 @@ public class JobRaceTests : HostTest
 	}
 
 	[Fact]
-	public void DebugRaceRunsItsFieldToTheFinishThroughTheResultScreensAndALostRaceIsRetired()
+	public void DebugRaceRunsItsFieldToTheFinishThroughTheResultScreens()
 	{
 		Engine.DebugBuild = true;
 		NewPlayerAtHome();
@@ -59,12 +59,50 @@ public class JobRaceTests : HostTest
 
 		shown = Run("tap SetRaceLevelup\nwait 3\nshow\n");
 		Assert.Contains("PlayerLevelup(Clone)/CurrentLevelLabel: 1 → ", shown);
-		Game.bDebugRace = false;     // as a race from the lists: a lost race offers the retry, here refused and retired
-		shown = Run("tap Close\nwait 3\nshow\ntap OnClickNo\nwait 1\ntap OnClickRetire\nwait 5\nshow\n");
+	}
+
+	// a player past the tutorial (skipped at home: いいえ, はい) with the welcome gift's 5 coins from the present box
+	static void PastTheTutorial()
+	{
+		NewPlayerAtHome();
+		Run("tap OnPush @次へ\nwait 1\ntap OnPush @次へ\nwait 1\ntap OnPush @いいえ\nwait 1\ntap OnPush @はい\nwait 3\ntap OnPush @閉じる\nwait 1\n"
+			+ "tap NextItemBox\nwait 2\ntap ItemAllReceive\nwait 2\ntap OnPush @閉じる\nwait 2\ntap BackButtom\nwait 3\n");
+	}
+
+	// the history list of the second horse
+	const string ToTheHistoryList = "tap NextRaceMenu\nwait 2\ntap NextHistory\nwait 2\ntap OnClick @DrawHorseCard/oya/copy(Clone)#2\nwait 1\nshow\n";
+
+	// from the list's entry: Candidacy, AbilityFriend, the WhipSelect hub's レースへ, the race and its result screens
+	static string ListRace(string enter = "tap GoRece\nwait 3\n")
+	{
+		return Run(enter + "tap SetProcessRace\nwait 5\ntap NextWhipSelect\nwait 3\nshow\ngui レースへ\nwait 120\nshow\n"
+			+ "tap SetRaceRideGrade\nwait 15\ntap SetRaceLevelup\nwait 3\nshow\ntap Close\nwait 3\nshow\n");
+	}
+
+	int RacePhpSent { get { return System.Text.RegularExpressions.Regex.Matches(log.ToString(), "connect:.*/race.php").Count; } }
+
+	[Fact]
+	public void PastTheTutorialAListRaceRunsThroughWhipSelectAndALostOneIsRetriedWithAHeartThenRetired()
+	{
+		PastTheTutorial();
+		string shown = Run(ToTheHistoryList);
+		// each row of the step keeps its race; the first is entered
+		Assert.Contains("oya/copy(Clone)/ReceName: 日本ダービー", shown);
+		Assert.Contains("oya/copy(Clone)/ReceName: 皐月賞", shown);
+		shown = ListRace();
+		Assert.Contains("scene: WhipSelect", shown);
+		Assert.Contains("gui button: [レースへ]", shown);
+		Assert.Contains("ResultCardController8/HorseNameLabel: ", shown);
+		Assert.Contains("PlayerLevelup(Clone)/NextLevelLabel: 2", shown);
 		Assert.Contains("RetryDialog(Clone)/messageLabel: ハートを使ってリトライしますか？", shown);
-		Assert.Contains("ShowRetryReconfirmationDialog", log.ToString());
-		Assert.Contains("scene: RaceMenu", shown);
-		Assert.Equal(User.StaminaMax, User.Stamina);     // no heart spent on a retire
+		Assert.Equal(2, RacePhpSent);     // the start and the result
+
+		shown = ListRace("tap OnPush @閉じる\nwait 1\ntap OnClickYes\nwait 3\n");     // the retry's tutorial note closed
+		Assert.Equal(1, Game.RetryCounter);
+		Assert.Contains("RetryDialog(Clone)/messageLabel: ", shown);
+		shown = Run("tap OnClickNo\nwait 1\ntap OnClickRetire\nwait 5\nshow\n");
+		Assert.Contains("scene: HiRaceList", shown);
+		Assert.Equal(4, RacePhpSent);     // no retire (m=3) after a sent result
 	}
 
 	// a finger in the debug race reaches RaceInputCatcher (UICamera.fallThrough), as the debug item RaceInput shows
@@ -86,15 +124,15 @@ public class JobRaceTests : HostTest
 	[Fact]
 	public void ALostRaceRefusedForWantOfHeartsOpensTheRaceShopWhereAStockHeartBoughtRetriesIt()
 	{
-		Engine.DebugBuild = true;
-		NewPlayerAtHome();
-		// the welcome gift's 5 coins from the present box
-		Run("tap NextItemBox\nwait 2\ntap ItemAllReceive\nwait 2\ntap OnPush @閉じる\nwait 2\ntap BackButtom\nwait 3\n");
-		DebugRaceToItsRideGrade();
-		Run("tap SetRaceLevelup\nwait 3\n");
-		Game.bDebugRace = false;     // as a race from the lists: a lost race offers the retry
-		User.RaceEntryStamina(User.Stamina);
-		string shown = Run("tap Close\nwait 3\nshow\n");
+		PastTheTutorial();
+		// a WIN5 race first, through WhipSelect too: its level-up refills the hearts, the next race's does not
+		string shown = ListRace("tap NextRaceMenu\nwait 2\ntap NextEvent\nwait 3\ntap PushRidingButton\nwait 3\ntap OnClickPlate @plateArray0\nwait 3\ntap OnClickPlate @plateArray7\nwait 3\ntap PushDecideButton\nwait 5\n");
+		Assert.Contains("scene: WhipSelect", shown);
+		Assert.Contains("WinFiveScore(Clone)/totalPointLabel: ", shown);
+		// all hearts but one spent on the WIN5 list's plates, the history race takes the last
+		Run("tap Close\nwait 5\n" + string.Concat(System.Linq.Enumerable.Repeat("tap OnClickPlate @plateArray0\nwait 3\ntap PushBackButton\nwait 3\n", User.Stamina - 1)) + ToTheHistoryList);
+		Assert.Equal(1, User.Stamina);
+		shown = ListRace();
 		Assert.Contains("RetryDialog(Clone)/messageLabel: ハートが足りません。", shown);
 
 		shown = Run("tap OnClickYes\nwait 3\ntap OnPushStamina\nwait 1\ntap OnPush @はい\nwait 3\nshow\n");
@@ -130,28 +168,28 @@ public class JobRaceTests : HostTest
 		Assert.Contains("\"r1g\":\"2.0.", Post("winfive.php", "m=result"));
 	}
 
-	// a won race (RaceResult 1) goes on to the roulette while a bonus of the day is left to hit
-	static string WonRaceToTheRoulette()
+	// a won race goes on to the roulette while a bonus of the day is left to hit: the first horse wins the races of
+	// the title ダービーへの道
+	static string WonRaceToTheRoulette(string enter = "tap GoRace\nwait 3\n")
 	{
-		Game.SetRaceResult(1);
-		Assert.True(OneDayRouletteMain.GoToOneDayRoulette(false));
+		ListRace(enter);
+		WaitForScene("OneDayRoulette");
 		return Run("wait 5\ntap OnPush @閉じる\nwait 2\ntap OnPushStart\nwait 10\nshow\nwait 10\ntap OnPush @閉じる\nwait 5\nshow\n");
 	}
 
 	[Fact]
 	public void AWonRaceGoesToTheRouletteWhichSpinsPaysItsBonusAndKeepsTheRanksOnTheServer()
 	{
-		NewPlayerAtHome();
-		TutorialController.SetTutorialSkipCompletion();
+		PastTheTutorial();
 		Assert.True(User.IsExistTodaysRoulette());
-		string shown = WonRaceToTheRoulette();
+		string shown = WonRaceToTheRoulette("tap NextRaceMenu\nwait 2\ntap NextTitle\nwait 2\ntap PushSetDataId @ダービーへの道\ntap NextPage\nwait 2\ntap Uma_Box\nwait 2\ntap OnClick @DrawHorseCard/oya/copy(Clone)\nwait 2\ntap GoRace\nwait 3\n");
 		Assert.Contains("roulette.php", log.ToString());
 		Bonus hit = Assert.Single(User.RouletteBonusList.GetValidBonus());
 		Assert.Equal(1, hit.EffectRank);
 		Assert.Contains("GetBonusDialogController(Clone)/contextLabel: ", shown);
-		Assert.Contains("scene: RaceMenu", shown);
+		Assert.Contains("scene: TiRaceList", shown);
 
-		// the second spin: the server answers the ranks it kept, the first hit's among them
+		// the title's second race won, a second spin: the server answers the ranks it kept, the first hit's among them
 		WonRaceToTheRoulette();
 		int ranks = 0;
 		foreach (Bonus b in User.RouletteBonusList.GetBonusList()) ranks += b.EffectRank;
