@@ -147,7 +147,12 @@ namespace Host
 			{ "Prefab/Model/gsp_jky_oyaji_event", new[] { "ctrl_l_arm:Transform", "ctrl_r_arm:Transform" } },
 			// race lists to the entry table (issue 12)
 			{ "Remuneration.flashPrefab", new[] { "CardFlashController" } },
-			{ "HiRaceList.copy", new[] { "Remuneration" } },
+			// the flash's sprite animation plays once, then the flash reports its end
+			{ "CardFlashController.TargetAnimation", new[] { "UISpriteAnimation.loop=false" } },
+			// its card flash reports to the list (Remuneration.cs:75)
+			{ "HiRaceList.copy", new[] { "Remuneration", "Remuneration.SetObj=@.." } },
+			// the won card turns in, then flashes (HiRaceList.CardDrapEffect)
+			{ "Remuneration.TScale", new[] { "TweenScale.callWhenFinished=CardDrapEffect", "TweenScale.eventReceiver=@../.." } },
 			{ "TiRaceList.copy", new[] { "Remuneration" } },
 			{ "TeRaceList.copy", new[] { "Remuneration" } },
 			{ "DrRaceList.copy", new[] { "Remuneration" } },
@@ -171,7 +176,8 @@ namespace Host
 			{ "DreamRace.SubTitleObjectcopy", new[] { "CommendationShield" } },
 			{ "DreamRace.FoundationObjectcopy", new[] { "CommendationShield" } },
 			{ "DreamRace.CommendationShieldcopy", new[] { "CommendationShield" } },
-			{ "HiRaceList.TargetObject", new[] { "TweenPosition" } },
+			// the list slides in, then shows the race's card (HiRaceList.TestEffect1)
+			{ "HiRaceList.TargetObject", new[] { "TweenPosition", "TweenPosition.callWhenFinished=TestEffect1", "TweenPosition.enabled=true" } },
 			{ "Prefab/GameUI/Dialog/RaceUseConfirmationDialog", new[] { "Message:UILabel.text=ハートが足りません。回復アイテムを使いますか？" } },
 			{ "Prefab/GameUI/Dialog/RaceBuyConfirmationDialog", new[] { "Message:UILabel.text=ハートが足りません。ショップで購入しますか？" } },
 			// the news ticker: its label scrolls over and over by a TweenPosition (TelopData.cs:38)
@@ -225,6 +231,8 @@ namespace Host
 			"CommonObject.PushNotification", "CommonObject.AssertWindow",
 			// set only in the Shop scene, to that scene's Shop (MainMove.cs:134)
 			"MainMove.ShopData",
+			// loaded from its prefab, which then gets the race core (InRaceUI.cs:158)
+			"InRaceUI.startScene",
 		};
 
 		// Asset folders of missing art that is not a prefab: sounds are AudioClips; prefabs and models are
@@ -317,6 +325,11 @@ namespace Host
 			Transform t = root.transform;
 			foreach (string part in path.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries))
 			{
+				if (part == "..")
+				{
+					t = t.parent;
+					continue;
+				}
 				Transform child = null;
 				for (int i = 0; i < t.childCount; i++)
 				{
@@ -580,7 +593,7 @@ namespace Host
 			FieldInfo f = c.GetType().GetField(member, any);
 			PropertyInfo p = f == null ? c.GetType().GetProperty(member, any) : null;
 			Type type = f != null ? f.FieldType : p.PropertyType;
-			// "@child/path": the object below the component's own (a reference a prefab sets)
+			// "@child/path": the object below the component's own (a reference a prefab sets; ".." the one above)
 			GameObject at = text.StartsWith("@") ? At(c.gameObject, text.Substring(1)) : null;
 			object value = at != null ? (type == typeof(GameObject) ? at : (object)at.GetComponent(type))
 				: type == typeof(Material) ? new Material((Shader)null) { name = text }

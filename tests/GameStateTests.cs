@@ -105,7 +105,7 @@ public class GameStateTests : IDisposable
 		user.AddWhip(CommonDefine.WhipType.LOVE, 2);
 		user.MissionFlagSet((int)GameInfo.ACTIVEMISSION.MISSION_2);
 		user.SetCardData(common.GameInformation.InitCardData(1));
-		common.GameInformation.SetTutorialProgression(TutorialController.RACE_MENU_0);
+		common.GameInformation.SetTutorialProgression(TutorialController.HOME_0);
 		TutorialController.SetTutorialHelpCompletion(TutorialController.GACHA_0);
 		CommonObject.Save();
 		Assert.True(UserInfo.IsExistSaveData(out saveFile));
@@ -166,21 +166,26 @@ public class GameStateTests : IDisposable
 	}
 
 	[Fact]
-	public void TutorialAdvancesOnlyFromTheCurrentStepAndHelpShowsOnce()
+	public void TutorialStepsAreDoneInOrderAndHelpShowsOnce()
 	{
 		GameInfo game = Boot().GameInformation;
-		Assert.False(TutorialController.SetTutorialCompletion(TutorialController.RACE_MENU_0));
 		Assert.True(TutorialController.SetTutorialCompletion(TutorialController.HOME_0));
-		Assert.True(TutorialController.CheckTutorialProgression(TutorialController.RACE_MENU_0));
+		Assert.False(TutorialController.SetTutorialCompletion(TutorialController.HOME_0));
+		// a step is shown while it is not done yet (screens narrow it by Racenum and the like)
+		Assert.False(TutorialController.CheckTutorialProgression(TutorialController.HOME_0));
+		Assert.True(TutorialController.CheckTutorialProgression(TutorialController.HORSE_STRENGTH_0));
 		Assert.True(TutorialController.CheckTutorialProgression(TutorialController.HOME_1, TutorialController.HOME_0));
 
 		// an interrupted tutorial resumes after the recorded step, never going back
 		TutorialController.SetTutorialSectionProgress(TutorialController.HOME_0, TutorialController.RACE_WHIP_2);
 		Assert.True(TutorialController.CheckTutorialSuspension());
 		Assert.True(TutorialController.CheckTutorialProgression(TutorialController.RACE_RESULT_0));
-		Assert.False(TutorialController.CheckTutorialSuspension());
+		// a screen passing an earlier step (HiRaceList's dialog after it set a later one) does not go back
+		game.SetTutorialProgression(TutorialController.RACE_MENU_0);
+		Assert.True(TutorialController.CheckTutorialSuspension());
+		Assert.False(TutorialController.CheckTutorialProgression(TutorialController.RACE_WHIP_2));
 
-		game.SetTutorialProgression(TutorialController.TUTORIAL);
+		game.SetTutorialProgression(TutorialController.HOME_1);
 		Assert.False(TutorialController.CheckTutorialComplete());
 		Assert.True(TutorialController.SetTutorialCompletion(TutorialController.TUTORIAL));
 		Assert.True(TutorialController.CheckTutorialComplete());

@@ -38,6 +38,51 @@ public abstract class HostTest : IDisposable
 	}
 
 	// waits for the scene, then the seconds given for its screen to settle
+	// What a player taps when a screen waits for them (once each while it shows): the start guide, the
+	// ability's detail, the result screens.
+	static readonly string[][] Taps =
+	{
+		new[] { "RaceStartScene\\(Clone\\)/startGuideLabel0:", "tap Close @RaceStartScene(Clone)/startGuideLabel0\n" },
+		new[] { "objects: .*UIAbilityInfo\\(Clone\\)", "tap OnClose\n" },
+		new[] { "ResultRankAll\\(Clone\\)/resultManager", "tap SetRaceRideGrade\n" },
+		new[] { "RideGrade\\(Clone\\)/gradeContent", "wait 12\ntap SetRaceLevelup\n" },
+		new[] { "PlayerLevelup\\(Clone\\)/pushButton", "wait 2\ntap Close\n" },
+	};
+
+	// Plays on for some seconds, until the scene or a text shows, closing each tutorial dialog; returns the
+	// dialogs' texts.
+	protected static string Play(int seconds, string scene = null, string until = null)
+	{
+		string dialogs = string.Empty;
+		var tapped = new System.Collections.Generic.HashSet<string[]>();
+		for (int i = 0; i < seconds && Application.loadedLevelName != scene; i++)
+		{
+			string shown = Run("wait 1\nshow\n");
+			if (until != null && shown.Contains(until))
+			{
+				return dialogs + shown;
+			}
+			var button = System.Text.RegularExpressions.Regex.Match(shown, @"TutorialDialogController\(Clone\)/Button Parent/.*ButtonLabel: (.*)");
+			if (button.Success)
+			{
+				dialogs += System.Text.RegularExpressions.Regex.Match(shown, @"TutorialDialogController\(Clone\)/LabelContext: (.*)").Groups[1].Value + "\n";
+				Run("tap OnPush @" + button.Groups[1].Value.Trim() + "\n");
+				continue;
+			}
+			tapped.RemoveWhere(t => !System.Text.RegularExpressions.Regex.IsMatch(shown, t[0]));
+			foreach (string[] t in Taps)
+			{
+				if (System.Text.RegularExpressions.Regex.IsMatch(shown, t[0]) && tapped.Add(t))
+				{
+					Run(t[1]);
+					break;
+				}
+			}
+		}
+		Assert.Equal(scene ?? Application.loadedLevelName, Application.loadedLevelName);
+		return dialogs;
+	}
+
 	protected static void WaitForScene(string scene, float settle = 0f)
 	{
 		for (int i = 0; i < 600 && Application.loadedLevelName != scene; i++) Host.Program.Wait(Engine.StepSeconds);

@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -22,19 +24,31 @@ public class JobRaceTests : HostTest
 	}
 
 	[Fact]
-	public void AHistoryRaceFromCandidacyRunsItsFieldToTheResultAndSendsRacePhp()
+	public void TheTutorialIsPlayedThroughItsScreensAndRacesWithEachScreensDialog()
 	{
 		NewPlayerAtHome();
-		string shown = Run("tap NextRaceMenu\nwait 2\ntap NextHistory\nwait 2\ntap OnClick @DrawHorseCard/oya/copy(Clone)#2\nwait 1\ntap GoRece\nwait 3\nshow\n");
-		Assert.Contains("scene: Candidacy", shown);
-		shown = Run("tap SetProcessRace\nwait 10\nshow\nwait 110\nshow\n");
-		Assert.Contains("InRaceUI(Clone)/horseName: ディープインパクト", shown);
-		Assert.Contains("ResultRankAll(Clone)/resultManager/ResultCardController8/HorseNameLabel: ", shown);     // the history race's field of 8
-		// the start and, the tutorial's first race being won for the player, the result
-		Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(log.ToString(), "connect:.*/race.php").Count);
-		Assert.Equal(1, Game.RaceResult);
-		shown = Run("tap SetRaceRideGrade\nwait 15\ntap SetRaceLevelup\nwait 3\ntap Close\nwait 5\nshow\n");
-		Assert.Contains("scene: HiRaceList", shown);
+		string dialogs = Run("tap OnPush @次へ\ntap OnPush @次へ\ntap OnPush @はい\ntap OnPush @閉じる\nwait 1\ntap NextRaceMenu\nwait 2\nshow\ntap OnPush @閉じる\n"
+			+ "tap NextHistory\nwait 2\ntap OnClick @DrawHorseCard/oya/copy(Clone)#2\nwait 2\nshow\ntap OnPush @閉じる\ntap GoRece\nwait 3\nshow\ntap OnPush @閉じる\n");
+		Assert.Contains("歴史レースを選びましょう。", dialogs);		// the race menu
+		Assert.Contains("最初のレースを選びましょう。", dialogs);		// the history list
+		Assert.Contains("出走する馬を確かめてレースを始めましょう。", dialogs);		// Candidacy
+		// the first race, its result and ride grade, back to the list
+		Run("tap SetProcessRace\n");
+		dialogs = Play(300, "HiRaceList") + Play(5);
+		Assert.Equal(2, Regex.Matches(log.ToString(), "connect:.*/race.php").Count);		// the start and the tutorial's won result
+		Assert.Equal(1, Game.Racenum);
+		Assert.Equal(new[] { "タイミングよくタップしてスタートします。", "メーターが赤の時にタップしましょう。", "馬の位置取りを決めましょう。",
+			"レースの結果です（完走）。", "次は勝てるように騎乗しましょう。", "評価は馬の成長につながります。", "クリアしたら次のレースへ進めます。" },
+			dialogs.Split('\n').Distinct().Where(d => d.Length > 0).ToArray());
+		// the second race: Candidacy, the friend's ability (AbilityFriend), the race preparation (WhipSelect)
+		dialogs = Run("tap GoRece\nwait 3\nshow\ntap OnPush @閉じる\ntap SetProcessRace\nwait 3\nshow\ntap OnPush @閉じる\ntap NextWhipSelect\nwait 3\ngui レースへ\n")
+			+ Play(300, "HiRaceList") + Play(5);
+		Assert.Contains("もう一度出走しましょう。", dialogs);
+		Assert.Contains("フレンドの能力を選びましょう。", dialogs);
+		Assert.Contains("馬の特殊能力が発動しました。", dialogs);
+		Assert.Contains("次の歴史レースへ進みましょう。", dialogs);
+		Assert.Equal(2, Game.Racenum);
+		Assert.True(TutorialController.CheckTutorialProgression(TutorialController.HISTORY_CANDIDACY_2));
 	}
 
 	// the debug race (debug build): race 1 at Tokyo with a field of 12, run to the finish and the first result screens

@@ -105,7 +105,7 @@ public class JobStartTests : HostTest
 		NewPlayer("a", "Bob");
 		Run("tap OnPush @次へ\ntap OnPush @次へ\ntap OnPush @はい\ntap OnPush @閉じる\n");
 		// back home from the tutorial races, run with ディープインパクト
-		CommonObject.Instance.GameInformation.SetTutorialProgression(TutorialController.HOME_1);
+		CommonObject.Instance.GameInformation.SetTutorialProgression(TutorialController.HOSE_DATA_0);
 		CommonObject.Instance.GameInformation.TutorialHorseCard = User.CardList[1];
 		SceneChanger.ChangeScene("HomeScreen");
 		Host.Program.Wait(1f);
@@ -113,9 +113,14 @@ public class JobStartTests : HostTest
 		Assert.Contains("label CommonObject/ParentObject/TutorialDialogController(Clone)/LabelTitle: ディープインパクト", pages);
 		Assert.DoesNotContain("オルフェーヴル", pages);
 		Assert.Contains("これでチュートリアルは終わりです。", pages);
+		log.GetStringBuilder().Clear();
 		Run("tap OnPush @閉じる\nwait 2\n");
+		Assert.Contains("tutorial.php", log.ToString());
 		Assert.True(TutorialController.CheckTutorialComplete());
 		Assert.Equal(new[] { 0, 1, 2, 1 }, User.CardList.Select(c => c.CardID).ToArray());
+		// the menu bar opens the card box again (MainMove.cs:70)
+		Run("tap NextHorseBox\nwait 2\n");
+		Assert.Equal("HorseBoxList", Application.loadedLevelName);
 	}
 
 	[Fact]
@@ -140,6 +145,7 @@ public class JobStartTests : HostTest
 		Run("tap OnRecovery\nwait 2\n");
 		Assert.Equal("Title", Application.loadedLevelName);
 		Assert.Contains("recovery: 1", Run("show\n"));
+		Assert.False(File.Exists(Path.Combine(dir, "UserInfo.dat")));
 	}
 
 	[Fact]
@@ -171,8 +177,9 @@ public class JobStartTests : HostTest
 		Run("tap OnDataTakeOver 000000nothing\n");
 		Host.Program.Wait(2f);
 		Assert.Equal("Title", Application.loadedLevelName);
-		Assert.Contains("通信に失敗しました", Run("show\n"));
-		CommonObject.Save();
+		Assert.Contains("引き継ぎコードが正しくありません。", Run("show\n"));
+		Run("tap OnPush @閉じる\nwait 1\n");
+		Assert.Equal("title", Application.loadedLevelName);
 		var saved = new UserInfo();
 		Assert.True(saved.Load());
 		Assert.Equal(new[] { 7, 30, 1, 3 }, new[] { saved.GRCoin, saved.FriendPoint, saved.Level, saved.CardList.Count });
@@ -194,6 +201,8 @@ public class JobStartTests : HostTest
 		WaitForScene("HomeScreen");
 		Assert.Equal(code, User.InviteCode);
 		Assert.Equal(new[] { 0, 1, 2 }, User.CardList.Select(c => c.CardID).OrderBy(c => c).ToArray());
+		// the cards are made from the card tables: their exp to the next level is the table's
+		Assert.All(User.CardList, c => Assert.Equal(CommonObject.Instance.GameInformation.InitCardData(c.CardID).NextLevelPoint, c.NextLevelPoint));
 	}
 
 	[Fact]

@@ -159,7 +159,7 @@ public class JobWinFiveTests : HostTest
 		WaitForScene("EvHorseConfirmation");
 		Run("tap PushDecideButton\n");
 		WaitForScene("Candidacy");
-		string shown = Run("tap SetProcessRace\nwait 20\nshow\nwait 100\ntap SetRaceRideGrade\nwait 15\ntap SetRaceLevelup\nwait 3\ntap Close\nwait 8\nshow\n");
+		string shown = Run("tap SetProcessRace\nwait 20\nshow\n") + Play(200, null, "WinFiveScore(Clone)/totalPointLabel");
 		Assert.Contains("InRaceUI(Clone)/horseName: ハルカゼライン", shown);
 		UserInfo user = CommonObject.Instance.TargetUserInfo;
 		int points = user.RankPoint + user.TechniquePoint;

@@ -870,7 +870,8 @@ namespace GameServer
             }
             string key = req.Get("inputPassword");
             Account from = accounts.Values.FirstOrDefault(u => u.TakeOver != null && u.InviteCode + u.Secret == key);
-            if (from == null) return null;   // a wrong code: the request fails
+            // a wrong code: refused in the maintenance text that the client's common check shows (閉じる, back to Title)
+            if (from == null) return new Dictionary<string, object> { ["result"] = 1, ["mainte"] = "引き継ぎコードが正しくありません。" };
             foreach (var kv in from.TakeOver) m[kv.Key] = kv.Value;
             // the account's own values as they are now on the server, in the keys that the recovery part reads
             AddCards(m, from);

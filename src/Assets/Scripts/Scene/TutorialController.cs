@@ -3,7 +3,8 @@ using System.Collections.Generic;
 
 /// <summary>
 /// チュートリアルの進行.
-/// 本編のチュートリアルは決まった順に進む一本道で、GameInfo.TutorialProgressionが今の段階(キー).
+/// 本編のチュートリアルは決まった順(画面を進む順)に進む一本道で、GameInfo.TutorialProgressionはまだ終えていない最初の段階(キー).
+/// 各画面は、まだ終えていない段階の説明を出し(Racenumなどで画面の場面を絞る)、出し終えるとその段階を終えたことにする.
 /// ヘルプは一度だけ出す説明で、GameInfo.TutorialHelpに出したかどうかを"0"/"1"で持つ.
 /// 各キーの説明文(ページ)はResourcesのTutorial/TutorialTextから読む.
 /// </summary>
@@ -11,53 +12,53 @@ public static class TutorialController
 {
 	#region ---------------------------- 本編のチュートリアル(この順に進む)
 
-	public const int HOME_0 = 0;
-	public const int RACE_MENU_0 = 1;
-	public const int HISTORY_RACE_LIST_0 = 2;
-	public const int HISTORY_RACE_LIST_1 = 3;
-	public const int HISTORY_HORSE_SELECT_0 = 4;
-	public const int HISTORY_CANDIDACY_0 = 5;
-	public const int RACE_START_0 = 6;
-	public const int RACE_TITLE_0 = 7;
-	public const int RACE_POSITIONING_0 = 8;
-	public const int RACE_POSITIONING_1 = 9;
-	public const int RACE_POSITIONING_2 = 10;
-	public const int RACE_PACE_0 = 11;
-	public const int RACE_PACE_1 = 12;
-	public const int RACE_ATTACK_0 = 13;
-	public const int RACE_ATTACK_1 = 14;
-	public const int RACE_WHIP_0 = 15;
-	public const int RACE_WHIP_1 = 16;
-	public const int RACE_WHIP_2 = 17;
-	public const int RACE_RESULT_0 = 18;
-	public const int RACE_RIDING_RESULT_0 = 19;
-	public const int RACE_RIDING_RESULT_1 = 20;
-	public const int HISTORY_RACE_LIST_2 = 21;
-	public const int HISTORY_CANDIDACY_1 = 22;
-	public const int RACE_START_1 = 23;
-	public const int RACE_ABILITY_0 = 24;
-	public const int RACE_ABILITY_1 = 25;
-	public const int HISTORY_CANDIDACY_2 = 26;
-	public const int RACE_RESULT_1 = 27;
-	public const int HISTORY_RACE_LIST_3 = 28;
-	public const int ONE_DAY_ROULETTE_0 = 29;
-	public const int ONE_DAY_ROULETTE_1 = 30;
-	public const int FRIEND_ABILITY_SELECT_0 = 31;
-	public const int FRIEND_ABILITY_SELECT_1 = 32;
-	public const int ABILITY_DETAIL_0 = 33;
-	public const int HORSE_STRENGTH_0 = 34;
-	public const int HORSE_STRENGTH_0_1 = 35;
-	public const int HORSE_STRENGTH_0_2 = 36;
-	public const int HORSE_STRENGTH_1 = 37;
-	public const int HORSE_STRENGTH_2 = 38;
+	public const int HOME_0 = 0;	// ホーム
+	public const int RACE_MENU_0 = 1;	// レースメニュー
+	public const int HISTORY_RACE_LIST_0 = 2;	// 歴史レース一覧
+	public const int HISTORY_HORSE_SELECT_0 = 3;
+	public const int HISTORY_CANDIDACY_0 = 4;	// 1レース目: 出馬表
+	public const int RACE_START_0 = 5;	// 1レース目
+	public const int RACE_TITLE_0 = 6;
+	public const int RACE_POSITIONING_0 = 7;
+	public const int RACE_POSITIONING_1 = 8;
+	public const int RACE_POSITIONING_2 = 9;
+	public const int RACE_PACE_0 = 10;
+	public const int RACE_PACE_1 = 11;
+	public const int RACE_ATTACK_0 = 12;
+	public const int RACE_ATTACK_1 = 13;
+	public const int RACE_WHIP_0 = 14;
+	public const int RACE_WHIP_1 = 15;
+	public const int RACE_WHIP_2 = 16;
+	public const int RACE_RESULT_0 = 17;	// 1レース目の結果
+	public const int RACE_RIDING_RESULT_0 = 18;
+	public const int HISTORY_RACE_LIST_1 = 19;	// 1レース目の後の一覧
+	public const int HISTORY_CANDIDACY_1 = 20;	// 2レース目: 出馬表
+	public const int FRIEND_ABILITY_SELECT_0 = 21;	// 2レース目: フレンドのアビリティ(AbilityFriend)
+	public const int ABILITY_DETAIL_0 = 22;
+	public const int FRIEND_ABILITY_SELECT_1 = 23;
+	public const int RACE_START_1 = 24;	// 2レース目
+	public const int RACE_ABILITY_0 = 25;
+	public const int RACE_ABILITY_1 = 26;
+	public const int RACE_RIDING_RESULT_1 = 27;	// 2レース目の騎乗評価
+	public const int HISTORY_RACE_LIST_2 = 28;	// 2レース目の後の一覧
+	public const int HISTORY_CANDIDACY_2 = 29;	// 3レース目: 出馬表
+	public const int RACE_RESULT_1 = 30;	// 3レース目の結果
+	public const int ONE_DAY_ROULETTE_0 = 31;	// ワンデイルーレット
+	public const int ONE_DAY_ROULETTE_1 = 32;
+	public const int HISTORY_RACE_LIST_3 = 33;	// 3レース目の後の一覧
+	public const int HORSE_STRENGTH_0 = 34;	// レースメニューから強化へ
+	public const int HORSE_STRENGTH_0_1 = 35;	// ホーム
+	public const int HORSE_STRENGTH_0_2 = 36;	// カードBOX
+	public const int HORSE_STRENGTH_1 = 37;	// 馬の詳細
+	public const int HORSE_STRENGTH_2 = 38;	// 強化
 	public const int HORSE_STRENGTH_3 = 39;
 	public const int HORSE_STRENGTH_4 = 40;
 	public const int HORSE_STRENGTH_5 = 41;
-	public const int HOSE_DATA_0 = 42;
-	public const int HORSE_EVOLUTION_0 = 43;
-	public const int HORSE_EVOLUTION_1 = 44;
-	public const int HORSE_EVOLUTION_2 = 45;
-	public const int HOME_1 = 46;
+	public const int HORSE_EVOLUTION_0 = 42;	// 馬の詳細から進化へ
+	public const int HORSE_EVOLUTION_1 = 43;
+	public const int HORSE_EVOLUTION_2 = 44;
+	public const int HOSE_DATA_0 = 45;	// 進化の後の馬の詳細
+	public const int HOME_1 = 46;	// ホーム(最後)
 	/// <summary>
 	/// 本編の最後. これを終えるとチュートリアル完了.
 	/// </summary>
@@ -175,11 +176,11 @@ public static class TutorialController
 	}
 
 	/// <summary>
-	/// 今の段階がそのキーかどうか.
+	/// そのキーの段階をまだ終えていないかどうか.
 	/// </summary>
 	public static bool CheckTutorialProgression(int key)
 	{
-		return GetProgression() == key;
+		return GetProgression() <= key;
 	}
 
 	/// <summary>
@@ -200,17 +201,17 @@ public static class TutorialController
 	}
 
 	/// <summary>
-	/// 今の段階がそのキーなら、次の段階へ進める.
+	/// そのキーの段階をまだ終えていなければ、終えたことにする(その次の段階へ進める).
 	/// </summary>
 	/// <returns>進めたかどうか.</returns>
 	public static bool SetTutorialCompletion(int key)
 	{
 		GameInfo gameInfo = GetGameInfo();
-		if (gameInfo == null || gameInfo.TutorialProgression != key)
+		if (gameInfo == null || !CheckTutorialProgression(key))
 		{
 			return false;
 		}
-		gameInfo.SetTutorialProgression(key + 1);
+		gameInfo.SetTutorialProgression(key);
 		return true;
 	}
 
@@ -225,22 +226,20 @@ public static class TutorialController
 	}
 
 	/// <summary>
-	/// 中断したチュートリアルを区切りから再開する.
+	/// 中断したチュートリアルを区切りから再開する(記録した区切りの次の段階まで進める).
 	/// </summary>
-	/// <returns>再開したかどうか.</returns>
+	/// <returns>ホームを続けてよいかどうか. 進み具合が読めなければfalse.</returns>
 	public static bool CheckTutorialSuspension()
 	{
 		GameInfo gameInfo = GetGameInfo();
-		if (gameInfo == null || CheckTutorialComplete() || !PlayerPrefs.HasKey(PrefsKeySectionProgress))
+		if (gameInfo == null)
 		{
 			return false;
 		}
-		int progress = PlayerPrefs.GetInt(PrefsKeySectionProgress, HOME_0) + 1;
-		if (progress <= gameInfo.TutorialProgression)
+		if (!CheckTutorialComplete() && PlayerPrefs.HasKey(PrefsKeySectionProgress))
 		{
-			return false;
+			gameInfo.SetTutorialProgression(PlayerPrefs.GetInt(PrefsKeySectionProgress, HOME_0));
 		}
-		gameInfo.SetTutorialProgression(progress);
 		return true;
 	}
 
@@ -252,7 +251,7 @@ public static class TutorialController
 		GameInfo gameInfo = GetGameInfo();
 		if (gameInfo != null)
 		{
-			gameInfo.SetTutorialProgression(TUTORIAL + 1);
+			gameInfo.SetTutorialProgression(TUTORIAL);
 		}
 	}
 

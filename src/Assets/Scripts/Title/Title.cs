@@ -37,6 +37,7 @@ public class Title : MonoBehaviour
 
 	protected string userName = string.Empty;
 	protected string invitationCode = string.Empty;
+	protected bool isRecoveryUserCreated = false;
 
 	/// <summary>
 	/// 確認済みのお知らせの更新日時（未確認は DateTime.MinValue）
@@ -125,6 +126,7 @@ public class Title : MonoBehaviour
 
 	protected void EndReceiveSessionKeyNewPlayer(string result)
 	{
+		SingletonMonoBehaviour<CommonObject>.Instance.GameInformation.TitleIn = true;
 		AssetDownloadController.StartAssetDownload(NEXT_SCENE, EndDownloadNewPlayer);
 	}
 
@@ -162,7 +164,8 @@ public class Title : MonoBehaviour
 	private void OnRecovery()
 	{
 		CommonObject common = SingletonMonoBehaviour<CommonObject>.Instance;
-		if (!common.LoadUser())
+		isRecoveryUserCreated = !common.LoadUser();
+		if (isRecoveryUserCreated)
 		{
 			common.CreateUser(userName, common.TargetUserInfo.GetInviteCodeFromPlayerPrefs(), common.TargetUserInfo.GetSecretCodeFromPlayerPrefs(), invitationCode);
 		}
@@ -184,6 +187,12 @@ public class Title : MonoBehaviour
 		if (result != "0")
 		{
 			MessageLabel.text = "recovery: " + result;
+			// 復旧のために作ったユーザーはセーブデータに残さない(タイトルからやり直せる)
+			string saveFile;
+			if (isRecoveryUserCreated && UserInfo.IsExistSaveData(out saveFile))
+			{
+				System.IO.File.Delete(saveFile);
+			}
 			return;
 		}
 		CommonObject.Save();
@@ -198,6 +207,8 @@ public class Title : MonoBehaviour
 		CommonObject common = SingletonMonoBehaviour<CommonObject>.Instance;
 		common.LoadUser();
 		common.TargetUserInfo.InputPassword = (text ?? string.Empty).Trim();
+		// 引き継いだカードもカードテーブルから作るので、先に読んでおく
+		common.GameInformation.LoadBinary();
 		new SessionKeyConnector().SendGetSessionKey(SendDataTakeOver);
 	}
 
@@ -221,6 +232,7 @@ public class Title : MonoBehaviour
 
 	protected void EndReceiveSessionKey(string result)
 	{
+		SingletonMonoBehaviour<CommonObject>.Instance.GameInformation.TitleIn = true;
 		AssetDownloadController.StartAssetDownload(NEXT_SCENE, SingletonMonoBehaviour<CommonObject>.Instance.DownloadEnd);
 	}
 

@@ -354,7 +354,7 @@ public class GameInfo
 		BaseTime = new LocalTime();
 		SessionKey = string.Empty;
 		TutorialHelp = string.Empty;
-		PresentData = string.Empty;
+		PresentData = new string('0', GiftItem.PRESENT_DATA_MAX);		// まだ何も受け取っていない
 		SceneBackHorceinfo = string.Empty;
 		EntryHorseCard = new List<UserHorseCard>();
 		SelectingHorseCard = new List<UserHorseCard>();
@@ -784,9 +784,12 @@ public class GameInfo
 		return string.Empty;
 	}
 
-	public void SetTutorialProgression(int value)
+	/// <summary>
+	/// チュートリアルのその段階(キー)を終えたことにする: 進み具合をキーの次へ進める(もう先なら変えない).
+	/// </summary>
+	public void SetTutorialProgression(int key)
 	{
-		TutorialProgression = value;
+		TutorialProgression = System.Math.Max(TutorialProgression, key + 1);
 		Save();
 	}
 
@@ -806,7 +809,8 @@ public class GameInfo
 		{
 			progression++;
 		}
-		SetTutorialProgression(progression);
+		TutorialProgression = progression;
+		Save();
 	}
 
 	/// <summary>

@@ -33,7 +33,7 @@ public class DebugMenuTutorial : DebugWindow.DebugMenuItem
 		}
 		if (bReset)
 		{
-			gameInfo.SetTutorialProgression(TutorialController.HOME_0);
+			gameInfo.SetTutorialFlag(string.Empty);
 			bReset = false;
 		}
 		if (bHelpReset)
