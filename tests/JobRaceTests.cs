@@ -69,8 +69,8 @@ public class JobRaceTests : HostTest
 			+ "tap NextItemBox\nwait 2\ntap ItemAllReceive\nwait 2\ntap OnPush @閉じる\nwait 2\ntap BackButtom\nwait 3\n");
 	}
 
-	// the history list of the second horse
-	const string ToTheHistoryList = "tap NextRaceMenu\nwait 2\ntap NextHistory\nwait 2\ntap OnClick @DrawHorseCard/oya/copy(Clone)#2\nwait 1\nshow\n";
+	// the history list of the first horse, whose step starts with 皐月賞 at Nakayama
+	const string ToTheHistoryList = "tap NextRaceMenu\nwait 2\ntap NextHistory\nwait 2\ntap OnClick @DrawHorseCard/oya/copy(Clone)\nwait 1\nshow\n";
 
 	// from the list's entry: Candidacy, AbilityFriend, the WhipSelect hub's レースへ, the race and its result screens
 	static string ListRace(string enter = "tap GoRece\nwait 3\n")
@@ -90,6 +90,8 @@ public class JobRaceTests : HostTest
 		Assert.Contains("oya/copy(Clone)/ReceName: 日本ダービー", shown);
 		Assert.Contains("oya/copy(Clone)/ReceName: 皐月賞", shown);
 		shown = ListRace();
+		Assert.Contains("PathData m_sFileName = Stage_nky/path/path_nky", log.ToString());
+		Assert.DoesNotContain("not found:Stage_nky", log.ToString());
 		Assert.Contains("scene: WhipSelect", shown);
 		Assert.Contains("gui button: [レースへ]", shown);
 		Assert.Contains("ResultCardController8/HorseNameLabel: ", shown);
