@@ -75,7 +75,7 @@ public class JobRaceTests : HostTest
 	// from the list's entry: Candidacy, AbilityFriend, the WhipSelect hub's レースへ, the race and its result screens
 	static string ListRace(string enter = "tap GoRece\nwait 3\n")
 	{
-		return Run(enter + "tap SetProcessRace\nwait 5\ntap NextWhipSelect\nwait 3\nshow\ngui レースへ\nwait 120\nshow\n"
+		return Run(enter + "tap SetProcessRace\nwait 5\ntap NextWhipSelect\nwait 3\nshow\ngui レースへ\nwait 160\nshow\n"
 			+ "tap SetRaceRideGrade\nwait 15\ntap SetRaceLevelup\nwait 3\nshow\ntap Close\nwait 3\nshow\n");
 	}
 
@@ -160,7 +160,7 @@ public class JobRaceTests : HostTest
 	{
 		ListRace(enter);
 		WaitForScene("OneDayRoulette");
-		return Run("wait 5\ntap OnPush @閉じる\nwait 2\ntap OnPushStart\nwait 10\nshow\nwait 10\ntap OnPush @閉じる\nwait 5\nshow\n");
+		return Run("wait 10\ntap OnPush @閉じる\nwait 5\ntap OnPushStart\nwait 20\nshow\nwait 10\ntap OnPush @閉じる\nwait 5\nshow\n");
 	}
 
 	[Fact]
