@@ -83,13 +83,13 @@ public class JobRaceTests : HostTest
 			+ "tap NextItemBox\nwait 2\ntap ItemAllReceive\nwait 2\ntap OnPush @閉じる\nwait 2\ntap BackButtom\nwait 3\n");
 	}
 
-	// the history list of the second horse
-	const string ToTheHistoryList = "tap NextRaceMenu\nwait 2\ntap NextHistory\nwait 2\ntap OnClick @DrawHorseCard/oya/copy(Clone)#2\nwait 1\nshow\n";
+	// the history list of the first horse, whose step starts with 皐月賞 at Nakayama
+	const string ToTheHistoryList = "tap NextRaceMenu\nwait 2\ntap NextHistory\nwait 2\ntap OnClick @DrawHorseCard/oya/copy(Clone)\nwait 1\nshow\n";
 
 	// from the list's entry: Candidacy, AbilityFriend, the WhipSelect hub's レースへ, the race and its result screens
 	static string ListRace(string enter = "tap GoRece\nwait 3\n")
 	{
-		return Run(enter + "tap SetProcessRace\nwait 5\ntap NextWhipSelect\nwait 3\nshow\ngui レースへ\nwait 120\nshow\n"
+		return Run(enter + "tap SetProcessRace\nwait 5\ntap NextWhipSelect\nwait 3\nshow\ngui レースへ\nwait 160\nshow\n"
 			+ "tap SetRaceRideGrade\nwait 15\ntap SetRaceLevelup\nwait 3\nshow\ntap Close\nwait 3\nshow\n");
 	}
 
@@ -104,6 +104,8 @@ public class JobRaceTests : HostTest
 		Assert.Contains("oya/copy(Clone)/ReceName: 日本ダービー", shown);
 		Assert.Contains("oya/copy(Clone)/ReceName: 皐月賞", shown);
 		shown = ListRace();
+		Assert.Contains("PathData m_sFileName = Stage_nky/path/path_nky", log.ToString());
+		Assert.DoesNotContain("not found:Stage_nky", log.ToString());
 		Assert.Contains("scene: WhipSelect", shown);
 		Assert.Contains("gui button: [レースへ]", shown);
 		Assert.Contains("ResultCardController8/HorseNameLabel: ", shown);
@@ -188,7 +190,7 @@ public class JobRaceTests : HostTest
 	{
 		ListRace(enter);
 		WaitForScene("OneDayRoulette");
-		return Run("wait 5\ntap OnPush @閉じる\nwait 2\ntap OnPushStart\nwait 10\nshow\nwait 10\ntap OnPush @閉じる\nwait 5\nshow\n");
+		return Run("wait 10\ntap OnPush @閉じる\nwait 5\ntap OnPushStart\nwait 20\nshow\nwait 10\ntap OnPush @閉じる\nwait 5\nshow\n");
 	}
 
 	[Fact]
