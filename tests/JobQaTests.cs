@@ -64,7 +64,8 @@ public class JobQaTests : HostTest
 		Host.Program.Boot("Title");
 		NewPlayer("Alice");
 		Run("gui Debug\ngui Tutorial\ngui Tutorial Complete\ngui Card\n");
-		for (int i = 0; i < 7; i++) Run("gui CardId Set\nwait 0.2\n");
+		Run("gui > ID+1\nwait 0.2\ngui > ID+1\nwait 0.2\n");
+		for (int i = 0; i < 7; i++) Run("gui CardId Set\nwait 0.2\ngui > ID+1\nwait 0.2\n");		// cards 3 to 9: ten horses
 		string box = Run("gui Debug\ntap NextGatsha\nwait 3\ntap NextItemBox\nwait 3\nshow\ntap NextGatsha\nwait 3\ntap NextItemBox\nwait 3\nshow\n");
 		Assert.Equal(10, CommonObject.Instance.TargetUserInfo.CardList.Count);
 		Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(box, "DescriptionLabel: 所持カード10頭").Count);		// one present, shown twice

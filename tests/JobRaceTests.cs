@@ -87,10 +87,18 @@ public class JobRaceTests : HostTest
 	const string ToTheHistoryList = "tap NextRaceMenu\nwait 2\ntap NextHistory\nwait 2\ntap OnClick @DrawHorseCard/oya/copy(Clone)\nwait 1\nshow\n";
 
 	// from the list's entry: Candidacy, AbilityFriend, the WhipSelect hub's レースへ, the race and its result screens
-	static string ListRace(string enter = "tap GoRece\nwait 3\n")
+	static string ListRace(string enter = "tap GoRece\nwait 3\n", bool startOnTime = false)
 	{
-		return Run(enter + "tap SetProcessRace\nwait 5\ntap NextWhipSelect\nwait 3\nshow\ngui レースへ\nwait 160\nshow\n"
-			+ "tap SetRaceRideGrade\nwait 15\ntap SetRaceLevelup\nwait 3\nshow\ntap Close\nwait 3\nshow\n");
+		string shown = Run(enter + "tap SetProcessRace\nwait 5\ntap NextWhipSelect\nwait 3\nshow\ngui レースへ\n");
+		if (startOnTime) StartOnTime();
+		return shown + Run("wait 160\nshow\ntap SetRaceRideGrade\nwait 15\ntap SetRaceLevelup\nwait 3\nshow\ntap Close\nwait 3\nshow\n");
+	}
+
+	// a tap as the start's count-down shows 2: the player's horse starts on time
+	static void StartOnTime()
+	{
+		for (int i = 0; i < 300 && !Run("wait 0.1\nshow\n").Contains("countDownLabel: 2"); i++) { }
+		Run("touch 480 320\n");
 	}
 
 	int RacePhpSent { get { return System.Text.RegularExpressions.Regex.Matches(log.ToString(), "connect:.*/race.php").Count; } }
@@ -129,8 +137,9 @@ public class JobRaceTests : HostTest
 		NewPlayerAtHome();
 		Run("gui Debug\ngui Tutorial\ngui Tutorial Complete\ngui DRace\ngui Race Start\n");
 		WaitForScene("Race");
-		for (int i = 0; i < 300 && !Run("wait 0.1\nshow\n").Contains("startScene/countDownLabel: 2"); i++) { }
-		string shown = Run("gui RaceInput\ntouch 480 320\nshow\n");
+		string shown = Run("gui RaceInput\n");
+		StartOnTime();
+		shown = Run("show\n");
 		Assert.Contains("gui label: InputType:TAP Distance:0", shown);
 		Assert.Contains("sound se: RC_START_STOP_", shown);     // the start is the player's, before the count ends
 		Assert.Contains("InputType:PRESS Distance:0 DistanceOnRelease:0", Run("touch 480 320 1\nshow\n"));
@@ -146,7 +155,7 @@ public class JobRaceTests : HostTest
 		Assert.Contains("scene: WhipSelect", shown);
 		Assert.Contains("WinFiveScore(Clone)/totalPointLabel: ", shown);
 		// all hearts but one spent on the WIN5 list's plates, the history race takes the last
-		Run("tap Close\nwait 5\n" + string.Concat(System.Linq.Enumerable.Repeat("tap OnClickPlate @plateArray0\nwait 3\ntap PushBackButton\nwait 3\n", User.Stamina - 1)) + ToTheHistoryList);
+		Run("wait 10\ntap Close\nwait 5\n" + string.Concat(System.Linq.Enumerable.Repeat("tap OnClickPlate @plateArray0\nwait 3\ntap PushBackButton\nwait 3\n", User.Stamina - 1)) + ToTheHistoryList);
 		Assert.Equal(1, User.Stamina);
 		shown = ListRace();
 		Assert.Contains("RetryDialog(Clone)/messageLabel: ハートが足りません。", shown);
@@ -188,7 +197,7 @@ public class JobRaceTests : HostTest
 	// the title ダービーへの道
 	static string WonRaceToTheRoulette(string enter = "tap GoRace\nwait 3\n")
 	{
-		ListRace(enter);
+		ListRace(enter, true);
 		WaitForScene("OneDayRoulette");
 		return Run("wait 10\ntap OnPush @閉じる\nwait 5\ntap OnPushStart\nwait 20\nshow\nwait 10\ntap OnPush @閉じる\nwait 5\nshow\n");
 	}
