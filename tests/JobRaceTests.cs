@@ -127,6 +127,10 @@ public class JobRaceTests : HostTest
 		shown = Run("tap OnClickNo\nwait 1\ntap OnClickRetire\nwait 5\nshow\n");
 		Assert.Contains("scene: HiRaceList", shown);
 		Assert.Equal(4, RacePhpSent);     // no retire (m=3) after a sent result
+		// the list's own retire gives up the run: race.php m=3 is answered
+		shown = Run("tap PushTweenStart\ntap OnPush @はい\nwait 3\nshow\n");
+		Assert.Equal(5, RacePhpSent);
+		Assert.DoesNotContain("通信に失敗", shown);
 	}
 
 	// a finger in the debug race reaches RaceInputCatcher (UICamera.fallThrough), as the debug item RaceInput shows

@@ -631,9 +631,9 @@ namespace GameServer
                 }
                 case 3:
                 {
+                    // a race given up before its result; after a result it is the list's run that is given up (HiRaceList's retire)
                     RaceRecord r = a.Races.LastOrDefault(x => x.Rank == 0 && !x.Retired);
-                    if (r == null) return Fail(m, 1);
-                    r.Retired = true;
+                    if (r != null) r.Retired = true;
                     return m;
                 }
             }
