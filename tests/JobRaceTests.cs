@@ -34,7 +34,7 @@ public class JobRaceTests : HostTest
 		Assert.Contains("出走する馬を確かめてレースを始めましょう。", dialogs);		// Candidacy
 		// the first race, its result and ride grade, back to the list
 		Run("tap SetProcessRace\n");
-		dialogs = Play(300, "HiRaceList") + Play(5);
+		dialogs = Play(300, "HiRaceList") + Play(15);
 		Assert.Equal(2, Regex.Matches(log.ToString(), "connect:.*/race.php").Count);		// the start and the tutorial's won result
 		Assert.Equal(1, Game.Racenum);
 		Assert.Equal(new[] { "タイミングよくタップしてスタートします。", "メーターが赤の時にタップしましょう。", "馬の位置取りを決めましょう。",
@@ -48,7 +48,15 @@ public class JobRaceTests : HostTest
 		Assert.Contains("馬の特殊能力が発動しました。", dialogs);
 		Assert.Contains("次の歴史レースへ進みましょう。", dialogs);
 		Assert.Equal(2, Game.Racenum);
-		Assert.True(TutorialController.CheckTutorialProgression(TutorialController.HISTORY_CANDIDACY_2));
+		// the third race through WhipSelect, its result, the one-day roulette's spin, the list's step clear
+		dialogs = Run("tap GoRece\nwait 3\n") + Play(3) + Run("tap SetProcessRace\nwait 3\ntap NextWhipSelect\nwait 3\ngui レースへ\n")
+			+ Play(100, null, "scene: OneDayRoulette") + Play(5) + Run("tap OnPushStart\n") + Play(60, "HiRaceList") + Play(10);
+		Assert.Contains("フレンドの能力を借りて出走できます。", dialogs);
+		Assert.Contains("3レース目の結果です（完走）。", dialogs);
+		Assert.Contains("1日1回ルーレットを回せます。", dialogs);
+		Assert.Contains("roulette.php", log.ToString());
+		Assert.Contains("歴史レースをクリアしました。", dialogs);
+		Assert.Equal(3, Game.Racenum);
 	}
 
 	// the debug race (debug build): race 1 at Tokyo with a field of 12, run to the finish and the first result screens

@@ -1,7 +1,8 @@
 // Stand-in for Unity's engine (not Unity's code): what Object.Instantiate does. A GameObject tree is
 // copied with its components (MemberwiseClone, life-cycle state reset); fields of the copies that
 // point at objects inside the copied tree are re-pointed to the copies, arrays and List<T> fields
-// are copied so that clone and original do not share them. The copy joins the scene at the root
+// are copied so that clone and original do not share them, and a field holding an unserialized class's
+// object gets the copy's own constructor value. The copy joins the scene at the root
 // and then gets Awake/OnEnable.
 using System;
 using System.Collections;
@@ -52,13 +53,36 @@ namespace UnityEngine
                 if (c is Transform || c.destroyed) continue;
                 var copy = (Component)c.CloneShallow();
                 copy.owner = g;
-                if (copy is MonoBehaviour mb) mb.ResetEngineState();
+                if (copy is MonoBehaviour mb) { mb.ResetEngineState(); FreshUnserialized(mb, g); }
                 g.components.Add(copy);
                 map[c] = copy;
             }
             foreach (Transform child in src.transform.ChildList())
                 CopyTree(child.gameObject, g.transform, map);
             return g;
+        }
+
+        // A field holding an object of a class the engine does not serialize (no [Serializable]) is not
+        // copied: the copy gets what its own constructor gives (its own state machine, not the original's).
+        static void FreshUnserialized(MonoBehaviour copy, GameObject owner)
+        {
+            Component fresh = null;
+            for (Type t = copy.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    object v = f.GetValue(copy);
+                    if (v == null || v is Object || v is string || v is Array || v is Delegate || v is IList) continue;
+                    Type vt = v.GetType();
+                    if (!vt.IsClass || vt.IsSerializable) continue;
+                    if (fresh == null)
+                    {
+                        GameObject previous = Component.constructingOwner;
+                        Component.constructingOwner = owner;
+                        try { fresh = (Component)Activator.CreateInstance(copy.GetType()); }
+                        finally { Component.constructingOwner = previous; }
+                    }
+                    f.SetValue(copy, f.GetValue(fresh));
+                }
         }
 
         static void Repoint(Component copy, Dictionary<Object, Object> map)
