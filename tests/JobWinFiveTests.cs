@@ -173,7 +173,7 @@ public class JobWinFiveTests : HostTest
 		WaitForScene("EvHorseConfirmation");
 		Run("tap PushDecideButton\n");
 		WaitForScene("Candidacy");
-		string shown = Run("tap SetProcessRace\nwait 20\nshow\n") + Play(200, null, "WinFiveScore(Clone)/totalPointLabel");
+		string shown = Run("tap SetProcessRace\nwait 20\nshow\n") + Play(200, null, "WinFiveScore(Clone)/totalPointLabel") + Run("wait 3\nshow\n");
 		Assert.Contains("InRaceUI(Clone)/horseName: ハルカゼライン", shown);
 		UserInfo user = CommonObject.Instance.TargetUserInfo;
 		int points = user.RankPoint + user.TechniquePoint;
