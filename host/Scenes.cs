@@ -197,10 +197,12 @@ namespace Host
 			{ "TestWaiting.controller", new[] { "ScreenObjects0:UILabel.text=Waiting", "ScreenObjects1:UILabel.text=Connecting",
 				"ScreenObjects2:UILabel.text=RaceConnecting", "ScreenObjects3:UILabel.text=DataDownload" } },
 			{ "TestMotionMain.TargetPrefabModel", new[] { "ModelObject", "Animation.clips=rhb01_r_normalrun,rhb02_l_normalrun,rhb09_stand01,rhb10_stand02" } },
-			{ "DrawHorseCard.copy", new[] { "CardDataReference" } },
+			{ "DrawHorseCard.copy", new[] { "CardDataReference", "BoxCollider", "Background:UISprite" } },
 			// cards: box, strengthening, evolution (issue 16)
 			{ "Strengthening2.copy", new[] { "CardDataReference" } },
 			{ "Strengthening1.copyobj", new[] { "MaterialCard" } },
+			// the extra material's effect sits in its text, which the tutorial hides (Strengthening1.cs:286)
+			{ "Strengthening1.ExtraSelectEff", new[] { "GameObject.parent=ExtraSelectText" } },
 			{ "MaterialCard.PosStart", new[] { "TweenPosition.callWhenFinished=StartPositionMove", "TweenPosition.enabled=true" } },
 			{ "MaterialCard.PosMove", new[] { "TweenPosition.callWhenFinished=StartPositionEnd" } },
 			{ "Strengthening4.HorceTex", new[] { "GameObject.active=false", "TweenScale.callWhenFinished=StrengtheningAfter", "TweenScale.enabled=true" } },

@@ -24,7 +24,7 @@ public class JobRaceTests : HostTest
 	}
 
 	[Fact]
-	public void TheTutorialIsPlayedThroughItsScreensAndRacesWithEachScreensDialog()
+	public void TheTutorialIsPlayedThroughItsScreensAndRacesWithEachScreensDialogToItsEnd()
 	{
 		NewPlayerAtHome();
 		string dialogs = Run("tap OnPush @次へ\ntap OnPush @次へ\ntap OnPush @はい\ntap OnPush @閉じる\nwait 1\ntap NextRaceMenu\nwait 2\nshow\ntap OnPush @閉じる\n"
@@ -57,6 +57,31 @@ public class JobRaceTests : HostTest
 		Assert.Contains("roulette.php", log.ToString());
 		Assert.Contains("歴史レースをクリアしました。", dialogs);
 		Assert.Equal(3, Game.Racenum);
+		// strengthening: the race menu, home's category box, the tutorial horse's card, its card menu, the materials
+		dialogs = Run("tap ClearOrfailOnPush\nwait 3\n") + Play(3) + Run("tap NextHomeScreen\nwait 3\n") + Play(3) + Run("tap nextClassic\nwait 3\n") + Play(3)
+			+ Run("tap OnClick @DrawHorseCard/oya/copy(Clone)#2\nwait 3\n") + Play(3) + Run("tap DrawNextDialod\nwait 1\ntap OnPush @強化\nwait 3\n") + Play(3)
+			+ Run("tap MaterialSelection\nwait 3\n") + Play(3) + Run("tap NextPage\nwait 3\n") + Play(5) + Run("tap Strengtheningl\n") + Play(60, "Strengthening4") + Play(30);
+		Assert.Equal(new[] { "馬を強化しましょう。", "強化ボタンを押しましょう。", "強化する馬を選びましょう。", "ここから強化へ進めます。", "素材にする馬を選びましょう。",
+			"強化できました。", "レベルが上がると能力も上がります。", "ここで素材を選びます。", "強化ボタンで決定します。", "最大レベルになると進化できます。" },
+			dialogs.Split('\n').Where(d => d.Length > 0 && !d.StartsWith("> ")).ToArray());
+		Assert.Equal(3, User.CardList.Count);		// the three cards that the races dropped were the materials
+		// evolution: the card menu's 進化, HorseEvolution1, the evolution scenes, the horse's data, home's last pages
+		log.GetStringBuilder().Clear();
+		dialogs = Run("tap closesBottum\nwait 5\n") + Play(3) + Run("tap DrawNextDialod\nwait 1\ntap OnPush @進化\nwait 2\n") + Play(3)
+			+ Run("tap Evolution\n") + Play(60, "Evolution2DScene") + Play(15) + Run("tap OnClick @OK\nwait 2\n") + Play(3) + Run("tap NextHomeScreen\nwait 3\n") + Play(15);
+		for (int i = 0; i < 60 && User.CardList.Count < 4; i++) Run("wait 1\n");		// tutorial.php's answer
+		Assert.Contains("進化ボタンを押しましょう。", dialogs);
+		Assert.Contains("馬が進化しました。", dialogs);
+		Assert.Contains("馬の成績を確かめられます。", dialogs);
+		Assert.Contains("ディープインパクトでレースに出ました。", dialogs);
+		Assert.Contains("これでチュートリアルは終わりです。", dialogs);
+		Assert.Contains("tutorial.php", log.ToString());
+		Assert.True(TutorialController.CheckTutorialComplete());
+		// the tutorial horse evolved (card 1 -> 21), and the tutorial's card 1 arrived
+		Assert.Equal(new[] { 0, 21, 2, 1 }, User.CardList.Select(c => c.CardID).ToArray());
+		// the menu bar opens the card box again (MainMove.cs:70)
+		Run("tap NextHorseBox\nwait 2\n");
+		Assert.Equal("HorseBoxList", Application.loadedLevelName);
 	}
 
 	// the debug race (debug build): race 1 at Tokyo with a field of 12, run to the finish and the first result screens

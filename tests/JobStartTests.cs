@@ -100,30 +100,6 @@ public class JobStartTests : HostTest
 	}
 
 	[Fact]
-	public void TheTutorialsLastPagesFollowItsRaceHorseAndEndWithTheCard()
-	{
-		NewPlayer("a", "Bob");
-		Run("tap OnPush @次へ\ntap OnPush @次へ\ntap OnPush @はい\ntap OnPush @閉じる\n");
-		// back home from the tutorial races, run with ディープインパクト
-		CommonObject.Instance.GameInformation.SetTutorialProgression(TutorialController.HOSE_DATA_0);
-		CommonObject.Instance.GameInformation.TutorialHorseCard = User.CardList[1];
-		SceneChanger.ChangeScene("HomeScreen");
-		Host.Program.Wait(1f);
-		string pages = Run("show\ntap OnPush @次へ\ntap OnPush @次へ\ntap OnPush @次へ\nshow\ntap OnPush @次へ\ntap OnPush @次へ\ntap OnPush @次へ\nshow\ntap OnPush @次へ\nshow\n");
-		Assert.Contains("label CommonObject/ParentObject/TutorialDialogController(Clone)/LabelTitle: ディープインパクト", pages);
-		Assert.DoesNotContain("オルフェーヴル", pages);
-		Assert.Contains("これでチュートリアルは終わりです。", pages);
-		log.GetStringBuilder().Clear();
-		Run("tap OnPush @閉じる\nwait 2\n");
-		Assert.Contains("tutorial.php", log.ToString());
-		Assert.True(TutorialController.CheckTutorialComplete());
-		Assert.Equal(new[] { 0, 1, 2, 1 }, User.CardList.Select(c => c.CardID).ToArray());
-		// the menu bar opens the card box again (MainMove.cs:70)
-		Run("tap NextHorseBox\nwait 2\n");
-		Assert.Equal("HorseBoxList", Application.loadedLevelName);
-	}
-
-	[Fact]
 	public void RecoveryBringsBackTheServersCardsAndTutorialWithTheSecretOnly()
 	{
 		string dir = NewPlayer("a", "Bob");
