@@ -83,6 +83,12 @@ public abstract class HostTest : IDisposable
 		return dialogs;
 	}
 
+	protected static void WaitUntil(Func<bool> done)
+	{
+		for (int i = 0; i < 900 && !done(); i++) Host.Program.Wait(Engine.StepSeconds);
+		Assert.True(done(), "timed out");
+	}
+
 	protected static void WaitForScene(string scene, float settle = 0f)
 	{
 		for (int i = 0; i < 600 && Application.loadedLevelName != scene; i++) Host.Program.Wait(Engine.StepSeconds);

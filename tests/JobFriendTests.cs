@@ -8,12 +8,6 @@ using Xunit;
 // folder), and FriendConnector's public calls go out as that player.
 public class JobFriendTests : HostTest
 {
-	static void WaitUntil(Func<bool> done)
-	{
-		for (int i = 0; i < 900 && !done(); i++) Host.Program.Wait(Engine.StepSeconds);
-		Assert.True(done(), "timed out");
-	}
-
 	static GameInfo Game { get { return CommonObject.Instance.GameInformation; } }
 	static UserInfo User { get { return CommonObject.Instance.TargetUserInfo; } }
 

@@ -69,7 +69,7 @@ public class JobRaceTests : HostTest
 		log.GetStringBuilder().Clear();
 		dialogs = Run("tap closesBottum\nwait 5\n") + Play(3) + Run("tap DrawNextDialod\nwait 1\ntap OnPush @進化\nwait 2\n") + Play(3)
 			+ Run("tap Evolution\n") + Play(60, "Evolution2DScene") + Play(15) + Run("tap OnClick @OK\nwait 2\n") + Play(3) + Run("tap NextHomeScreen\nwait 3\n") + Play(15);
-		for (int i = 0; i < 60 && User.CardList.Count < 4; i++) Run("wait 1\n");		// tutorial.php's answer
+		WaitUntil(() => User.CardList.Count == 4);		// tutorial.php's answer
 		Assert.Contains("進化ボタンを押しましょう。", dialogs);
 		Assert.Contains("馬が進化しました。", dialogs);
 		Assert.Contains("馬の成績を確かめられます。", dialogs);
