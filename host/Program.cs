@@ -61,6 +61,7 @@ namespace Host
 				int port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
 				probe.Stop();
 				var server = new GameServer.Server(port, Engine.ResourcesRoot ?? GameServer.Server.FindResources());
+				server.Log = line => Debug.Log(line);
 				server.Start();
 				Environment.SetEnvironmentVariable("GAME_SERVER_URL", server.BaseUrl);
 			}
@@ -155,9 +156,14 @@ namespace Host
 				text = at == 0 ? null : text.Substring(0, at);
 				receivers = button == null ? new List<GameObject>() : new List<GameObject> { button };
 			}
-			else if (receivers.Count == 0)
+			else
 			{
-				output.WriteLine("nothing in the scene answers " + method);
+				// a script that the scene's buttons send the method to is reached through them: none with its collider on, no touch
+				receivers = receivers.Where(go => !Buttons(method, go).Any() || Buttons(method, go).Any(Touchable)).ToList();
+				if (receivers.Count == 0)
+				{
+					output.WriteLine("nothing in the scene answers " + method);
+				}
 			}
 			foreach (GameObject go in receivers)
 			{
@@ -166,11 +172,24 @@ namespace Host
 			Engine.Frame();
 		}
 
-		// Active objects with a script (enabled or not) that has the method.
+		// Active objects with a script (enabled or not) that has the method; none whose collider is off (Unity
+		// sends it no touch).
 		static Func<GameObject, bool> Answers(params string[] methods)
 		{
-			return go => go.activeInHierarchy && go.GetComponents<MonoBehaviour>().Any(mb => methods.Any(m => mb.GetType().GetMethod(m,
+			return go => go.activeInHierarchy && Touchable(go) && go.GetComponents<MonoBehaviour>().Any(mb => methods.Any(m => mb.GetType().GetMethod(m,
 				BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) != null));
+		}
+
+		static bool Touchable(GameObject go)
+		{
+			return go.GetComponents<Collider>().All(c => c.enabled);
+		}
+
+		// The scene's active buttons that send the method to the object.
+		static IEnumerable<GameObject> Buttons(string method, GameObject receiver)
+		{
+			return Engine.AllObjects.Where(go => go.activeInHierarchy && go.GetComponents<UIButtonMessage>()
+				.Any(b => b.functionName == method && (b.target != null ? b.target : go) == receiver));
 		}
 
 		// "path or label text[#n]": the n-th object at that path (or its last parts) or with that label, or the

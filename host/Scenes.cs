@@ -44,10 +44,10 @@ namespace Host
 			{ "RaceHorseList", new[] { "DrawHorseCard", "MainMove" } },
 			{ "FriendListHorse", new[] { "FriendListHorse" } },
 			{ "Candidacy", new[] { "Candidacy", "CandidacyWindow" } },
-			{ "AbilityFriend", new[] { "AbilityFriend" } },
+			{ "AbilityFriend", new[] { "AbilityFriend", "AbilityFriendManager" } },
 			// the race-preparation hub (RaceConnector.cs:150 ハブ画面へ戻る) and its アビリティセット, the friend-ability screen
 			{ "WhipSelect", new[] { "AbilityList" } },
-			{ "raceFrendInfo", new[] { "AbilityFriend" } },
+			{ "raceFrendInfo", new[] { "AbilityFriend", "AbilityFriendManager" } },
 			{ "Race", new[] { "UI Root (2D):UIRoot", "UI Root (2D)/Panel:UIPanel", "Race" } },
 			{ "OneDayRoulette", new[] { "OneDayRouletteMain" } },
 			{ "Gatsha", new[] { "Gatsha", "MainMove" } },
@@ -169,11 +169,21 @@ namespace Host
 			// the scene's background sprite, which the dream race's list recolours (FriendListHorse_Fr.cs:38)
 			{ "FriendListHorse.parent", new[] { "Sprite (BG):UISprite" } },
 			{ "AbilityFriend.FriendListBar", new[] { "FriendDataBar" } },
+			// the chosen friend's frame, shown on the row tapped
+			{ "AbilityFriendManager.SpriteFrame", new[] { "GameObject.active=false" } },
 			{ "Umaban.Sprite", new[] { "UISprite.spriteName=waku_1" } },
+			// Title's agreement text is in its dialog, which OnAgree hides
+			{ "Title.AgreementLabel", new[] { "GameObject.parent=AgreementDialog" } },
 			// the lists' heart shop (Shop in heart-stock mode), shown when a race is refused and the player buys
-			{ "HiRaceList.ShopPrefab", new[] { "Shop", "GameObject.active=false" } },
-			{ "TiRaceList.ShopPrefab", new[] { "Shop", "GameObject.active=false" } },
-			{ "EvRaceList.purchaseObjectPrefab", new[] { "Shop", "GameObject.active=false" } },
+			// (a Shop that hides its own object when it closes, Shop.MyObjActiveSet; the list's shop root starts hidden)
+			{ "HiRaceList.ShopPrefab", new[] { "GameObject.active=false" } },
+			{ "TiRaceList.ShopPrefab", new[] { "GameObject.active=false" } },
+			{ "EvRaceList.shopRoot", new[] { "GameObject.active=false" } },
+			{ "HiRaceList.PurchasObjectcopy", new[] { "Shop", "Shop.MyObjActiveSet=@", "GameObject.active=false" } },
+			{ "TiRaceList.PurchasObjectcopy", new[] { "Shop", "Shop.MyObjActiveSet=@", "GameObject.active=false" } },
+			{ "TeRaceList.PurchasObjectcopy", new[] { "Shop", "Shop.MyObjActiveSet=@", "GameObject.active=false" } },
+			{ "DrRaceList.PurchasObjectcopy", new[] { "Shop", "Shop.MyObjActiveSet=@", "GameObject.active=false" } },
+			{ "EvRaceList.purchaseObjectPrefab", new[] { "Shop", "Shop.MyObjActiveSet=@", "GameObject.active=false" } },
 			{ "Strengthening2.copy_throw", new[] { "CardDataReference" } },
 			{ "DreamRace.SubTitleObjectcopy", new[] { "CommendationShield" } },
 			{ "DreamRace.FoundationObjectcopy", new[] { "CommendationShield" } },
@@ -208,13 +218,16 @@ namespace Host
 			{ "Strengthening4.HorceTex", new[] { "GameObject.active=false", "TweenScale.callWhenFinished=StrengtheningAfter", "TweenScale.enabled=true" } },
 			{ "HorseEvolution1.HorsePanel", new[] { "HorseInfoPanel" } },
 			// the evolve button, whose collider a refused evolution turns off (HorseEvolution1.cs:128)
-			{ "HorseEvolution1.Buttom", new[] { "BoxCollider" } },
+			{ "HorseEvolution1.Buttom", new[] { "BoxCollider", "UIButtonMessage.functionName=Evolution", "UIButtonMessage.target=@.." } },
 			// the 2D scene's OK button: a dialog button with no dialog (Initialize(null, ...)); its click closes the scene
 			{ "Evolution2DSceneController.ButtonOK", new[] { "UIButtonMessage.functionName=Close", "UIButtonMessage.target=@.." } },
 			{ "EvolutionHorseModel.HorseBodyObject", new[] { "Renderer.materials=8" } },
 			{ "EvolutionHorseModel.HorseTailObject", new[] { "Renderer.materials=4" } },
 			// the WIN5 score after a race slides in, then counts its points (WinFiveScore.EndSlide)
 			{ "Prefab/WinFive/WinFiveScore", new[] { "TweenPosition.callWhenFinished=EndSlide", "TweenPosition.enabled=true" } },
+			// the week tab's five race rows (deeper than the host fills unless named here)
+			{ "WinFiveWeekController.infomationArray", new[] { "WinFiveRaceInfomation", "raceNumberLabel:UILabel", "pointLabel:UILabel", "nextTrophyPointLabel:UILabel",
+				"WinFiveRaceInfomation.raceNumberLabel=@raceNumberLabel", "WinFiveRaceInfomation.pointLabel=@pointLabel", "WinFiveRaceInfomation.nextTrophyPointLabel=@nextTrophyPointLabel" } },
 		};
 
 		// Arrays whose size the scene sets ("Script.field" -> length), where the script's initializer or the
@@ -227,6 +240,7 @@ namespace Host
 			{ "EvRaceList.plateArray", 5 },
 			{ "EvRaceList.plateButtonSpriteArray", 5 },
 			{ "EvHorseList.plateArray", 12 },
+			{ "WinFiveWeekController.infomationArray", 5 },
 		};
 
 		const int ArrayPlaceholders = 10;
@@ -489,7 +503,7 @@ namespace Host
 			}
 			if (typeof(Component).IsAssignableFrom(type) && !type.IsAbstract)
 			{
-				if (type.Assembly == Game && depth >= 2)
+				if (type.Assembly == Game && depth >= 2 && !Views.ContainsKey(key))
 				{
 					return null;
 				}

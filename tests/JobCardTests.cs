@@ -110,7 +110,8 @@ public class JobCardTests : HostTest
 		string refused = Run("show\n");
 		Assert.Contains("text: レベルが足りないため、進化できません", refused);
 		Assert.Contains("BtnLabel: 不可", refused);	// refused, the button's collider off
-		Assert.False(GameObject.Find("HorseEvolution1").GetComponent<HorseEvolution1>().Buttom.GetComponent<Collider>().enabled);
+		Run("tap Evolution\nwait 1\n");		// its collider off, the tap reaches nothing
+		Assert.Equal("HorseEvolution1", Application.loadedLevelName);
 		user.CardList[0].Level = user.CardList[0].MaxLevel;
 		Run("tap BackPage\nwait 1\ntap DrawNextDialod\ntap OnPush @進化\nwait 1\n");
 		WaitForScene("HorseEvolution1");

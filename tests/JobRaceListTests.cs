@@ -59,6 +59,11 @@ public class JobRaceListTests : HostTest
 		Assert.Contains("scene: HiRaceList", shown);
 		Assert.Contains("ハートが足りません。ショップで購入しますか？", shown);
 		Assert.Equal(-1, User.UnderAdvanceRace);
+		// the heart shop, closed back into the list, which asks again
+		Assert.Contains("PurchasObjectcopy(Clone)/MenuLabel: ストック追加", Run("tap OnClickYes\nwait 3\nshow\n"));
+		shown = Run("tap OnPushBackButtom\nwait 2\nshow\n");
+		Assert.DoesNotContain("PurchasObjectcopy(Clone)/", shown);
+		Assert.Contains("ハートが足りません。ショップで購入しますか？", shown);
 	}
 
 	[Fact]

@@ -41,10 +41,13 @@ public class JobRaceTests : HostTest
 			"レースの結果です（完走）。", "次は勝てるように騎乗しましょう。", "評価は馬の成長につながります。", "クリアしたら次のレースへ進めます。" },
 			dialogs.Split('\n').Distinct().Where(d => d.Length > 0).ToArray());
 		// the second race: Candidacy, the friend's ability (AbilityFriend), the race preparation (WhipSelect)
-		dialogs = Run("tap GoRece\nwait 3\nshow\ntap OnPush @閉じる\ntap SetProcessRace\nwait 3\nshow\ntap OnPush @閉じる\ntap NextWhipSelect\nwait 3\ngui レースへ\n")
-			+ Play(300, "HiRaceList") + Play(5);
+		// (the highlighted ability's detail, then a friend's row chosen)
+		dialogs = Run("tap GoRece\nwait 3\nshow\ntap OnPush @閉じる\ntap SetProcessRace\nwait 3\nshow\ntap OnPush @閉じる\ntap TutorialAbilityTouch\n") + Play(3)
+			+ Run("tap OnClick @Ren\nwait 1\ntap NextWhipSelect\nwait 3\ngui レースへ\n") + Play(300, "HiRaceList") + Play(5);
 		Assert.Contains("もう一度出走しましょう。", dialogs);
 		Assert.Contains("フレンドの能力を選びましょう。", dialogs);
+		Assert.Contains("選んだ能力でレースに出ます。", dialogs);
+		Assert.Matches("race.php m=1: ability [0-9]+ of [0-9]+", log.ToString());		// Ren's ability went with the race
 		Assert.Contains("馬の特殊能力が発動しました。", dialogs);
 		Assert.Contains("次の歴史レースへ進みましょう。", dialogs);
 		Assert.Equal(2, Game.Racenum);
@@ -62,7 +65,7 @@ public class JobRaceTests : HostTest
 			+ Run("tap OnClick @DrawHorseCard/oya/copy(Clone)#2\nwait 3\n") + Play(3) + Run("tap DrawNextDialod\nwait 1\ntap OnPush @強化\nwait 3\n") + Play(3)
 			+ Run("tap MaterialSelection\nwait 3\n") + Play(3) + Run("tap NextPage\nwait 3\n") + Play(5) + Run("tap Strengtheningl\n") + Play(60, "Strengthening4") + Play(30);
 		Assert.Equal(new[] { "馬を強化しましょう。", "強化ボタンを押しましょう。", "強化する馬を選びましょう。", "ここから強化へ進めます。", "素材にする馬を選びましょう。",
-			"強化できました。", "レベルが上がると能力も上がります。", "ここで素材を選びます。", "強化ボタンで決定します。", "最大レベルになると進化できます。" },
+			"素材の馬を選びました。決定しましょう。", "レベルが上がると能力も上がります。", "ここで素材を選びます。", "強化ボタンで決定します。", "最大レベルになると進化できます。" },
 			dialogs.Split('\n').Where(d => d.Length > 0 && !d.StartsWith("> ")).ToArray());
 		Assert.Equal(3, User.CardList.Count);		// the three cards that the races dropped were the materials
 		// evolution: the card menu's 進化, HorseEvolution1, the evolution scenes, the horse's data, home's last pages

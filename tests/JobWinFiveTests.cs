@@ -140,6 +140,10 @@ public class JobWinFiveTests : HostTest
 			+ "tap OnClickPlate @plateArray0\nwait 2\nshow\ntap OnClickYes\nwait 3\nshow\n");
 		Assert.Contains("RaceBuyConfirmationDialog(Clone)/Message: ハートが足りません。ショップで購入しますか？", shown);
 		Assert.Contains("purchaseObjectPrefab(Clone)/Possession: ハートストック：0/99個", shown);
+		// the shop's back closes it into the list, which asks again
+		shown = Run("tap OnPushBackButtom\nwait 2\nshow\n");
+		Assert.DoesNotContain("purchaseObjectPrefab(Clone)/", shown);
+		Assert.Contains("RaceBuyConfirmationDialog(Clone)/Message: ハートが足りません。ショップで購入しますか？", shown);
 	}
 
 	[Fact]

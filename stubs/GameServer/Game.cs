@@ -611,6 +611,8 @@ namespace GameServer
                     a.Hearts--;
                     var r = new RaceRecord { SendNo = a.NextSendNo++, RaceId = req.GetInt("n"), Mode = req.GetInt("racemode"), CardId = req.GetInt("c") };
                     a.Races.Add(r);
+                    // the ability borrowed for the race (a, AbilityFriend's choice) and whose it is (af)
+                    server.Log?.Invoke("race.php m=1: ability " + req.Get("a") + " of " + req.Get("af"));
                     m["e"] = "";
                     var cards = tables.Rows("Share/CardProfile");     // the card this race may drop: a card of the table
                     m["c"] = MasterTables.Int(cards[(r.RaceId * 7 + r.SendNo) % cards.Count], "CardNo");

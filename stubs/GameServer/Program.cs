@@ -66,6 +66,8 @@ namespace GameServer
         readonly HttpListener listener = new HttpListener();
         readonly Thread thread;
         public readonly Game Game;
+        // where the server notes what a request carried that its answer does not show (none by default)
+        public Action<string> Log;
         public int Port { get; private set; }
         public string BaseUrl { get { return "http://127.0.0.1:" + Port + "/"; } }
 

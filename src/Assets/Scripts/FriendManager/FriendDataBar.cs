@@ -32,6 +32,9 @@ public class FriendDataBar : MonoBehaviour
 	// 表示中のシーン
 	protected Friend.FRIEND_SCENE sceneType;
 
+	// 借りられるアビリティのID
+	protected int rentalAbilityId = -1;
+
 	/// <summary>
 	/// 行の背景を切り替える (番号の背景だけを出す)
 	/// </summary>
@@ -94,11 +97,20 @@ public class FriendDataBar : MonoBehaviour
 
 	/// <summary>
 	/// 行を押した処理 (フレンドデータ画面に出すフレンドと戻り先を渡す)
+	/// レース用の一覧では、このフレンドのアビリティを借りて出走する (選択枠をこの行へ)
 	/// </summary>
 	void OnClick()
 	{
 		if (UserData == null)
 		{
+			return;
+		}
+		if (sceneType == Friend.FRIEND_SCENE.FRIEND_RACE_ABILITY)
+		{
+			GameInfo gameInfo = SingletonMonoBehaviour<CommonObject>.Instance.GameInformation;
+			gameInfo.UseFriendAbility = rentalAbilityId;
+			gameInfo.AbilityRentalUser = UserData;
+			AbilityFriendManager.TargetGameObject = gameObject;
 			return;
 		}
 		FriendData.UserData = UserData;
@@ -111,6 +123,7 @@ public class FriendDataBar : MonoBehaviour
 	/// </summary>
 	public void SetRentalFriendAbility(int abilityId)
 	{
+		rentalAbilityId = abilityId;
 		if (AbilityLabel == null)
 		{
 			return;
