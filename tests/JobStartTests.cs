@@ -57,7 +57,9 @@ public class JobStartTests : HostTest
 	{
 		string dir = Boot(device);
 		// a name field submitted empty is an empty name
-		Assert.Contains("名前を入力してください", Run("tap OnAgree\ntap OnSubmitName\ntap OnDecideName\nshow\n"));
+		string shown = Run("tap OnAgree\ntap OnSubmitName\ntap OnDecideName\nshow\n");
+		Assert.Contains("名前を入力してください", shown);
+		Assert.DoesNotContain("AgreementLabel", shown);		// the agreement's text went with its dialog
 		Assert.DoesNotContain("Exception", log.ToString());
 		Run("tap OnSubmitName " + name + "\ntap OnDecideName\n");
 		WaitForScene("HomeScreen");
