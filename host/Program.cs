@@ -1,7 +1,8 @@
 // The start: stands in for the Unity player. It boots the game (CommonObject and the Title scene), runs
 // frames, and reads a player's commands from standard input:
 //   tap <method> [text]  a button tap: the method is sent to every active object whose scripts (enabled
-//                  or not) have it, with the text typed into an input field when one is given
+//                  or not) have it, with the text typed into an input field when one is given; none to an
+//                  object whose collider is off, nor through buttons (UIButtonMessage) whose colliders all are
 //   tap <method> @<label text or object path>[#n]  taps one button: the object that `show` prints the
 //                  path of (the whole path or its last parts), or the label with that text, or the
 //                  nearest object above it whose scripts have the method; #n picks the n-th match
