@@ -118,11 +118,13 @@ namespace Host
 		//   "Type"                    a component on the placeholder (a game script is filled in turn);
 		//   "Child/Path:Type"         a component on a child (the children are made as needed);
 		//   "[Child/Path:]Type.member=value"  a value set on that component (added if missing); a value
-		//                             "@Child/Path" is the object at that path (a reference the prefab sets);
+		//                             "@Child/Path" is the object at that path (a reference the prefab sets;
+		//                             "@" the object itself);
 		//                             a tween is disabled when added: its "enabled=true" comes last;
 		//                             Type GameObject sets the object's own name, or active=false, or
 		//                             parent=<path below the script's object> (the scene's parent object);
 		//                             Renderer.materials=n gives a renderer n blank materials.
+		// A game script's field two scripts deep, which the host leaves empty, is made when it is named here.
 		// Others add their screens' entries here, e.g.
 		//   { "Script.template", new[] { "UISprite.spriteName=icon", "Name:UILabel", "GameObject.active=false" } },
 		public static readonly Dictionary<string, string[]> Views = new Dictionary<string, string[]>
