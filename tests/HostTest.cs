@@ -83,6 +83,15 @@ public abstract class HostTest : IDisposable
 		return dialogs;
 	}
 
+	// the same player starts the game again: the save folder and the server stay
+	protected static string Restart(string commands)
+	{
+		Engine.Reset();
+		ConnectorBase.ResetBaseURL();
+		Host.Program.Boot("Title");
+		return Run("tap OnTapStart\n" + commands);
+	}
+
 	protected static void WaitUntil(Func<bool> done)
 	{
 		for (int i = 0; i < 900 && !done(); i++) Host.Program.Wait(Engine.StepSeconds);

@@ -160,6 +160,11 @@ public class JobRaceTests : HostTest
 		shown = Run("tap OnClickNo\nwait 1\ntap OnClickRetire\nwait 5\nshow\n");
 		Assert.Contains("scene: HiRaceList", shown);
 		Assert.Equal(4, RacePhpSent);     // no retire (m=3) after a sent result
+		// the game started again: home sends the player back to the list, with its horse and rows
+		shown = Restart("wait 8\nshow\n");
+		Assert.Contains("scene: HiRaceList", shown);
+		Assert.Contains("HorseDataInfo/HorseName: オルフェーヴル", shown);
+		Assert.Contains("oya/copy(Clone)/ReceName: 皐月賞", shown);
 		// the list's own retire gives up the run: race.php m=3 is answered
 		shown = Run("tap PushTweenStart\ntap OnPush @はい\nwait 3\nshow\n");
 		Assert.Equal(5, RacePhpSent);

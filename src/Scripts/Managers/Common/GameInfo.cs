@@ -212,6 +212,11 @@ public class GameInfo
 	protected const string keySelectHorseID = "SelectHorseID";
 	protected const string keyWinFiveRace = "WinFiveRace";
 	protected const string keySortType = "SortType";
+	protected const string keyFocusHorseCard = "FocusHorseCard";
+	protected const string keySelectingHorseCard = "SelectingHorseCard";
+	protected const string keyEntryHorseCard = "EntryHorseCard";
+	protected const string keyTutorialHorseCard = "TutorialHorseCard";
+	protected const string keyHorseRentalUser = "HorseRentalUser";
 
 	#endregion
 
@@ -407,6 +412,7 @@ public class GameInfo
 		if (accesser != null)
 		{
 			Deserialize(accesser);
+			DeserializeHorseCards(accesser, GetUserInfo());
 		}
 		IsNeedFlush = false;
 	}
@@ -445,6 +451,11 @@ public class GameInfo
 		dic.Add(keySelectHorseID, selectHorseID);
 		dic.Add(keyWinFiveRace, isWinFiveRace ? 1 : 0);
 		dic.Add(keySortType, SortType);
+		dic.Add(keyFocusHorseCard, (FocusHorseCard == null) ? -1 : FocusHorseCard.CardListID);
+		dic.Add(keySelectingHorseCard, SerializeHorseCards(SelectingHorseCard));
+		dic.Add(keyEntryHorseCard, SerializeHorseCards(EntryHorseCard));
+		dic.Add(keyTutorialHorseCard, (TutorialHorseCard == null) ? -1 : TutorialHorseCard.CardListID);
+		dic.Add(keyHorseRentalUser, (HorseRentalUser == null) ? new Dictionary<string, object>() : HorseRentalUser.Serialize());
 		return dic;
 	}
 
@@ -481,6 +492,67 @@ public class GameInfo
 		selectHorseID = accesser.GetInt(keySelectHorseID, selectHorseID);
 		isWinFiveRace = accesser.GetInt(keyWinFiveRace, isWinFiveRace ? 1 : 0) != 0;
 		SortType = accesser.GetInt(keySortType, SortType);
+	}
+
+	/// <summary>
+	/// レースの馬の保存形式. 自分の馬は所持カードの番号(CardListID)、フレンドの馬(FrendInRaceの枠)はカードごと.
+	/// </summary>
+	protected List<object> SerializeHorseCards(List<UserHorseCard> cards)
+	{
+		List<object> list = new List<object>();
+		for (int i = 0; i < cards.Count; i++)
+		{
+			if (i == FrendInRace && cards[i] != null)
+			{
+				list.Add(cards[i].Serialize());
+			}
+			else
+			{
+				list.Add((cards[i] == null) ? -1 : cards[i].CardListID);
+			}
+		}
+		return list;
+	}
+
+	/// <summary>
+	/// レースの馬を読み込む. 所持カードを読み込んだ後に呼ぶ(自分の馬は所持カードそのものにする).
+	/// </summary>
+	protected void DeserializeHorseCards(DataAccesser accesser, UserInfo user)
+	{
+		FocusHorseCard = GetUserCard(user, accesser.GetInt(keyFocusHorseCard, -1));
+		TutorialHorseCard = GetUserCard(user, accesser.GetInt(keyTutorialHorseCard, -1));
+		DeserializeHorseCards(accesser.GetAccesser(keySelectingHorseCard), SelectingHorseCard, user);
+		DeserializeHorseCards(accesser.GetAccesser(keyEntryHorseCard), EntryHorseCard, user);
+		DataAccesser rental = accesser.GetAccesser(keyHorseRentalUser);
+		if (rental != null && rental.GetChildCount() > 0)
+		{
+			HorseRentalUser = new FriendUserData();
+			HorseRentalUser.Deserialize(rental);
+		}
+	}
+
+	protected static void DeserializeHorseCards(DataAccesser accesser, List<UserHorseCard> cards, UserInfo user)
+	{
+		cards.Clear();
+		for (int i = 0; accesser != null && i < accesser.GetChildCount(); i++)
+		{
+			IDictionary friendCard = accesser.GetObject(i, null) as IDictionary;
+			if (friendCard != null)
+			{
+				UserHorseCard card = new UserHorseCard();
+				card.Deserialize(new DictionaryAccesser(friendCard));
+				cards.Add(card);
+			}
+			else
+			{
+				cards.Add(GetUserCard(user, accesser.GetInt(i, -1)));
+			}
+		}
+	}
+
+	protected static UserHorseCard GetUserCard(UserInfo user, int cardListId)
+	{
+		return (user != null && 0 <= cardListId && cardListId < user.CardList.Count) ? user.CardList[cardListId] : null;
 	}
 
 	/// <summary>
