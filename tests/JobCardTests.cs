@@ -57,11 +57,16 @@ public class JobCardTests : HostTest
 		WaitForScene("MyBestHorse");
 		Assert.Contains("Classic/HorseName: オルフェーヴル", Run("show\n"));
 
-		// オルフェーヴル, the best horse of two categories, used up as a material for ディープインパクト empties both slots
-		Run("tap HomeBack\nwait 2\ntap NextHorseBox\nwait 2\ntap OnClick @copy(Clone)#2\nwait 1\ntap DrawNextDialod\ntap OnPush @強化\nwait 1\n");
+		// the game started again; オルフェーヴル, the best horse of two categories, used up as a material for ディープインパクト
+		// empties both slots, and Dirt stays on its card (renumbered from 2 to 1), not on the spare that takes number 2
+		Restart("wait 3\n");
+		Run("wait 5\ntap NextHorseBox\nwait 2\ntap OnClick @copy(Clone)#2\nwait 1\ntap DrawNextDialod\ntap OnPush @強化\nwait 1\n");
 		Run("tap MaterialSelection\nwait 1\ntap OnClick @copy(Clone)#1\ntap NextPage\nwait 1\ntap Strengtheningl\ntap OnPush @はい\nwait 8\n");
+		user = CommonObject.Instance.TargetUserInfo;
 		Assert.Equal(3, user.CardList.Count);
+		Assert.Contains("Dart/HorseName: ナリタブライアン", Run("tap NextHomeScreen\nwait 3\ntap nextPictorialBook\nwait 2\nshow\n"));
 		Assert.Equal(new[] { -1, -1, -1, -1, 2, -1, -1 }, user.BestCardList.ConvertAll(c => c == null ? -1 : c.CardID));
+		Assert.Same(user.CardList[1], user.BestCardList[4]);
 	}
 
 	[Fact]

@@ -567,6 +567,14 @@ public class UserInfo
 		{
 			BestCardList.Add(null);
 		}
+		// マイベストホースは所持カードそのもの(強化で番号が振り直されても同じカードを指す)
+		for (int i = 0; i < BestCardList.Count; i++)
+		{
+			if (BestCardList[i] != null && 0 <= BestCardList[i].CardListID && BestCardList[i].CardListID < CardList.Count)
+			{
+				BestCardList[i] = CardList[BestCardList[i].CardListID];
+			}
+		}
 		RemunerationStorage = DeserializeCards(accesser.GetAccesser(keyRemunerationStorage), false);
 		CardDirectory = new List<HorseCardBase>();
 		DataAccesser directory = accesser.GetAccesser(keyCardDirectory);
