@@ -95,6 +95,7 @@ public class JobFriendTests : HostTest
 		new FriendConnector().SendFriendBestHorse(Game, User, bob, (r, horses) => best = horses);
 		WaitUntil(() => best != null);
 		Assert.Equal(7, best.Count);
+		Assert.Contains(best, c => c != null && c.CardID == 23);		// B's start horse オルフェーヴル
 		// the request was answered: cancelling it is refused; no friend points for more friend slots
 		Assert.Equal(2, Send((c, n) => c.SendFriendRequestCancelStart(Game, bob, n)));
 		Assert.Equal(2, Send((c, n) => c.SendFriendExtend(Game, User, n)));

@@ -78,7 +78,7 @@ public class JobRaceTests : HostTest
 		Assert.Contains("tutorial.php", log.ToString());
 		Assert.True(TutorialController.CheckTutorialComplete());
 		// the tutorial horse evolved (card 1 -> 21), and the tutorial's card 1 arrived
-		Assert.Equal(new[] { 0, 21, 2, 1 }, User.CardList.Select(c => c.CardID).ToArray());
+		Assert.Equal(new[] { 23, 21, 2, 1 }, User.CardList.Select(c => c.CardID).ToArray());
 		// the menu bar opens the card box again (MainMove.cs:70)
 		Run("tap NextHorseBox\nwait 2\n");
 		Assert.Equal("HorseBoxList", Application.loadedLevelName);

@@ -96,7 +96,7 @@ public class JobStartTests : HostTest
 		Assert.True(TutorialController.CheckTutorialComplete());
 		var saved = new UserInfo();
 		Assert.True(saved.Load());
-		Assert.Equal(new[] { 0, 1, 2, 2 }, saved.CardList.Select(c => c.CardID).ToArray());
+		Assert.Equal(new[] { 23, 1, 2, 2 }, saved.CardList.Select(c => c.CardID).ToArray());
 	}
 
 	[Fact]
@@ -111,7 +111,7 @@ public class JobStartTests : HostTest
 		Run("tap OnRecovery\n");
 		WaitForScene("HomeScreen");
 		Assert.Equal(code, User.InviteCode);
-		Assert.Equal(new[] { 0, 1, 2, 2 }, User.CardList.Select(c => c.CardID).OrderBy(c => c).ToArray());
+		Assert.Equal(new[] { 1, 2, 2, 23 }, User.CardList.Select(c => c.CardID).OrderBy(c => c).ToArray());
 		Assert.True(TutorialController.CheckTutorialComplete());
 
 		// another secret than the one that the account's client holds: refused, nothing downloaded
@@ -176,7 +176,7 @@ public class JobStartTests : HostTest
 		Run("tap OnDataTakeOver " + password + "\n");
 		WaitForScene("HomeScreen");
 		Assert.Equal(code, User.InviteCode);
-		Assert.Equal(new[] { 0, 1, 2 }, User.CardList.Select(c => c.CardID).OrderBy(c => c).ToArray());
+		Assert.Equal(new[] { 1, 2, 23 }, User.CardList.Select(c => c.CardID).OrderBy(c => c).ToArray());
 		// the cards are made from the card tables: their exp to the next level is the table's
 		Assert.All(User.CardList, c => Assert.Equal(CommonObject.Instance.GameInformation.InitCardData(c.CardID).NextLevelPoint, c.NextLevelPoint));
 	}

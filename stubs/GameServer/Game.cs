@@ -612,7 +612,8 @@ namespace GameServer
                     var r = new RaceRecord { SendNo = a.NextSendNo++, RaceId = req.GetInt("n"), Mode = req.GetInt("racemode"), CardId = req.GetInt("c") };
                     a.Races.Add(r);
                     m["e"] = "";
-                    var cards = tables.Rows("Share/CardProfile");     // the card this race may drop: a card of the table
+                    // the card this race may drop: a card of the table (card 0 is no card, as the client reads it)
+                    var cards = tables.Rows("Share/CardProfile").Where(c => MasterTables.Int(c, "CardNo") > 0).ToList();
                     m["c"] = MasterTables.Int(cards[(r.RaceId * 7 + r.SendNo) % cards.Count], "CardNo");
                     m["pop"] = 1 + (r.CardId + r.RaceId) % 10;
                     if (r.Mode == WinFiveMode) WinFiveEntry(req, r, m);
