@@ -81,7 +81,7 @@ public class JobRaceTests : HostTest
 		Assert.Contains("tutorial.php", log.ToString());
 		Assert.True(TutorialController.CheckTutorialComplete());
 		// the tutorial horse evolved (card 1 -> 21), and the tutorial's card 1 arrived
-		Assert.Equal(new[] { 0, 21, 2, 1 }, User.CardList.Select(c => c.CardID).ToArray());
+		Assert.Equal(new[] { 23, 21, 2, 1 }, User.CardList.Select(c => c.CardID).ToArray());
 		// the menu bar opens the card box again (MainMove.cs:70)
 		Run("tap NextHorseBox\nwait 2\n");
 		Assert.Equal("HorseBoxList", Application.loadedLevelName);
@@ -163,6 +163,11 @@ public class JobRaceTests : HostTest
 		shown = Run("tap OnClickNo\nwait 1\ntap OnClickRetire\nwait 5\nshow\n");
 		Assert.Contains("scene: HiRaceList", shown);
 		Assert.Equal(4, RacePhpSent);     // no retire (m=3) after a sent result
+		// the game started again: home sends the player back to the list, with its horse and rows
+		shown = Restart("wait 8\nshow\n");
+		Assert.Contains("scene: HiRaceList", shown);
+		Assert.Contains("HorseDataInfo/HorseName: オルフェーヴル", shown);
+		Assert.Contains("oya/copy(Clone)/ReceName: 皐月賞", shown);
 		// the list's own retire gives up the run: race.php m=3 is answered
 		shown = Run("tap PushTweenStart\ntap OnPush @はい\nwait 3\nshow\n");
 		Assert.Equal(5, RacePhpSent);

@@ -614,7 +614,8 @@ namespace GameServer
                     // the ability borrowed for the race (a, AbilityFriend's choice) and whose it is (af)
                     server.Log?.Invoke("race.php m=1: ability " + req.Get("a") + " of " + req.Get("af"));
                     m["e"] = "";
-                    var cards = tables.Rows("Share/CardProfile");     // the card this race may drop: a card of the table
+                    // the card this race may drop: a card of the table (card 0 is no card, as the client reads it)
+                    var cards = tables.Rows("Share/CardProfile").Where(c => MasterTables.Int(c, "CardNo") > 0).ToList();
                     m["c"] = MasterTables.Int(cards[(r.RaceId * 7 + r.SendNo) % cards.Count], "CardNo");
                     m["pop"] = 1 + (r.CardId + r.RaceId) % 10;
                     if (r.Mode == WinFiveMode) WinFiveEntry(req, r, m);
