@@ -85,6 +85,8 @@ namespace Host
 			{ "Prefab/WinFive/TrophyPerformance", "TrophyPerformanceController" },
 			{ "Prefab/RaceUI/ResultCardController1", "ResultCardController" },
 			{ "Prefab/RaceUI/ResultCardController2", "ResultCardController" },
+			{ "Prefab/RaceUI/Portrait/RaceTitle", "RaceTitleController" },
+			{ "Prefab/RaceUI/Landscape/RaceTitle", "RaceTitleController" },
 			{ "Prefab/Model/uma_race", "RegistTargetObject" },
 			{ "Prefab/Model/uma_event", "RegistTargetObject" },
 			{ "Prefab/Model/gsp_jky_otoko_race", "ModelObjectForJockey" },

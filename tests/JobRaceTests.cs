@@ -37,7 +37,7 @@ public class JobRaceTests : HostTest
 		dialogs = Play(300, "HiRaceList") + Play(15);
 		Assert.Equal(2, Regex.Matches(log.ToString(), "connect:.*/race.php").Count);		// the start and the tutorial's won result
 		Assert.Equal(1, Game.Racenum);
-		Assert.Equal(new[] { "タイミングよくタップしてスタートします。", "メーターが赤の時にタップしましょう。", "馬の位置取りを決めましょう。",
+		Assert.Equal(new[] { "これから走るレースです。", "タイミングよくタップしてスタートします。", "メーターが赤の時にタップしましょう。", "馬の位置取りを決めましょう。",
 			"レースの結果です（完走）。", "次は勝てるように騎乗しましょう。", "評価は馬の成長につながります。", "クリアしたら次のレースへ進めます。" },
 			dialogs.Split('\n').Distinct().Where(d => d.Length > 0).ToArray());
 		// the second race: Candidacy, the friend's ability (AbilityFriend), the race preparation (WhipSelect)

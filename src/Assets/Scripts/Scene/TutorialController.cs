@@ -17,8 +17,8 @@ public static class TutorialController
 	public const int HISTORY_RACE_LIST_0 = 2;	// 歴史レース一覧
 	public const int HISTORY_HORSE_SELECT_0 = 3;
 	public const int HISTORY_CANDIDACY_0 = 4;	// 1レース目: 出馬表
-	public const int RACE_START_0 = 5;	// 1レース目
-	public const int RACE_TITLE_0 = 6;
+	public const int RACE_TITLE_0 = 5;	// 1レース目: レース名
+	public const int RACE_START_0 = 6;	// 1レース目: スタート
 	public const int RACE_POSITIONING_0 = 7;
 	public const int RACE_POSITIONING_1 = 8;
 	public const int RACE_POSITIONING_2 = 9;
