@@ -144,7 +144,13 @@ public class JobRaceTests : HostTest
 		// each row of the step keeps its race; the first is entered
 		Assert.Contains("oya/copy(Clone)/ReceName: 日本ダービー", shown);
 		Assert.Contains("oya/copy(Clone)/ReceName: 皐月賞", shown);
+		Match strengths = Regex.Match(shown, @"HorseInfo: レース力 (\d+) / 相手 (\d+)");
 		shown = ListRace();
+		// the field's strengths in the race: the entered card's (the list's レース力) at its gate, 1 in 皐月賞's row,
+		// the table's computer horses up to the list's 相手
+		int[] field = Regex.Matches(log.ToString(), @"freeHandy\[ \d+ \] : (\d+)").Select(m => int.Parse(m.Groups[1].Value)).ToArray();
+		Assert.Equal(int.Parse(strengths.Groups[1].Value), field[0]);
+		Assert.Equal(int.Parse(strengths.Groups[2].Value), field.Skip(1).Max());
 		Assert.Contains("PathData m_sFileName = Stage_nky/path/path_nky", log.ToString());
 		Assert.DoesNotContain("not found:Stage_nky", log.ToString());
 		Assert.Contains("scene: WhipSelect", shown);
