@@ -173,7 +173,8 @@ public class JobWinFiveTests : HostTest
 		WaitForScene("EvHorseConfirmation");
 		Run("tap PushDecideButton\n");
 		WaitForScene("Candidacy");
-		string shown = Run("tap SetProcessRace\nwait 20\nshow\n") + Play(200, null, "WinFiveScore(Clone)/totalPointLabel") + Run("wait 3\nshow\n");
+		// the race title's tutorial dialog (これから走るレースです。) closed first
+		string shown = Run("tap SetProcessRace\n") + Play(60, null, "InRaceUI(Clone)/horseName") + Play(200, null, "WinFiveScore(Clone)/totalPointLabel") + Run("wait 3\nshow\n");
 		Assert.Contains("InRaceUI(Clone)/horseName: ハルカゼライン", shown);
 		UserInfo user = CommonObject.Instance.TargetUserInfo;
 		int points = user.RankPoint + user.TechniquePoint;
