@@ -160,7 +160,7 @@ namespace Host
 			else
 			{
 				// a script that the scene's buttons send the method to is reached through them: none with its collider on, no touch
-				receivers = receivers.Where(go => !Buttons(method, go).Any() || Buttons(method, go).Any(Touchable)).ToList();
+				receivers = receivers.Where(go => { var buttons = Buttons(method, go).ToList(); return buttons.Count == 0 || buttons.Any(Touchable); }).ToList();
 				if (receivers.Count == 0)
 				{
 					output.WriteLine("nothing in the scene answers " + method);

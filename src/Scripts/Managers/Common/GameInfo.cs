@@ -1526,11 +1526,7 @@ public class GameInfo
 
 	protected static UserHorseCard FindCard(UserInfo user, UserHorseCard card)
 	{
-		if (0 <= card.CardListID && card.CardListID < user.CardList.Count)
-		{
-			return user.CardList[card.CardListID];
-		}
-		return card;
+		return GetUserCard(user, card.CardListID) ?? card;
 	}
 
 	#endregion
