@@ -83,19 +83,17 @@ public class JobFriendTests : HostTest
 		Assert.Equal(0, Send((c, n) => c.SendFriendRequestApprovalStart(Game, alice, "1", n)));
 		Assert.Equal(new[] { alice }, Catalog()[0]);
 
-		// A's friend list shows B; A opens B's data over the friend screen and B's best horses
+		// A's friend list shows B; A opens B's data over the friend screen and B's best horses (friend.php m=seven):
+		// the start horses in their categories, the other rows empty
 		Play("a");
 		shown = Run("tap NextFriend\nwait 2\ntap OnClick @FriendListBar\ntap FriendData\nwait 1\nshow\n");
 		Assert.Contains("Friend/FriendList/FriendListBar/UserNameLabel: Player" + bob, shown);
 		Assert.Contains("Friend, MainMove, FriendData", shown);
 		Assert.Contains("FriendData/friendData/UserNameLabel: Player" + bob, shown);
+		Assert.Contains("friendHorseList/horseBarArray6/HorseName: ディープインパクト", shown);
+		Assert.DoesNotContain("horseBarArray0/HorseName", shown);
 		// the empty 申請中 tab shows no row, the friend list's row hidden with its list
 		Assert.DoesNotContain("ListBar/UserNameLabel", Run("tap backScene\nwait 1\ntap PendingButton\nshow\n"));
-		List<UserHorseCard> best = null;
-		new FriendConnector().SendFriendBestHorse(Game, User, bob, (r, horses) => best = horses);
-		WaitUntil(() => best != null);
-		Assert.Equal(7, best.Count);
-		Assert.Contains(best, c => c != null && c.CardID == 23);		// B's start horse オルフェーヴル
 		// the request was answered: cancelling it is refused; no friend points for more friend slots
 		Assert.Equal(2, Send((c, n) => c.SendFriendRequestCancelStart(Game, bob, n)));
 		Assert.Equal(2, Send((c, n) => c.SendFriendExtend(Game, User, n)));

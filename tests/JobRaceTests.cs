@@ -123,9 +123,9 @@ public class JobRaceTests : HostTest
 	const string ToTheHistoryList = "tap NextRaceMenu\nwait 2\ntap NextHistory\nwait 2\ntap OnClick @DrawHorseCard/oya/copy(Clone)\nwait 1\nshow\n";
 
 	// from the list's entry: Candidacy, AbilityFriend, the WhipSelect hub's レースへ, the race and its result screens
-	static string ListRace(string enter = "tap GoRece\nwait 3\n", bool startOnTime = false)
+	static string ListRace(string enter = "tap GoRece\nwait 3\n", bool startOnTime = false, string ability = "")
 	{
-		string shown = Run(enter + "tap SetProcessRace\nwait 5\ntap NextWhipSelect\nwait 3\nshow\ngui レースへ\n");
+		string shown = Run(enter + "tap SetProcessRace\nwait 5\n" + ability + "tap NextWhipSelect\nwait 3\nshow\ngui レースへ\n");
 		if (startOnTime) StartOnTime();
 		return shown + Run("wait 160\nshow\ntap SetRaceRideGrade\nwait 15\ntap SetRaceLevelup\nwait 3\nshow\ntap Close\nwait 3\nshow\n");
 	}
@@ -135,6 +135,13 @@ public class JobRaceTests : HostTest
 	{
 		for (int i = 0; i < 300 && !Run("wait 0.1\nshow\n").Contains("countDownLabel: 2"); i++) { }
 		Run("touch 480 320\n");
+	}
+
+	// the friend's ability slot of the player's entry in the last race
+	static HorseTable.ABI FriendAbilityInTheRace()
+	{
+		CRsRaceInitData init = CRsRaceInitData.Instance();
+		return init.GetAbiID(init.GetPlayerID(), Define.RACE_OWN_ABI_NUM);
 	}
 
 	int RacePhpSent { get { return System.Text.RegularExpressions.Regex.Matches(log.ToString(), "connect:.*/race.php").Count; } }
@@ -162,8 +169,11 @@ public class JobRaceTests : HostTest
 		Assert.Contains("PlayerLevelup(Clone)/NextLevelLabel: 2", shown);
 		Assert.Contains("RetryDialog(Clone)/messageLabel: ハートを使ってリトライしますか？", shown);
 		Assert.Equal(2, RacePhpSent);     // the start and the result
+		Assert.Equal(-1, (int)FriendAbilityInTheRace());     // no friend's ability chosen
 
-		shown = ListRace("tap OnPush @閉じる\nwait 1\ntap OnClickYes\nwait 3\n");     // the retry's tutorial note closed
+		// the retry's tutorial note closed; Sora's ability (ﾛｹｯﾄｽﾀｰﾄ, 2) rented at AbilityFriend stands in the player's entry
+		shown = ListRace("tap OnPush @閉じる\nwait 1\ntap OnClickYes\nwait 3\n", false, "tap OnClick @Sora\n");
+		Assert.Equal(2, (int)FriendAbilityInTheRace());
 		Assert.Equal(1, Game.RetryCounter);
 		Assert.Contains("RetryDialog(Clone)/messageLabel: ", shown);
 		shown = Run("tap OnClickNo\nwait 1\ntap OnClickRetire\nwait 5\nshow\n");

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -25,7 +26,22 @@ public class FriendHorseList : MonoBehaviour
 			return;
 		}
 
-		FriendUserData userData = friendData.UserData;
+		// 表示するフレンドのベスト馬をサーバーから受け取る
+		FriendConnector connector = new FriendConnector();
+		connector.SendFriendBestHorse(SingletonMonoBehaviour<CommonObject>.Instance.GameInformation,
+			SingletonMonoBehaviour<CommonObject>.Instance.TargetUserInfo, friendData.UserData.FriendId, NotifyBestHorse);
+	}
+
+	/// <summary>
+	/// 受け取ったベスト馬をカテゴリーごとの行に出す (カードのない枠は空にする)
+	/// </summary>
+	protected void NotifyBestHorse(int result, List<UserHorseCard> horseList)
+	{
+		if (result != ConnectorBase.RESULT_NO_ERROR || horseList == null)
+		{
+			return;
+		}
+
 		for (int i = 0; i < horseBarArray.Length; i++)
 		{
 			if (horseBarArray[i] == null)
@@ -33,9 +49,9 @@ public class FriendHorseList : MonoBehaviour
 				continue;
 			}
 			UserHorseCard card = null;
-			if (userData.BestCardList != null && i < userData.BestCardList.Count)
+			if (i < horseList.Count && 0 < horseList[i].CardID)
 			{
-				card = userData.BestCardList[i];
+				card = horseList[i];
 			}
 			horseBarArray[i].SetMyBestHorseData(card, i);
 		}

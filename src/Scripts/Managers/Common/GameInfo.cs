@@ -1260,10 +1260,15 @@ public class GameInfo
 			entry.umaID = (i == player && card != null) ? (int)card.HorseDataTableID : table.GetHorseID(id, i + 1);
 			if (i == player && card != null)
 			{
-				for (int n = 0; n < entry.eAbiIndex.Length && n < card.AbilityList.Count; n++)
+				for (int n = 0; n < Define.RACE_OWN_ABI_NUM && n < card.AbilityList.Count; n++)
 				{
 					entry.eAbiIndex[n] = card.AbilityList[n].Id;
 				}
+			}
+			if (i == player && UseFriendAbility != -1)
+			{
+				// フレンドから借りたアビリティはフレンドアビリティの枠へ
+				entry.eAbiIndex[Define.RACE_OWN_ABI_NUM] = UseFriendAbility;
 			}
 			entry.jockeyID = HorseTable.GET_JOCKEY1(entry.umaID);
 			entry.stJockeySkill.m_usStart = JockeyTable.GET_JD_START(entry.jockeyID);
