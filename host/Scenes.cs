@@ -178,6 +178,8 @@ namespace Host
 			{ "Umaban.Sprite", new[] { "UISprite.spriteName=waku_1" } },
 			// Title's agreement text is in its dialog, which OnAgree hides
 			{ "Title.AgreementLabel", new[] { "GameObject.parent=AgreementDialog" } },
+			// the name dialog's invitation-code caption, which a pending version hides (InputDialog.SetInputDialog)
+			{ "InputDialog.InvitationLabel", new[] { "UILabel.text=招待コード" } },
 			// the lists' heart shop (Shop in heart-stock mode), shown when a race is refused and the player buys
 			// (a Shop that hides its own object when it closes, Shop.MyObjActiveSet; the list's shop root starts hidden)
 			{ "HiRaceList.ShopPrefab", new[] { "GameObject.active=false" } },

@@ -155,6 +155,25 @@ public class JobDebugMenuTests : HostTest
 		WaitForScene("RaceMenu");	// out of the roulette, whose sounds stop while the sound player lives
 	}
 
+	// A box filled to 30/30 from card presents (Present 30: a card) refuses one more; three cards thrown away
+	// (すてる) leave the server's box too, and the card comes in (issue 34).
+	[Fact]
+	public void CardsThrownAwayFromAFullBoxMakeRoomForACardPresent()
+	{
+		Host.Program.Boot("Title");
+		NewPlayer("Alice");
+		Run("wait 5\ntap OnPush @次へ\ntap OnPush @次へ\ntap OnPush @いいえ\ntap OnPush @はい\nwait 3\ntap OnPush @閉じる\ngui Debug\n");
+		Item("Present", "> +10", "> +10", "> +10", "-1 <");
+		Run(string.Concat(Enumerable.Repeat("gui Send\nwait 0.2\n", 26)) + "gui Debug\ntap NextItemBox\nwait 2\ntap ItemAllReceive\nwait 2\ntap OnPush @閉じる\n");
+		UserInfo user = CommonObject.Instance.TargetUserInfo;
+		Assert.Equal(30, user.CardList.Count);
+		Run("gui Debug\ngui Present\ngui Send\nwait 0.2\ngui Debug\ntap BackButtom\nwait 3\ntap NextItemBox\nwait 2\n");
+		Assert.Contains("カードBOXが一杯で", Run("tap ItemReceive @シンボリルドルフのカード\nwait 2\nshow\n"));
+		Run("tap OnPush @すてる\nwait 2\ntap OnClick @copy_throw(Clone)#1\ntap OnClick @copy_throw(Clone)#2\ntap OnClick @copy_throw(Clone)#3\ntap NextPage\ntap OnPush @はい\nwait 3\n");
+		Assert.Contains("アイテムを受け取りました", Run("tap ItemReceive @シンボリルドルフのカード\nwait 2\nshow\n"));
+		Assert.Equal(28, user.CardList.Count);
+	}
+
 	static T Find<T>() where T : Component
 	{
 		return Engine.AllObjects.SelectMany(go => go.GetComponents<T>()).First();

@@ -57,8 +57,9 @@ public class JobStartTests : HostTest
 	{
 		string dir = Boot(device);
 		// a name field submitted empty is an empty name
-		string shown = Run("tap OnAgree\ntap OnSubmitName\ntap OnDecideName\nshow\n");
+		string shown = Run("tap OnAgree\nwait 1\ntap OnSubmitName\ntap OnDecideName\nshow\n");
 		Assert.Contains("名前を入力してください", shown);
+		Assert.Contains("InvitationLabel: 招待コード", shown);
 		Assert.DoesNotContain("AgreementLabel", shown);		// the agreement's text went with its dialog
 		Assert.DoesNotContain("Exception", log.ToString());
 		Run("tap OnSubmitName " + name + "\ntap OnDecideName\n");
@@ -86,6 +87,19 @@ public class JobStartTests : HostTest
 		string[] answers = log.ToString().Split('\n').Select(l => l.Trim()).Where(l => l.StartsWith("result:") && l.Length <= 8).ToArray();
 		Assert.NotEmpty(answers);
 		Assert.All(answers, a => Assert.Equal("result:0", a));
+	}
+
+	// the app newer than the server's version (under review): the name dialog, shown once the server's status
+	// is in, has no invitation field, and a code typed anyway is dropped (issue 34)
+	[Fact]
+	public void APendingVersionHidesTheInvitationCode()
+	{
+		server.Game.AppVersion = ApplicationSettings.ApplicationVersion - 1;
+		Boot("a");
+		Assert.DoesNotContain("InvitationLabel", Run("tap OnAgree\nwait 1\nshow\n"));
+		Run("tap OnSubmitName Alice\ntap OnSubmitInvitationCode 123456\ntap OnDecideName\n");
+		WaitForScene("HomeScreen");
+		Assert.Equal(string.Empty, User.TargetInviteCode);
 	}
 
 	[Fact]
@@ -179,6 +193,7 @@ public class JobStartTests : HostTest
 		WaitForScene("HomeScreen");
 		Assert.Equal(code, User.InviteCode);
 		Assert.Equal(new[] { 1, 2, 23 }, User.CardList.Select(c => c.CardID).OrderBy(c => c).ToArray());
+		Assert.Equal(0, User.Item_Stamina);		// the heart stock that the take-over sent, not the server's hearts
 		// the cards are made from the card tables: their exp to the next level is the table's
 		Assert.All(User.CardList, c => Assert.Equal(CommonObject.Instance.GameInformation.InitCardData(c.CardID).NextLevelPoint, c.NextLevelPoint));
 	}

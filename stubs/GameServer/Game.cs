@@ -792,6 +792,12 @@ namespace GameServer
                             a.BestLevel[i] = req.GetInt("lv" + (i + 1), a.BestLevel[i]);
                             if (req.Has("ab" + (i + 1))) a.BestAbility[i] = req.Get("ab" + (i + 1));
                         }
+                    // m=2 carries the player's card box (card1..): cards thrown away, used up or evolved leave the server's box too
+                    if (req.GetInt("m") == 2)
+                    {
+                        a.Cards.Clear();
+                        for (int i = 1; req.Has("card" + i); i++) a.AddCard(req.GetInt("card" + i));
+                    }
                     return m;
                 case 3: a.Scene = req.Get("scene"); return m;
                 case 4:
@@ -880,6 +886,7 @@ namespace GameServer
             // the account's own values as they are now on the server, in the keys that the recovery part reads
             AddCards(m, from);
             AddStats(m, from);
+            m["HaertStock"] = from.TakeOver.TryGetValue("Item_Stamina", out string stock) ? stock : "0";   // the heart stock that m=1 sent
             m["result"] = 0;
             return m;
         }

@@ -49,6 +49,11 @@ public class UserRegistrationConnector : ConnectorBase
 				form.Add("lv" + (i + 1), userInfo.BestCardList[i].Level);
 			}
 		}
+		// 所持カード（捨てる、強化、進化の後のカードBOXをサーバーに合わせる）
+		for (int i = 0; i < userInfo.CardList.Count; ++i)
+		{
+			form.Add("card" + (i + 1), userInfo.CardList[i].CardID);
+		}
 		Send(form, notify, ReceiveResult);
 	}
 

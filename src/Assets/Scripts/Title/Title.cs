@@ -85,6 +85,12 @@ public class Title : MonoBehaviour
 	private void OnAgree()
 	{
 		AgreementDialog.SetActive(false);
+		// 審査中の版では招待コードの欄を出さないので、サーバーの版を受け取ってから名前入力へ
+		new ServerStatusConnector().SendServerStatus(ShowNameInputDialog);
+	}
+
+	private void ShowNameInputDialog()
+	{
 		NameInputDialog.gameObject.SetActive(true);
 	}
 
@@ -119,7 +125,10 @@ public class Title : MonoBehaviour
 			invitationCode = string.Empty;
 		}
 		CommonObject common = SingletonMonoBehaviour<CommonObject>.Instance;
+		// 名前入力の前に受け取ったサーバーステータスのアセット日時は、作るユーザーのもの
+		DateTime assetCheckTime = common.TargetUserInfo.LastAssetVersionCheckTimeOnMemory;
 		common.CreateUser(userName, NewCode(6), Guid.NewGuid().ToString("N"), invitationCode);
+		common.TargetUserInfo.LastAssetVersionCheckTimeOnMemory = assetCheckTime;
 		NameInputDialog.gameObject.SetActive(false);
 		new SessionKeyConnector().SendGetSessionKey(EndReceiveSessionKeyNewPlayer);
 	}
