@@ -156,7 +156,7 @@ public class GachaServerRuleTests : NetworkTestBase
 
 		server.Control("csize=30", session);
 		List<int> cards = Draw(n => new GatshaConnector().SendRareGatsha(n, 0, 1));   // 5 of the 7 coins
-		Assert.InRange(Assert.Single(cards), 3, 9);
+		Assert.Contains(Assert.Single(cards), new[] { 3, 4, 5, 6, 7, 8, 9, 10, 13, 14, 15, 17, 18, 19 });   // GachaCardList's NormalHorse
 		Assert.Empty(Draw(n => new GatshaConnector().SendRareGatsha(n, 0, 1)));      // 2 coins are not enough
 	}
 
