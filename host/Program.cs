@@ -2,7 +2,7 @@
 // frames, and reads a player's commands from standard input:
 //   tap <method> [text]  a button tap: the method is sent to every active object whose scripts (enabled
 //                  or not) have it, with the text typed into an input field when one is given; none to an
-//                  object whose collider is off, nor through buttons (UIButtonMessage) whose colliders all are
+//                  object whose collider is off, nor through buttons (UIButtonMessage) all hidden or with colliders off
 //   tap <method> @<label text or object path>[#n]  taps one button: the object that `show` prints the
 //                  path of (the whole path or its last parts), or the label with that text, or the
 //                  nearest object above it whose scripts have the method; #n picks the n-th match
@@ -159,8 +159,8 @@ namespace Host
 			}
 			else
 			{
-				// a script that the scene's buttons send the method to is reached through them: none with its collider on, no touch
-				receivers = receivers.Where(go => { var buttons = Buttons(method, go).ToList(); return buttons.Count == 0 || buttons.Any(Touchable); }).ToList();
+				// a script that the scene's buttons send the method to is reached through them: none shown with its collider on, no touch
+				receivers = receivers.Where(go => { var buttons = Buttons(method, go).ToList(); return buttons.Count == 0 || buttons.Any(b => b.activeInHierarchy && Touchable(b)); }).ToList();
 				if (receivers.Count == 0)
 				{
 					output.WriteLine("nothing in the scene answers " + method);
@@ -186,10 +186,10 @@ namespace Host
 			return go.GetComponents<Collider>().All(c => c.enabled);
 		}
 
-		// The scene's active buttons that send the method to the object.
+		// The scene's buttons, shown or hidden, that send the method to the object.
 		static IEnumerable<GameObject> Buttons(string method, GameObject receiver)
 		{
-			return Engine.AllObjects.Where(go => go.activeInHierarchy && go.GetComponents<UIButtonMessage>()
+			return Engine.AllObjects.Where(go => go.GetComponents<UIButtonMessage>()
 				.Any(b => b.functionName == method && (b.target != null ? b.target : go) == receiver));
 		}
 

@@ -34,8 +34,8 @@ namespace Host
 			{ "HiRaceList", new[] { "HiRaceListObject:HiRaceList", "MainMove" } },
 			{ "TiRaceList", new[] { "TiRaceListObject:TiRaceList", "MainMove" } },
 			{ "TitleRace", new[] { "TitleRaceObject:TitleRace", "MainMove" } },
-			{ "TeRaceList", new[] { "TeRaceList", "TeamRace", "RaceListDuplicate", "TeRaceList.RaceListData=RaceListDuplicate", "MainMove" } },
-			{ "DrRaceList", new[] { "DrRaceList", "RaceListDuplicate", "DrRaceList.RaceListData=RaceListDuplicate", "MainMove" } },
+			{ "TeRaceList", new[] { "TeRaceList", "TeamRace", "TeRaceList/RaceListDuplicate:RaceListDuplicate", "TeRaceList.RaceListData=RaceListDuplicate", "MainMove" } },
+			{ "DrRaceList", new[] { "DrRaceList", "DrRaceList/RaceListDuplicate:RaceListDuplicate", "DrRaceList.RaceListData=RaceListDuplicate", "MainMove" } },
 			{ "DreamRace", new[] { "DreamRace", "MainMove" } },
 			{ "EvRaceList", new[] { "EvRaceList", "MainMove" } },
 			{ "EventRace", new[] { "EventRace", "MainMove" } },
@@ -132,6 +132,11 @@ namespace Host
 		public static readonly Dictionary<string, string[]> Views = new Dictionary<string, string[]>
 		{
 			{ "Result.spriteRank", new[] { "UISprite.spriteName=result_rank01" } },
+			// a title's last race won: the clear panel (shown by RaceTitleClear.Setup) plays, then the plate shows and plays
+			// (Result.OnFinishRaceTitleClearEffect, OnFinishPlateEffect); the title's name is on the plate
+			{ "UIRaceTitleClear.Root", new[] { "GameObject.active=false", "TweenScale.callWhenFinished=OnFinishRaceTitleClearEffect", "TweenScale.enabled=true" } },
+			{ "UIPlate.Root", new[] { "GameObject.active=false", "TweenScale.callWhenFinished=OnFinishPlateEffect", "TweenScale.enabled=true" } },
+			{ "UIPlate.Text", new[] { "GameObject.parent=PlateRoot" } },
 			{ "Prefab/RaceUI/ResultRankAll", new[] { "ResultRankAll.TransitionObject=@resultManager" } },
 			{ "RideGrade.gradeAbility", new[] { "TweenPosition.callWhenFinished=OnFinishTweenPositionGradeAbility", "TweenPosition.enabled=true" } },
 			{ "GradeItem.Contexts[0]", new[] { "GameObject.active=false", "TweenScale.callWhenFinished=OnFinishAnimation_Start", "TweenScale.enabled=true" } },
@@ -229,6 +234,19 @@ namespace Host
 			{ "EvolutionHorseModel.HorseTailObject", new[] { "Renderer.materials=4" } },
 			// the WIN5 score after a race slides in, then counts its points (WinFiveScore.EndSlide)
 			{ "Prefab/WinFive/WinFiveScore", new[] { "TweenPosition.callWhenFinished=EndSlide", "TweenPosition.enabled=true" } },
+			// the WIN5 record opens on the week tab: the month and year tabs' on-buttons start hidden (WinFiveResult.Start)
+			{ "WinFiveResult.onButtonArray[1]", new[] { "GameObject.active=false" } },
+			{ "WinFiveResult.onButtonArray[2]", new[] { "GameObject.active=false" } },
+			// the race menu's buttons start hidden; RaceMenu shows those open to the player (RaceMenu.cs.cs:61-79)
+			{ "RaceMenu.RaceMenuObj", new[] { "GameObject.active=false", "UIButtonMessage.target=@.." } },
+			{ "RaceMenu.RaceMenuObj[0]", new[] { "UIButtonMessage.functionName=NextOneDay" } },
+			{ "RaceMenu.RaceMenuObj[1]", new[] { "UIButtonMessage.functionName=NextHistory" } },
+			{ "RaceMenu.RaceMenuObj[2]", new[] { "UIButtonMessage.functionName=NextTitle" } },
+			{ "RaceMenu.RaceMenuObj[3]", new[] { "UIButtonMessage.functionName=NextTeam" } },
+			{ "RaceMenu.RaceMenuObj[4]", new[] { "UIButtonMessage.functionName=NextArima" } },
+			{ "RaceMenu.RaceMenuObj[5]", new[] { "UIButtonMessage.functionName=NextEvent" } },
+			// a team or dream list's race button, shown once every slot is filled (RaceListDuplicate.cs:216-246)
+			{ "RaceListDuplicate.Button", new[] { "UIButtonMessage.functionName=NextRace", "UIButtonMessage.target=@../../.." } },
 			// the week tab's five race rows (deeper than the host fills unless named here)
 			{ "WinFiveWeekController.infomationArray", new[] { "WinFiveRaceInfomation", "raceNumberLabel:UILabel", "pointLabel:UILabel", "nextTrophyPointLabel:UILabel",
 				"WinFiveRaceInfomation.raceNumberLabel=@raceNumberLabel", "WinFiveRaceInfomation.pointLabel=@pointLabel", "WinFiveRaceInfomation.nextTrophyPointLabel=@nextTrophyPointLabel" } },
@@ -424,7 +442,14 @@ namespace Host
 		// placeholder objects (children of the script's object), arrays and lists are empty, strings "".
 		public static void Fill(Component c, int depth)
 		{
-			for (Type t = c.GetType(); t != null && t.Assembly == Game; t = t.BaseType)
+			Fill(c, c, string.Empty, depth);
+		}
+
+		// The fields of the script c, or of a [Serializable] object of its (target), whose placeholders are
+		// named after that object's field (prefix: "Plate" + "Root").
+		static void Fill(object target, Component c, string prefix, int depth)
+		{
+			for (Type t = target.GetType(); t != null && t.Assembly == Game; t = t.BaseType)
 			{
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
@@ -433,14 +458,14 @@ namespace Host
 					{
 						continue;
 					}
-					var sized = f.GetValue(c) as Array;
+					var sized = f.GetValue(target) as Array;
 					int size;
 					if (sized != null && arraySizes.TryGetValue(t.Name + "." + f.Name, out size))
 					{
 						// the scene sizes the array beyond the script's initializer
 						Array resized = Array.CreateInstance(sized.GetType().GetElementType(), size);
 						Array.Copy(sized, resized, Math.Min(sized.Length, size));
-						f.SetValue(c, sized = resized);
+						f.SetValue(target, sized = resized);
 					}
 					if (sized != null && IsObject(sized.GetType().GetElementType()))
 					{
@@ -449,18 +474,18 @@ namespace Host
 						{
 							if (sized.GetValue(i) == null)
 							{
-								sized.SetValue(Placeholder(c, t.Name + "." + f.Name, f.Name + i, sized.GetType().GetElementType(), depth), i);
+								sized.SetValue(Placeholder(c, t.Name + "." + f.Name, prefix + f.Name + i, sized.GetType().GetElementType(), depth), i);
 							}
 						}
 					}
-					if (f.GetValue(c) != null)
+					if (f.GetValue(target) != null)
 					{
 						continue;
 					}
-					object value = Placeholder(c, t.Name + "." + f.Name, f.Name, f.FieldType, depth);
+					object value = Placeholder(c, t.Name + "." + f.Name, prefix + f.Name, f.FieldType, depth);
 					if (value != null)
 					{
-						f.SetValue(c, value);
+						f.SetValue(target, value);
 					}
 				}
 			}
@@ -527,7 +552,10 @@ namespace Host
 			if (type.IsClass && !typeof(UnityEngine.Object).IsAssignableFrom(type) && type.IsSerializable
 				&& !typeof(Delegate).IsAssignableFrom(type) && type.GetConstructor(Type.EmptyTypes) != null)
 			{
-				return Activator.CreateInstance(type);
+				// a [Serializable] class of the game holds the scene's objects as a script does (Result.Plate)
+				object value = Activator.CreateInstance(type);
+				Fill(value, owner, name, depth);
+				return value;
 			}
 			return null;
 		}

@@ -37,6 +37,9 @@ public abstract class HostTest : IDisposable
 		return output.ToString();
 	}
 
+	// a debug build's MISSION item clears the first three missions, which open the title and team races
+	protected const string MissionsCleared = "gui Debug\ngui MISSION\ngui mission1 Set\ngui mission2 Set\ngui mission3 Set\ngui Debug\n";
+
 	// waits for the scene, then the seconds given for its screen to settle
 	// What a player taps when a screen waits for them (once each while it shows): the start guide, the
 	// ability's detail, the result screens.

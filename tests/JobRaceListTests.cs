@@ -16,13 +16,13 @@ public class JobRaceListTests : HostTest
 	static UserInfo User { get { return CommonObject.Instance.TargetUserInfo; } }
 	static GameInfo Game { get { return CommonObject.Instance.GameInformation; } }
 
-	// A new player (with the start horses) at home, then the race menu.
-	static void NewPlayerAtRaceMenu()
+	// A new player (with the start horses) at home, there the taps given, then the race menu.
+	static void NewPlayerAtRaceMenu(string atHome = "")
 	{
 		Host.Program.Boot("Title");
 		Run("tap OnAgree\ntap OnDecideName\ntap OnSubmitName Alice\ntap OnDecideName\n");
 		WaitForScene("HomeScreen");
-		Assert.Contains("scene: RaceMenu", Run("wait 2\ntap NextRaceMenu\nwait 2\nshow\n"));
+		Assert.Contains("scene: RaceMenu", Run(atHome + "wait 2\ntap NextRaceMenu\nwait 2\nshow\n"));
 	}
 
 	[Fact]
@@ -69,11 +69,16 @@ public class JobRaceListTests : HostTest
 	[Fact]
 	public void TitleRaceTakesItsFieldFromTheChosenTitleAndHorse()
 	{
+		// the menu hides the title and team races from a new player, and shows them once the missions are cleared
+		Engine.DebugBuild = true;
 		NewPlayerAtRaceMenu();
+		string menu = Run("tap NextTitle\ntap NextTeam\ntap NextHomeScreen\nwait 2\n" + MissionsCleared + "tap NextRaceMenu\nwait 2\n");
+		Assert.Contains("nothing in the scene answers NextTitle", menu);
+		Assert.Contains("nothing in the scene answers NextTeam", menu);
 		string titles = Run("tap NextTitle\nwait 2\nshow\n");
 		Assert.Contains("CopyObj(Clone)/label: ダービーへの道", titles);
 		Run("tap PushSetDataId @ダービーへの道\ntap NextPage\nwait 2\ntap Uma_Box\nwait 2\ntap OnClick @DrawHorseCard/oya/copy(Clone)\nwait 2\n");
-		Assert.Contains("scene: Candidacy", Run("tap GoRace\nwait 3\nshow\n"));
+		Assert.Contains("scene: Candidacy", Run("tap GoRace\nwait 1\ntap OnPush @いいえ\nwait 3\nshow\n"));
 		// ダービーへの道 (TitleManager row 1) starts with TitleSettings 1: 日本ダービー (race 1)
 		Assert.Equal(1, Game.GetDataID());
 		Assert.Equal(1, Game.GetRaceID());
@@ -115,8 +120,11 @@ public class JobRaceListTests : HostTest
 	[Fact]
 	public void TeamRaceFillsItsSlotsWithOwnHorsesAndARentedFriendsHorse()
 	{
-		NewPlayerAtRaceMenu();
-		Run("tap NextTeam\nwait 2\ntap PushSetDataId @チーム戦 春\ntap NextPage\nwait 2\n");
+		Engine.DebugBuild = true;
+		NewPlayerAtRaceMenu(MissionsCleared);
+		// the race button shows once every slot is filled
+		string list = Run("tap NextTeam\nwait 2\ntap PushSetDataId @チーム戦 春\ntap NextPage\nwait 2\ntap NextRace\n");
+		Assert.Contains("nothing in the scene answers NextRace", list);
 		Assert.Equal("TeRaceList", Application.loadedLevelName);
 		Run("tap SetInHorseInRace @RaceListDuplicate/oya/copy(Clone)#3\ntap CheckFrendHorse\ntap OnPush @フレンド馬\nwait 3\n");
 		string friends = Run("show\n");
@@ -132,7 +140,7 @@ public class JobRaceListTests : HostTest
 			Run("tap SetInHorseInRace @RaceListDuplicate/oya/copy(Clone)#" + slot + "\ntap CheckFrendHorse\nwait 2\ntap OnClick @DrawHorseCard/oya/copy(Clone)#" + slot + "\nwait 2\n");
 		}
 		Assert.Equal(new[] { User.CardList[0], User.CardList[1] }, Game.SelectingHorseCard.GetRange(0, 2));
-		Assert.Contains("scene: Candidacy", Run("tap NextRace\nwait 3\nshow\n"));
+		Assert.Contains("scene: Candidacy", Run("tap NextRace\nwait 1\ntap OnPush @いいえ\nwait 3\nshow\n"));
 		Assert.Equal(3, Game.EntryHorseCard.Count);
 		Assert.Equal(9, User.Stamina);
 	}

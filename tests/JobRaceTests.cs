@@ -123,10 +123,12 @@ public class JobRaceTests : HostTest
 	const string ToTheHistoryList = "tap NextRaceMenu\nwait 2\ntap NextHistory\nwait 2\ntap OnClick @DrawHorseCard/oya/copy(Clone)\nwait 1\nshow\n";
 
 	// from the list's entry: Candidacy, AbilityFriend, the WhipSelect hub's レースへ, the race and its result screens
-	static string ListRace(string enter = "tap GoRece\nwait 3\n", bool startOnTime = false)
+	// (until: a text that shows in the race's first result screen)
+	static string ListRace(string enter = "tap GoRece\nwait 3\n", bool startOnTime = false, string until = null)
 	{
 		string shown = Run(enter + "tap SetProcessRace\nwait 5\ntap NextWhipSelect\nwait 3\nshow\ngui レースへ\n");
 		if (startOnTime) StartOnTime();
+		if (until != null) shown += Play(160, null, until);
 		return shown + Run("wait 160\nshow\ntap SetRaceRideGrade\nwait 15\ntap SetRaceLevelup\nwait 3\nshow\ntap Close\nwait 3\nshow\n");
 	}
 
@@ -245,28 +247,31 @@ public class JobRaceTests : HostTest
 	}
 
 	// a won race goes on to the roulette while a bonus of the day is left to hit: the first horse wins the races of
-	// the title ダービーへの道
-	static string WonRaceToTheRoulette(string enter = "tap GoRace\nwait 3\n")
+	// the title ダービーへの道 (a debug build, not forcing the win)
+	static string WonRaceToTheRoulette(string enter = "tap GoRace\nwait 1\ntap OnPush @いいえ\nwait 3\n", string until = null)
 	{
-		ListRace(enter, true);
+		string race = ListRace(enter, true, until);
 		WaitForScene("OneDayRoulette");
-		return Run("wait 10\ntap OnPush @閉じる\nwait 5\ntap OnPushStart\nwait 20\nshow\nwait 10\ntap OnPush @閉じる\nwait 5\nshow\n");
+		return race + Run("wait 10\ntap OnPush @閉じる\nwait 5\ntap OnPushStart\nwait 20\nshow\nwait 10\ntap OnPush @閉じる\nwait 5\nshow\n");
 	}
 
 	[Fact]
 	public void AWonRaceGoesToTheRouletteWhichSpinsPaysItsBonusAndKeepsTheRanksOnTheServer()
 	{
+		Engine.DebugBuild = true;
 		PastTheTutorial();
 		Assert.True(User.IsExistTodaysRoulette());
-		string shown = WonRaceToTheRoulette("tap NextRaceMenu\nwait 2\ntap NextTitle\nwait 2\ntap PushSetDataId @ダービーへの道\ntap NextPage\nwait 2\ntap Uma_Box\nwait 2\ntap OnClick @DrawHorseCard/oya/copy(Clone)\nwait 2\ntap GoRace\nwait 3\n");
+		string shown = WonRaceToTheRoulette(MissionsCleared + "tap NextRaceMenu\nwait 2\ntap NextTitle\nwait 2\ntap PushSetDataId @ダービーへの道\ntap NextPage\nwait 2\ntap Uma_Box\nwait 2\ntap OnClick @DrawHorseCard/oya/copy(Clone)\nwait 2\ntap GoRace\nwait 1\ntap OnPush @いいえ\nwait 3\n");
 		Assert.Contains("roulette.php", log.ToString());
 		Bonus hit = Assert.Single(User.RouletteBonusList.GetValidBonus());
 		Assert.Equal(1, hit.EffectRank);
 		Assert.Contains("GetBonusDialogController(Clone)/contextLabel: ", shown);
 		Assert.Contains("scene: TiRaceList", shown);
 
-		// the title's second race won, a second spin: the server answers the ranks it kept, the first hit's among them
-		WonRaceToTheRoulette();
+		// the title's second and last race won: its clear panel, then its plate with the title's name; a second spin:
+		// the server answers the ranks it kept, the first hit's among them
+		Assert.Contains("Result(Clone)/PlateRoot/PlateText: ダービーへの道", WonRaceToTheRoulette(until: "PlateText: "));
+		Assert.DoesNotContain("NullReferenceException", log.ToString());
 		int ranks = 0;
 		foreach (Bonus b in User.RouletteBonusList.GetBonusList()) ranks += b.EffectRank;
 		Assert.Equal(2, ranks);

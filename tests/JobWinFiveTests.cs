@@ -97,10 +97,13 @@ public class JobWinFiveTests : HostTest
 		Host.Program.Boot("Title");
 		Post("_control.php", "now=20991231120000");   // the week's races closed at 2099/12/30 23:00
 		NewPlayerAtTheEvent();
+		// the record opens on the week tab, whose race rows winfive.php's answer hides out of the week
+		WaitUntil(() => !Run("show\n").Contains("infomationArray0/"));
 		Assert.False(Record.IsServiceWithIn());
 		string shown = Run("tap PushRidingButton\nwait 2\nshow\n");
 		Assert.Equal("EventRace", Application.loadedLevelName);
 		Assert.Contains("WIN5レースは終了しました。", shown);
+		Assert.Contains("weekController/headerLabel: ", shown);
 	}
 
 	[Fact]

@@ -1,8 +1,8 @@
 // Stand-in for Unity's engine (not Unity's code): what Object.Instantiate does. A GameObject tree is
 // copied with its components (MemberwiseClone, life-cycle state reset); fields of the copies that
-// point at objects inside the copied tree are re-pointed to the copies, arrays and List<T> fields
-// are copied so that clone and original do not share them, and a field holding an unserialized class's
-// object gets the copy's own constructor value. The copy joins the scene at the root
+// point at objects inside the copied tree are re-pointed to the copies, arrays, List<T> fields and
+// [Serializable] classes' objects are copied so that clone and original do not share them, and a
+// field holding an unserialized class's object gets the copy's own constructor value. The copy joins the scene at the root
 // and then gets Awake/OnEnable.
 using System;
 using System.Collections;
@@ -118,7 +118,19 @@ namespace UnityEngine
                     list.Add(e is Object eo && map.TryGetValue(eo, out Object me) ? me : e);
                 return list;
             }
+            if (vt.IsClass && vt.IsSerializable && !(v is Delegate) && !(vt.Namespace ?? "").StartsWith("System"))
+            {
+                // an object of a [Serializable] class is serialized with the component: a copy of its own,
+                // whose fields are re-pointed too
+                object copy = MemberwiseCloneMethod.Invoke(v, null);
+                for (Type t = vt; t != null && t != typeof(object); t = t.BaseType)
+                    foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                        if (f.GetValue(copy) is object fv && !f.IsInitOnly) f.SetValue(copy, Map(fv, map));
+                return copy;
+            }
             return v;
         }
+
+        static readonly MethodInfo MemberwiseCloneMethod = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);
     }
 }

@@ -1,5 +1,6 @@
 // Stand-in for Unity's engine (not Unity's code): WWW does real HTTP with HttpClient in the
-// background (POST when a body is given); isDone turns true when the answer is in.
+// background (POST when a body is given); isDone turns true when the answer is in, no sooner than the
+// frame after the one that sent it (as on the player, where no request is answered within its own frame).
 // WWWForm builds a url-encoded body. AssetBundle is a zip archive
 // of named assets, each loaded as a TextAsset.
 using System;
@@ -24,6 +25,7 @@ namespace UnityEngine
         Dictionary<string, string> headers = new Dictionary<string, string>();
         AssetBundle bundle;
         readonly int cacheVersion = -1;
+        readonly int sentFrame = Time.frameCount;
         bool disposed;
 
         public string url { get; private set; }
@@ -91,8 +93,8 @@ namespace UnityEngine
             done = true;
         }
 
-        public bool isDone { get { return done; } }
-        public float progress { get { return done ? 1f : 0f; } }
+        public bool isDone { get { return done && Time.frameCount > sentFrame; } }
+        public float progress { get { return isDone ? 1f : 0f; } }
         public string error { get { lock (gate) return errorText; } }
         public Dictionary<string, string> responseHeaders { get { lock (gate) return new Dictionary<string, string>(headers); } }
 
