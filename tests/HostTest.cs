@@ -37,6 +37,9 @@ public abstract class HostTest : IDisposable
 		return output.ToString();
 	}
 
+	// at home after the name: the tutorial skipped (いいえ, はい) and its dialog closed
+	protected const string TutorialSkipped = "wait 5\ntap OnPush @次へ\ntap OnPush @次へ\ntap OnPush @いいえ\ntap OnPush @はい\nwait 3\ntap OnPush @閉じる\n";
+
 	// a debug build's MISSION item clears the first three missions, which open the title and team races
 	protected const string MissionsCleared = "gui Debug\ngui MISSION\ngui mission1 Set\ngui mission2 Set\ngui mission3 Set\ngui Debug\n";
 

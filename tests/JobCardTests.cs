@@ -29,7 +29,7 @@ public class JobCardTests : HostTest
 		Host.Program.Boot("Title");
 		Run("tap OnAgree\ntap OnDecideName\ntap OnSubmitName Alice\ntap OnDecideName\n");
 		WaitForScene("HomeScreen");
-		Run("wait 5\ntap OnPush @次へ\ntap OnPush @次へ\ntap OnPush @いいえ\ntap OnPush @はい\nwait 3\ntap OnPush @閉じる\n");
+		Run(TutorialSkipped);
 		return CommonObject.Instance.TargetUserInfo;
 	}
 

@@ -162,7 +162,7 @@ public class JobDebugMenuTests : HostTest
 	{
 		Host.Program.Boot("Title");
 		NewPlayer("Alice");
-		Run("wait 5\ntap OnPush @次へ\ntap OnPush @次へ\ntap OnPush @いいえ\ntap OnPush @はい\nwait 3\ntap OnPush @閉じる\ngui Debug\n");
+		Run(TutorialSkipped + "gui Debug\n");
 		Item("Present", "> +10", "> +10", "> +10", "-1 <");
 		Run(string.Concat(Enumerable.Repeat("gui Send\nwait 0.2\n", 26)) + "gui Debug\ntap NextItemBox\nwait 2\ntap ItemAllReceive\nwait 2\ntap OnPush @閉じる\n");
 		UserInfo user = CommonObject.Instance.TargetUserInfo;

@@ -1529,7 +1529,10 @@ public class GameInfo
 		}
 	}
 
-	protected static UserHorseCard FindCard(UserInfo user, UserHorseCard card)
+	/// <summary>
+	/// 所持カードの番号(CardListID)が指す所持カードそのもの (番号が所持カードにない時は渡したカード)
+	/// </summary>
+	public static UserHorseCard FindCard(UserInfo user, UserHorseCard card)
 	{
 		return GetUserCard(user, card.CardListID) ?? card;
 	}

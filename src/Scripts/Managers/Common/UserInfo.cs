@@ -570,9 +570,9 @@ public class UserInfo
 		// マイベストホースは所持カードそのもの(強化で番号が振り直されても同じカードを指す)
 		for (int i = 0; i < BestCardList.Count; i++)
 		{
-			if (BestCardList[i] != null && 0 <= BestCardList[i].CardListID && BestCardList[i].CardListID < CardList.Count)
+			if (BestCardList[i] != null)
 			{
-				BestCardList[i] = CardList[BestCardList[i].CardListID];
+				BestCardList[i] = GameInfo.FindCard(this, BestCardList[i]);
 			}
 		}
 		RemunerationStorage = DeserializeCards(accesser.GetAccesser(keyRemunerationStorage), false);
