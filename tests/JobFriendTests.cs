@@ -11,18 +11,21 @@ public class JobFriendTests : HostTest
 	static GameInfo Game { get { return CommonObject.Instance.GameInformation; } }
 	static UserInfo User { get { return CommonObject.Instance.TargetUserInfo; } }
 
-	// The player whose save data is in that folder comes to the home screen: a new one when a name is given.
+	// The player whose save data is in that folder comes to the home screen: a new one (tutorial skipped) when a name is given.
 	string Play(string folder, string newName = null)
 	{
 		Engine.Reset();
 		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Path.Combine(saveDir, folder));
 		ConnectorBase.ResetBaseURL();
 		Host.Program.Boot("Title");
-		Run(newName != null ? "tap OnAgree\ntap OnDecideName\ntap OnSubmitName " + newName + "\ntap OnDecideName\n" : "tap OnTapStart\n");
+		Run(newName != null ? "tap OnAgree\ntap OnDecideName\ntap OnSubmitName " + newName + "\ntap OnDecideName\n" + TutorialSkipped : "tap OnTapStart\n");
 		WaitUntil(() => Application.loadedLevelName == "HomeScreen");
 		Host.Program.Wait(3);
 		return User.InviteCode;
 	}
+
+	// the first friend's data over the friend screen
+	const string OpenFriendData = "tap NextFriend\nwait 2\ntap OnClick @FriendListBar\ntap FriendData\nwait 1\nshow\n";
 
 	// One FriendConnector call as the player: its result and list once the answer is in.
 	static int Send(Action<FriendConnector, FriendConnector.Notify> send, out List<FriendUserData> list)
@@ -86,7 +89,7 @@ public class JobFriendTests : HostTest
 		// A's friend list shows B; A opens B's data over the friend screen and B's best horses (friend.php m=seven):
 		// the start horses in their categories, the other rows empty
 		Play("a");
-		shown = Run("tap NextFriend\nwait 2\ntap OnClick @FriendListBar\ntap FriendData\nwait 1\nshow\n");
+		shown = Run(OpenFriendData);
 		Assert.Contains("Friend/FriendList/FriendListBar/UserNameLabel: Player" + bob, shown);
 		Assert.Contains("Friend, MainMove, FriendData", shown);
 		Assert.Contains("FriendData/friendData/UserNameLabel: Player" + bob, shown);
@@ -98,6 +101,22 @@ public class JobFriendTests : HostTest
 		Assert.Equal(2, Send((c, n) => c.SendFriendRequestCancelStart(Game, bob, n)));
 		Assert.Equal(2, Send((c, n) => c.SendFriendExtend(Game, User, n)));
 		Assert.Equal(20, User.FriendMax);
+
+		// B chooses オルフェーヴル for クラシック by hand on MyBestHorse: the server has it from B's next start
+		Play("b");
+		Run("tap nextPictorialBook\nwait 2\ntap GoHorseList @Classic\nwait 2\ntap OnClick @copy(Clone)\nwait 2\n");
+		Play("b");
+		Play("a");
+		Assert.Contains("friendHorseList/horseBarArray6/HorseName: オルフェーヴル", Run(OpenFriendData));
+		// B strengthens ディープインパクト with オルフェーヴル: its two categories (classic, distance) are empty for A too
+		Play("b");
+		Run("tap NextHorseBox\nwait 2\ntap OnClick @copy(Clone)#2\nwait 1\ntap DrawNextDialod\ntap OnPush @強化\nwait 1\n");
+		Run("tap MaterialSelection\nwait 1\ntap OnClick @copy(Clone)#1\ntap NextPage\nwait 1\ntap Strengtheningl\ntap OnPush @はい\nwait 8\n");
+		Play("a");
+		shown = Run(OpenFriendData);
+		Assert.DoesNotContain("horseBarArray6/HorseName", shown);
+		Assert.DoesNotContain("horseBarArray3/HorseName", shown);
+		Assert.Contains("friendHorseList/horseBarArray4/HorseName: ナリタブライアン", shown);
 
 		// A whips B (once a day) and deletes B; a whip to a player who is no friend is refused
 		int sendNo = User.SendNo;

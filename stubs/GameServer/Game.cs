@@ -792,6 +792,11 @@ namespace GameServer
                             a.BestLevel[i] = req.GetInt("lv" + (i + 1), a.BestLevel[i]);
                             if (req.Has("ab" + (i + 1))) a.BestAbility[i] = req.Get("ab" + (i + 1));
                         }
+                        else if (req.GetInt("m") == 2)
+                        {
+                            // m=2 sends the whole best list: a slot without idN is empty
+                            a.BestId[i] = 0; a.BestLevel[i] = 0; a.BestAbility[i] = null;
+                        }
                     // m=2 carries the player's card box (card1..): cards thrown away, used up or evolved leave the server's box too
                     if (req.GetInt("m") == 2)
                     {

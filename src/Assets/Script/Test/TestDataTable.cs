@@ -12,7 +12,7 @@ public class TestDataTable : MonoBehaviour {
 		Debug.Log(cardBaseFHTable.ToString());
 		
 		CardEvolutionTable cardEvolutionTable = new CardEvolutionTable();
-		cardEvolutionTable.Load( "Table/CardEvolution", isTableMod );
+		cardEvolutionTable.Load( "Table/Share/CardEvolution", isTableMod );
 		Debug.Log(cardEvolutionTable.ToString());
 		
 		CardProfileTable cardProfileTable = new CardProfileTable();

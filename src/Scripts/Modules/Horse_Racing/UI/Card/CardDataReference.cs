@@ -123,6 +123,8 @@ public class CardDataReference : MonoBehaviour
 			{
 				// 選んだ馬をそのカテゴリのマイベストホースにしてマイベストへ戻る
 				SingletonMonoBehaviour<CommonObject>.Instance.TargetUserInfo.MyBestCardSet(Card, gameInfo.NextHorseBox);
+				// 次の起動でサーバーへ送る
+				gameInfo.SetMyBestConnectFlag(false);
 				GRSPSoundPlayer.PlaySE(GRSPSoundPlayer.SE.DECIDE);
 				SceneChanger.ChangeScene("MyBestHorse");
 				break;
