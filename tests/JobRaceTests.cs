@@ -23,12 +23,14 @@ public class JobRaceTests : HostTest
 		Assert.Equal("HomeScreen", Application.loadedLevelName);
 	}
 
+	// (a debug build, whose list asks 強制勝利にしますか？ first: いいえ in the tutorial, はい for the wins after it)
 	[Fact]
 	public void TheTutorialIsPlayedThroughItsScreensAndRacesWithEachScreensDialogToItsEnd()
 	{
+		Engine.DebugBuild = true;
 		NewPlayerAtHome();
 		string dialogs = Run("tap OnPush @次へ\ntap OnPush @次へ\ntap OnPush @はい\ntap OnPush @閉じる\nwait 1\ntap NextRaceMenu\nwait 2\nshow\ntap OnPush @閉じる\n"
-			+ "tap NextHistory\nwait 2\ntap OnClick @DrawHorseCard/oya/copy(Clone)#2\nwait 2\nshow\ntap OnPush @閉じる\ntap GoRece\nwait 3\nshow\ntap OnPush @閉じる\n");
+			+ "tap NextHistory\nwait 2\ntap OnClick @DrawHorseCard/oya/copy(Clone)#2\nwait 2\nshow\ntap OnPush @閉じる\ntap GoRece\nwait 1\ntap OnPush @いいえ\nwait 3\nshow\ntap OnPush @閉じる\n");
 		Assert.Contains("歴史レースを選びましょう。", dialogs);		// the race menu
 		Assert.Contains("最初のレースを選びましょう。", dialogs);		// the history list
 		Assert.Contains("出走する馬を確かめてレースを始めましょう。", dialogs);		// Candidacy
@@ -42,7 +44,7 @@ public class JobRaceTests : HostTest
 			dialogs.Split('\n').Distinct().Where(d => d.Length > 0).ToArray());
 		// the second race: Candidacy, the friend's ability (AbilityFriend), the race preparation (WhipSelect)
 		// (the highlighted ability's detail, then a friend's row chosen)
-		dialogs = Run("tap GoRece\nwait 3\nshow\ntap OnPush @閉じる\ntap SetProcessRace\nwait 3\nshow\ntap OnPush @閉じる\ntap TutorialAbilityTouch\n") + Play(3)
+		dialogs = Run("tap GoRece\nwait 1\ntap OnPush @いいえ\nwait 3\nshow\ntap OnPush @閉じる\ntap SetProcessRace\nwait 3\nshow\ntap OnPush @閉じる\ntap TutorialAbilityTouch\n") + Play(3)
 			+ Run("tap OnClick @Ren\nwait 1\ntap NextWhipSelect\nwait 3\ngui レースへ\n") + Play(300, "HiRaceList") + Play(5);
 		Assert.Contains("もう一度出走しましょう。", dialogs);
 		Assert.Contains("フレンドの能力を選びましょう。", dialogs);
@@ -52,7 +54,7 @@ public class JobRaceTests : HostTest
 		Assert.Contains("次の歴史レースへ進みましょう。", dialogs);
 		Assert.Equal(2, Game.Racenum);
 		// the third race through WhipSelect, its result, the one-day roulette's spin, the list's step clear
-		dialogs = Run("tap GoRece\nwait 3\n") + Play(3) + Run("tap SetProcessRace\nwait 3\ntap NextWhipSelect\nwait 3\ngui レースへ\n")
+		dialogs = Run("tap GoRece\nwait 1\ntap OnPush @いいえ\nwait 3\n") + Play(3) + Run("tap SetProcessRace\nwait 3\ntap NextWhipSelect\nwait 3\ngui レースへ\n")
 			+ Play(100, null, "scene: OneDayRoulette") + Play(5) + Run("tap OnPushStart\n") + Play(60, "HiRaceList") + Play(10);
 		Assert.Contains("フレンドの能力を借りて出走できます。", dialogs);
 		Assert.Contains("3レース目の結果です（完走）。", dialogs);
@@ -85,6 +87,28 @@ public class JobRaceTests : HostTest
 		// the menu bar opens the card box again (MainMove.cs:70)
 		Run("tap NextHorseBox\nwait 2\n");
 		Assert.Equal("HorseBoxList", Application.loadedLevelName);
+
+		// the one-day race, closed: the race menu hides its button. Won races (forced) spin the roulette until bonuses 1-6
+		// are hit (the tutorial's spin hit 1), each run given up at the list; once open it stays open after a spin more
+		Assert.Contains("nothing in the scene answers NextOneDay", Run("tap NextRaceMenu\nwait 2\ntap NextOneDay\n"));
+		Action wonRaceSpun = () =>
+		{
+			Run("tap NextHistory\nwait 2\ntap OnClick @DrawHorseCard/oya/copy(Clone)\nwait 1\ntap GoRece\nwait 1\ntap OnPush @はい\n");
+			WaitForScene("OneDayRoulette");
+			Play(5);
+			Run("tap OnPushStart\nwait 20\n");
+			Play(30, "HiRaceList");
+			Run("tap PushTweenStart\ntap OnPush @はい\nwait 1\ntap ClearOrfailOnPush\nwait 3\n");
+		};
+		for (int spins = 0; spins < 30 && !User.RouletteBonusList.IsOpenOneDayRace(); spins++) wonRaceSpun();
+		wonRaceSpun();
+		Assert.Equal("RaceMenu", Application.loadedLevelName);
+		string shown = Run("gui Debug\ngui RaceTime\ngui Debug\ntap NextOneDay\nwait 3\nshow\n");
+		Assert.Contains("TitleRaceObject/TitleLabel: 日替わりレース", shown);
+		Assert.Contains("CopyObj(Clone)/label: 期間限定 皐月賞", shown);
+		shown = Run("tap OnPush @閉じる\ntap PushSetDataId @期間限定 皐月賞\ntap NextPage\nwait 2\nshow\n");
+		Assert.Contains("TiRaceListObject/TitleLabel: 期間限定 皐月賞", shown);
+		Assert.Contains("oya/copy(Clone)/RaceName: 皐月賞", shown);
 	}
 
 	// the debug race (debug build): race 1 at Tokyo with a field of 12, run to the finish and the first result screens

@@ -304,8 +304,8 @@ namespace GameServer
         // day's bonuses 1-6 are all hit and on the first play (p=1), else 4 from 100 points, 6 from 90, 8;
         // the bonus hit drawn by OneDayRouletteBonusSelect's ratios among the face's bonuses below the top
         // rank (the first play hits the rare-gacha ticket), its rank raised. The ranks are the account's,
-        // kept for the day; the hit that completes bonuses 1-6 pays the complete bonus in coins and opens
-        // the one-day race.
+        // kept for the day; the hit that completes bonuses 1-6 pays the complete bonus in coins, and from
+        // then the one-day race is open (Race1Day) for the rest of the day.
         const int RouletteRankMax = 5, RouletteCompleteCoins = 5;
 
         Dictionary<string, object> OneDayRoulette(Request req, Account a, Dictionary<string, object> m)
@@ -337,7 +337,7 @@ namespace GameServer
             for (int i = 1; i <= 7; i++) m["ItemType" + i + "Rank"] = a.RouletteRank[i];
             a.GRCoin += completes ? RouletteCompleteCoins : 0;
             m["GRCoin"] = completes ? RouletteCompleteCoins : 0;
-            m["Race1Day"] = completes ? 1 : 0;
+            m["Race1Day"] = RouletteComplete(a) ? 1 : 0;
             return m;
         }
 

@@ -52,7 +52,7 @@ public class TitleManagerLimitedTimeTable : RaceManagerTable
 							continue;
 						}
 						
-						datum.valueIntArray[cnt] = dsRec.GetInt(i, TitleManagerLimitedTimeTable.Element.keyArray[j], 0);
+						datum.valueIntArray[j] = dsRec.GetInt(i, TitleManagerLimitedTimeTable.Element.keyArray[j], 0);
 						cnt+= 1;
 					}
 					elements[i] = datum;
@@ -216,7 +216,7 @@ public class TitleManagerLimitedTimeTable : RaceManagerTable
 				return -1;
 			}
 			
-			return elements[elementNo].valueIntArray[1];
+			return elements[elementNo].valueIntArray[(int)ValueKey.DifficultyFH];
 		}
 		return -1;
 	}
