@@ -286,4 +286,23 @@ public class JobRaceTests : HostTest
 		foreach (Bonus b in User.RouletteBonusList.GetBonusList()) ranks += b.EffectRank;
 		Assert.Equal(2, ranks);
 	}
+
+	// a dream step after the first (DreamUserLevel 1 once missions 1-3 are cleared): its shield opens the step's list
+	// (DreamManager row 13, チャレンジレース クラシック) and its first race runs to the result
+	[Fact]
+	public void ADreamStepAfterTheFirstOpensItsListAndRunsItsRaceToTheResult()
+	{
+		Engine.DebugBuild = true;
+		NewPlayerAtHome();
+		string list = Run(TutorialSkipped + MissionsCleared + "tap NextRaceMenu\nwait 2\ntap NextDream\nwait 2\ntap NextScene @クラシック\nwait 2\nshow\n");
+		Assert.DoesNotContain("Assertion failed", log.ToString());
+		Assert.Contains("DrRaceList/SubTitle: チャレンジレース クラシック", list);
+		Assert.Contains("oya/copy(Clone)/RaceName: 日本ダービー", list);
+		Assert.Equal(1, User.DreamRaceStep);
+		string race = ListRace("tap NextRace\nwait 1\ntap OnPush @いいえ\nwait 3\n");
+		Assert.Equal(1, Game.GetDataID());		// row 13's first race: DreamSettings 1, 日本ダービー
+		Assert.Contains("ResultCardController8/HorseNameLabel: ", race);
+		Assert.Contains("PlayerLevelup(Clone)/NextLevelLabel: 2", race);
+		Assert.Equal(2, RacePhpSent);
+	}
 }
