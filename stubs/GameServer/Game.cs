@@ -300,8 +300,9 @@ namespace GameServer
 
         static Dictionary<string, object> Fail(Dictionary<string, object> m, int code) { m["result"] = code; return m; }
 
-        // One-day roulette (m=1): the face (BanMen) from the grade points sent (r): 10 parts once the
-        // day's bonuses 1-6 are all hit and on the first play (p=1), else 4 from 100 points, 6 from 90, 8;
+        // One-day roulette (m=1): the face (BanMen) from the grade points sent (r): 10 parts while no bonus
+        // is hit that day, once its bonuses 1-6 are all hit and on the first play (p=1) (as
+        // OneDayRouletteMain.ConvertToRouletteType chooses it), else 4 from 100 points, 6 from 90, 8;
         // the bonus hit drawn by OneDayRouletteBonusSelect's ratios among the face's bonuses below the top
         // rank (the first play hits the rare-gacha ticket), its rank raised. The ranks are the account's,
         // kept for the day; the hit that completes bonuses 1-6 pays the complete bonus in coins, and from
@@ -314,7 +315,7 @@ namespace GameServer
             if (a.RouletteDay != Now.Date) { Array.Clear(a.RouletteRank, 0, a.RouletteRank.Length); a.RouletteDay = Now.Date; }
             bool first = req.GetInt("p") == 1, complete = RouletteComplete(a);
             int point = Math.Max(0, req.GetInt("r"));
-            int banMen = first || complete ? 10 : point >= 100 ? 4 : point >= 90 ? 6 : 8;
+            int banMen = first || complete || a.RouletteRank.All(r => r == 0) ? 10 : point >= 100 ? 4 : point >= 90 ? 6 : 8;
             // the bonuses on each face (OneDayRouletteMain.SetRouletteType)
             int[] face = banMen == 10 ? new[] { 1, 2, 3, 4, 5, 6 } : banMen == 4 ? new[] { 2, 3, 4, 5 } : new[] { 2, 3, 4, 5, 6 };
             var open = RouletteRatios().Where(kv => face.Contains(kv.Key) && a.RouletteRank[kv.Key] < RouletteRankMax).ToList();
