@@ -199,6 +199,9 @@ namespace Host
 			{ "DreamRace.SubTitleObjectcopy", new[] { "CommendationShield" } },
 			{ "DreamRace.FoundationObjectcopy", new[] { "CommendationShield" } },
 			{ "DreamRace.CommendationShieldcopy", new[] { "CommendationShield" } },
+			// a won dream race's medal: hidden until DreamRace.Start shows it on the shield; its move ends in the clear dialog
+			// (DreamRace.DialogData; the jockey medal, its copy, moves with no call: DreamRace.cs:247)
+			{ "DreamRace.TagetObj", new[] { "GameObject.active=false", "TweenPosition.callWhenFinished=DialogData", "TweenPosition.enabled=true" } },
 			// the list slides in, then shows the race's card (HiRaceList.TestEffect1)
 			{ "HiRaceList.TargetObject", new[] { "TweenPosition", "TweenPosition.callWhenFinished=TestEffect1", "TweenPosition.enabled=true" } },
 			{ "Prefab/GameUI/Dialog/RaceUseConfirmationDialog", new[] { "Message:UILabel.text=ハートが足りません。回復アイテムを使いますか？" } },

@@ -304,5 +304,15 @@ public class JobRaceTests : HostTest
 		Assert.Contains("ResultCardController8/HorseNameLabel: ", race);
 		Assert.Contains("PlayerLevelup(Clone)/NextLevelLabel: 2", race);
 		Assert.Equal(2, RacePhpSent);
+
+		// retired to the list; both races won (forced), each through the roulette; back at DreamRace the medal moves
+		// onto the shield and its clear dialog shows (before: DreamRace.cs Start Exception, no dialog)
+		const string wonThroughTheRoulette = "tap NextRace\nwait 1\ntap OnPush @はい\nwait 15\ntap OnPush @閉じる\nwait 5\ntap OnPushStart\nwait 30\ntap OnPush @閉じる\nwait 5\n";
+		Run("tap OnPush @閉じる\nwait 1\ntap OnClickNo\nwait 1\ntap OnClickRetire\nwait 5\n" + wonThroughTheRoulette + wonThroughTheRoulette);
+		string cleared = Run("tap ClearOrfailOnPush\nwait 5\nshow\n");
+		Assert.DoesNotContain("Start Exception", log.ToString());
+		Assert.Contains("LabelContext: 「チャレンジレース クラシック」をクリアしました！", cleared);
+		Run("tap OnPush @OK\nwait 2\ntap OnPush @閉じる\nwait 2\n");
+		Assert.True(User.GetDreamClearCategoryFlag(6));
 	}
 }
