@@ -100,7 +100,8 @@ public class JobRaceTests : HostTest
 			Play(30, "HiRaceList");
 			Run("tap PushTweenStart\ntap OnPush @はい\nwait 1\ntap ClearOrfailOnPush\nwait 3\n");
 		};
-		for (int spins = 0; spins < 30 && !User.RouletteBonusList.IsOpenOneDayRace(); spins++) wonRaceSpun();
+		int spins = 0;
+		for (; spins < 30 && !User.RouletteBonusList.IsOpenOneDayRace(); spins++) wonRaceSpun();
 		wonRaceSpun();
 		Assert.Equal("RaceMenu", Application.loadedLevelName);
 		string shown = Run("gui Debug\ngui RaceTime\ngui Debug\ntap NextOneDay\nwait 3\nshow\n");
@@ -109,6 +110,11 @@ public class JobRaceTests : HostTest
 		shown = Run("tap OnPush @閉じる\ntap PushSetDataId @期間限定 皐月賞\ntap NextPage\nwait 2\nshow\n");
 		Assert.Contains("TiRaceListObject/TitleLabel: 期間限定 皐月賞", shown);
 		Assert.Contains("oya/copy(Clone)/RaceName: 皐月賞", shown);
+		// its race starts too: with the tutorial's three, more than ten starts in the day, each taken as the client's hearts allow
+		Run("tap Uma_Box\nwait 2\ntap OnClick @DrawHorseCard/oya/copy(Clone)\nwait 2\ntap GoRace\nwait 1\ntap OnPush @いいえ\nwait 3\ntap SetProcessRace\nwait 5\ntap NextWhipSelect\nwait 3\ngui レースへ\nwait 5\n");
+		Assert.True(3 + spins + 2 > 10);
+		Assert.Equal(spins + 2, Regex.Matches(log.ToString(), "race.php m=1: ability").Count);
+		Assert.DoesNotContain("通信に失敗しました。", log.ToString());
 	}
 
 	// the debug race (debug build): race 1 at Tokyo with a field of 12, run to the finish and the first result screens
@@ -311,14 +317,21 @@ public class JobRaceTests : HostTest
 		Assert.Equal(2, ranks);
 	}
 
-	// a dream step after the first (DreamUserLevel 1 once missions 1-3 are cleared): its shield opens the step's list
-	// (DreamManager row 13, チャレンジレース クラシック) and its first race runs to the result
+	// step 0's クラシック cleared by play (both races won, forced, each through the roulette); then a dream step after the
+	// first (DreamUserLevel 1 once missions 1-3 are cleared) starts with no category cleared: the same category's shield
+	// opens the step's list (DreamManager row 13, チャレンジレース クラシック) and its first race runs to the result
 	[Fact]
 	public void ADreamStepAfterTheFirstOpensItsListAndRunsItsRaceToTheResult()
 	{
 		Engine.DebugBuild = true;
 		NewPlayerAtHome();
-		string list = Run(TutorialSkipped + MissionsCleared + "tap NextRaceMenu\nwait 2\ntap NextDream\nwait 2\ntap NextScene @クラシック\nwait 2\nshow\n");
+		const string wonThroughTheRoulette = "tap NextRace\nwait 1\ntap OnPush @はい\nwait 15\ntap OnPush @閉じる\nwait 5\ntap OnPushStart\nwait 30\ntap OnPush @閉じる\nwait 5\n";
+		string cleared = Run(TutorialSkipped + "tap NextRaceMenu\nwait 2\ntap NextDream\nwait 2\ntap OnPush @閉じる\nwait 1\ntap NextScene @クラシック\nwait 2\n"
+			+ wonThroughTheRoulette + wonThroughTheRoulette + "tap ClearOrfailOnPush\nwait 5\nshow\ntap OnPush @OK\nwait 2\ntap OnPush @閉じる\nwait 2\n");
+		Assert.Contains("LabelContext: 「ルーキーチャレンジ クラシック」をクリアしました！", cleared);
+		Assert.True(User.GetDreamClearCategoryFlag(6));
+		log.GetStringBuilder().Clear();
+		string list = Run(MissionsCleared + "tap NextRaceMenu\nwait 2\ntap NextDream\nwait 2\ntap NextScene @クラシック\nwait 2\nshow\n");
 		Assert.DoesNotContain("Assertion failed", log.ToString());
 		Assert.Contains("DrRaceList/SubTitle: チャレンジレース クラシック", list);
 		Assert.Contains("oya/copy(Clone)/RaceName: 日本ダービー", list);
@@ -326,14 +339,13 @@ public class JobRaceTests : HostTest
 		string race = ListRace("tap NextRace\nwait 1\ntap OnPush @いいえ\nwait 3\n");
 		Assert.Equal(1, Game.GetDataID());		// row 13's first race: DreamSettings 1, 日本ダービー
 		Assert.Contains("ResultCardController8/HorseNameLabel: ", race);
-		Assert.Contains("PlayerLevelup(Clone)/NextLevelLabel: 2", race);
+		Assert.Contains("PlayerLevelup(Clone)/GetExpLabel: ", race);
 		Assert.Equal(2, RacePhpSent);
 
 		// retired to the list; both races won (forced), each through the roulette; back at DreamRace the medal moves
 		// onto the shield and its clear dialog shows (before: DreamRace.cs Start Exception, no dialog)
-		const string wonThroughTheRoulette = "tap NextRace\nwait 1\ntap OnPush @はい\nwait 15\ntap OnPush @閉じる\nwait 5\ntap OnPushStart\nwait 30\ntap OnPush @閉じる\nwait 5\n";
 		Run("tap OnPush @閉じる\nwait 1\ntap OnClickNo\nwait 1\ntap OnClickRetire\nwait 5\n" + wonThroughTheRoulette + wonThroughTheRoulette);
-		string cleared = Run("tap ClearOrfailOnPush\nwait 5\nshow\n");
+		cleared = Run("tap ClearOrfailOnPush\nwait 5\nshow\n");
 		Assert.DoesNotContain("Start Exception", log.ToString());
 		Assert.Contains("LabelContext: 「チャレンジレース クラシック」をクリアしました！", cleared);
 		Run("tap OnPush @OK\nwait 2\ntap OnPush @閉じる\nwait 2\n");

@@ -46,7 +46,7 @@ namespace GameServer
         public int Level = 1;
         public int Exp;
         public int GRCoin;
-        public int Hearts = 10;
+        public int Hearts;                   // the heart stock (UserInfo.Item_Stamina, none at the start)
         public int FriendPoint;
         public int GachaTicket;
         public int PremiumTicket;

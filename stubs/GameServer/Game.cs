@@ -608,8 +608,7 @@ namespace GameServer
             {
                 case 1:
                 {
-                    if (a.Hearts <= 0) { m["e"] = "no hearts"; return Fail(m, 2); }
-                    a.Hearts--;
+                    // the hearts a race spends are the client's own (the lists spend them, RaceEntryStamina); the stock comes back as hs
                     var r = new RaceRecord { SendNo = a.NextSendNo++, RaceId = req.GetInt("n"), Mode = req.GetInt("racemode"), CardId = req.GetInt("c") };
                     a.Races.Add(r);
                     // the ability borrowed for the race (a, AbilityFriend's choice) and whose it is (af)
@@ -629,6 +628,7 @@ namespace GameServer
                     if (r == null) return Fail(m, 1);
                     // j: the finishing place counted from 0, r: the grade points earned, x: the player's experience now
                     r.Rank = Math.Max(0, req.GetInt("j")) + 1;
+                    a.Hearts = req.GetInt("hs", a.Hearts);     // the heart stock left after what the list spent of it
                     r.Point = Math.Max(0, req.GetInt("r"));
                     if (r.Mode == WinFiveMode) r.WinFivePoint = Math.Max(0, req.GetInt("p"));
                     a.Exp = Math.Max(a.Exp, req.GetInt("x"));
@@ -639,6 +639,7 @@ namespace GameServer
                     // a race given up before its result; after a result it is the list's run that is given up (HiRaceList's retire)
                     RaceRecord r = a.Races.LastOrDefault(x => x.Rank == 0 && !x.Retired);
                     if (r != null) r.Retired = true;
+                    a.Hearts = req.GetInt("hs", a.Hearts);
                     return m;
                 }
             }

@@ -1539,13 +1539,14 @@ public class UserInfo
 	}
 
 	/// <summary>
-	/// 騎手レベル(称号)を上げる(上限まで).
+	/// 騎手レベル(称号)を上げる(上限まで). 上がった段階はどの部門もクリアしていない状態から始まる.
 	/// </summary>
 	public void DreamUserLevelUp(int max)
 	{
 		if (DreamUserLevel < max)
 		{
 			DreamUserLevel++;
+			DreamClearCategory = 0;
 			Save();
 		}
 	}
