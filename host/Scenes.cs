@@ -252,6 +252,8 @@ namespace Host
 			{ "RaceMenu.RaceMenuObj[5]", new[] { "UIButtonMessage.functionName=NextEvent" } },
 			// a team or dream list's race button, shown once every slot is filled (RaceListDuplicate.cs:216-246)
 			{ "RaceListDuplicate.Button", new[] { "UIButtonMessage.functionName=NextRace", "UIButtonMessage.target=@../../.." } },
+			// the roulette's start button: shown with its sprite, its collider off while it cannot be pressed (OneDayRouletteMain.SetStartButtonType)
+			{ "OneDayRouletteMain.StartButtonCollider", new[] { "GameObject.parent=StartButtonSprite", "UIButtonMessage.functionName=OnPushStart", "UIButtonMessage.target=@../.." } },
 			// the week tab's five race rows (deeper than the host fills unless named here)
 			{ "WinFiveWeekController.infomationArray", new[] { "WinFiveRaceInfomation", "raceNumberLabel:UILabel", "pointLabel:UILabel", "nextTrophyPointLabel:UILabel",
 				"WinFiveRaceInfomation.raceNumberLabel=@raceNumberLabel", "WinFiveRaceInfomation.pointLabel=@pointLabel", "WinFiveRaceInfomation.nextTrophyPointLabel=@nextTrophyPointLabel" } },

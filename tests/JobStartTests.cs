@@ -118,26 +118,42 @@ public class JobStartTests : HostTest
 	[Fact]
 	public void RecoveryBringsBackTheServersCardsAndTutorialWithTheSecretOnly()
 	{
-		string dir = NewPlayer("a", "Bob");
-		string code = User.InviteCode;
-		Run("tap OnPush @次へ\ntap OnPush @次へ\ntap OnPush @いいえ\ntap OnPush @はい\nwait 2\ntap OnPush @閉じる\n");
-		File.Delete(Path.Combine(dir, "UserInfo.dat"));
+		Environment.SetEnvironmentVariable("UNITY_DEBUG_BUILD", "1");		// a race won forced, for a level (issue 45)
+		try
+		{
+			string dir = NewPlayer("a", "Bob");
+			string code = User.InviteCode;
+			Run("tap OnPush @次へ\ntap OnPush @次へ\ntap OnPush @いいえ\ntap OnPush @はい\nwait 2\ntap OnPush @閉じる\n"
+				// the welcome coins, a heart bought with one, a history race won through the roulette and the run given up
+				+ "tap NextItemBox\nwait 2\ntap ItemAllReceive\nwait 2\ntap OnPush @閉じる\ntap NextShop\nwait 3\ntap OnPushStaminaToggle\nwait 2\n"
+				+ "tap PurchaseButtom\ntap OnPush @はい\nwait 2\ntap OnPush @閉じる\ntap NextRaceMenu\nwait 2\ntap NextHistory\nwait 2\n"
+				+ "tap OnClick @DrawHorseCard/oya/copy(Clone)\nwait 1\ntap GoRece\nwait 1\ntap OnPush @はい\nwait 8\ntap OnPush @閉じる\nwait 1\n"
+				+ "tap OnPushStart\nwait 20\ntap OnPush @閉じる\nwait 1\ntap PushTweenStart\ntap OnPush @はい\nwait 1\n");
+			int[] held = { User.Level, User.GRCoin, User.Item_Stamina };
+			Assert.True(held[0] > 1 && held[1] > 0 && held[2] > 0, string.Join(",", held));
+			File.Delete(Path.Combine(dir, "UserInfo.dat"));
 
-		Boot("a");
-		Run("tap OnRecovery\n");
-		WaitForScene("HomeScreen");
-		Assert.Equal(code, User.InviteCode);
-		Assert.Equal(new[] { 1, 2, 2, 23 }, User.CardList.Select(c => c.CardID).OrderBy(c => c).ToArray());
-		Assert.True(TutorialController.CheckTutorialComplete());
+			Boot("a");
+			Run("tap OnRecovery\n");
+			WaitForScene("HomeScreen");
+			Assert.Equal(code, User.InviteCode);
+			Assert.Equal(new[] { 1, 2, 2, 23 }, User.CardList.Select(c => c.CardID).OrderBy(c => c).ToArray());
+			Assert.True(TutorialController.CheckTutorialComplete());
+			Assert.Equal(held, new[] { User.Level, User.GRCoin, User.Item_Stamina });
 
-		// another secret than the one that the account's client holds: refused, nothing downloaded
-		File.Delete(Path.Combine(dir, "UserInfo.dat"));
-		Boot("a");
-		PlayerPrefs.SetString("SecretCode", "not-the-secret");
-		Run("tap OnRecovery\nwait 2\n");
-		Assert.Equal("Title", Application.loadedLevelName);
-		Assert.Contains("recovery: 1", Run("show\n"));
-		Assert.False(File.Exists(Path.Combine(dir, "UserInfo.dat")));
+			// another secret than the one that the account's client holds: refused, nothing downloaded
+			File.Delete(Path.Combine(dir, "UserInfo.dat"));
+			Boot("a");
+			PlayerPrefs.SetString("SecretCode", "not-the-secret");
+			Run("tap OnRecovery\nwait 2\n");
+			Assert.Equal("Title", Application.loadedLevelName);
+			Assert.Contains("recovery: 1", Run("show\n"));
+			Assert.False(File.Exists(Path.Combine(dir, "UserInfo.dat")));
+		}
+		finally
+		{
+			Environment.SetEnvironmentVariable("UNITY_DEBUG_BUILD", null);
+		}
 	}
 
 	[Fact]

@@ -611,6 +611,7 @@ namespace GameServer
                     // the hearts a race spends are the client's own (the lists spend them, RaceEntryStamina); the stock comes back as hs
                     var r = new RaceRecord { SendNo = a.NextSendNo++, RaceId = req.GetInt("n"), Mode = req.GetInt("racemode"), CardId = req.GetInt("c") };
                     a.Races.Add(r);
+                    a.Level = Math.Max(a.Level, req.GetInt("l"));   // the player's level, which the client raises
                     // the ability borrowed for the race (a, AbilityFriend's choice) and whose it is (af)
                     server.Log?.Invoke("race.php m=1: ability " + req.Get("a") + " of " + req.Get("af"));
                     m["e"] = "";
@@ -632,6 +633,7 @@ namespace GameServer
                     r.Point = Math.Max(0, req.GetInt("r"));
                     if (r.Mode == WinFiveMode) r.WinFivePoint = Math.Max(0, req.GetInt("p"));
                     a.Exp = Math.Max(a.Exp, req.GetInt("x"));
+                    a.Level = Math.Max(a.Level, req.GetInt("l"));
                     return m;
                 }
                 case 3:

@@ -185,7 +185,20 @@ public class Title : MonoBehaviour
 
 	private void SendRecovery(string result)
 	{
-		new RecoveryConnector().SendRecovery(EndRecovery);
+		new RecoveryConnector().SendRecovery(SendRecoveryLostData);
+	}
+
+	/// <summary>
+	/// フラグとカードが戻ったら、レベル・コイン・ハートストックなどのアカウントの値を取る
+	/// </summary>
+	private void SendRecoveryLostData(string result)
+	{
+		if (result != "0")
+		{
+			EndRecovery(result);
+			return;
+		}
+		new RecoveryConnector().SendRecoveryLostData(EndRecovery);
 	}
 
 	/// <summary>
