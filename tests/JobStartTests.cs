@@ -129,8 +129,9 @@ public class JobStartTests : HostTest
 				+ "tap PurchaseButtom\ntap OnPush @はい\nwait 2\ntap OnPush @閉じる\ntap NextRaceMenu\nwait 2\ntap NextHistory\nwait 2\n"
 				+ "tap OnClick @DrawHorseCard/oya/copy(Clone)\nwait 1\ntap GoRece\nwait 1\ntap OnPush @はい\nwait 8\ntap OnPush @閉じる\nwait 1\n"
 				+ "tap OnPushStart\nwait 20\ntap OnPush @閉じる\nwait 1\ntap PushTweenStart\ntap OnPush @はい\nwait 1\n");
-			int[] held = { User.Level, User.GRCoin, User.Item_Stamina };
-			Assert.True(held[0] > 1 && held[1] > 0 && held[2] > 0, string.Join(",", held));
+			// the level with its heart maximum and card box (issue 48)
+			int[] held = { User.Level, User.GRCoin, User.Item_Stamina, User.StaminaMax, User.CardListSize };
+			Assert.True(held[0] > 1 && held[1] > 0 && held[2] > 0 && held[3] > UserInfo.STAMINA_DEFAULT && held[4] > 30, string.Join(",", held));
 			File.Delete(Path.Combine(dir, "UserInfo.dat"));
 
 			Boot("a");
@@ -139,7 +140,7 @@ public class JobStartTests : HostTest
 			Assert.Equal(code, User.InviteCode);
 			Assert.Equal(new[] { 1, 2, 2, 23 }, User.CardList.Select(c => c.CardID).OrderBy(c => c).ToArray());
 			Assert.True(TutorialController.CheckTutorialComplete());
-			Assert.Equal(held, new[] { User.Level, User.GRCoin, User.Item_Stamina });
+			Assert.Equal(held, new[] { User.Level, User.GRCoin, User.Item_Stamina, User.StaminaMax, User.CardListSize });
 
 			// another secret than the one that the account's client holds: refused, nothing downloaded
 			File.Delete(Path.Combine(dir, "UserInfo.dat"));

@@ -612,6 +612,7 @@ namespace GameServer
                     var r = new RaceRecord { SendNo = a.NextSendNo++, RaceId = req.GetInt("n"), Mode = req.GetInt("racemode"), CardId = req.GetInt("c") };
                     a.Races.Add(r);
                     a.Level = Math.Max(a.Level, req.GetInt("l"));   // the player's level, which the client raises
+                    a.CardListSize = Math.Max(a.CardListSize, req.GetInt("b"));   // and the card box that rises with it
                     // the ability borrowed for the race (a, AbilityFriend's choice) and whose it is (af)
                     server.Log?.Invoke("race.php m=1: ability " + req.Get("a") + " of " + req.Get("af"));
                     m["e"] = "";
@@ -634,6 +635,7 @@ namespace GameServer
                     if (r.Mode == WinFiveMode) r.WinFivePoint = Math.Max(0, req.GetInt("p"));
                     a.Exp = Math.Max(a.Exp, req.GetInt("x"));
                     a.Level = Math.Max(a.Level, req.GetInt("l"));
+                    a.CardListSize = Math.Max(a.CardListSize, req.GetInt("b"));
                     return m;
                 }
                 case 3:

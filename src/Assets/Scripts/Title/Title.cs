@@ -229,8 +229,9 @@ public class Title : MonoBehaviour
 		CommonObject common = SingletonMonoBehaviour<CommonObject>.Instance;
 		common.LoadUser();
 		common.TargetUserInfo.InputPassword = (text ?? string.Empty).Trim();
-		// 引き継いだカードもカードテーブルから作るので、先に読んでおく
+		// 引き継いだカードもカードテーブルから、レベルのスタミナ最大もレベルテーブルから作るので、先に読んでおく
 		common.GameInformation.LoadBinary();
+		common.TargetUserInfo.LoadBinary();
 		new SessionKeyConnector().SendGetSessionKey(SendDataTakeOver);
 	}
 

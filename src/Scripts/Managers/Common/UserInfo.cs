@@ -875,6 +875,13 @@ public class UserInfo
 	protected void ApplyRecoveryInfo(RecoveryConnector.RecoveryInfomation info)
 	{
 		Level = info.nLevel;
+		// スタミナの最大はレベルアップ(AddCurrentExp)と同じく、レベルごとの加算で
+		int staminaMax = STAMINA_DEFAULT;
+		for (int level = 2; playerLevelTable != null && level <= Math.Min(Level, playerLevelTable.GetLevelMax()); level++)
+		{
+			staminaMax += playerLevelTable.GetInt(level, PlayerLevelTable.ValueKey.AddStamina);
+		}
+		staminaHolder.SetMax(staminaMax);
 		CurrentExp = info.nCurrentExp;
 		DreamUserLevel = info.nJockeyTitleNo;
 		GRCoin = info.nGRCoin;
