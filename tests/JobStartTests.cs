@@ -132,6 +132,11 @@ public class JobStartTests : HostTest
 			// the level with its heart maximum and card box (issue 48)
 			int[] held = { User.Level, User.GRCoin, User.Item_Stamina, User.StaminaMax, User.CardListSize };
 			Assert.True(held[0] > 1 && held[1] > 0 && held[2] > 0 && held[3] > UserInfo.STAMINA_DEFAULT && held[4] > 30, string.Join(",", held));
+			// a recovery with the save still there keeps the heart maximum (issue 51)
+			Boot("a");
+			Run("tap OnRecovery\n");
+			WaitForScene("HomeScreen");
+			Assert.Equal(held[3], User.StaminaMax);
 			File.Delete(Path.Combine(dir, "UserInfo.dat"));
 
 			Boot("a");

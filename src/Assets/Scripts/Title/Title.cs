@@ -178,8 +178,9 @@ public class Title : MonoBehaviour
 		{
 			common.CreateUser(userName, common.TargetUserInfo.GetInviteCodeFromPlayerPrefs(), common.TargetUserInfo.GetSecretCodeFromPlayerPrefs(), invitationCode);
 		}
-		// 復旧したカードはカードテーブル(アプリ同梱のShare)から作るので、先に読んでおく
+		// 復旧したカードはカードテーブル(アプリ同梱のShare)から、レベルのスタミナ最大もレベルテーブルから作るので、先に読んでおく
 		common.GameInformation.LoadBinary();
+		common.TargetUserInfo.LoadBinary();
 		new SessionKeyConnector().SendGetSessionKey(SendRecovery);
 	}
 
