@@ -83,6 +83,9 @@ public class JobStartTests : HostTest
 		WaitForScene("HomeScreen");
 		Assert.Equal(code, User.InviteCode);
 		Assert.Equal(3, User.CardList.Count);
+		// the WinFive record comes back as saved, not added to (issue 54)
+		Assert.Equal(12, User.Record.monthList.Count);
+		Assert.Single(User.Record.yearList);
 		// every session key of the start was for the known account: none made anew (1) or under a new id (2)
 		string[] answers = log.ToString().Split('\n').Select(l => l.Trim()).Where(l => l.StartsWith("result:") && l.Length <= 8).ToArray();
 		Assert.NotEmpty(answers);
