@@ -426,7 +426,7 @@ public class WinFiveResult : MonoBehaviour
 
             SetYearActive(true);
             dispCount = GetYearActiveCount();
-            SetYearActive(yearArray.Length - dispCount,false);
+            SetYearActive(dispCount,false);
         }
 
         SetFrameScale(dispCount);
