@@ -266,7 +266,7 @@ public class HorseAttribute {
 					return HabitDetail.BEHIND_1;
 				} else if( precede > 0 ) {
 					return HabitDetail.BEHIND_2;
-				} else if( behind < 30 ) {
+				} else if( tail < 30 ) {
 					return HabitDetail.BEHIND_3;
 				} else {
 					return HabitDetail.BEHIND_4;
