@@ -3,6 +3,7 @@ using UnityEngine;
 public class BillBoard : MonoBehaviour {
 	public	   Transform	targetToFace;
 	public Vector3	offsetPos = Vector3.zero;
+	private Vector3	appliedOffset = Vector3.zero;
 
 	
 	void	Start () {
@@ -18,7 +19,8 @@ public class BillBoard : MonoBehaviour {
 			transform.LookAt(targetToFace.position);
 
 			Vector3	pos = transform.localPosition;
-			pos += offsetPos;
+			pos += offsetPos - appliedOffset;
+			appliedOffset = offsetPos;
 			transform.localPosition = pos;
 		}
 	}
