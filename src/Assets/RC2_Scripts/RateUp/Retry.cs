@@ -302,7 +302,7 @@ public class Retry : MonoBehaviour
 			{
 				retryDialogMessageId = RetryDialog.MessageID.UseHeart;
 			}
-			else if (consumptionHeart <= userInfo.Item_Stamina)
+			else if (consumptionHeart - userInfo.Stamina <= userInfo.Item_Stamina)
 			{
 				retryDialogMessageId = RetryDialog.MessageID.UseHeartStock;
 			}

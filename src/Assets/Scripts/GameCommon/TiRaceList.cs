@@ -543,7 +543,7 @@ public class TiRaceList : MonoBehaviour {
 	
 		}else{
 			ShowBlackBack(true);
-			if( useStamina <= UserData.Item_Stamina ){
+			if( useStamina - UserData.Stamina <= UserData.Item_Stamina ){
 				ShowRaceUseConfirmationDialog(true);
 			}
 			else{

@@ -155,7 +155,7 @@ public class EvRaceList : MonoBehaviour
 			this.reservedArrayNo = arrayNo;
 			this.reservedNId = nId;
 			
-			if (heartCount <= userInfo.Item_Stamina)
+			if (heartCount - userInfo.Stamina <= userInfo.Item_Stamina)
 			{
 				ShowRaceUseConfirmationDialog(true);
 			}
