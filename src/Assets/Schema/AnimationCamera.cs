@@ -110,7 +110,7 @@ public class AnimationCamera : MonoBehaviour
 	public void SetAnimation(string animationName, int trackerIndex)
 	{
 		AnimationState animationState = animation[animationName];
-		SetLooping(animationState, isLoop);
+		SetAnimation(animationState);
 	}
 	
 	/// <summary>
