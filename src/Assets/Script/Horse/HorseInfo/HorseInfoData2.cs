@@ -145,7 +145,7 @@ public class HorseInfoData2 : MonoBehaviour {
 
 			//historyレースクリア状況
             int HistoryRaceMasterID = GameData.CardProfileData.GetInt( CardData.CardID, CardProfileTable.ValueIntKey.HistoryMasterID );
-			if(( HistoryRaceMasterID - 1 ) > 0 ){
+			if(( HistoryRaceMasterID - 1 ) >= 0 ){
 				int nStepMax = 1;
 				if(0 <=( HistoryRaceMasterID - 1 ))
                 {
