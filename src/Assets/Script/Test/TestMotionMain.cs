@@ -77,7 +77,7 @@ public class TestMotionMain : MonoBehaviour {
 				
 				if( GUI.Button( new Rect( 350,100+(i*50),100,50 ), "play motion" ) )
 				{
-					if( !string.IsNullOrEmpty( AnimationName[i] ) )
+					if( !string.IsNullOrEmpty( AnimationName[i] ) && CurrentModelObject[i] != null )
 					{
 						ModelObject obj = CurrentModelObject[i].GetComponent<ModelObject>();
 						if( obj != null )
@@ -109,7 +109,7 @@ public class TestMotionMain : MonoBehaviour {
 				CrossFadeAnimationName[i] = GUI.TextField( new Rect( 50,250 + (i*50),200,50 ), CrossFadeAnimationName[i] );
 				CrossFadeBoneNumber[i] = GUI.TextField( new Rect( 250,250+(i*50),100,50 ), CrossFadeBoneNumber[i] );
 				
-				if( GUI.Button( new Rect( 350,250+(i*50),100,50 ), "fade animation" ) )
+				if( GUI.Button( new Rect( 350,250+(i*50),100,50 ), "fade animation" ) && CurrentModelObject[0] != null )
 				{
 					ModelObject obj = CurrentModelObject[0].GetComponent<ModelObject>();
 					if( obj != null )
