@@ -196,7 +196,7 @@ public class ComGroupATable : ComGroupTable
 				entryArray[wkindex].SetId(temp[rnd], true);
 				ia++;
 				// リストから取り出した数と同じ数以下の場合に取得した馬IDを消しておく
-				if(entryNum < temp.Count)
+				if(entryNum - ia < temp.Count)
 				{
 					temp.RemoveAt(rnd);
 				}

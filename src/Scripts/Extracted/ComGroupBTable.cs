@@ -112,7 +112,7 @@ public class ComGroupBTable : ComGroupTable
 				entryArray[wkindex].SetId(temp[rnd]);
 				i++;
 				// リストから取り出した数と同じ数以下の場合に取得した馬IDを消しておく
-				if(entryNum < temp.Count)
+				if(entryNum - i < temp.Count)
 				{
 					temp.RemoveAt(rnd);
 				}

@@ -119,7 +119,7 @@ public class ComGroupCTable : ComGroupTable
 				int rnd = UnityEngine.Random.Range(0, list.Count);
 				entryArray[wkindex].SetId(list[rnd]);
 				// リストから取り出した数と同じ数以下の場合に取得した馬IDを消しておく
-				if(entryNum < list.Count)
+				if(entryNum - ia <= list.Count)
 				{
 					list.RemoveAt(rnd);
 				}

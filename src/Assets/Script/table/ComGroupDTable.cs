@@ -147,7 +147,7 @@ public class ComGroupDTable : ComGroupTable
 			loopIndex++;
 			i++;
 			
-			if( entryNum < horseIdList.Count ){
+			if( entryNum - i < horseIdList.Count ){
 				// 取得したIdは削除。
 				horseIdList.RemoveAt ( randomNumber );
 			}
