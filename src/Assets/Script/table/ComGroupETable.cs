@@ -132,7 +132,7 @@ public class ComGroupETable: ComGroupTable
 			i++;
 			loopIndex++;
 			
-			if( entryNum < horseIdList.Count ){
+			if( entryNum - i < horseIdList.Count ){
 				// 取得したIdは削除。
 				horseIdList.RemoveAt ( randomNumber );
 			}
