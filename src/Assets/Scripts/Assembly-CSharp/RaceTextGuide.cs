@@ -12,6 +12,7 @@ public class RaceTextGuide : RaceText
 
 	private void Start()
 	{
+		base.Start();
 		if (checkBox == null)
 		{
 			checkBox = GetComponent<CheckBox>();
