@@ -136,6 +136,10 @@ public class JobRaceTests : HostTest
 		Assert.Contains("RideGrade(Clone)/gradeContent/ContentLabel0: ", shown);
 		CRsRaceInitData init = CRsRaceInitData.Instance();
 		Assert.InRange(init.GetResultRank(init.GetPlayerID()), 0, 11);
+		// the debug menu's Race item switches the finished race's models back, with the other horses gone from the field
+		shown = Run("gui Race\ngui Model : Race\nwait 0.1\nshow\n");
+		Assert.Contains("gui button: [Model : Event]", shown);
+		Assert.DoesNotContain("NullReferenceException", log.ToString());
 
 		shown = Run("tap SetRaceLevelup\nwait 3\nshow\n");
 		Assert.Contains("PlayerLevelup(Clone)/CurrentLevelLabel: 1 → ", shown);

@@ -1032,13 +1032,13 @@ public class CRaceCore
 		CHorse horse = null;
 		for( int i=0; i<HorseArray.Count; i++) {
 			horse = HorseArray[i];
-			horse.SetModelType( type);
+			if(horse != null) horse.SetModelType( type);
 		}
 		
 		CJockey jockey = null;
 		for( int i=0; i<JockeyArray.Count; i++) {
 			jockey = JockeyArray[i];
-			jockey.SetModelType( type);
+			if(jockey != null) jockey.SetModelType( type);
 		}
 		CurrentModelType = type;
 	}
