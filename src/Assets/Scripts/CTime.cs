@@ -115,7 +115,7 @@ class CTime
 
     //チート対策
     bool bCheating = false;
-    if (m_dRealTimeIncStart == 0.0)
+    if (m_dRealTimeIncStart == 0.0 && 0 < m_iBackupCnt)
     {
       bCheating = (m_dFrameTime >= m_dAveFrameTime * CHEAT_FRAME_DIFF);//5倍
     }
@@ -138,6 +138,10 @@ class CTime
       m_i30FPS_Cnt++;
       if (bCheating){ break; }
     }
+    //FPS値を平均化する
+    m_dBackupFrameTime[m_iBackupCnt % BACKUP_NUM] = m_dFrameTime;
+    m_iBackupCnt++;
+    m_dAveFrameTime = GetFrameTimeAve();
     //時間加算(過走中のみ)
     m_dRealTimeAll += m_dFrameTime;
     if (!m_inGene.isGateToGoaled()) { return; }
@@ -158,10 +162,6 @@ class CTime
       }
     }
 
-    //FPS値を平均化する
-    m_dBackupFrameTime[m_iBackupCnt % BACKUP_NUM] = m_dFrameTime;
-    m_iBackupCnt++;
-    m_dAveFrameTime = GetFrameTimeAve();
   }
   double GetFrameTimeAve()
   {
