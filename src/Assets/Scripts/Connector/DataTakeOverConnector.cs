@@ -367,6 +367,10 @@ public class DataTakeOverConnector : ConnectorBase {
 		else {
 			// 通信エラー
 			ShowErrorDialog(result);
+			NotifyEnd = null;
+			if(NotifyError != null) {
+				NotifyError();
+			}
 		}
 		
 		if(NotifyEnd != null) {
