@@ -185,7 +185,7 @@ public class SessionKeyConnector : ConnectorBase
             {
                 case ERROR_CREATE_BECAUSE_TAKEOVER:
                     this.SendRetry(result.TargetConnectInformation);
-                    break;
+                    return ConnectInformation.ConnectResultType.END;
 
                 case ERROR_CREATE:
                 case ERROR_CREATE_BECAUSE_NOTHING_IN_DB:
