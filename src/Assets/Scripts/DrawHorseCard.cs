@@ -112,7 +112,7 @@ public class DrawHorseCard : MonoBehaviour {
 			}
 		}
 
-		for (int i = 0; i < UserData.CardList.Count; ++i)
+		for (int i = 0; i < (GameData.NextHorseBox == 7 ? UserData.CardDirectory.Count : UserData.CardList.Count); ++i)
 		{
 			if (GameData.NextHorseBox == 7)
 			{
@@ -201,7 +201,7 @@ public class DrawHorseCard : MonoBehaviour {
 		}
 		grid.repositionNow = true;
 		
-		if (GameData.SortType != -1)
+		if (GameData.SortType != -1 && GameData.NextHorseBox != 7)
 		{
 			int sorttype;
 			sorttype = GameData.SortType;
