@@ -32,11 +32,13 @@ public class AbilityManager : MonoBehaviour
 			return;
 		}
 		
+		int count = list.Count;
 		for (int i = 0; i < list.Count ; i++)
 		{
 			HorseAbility data = list [i];
 			if ( data.Id == -1 )
 			{
+				count = i;
 				break;
 			}
 
@@ -54,7 +56,7 @@ public class AbilityManager : MonoBehaviour
 		}
 		
 		//足りなかったら無効化しておく
-		for (int i = list.Count; i < abilityArray.Length; i++)
+		for (int i = count; i < abilityArray.Length; i++)
 		{
 			abilityArray[i].gameObject.SetActive(false);
 		}
