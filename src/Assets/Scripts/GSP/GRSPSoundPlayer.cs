@@ -274,7 +274,7 @@ public class GRSPSoundPlayer : SingletonMonoBehaviour<GRSPSoundPlayer>
 		try
 		{
 			AudioClip clip = Instance.SEClipList[(int)seId];
-			SoundPlayer.Instance.SetVolumeSE(clip, volume / 100);
+			SoundPlayer.Instance.SetVolumeSE(clip, volume / 100.0f);
 		}
 		catch (Exception e)
 		{
