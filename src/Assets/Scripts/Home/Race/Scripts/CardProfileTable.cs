@@ -253,7 +253,7 @@ public class CardProfileTable : BaseTable
 			}
 			for( int i=0; i<retArray.Length; i++ )
 			{
-				retArray[i] = UnityEngine.Random.Range( 0, indexList.Count );
+				retArray[i] = ( 0 < indexList.Count ) ? indexList[ UnityEngine.Random.Range( 0, indexList.Count ) ] : -1;
 			}
 			indexList.Clear();
 		}
