@@ -683,7 +683,7 @@ internal class CHorseCondition
 		}
 
 		// ゴール済みならカウント全て無視
-		else if (!m_inGene.isGoal(horse_no))
+		if (!m_inGene.isGoal(horse_no))
 		{
 			// 情報を得るフレームを設定する
 			m_iHitCount[horse_no] = HIT_NOT_FRAME;
@@ -1342,7 +1342,9 @@ internal class CHorseCondition
 		if (YORE.NON == eNewYore) {
 			if (CMotionStatus.Instance().isExecWhip(horse_no)) {
 				eNewYore = CheckYoreTegotaeEmpty(horse_no);
-				eNewYore = CheckYoreWhipGaugeEmpty(horse_no);
+				if (YORE.NON == eNewYore) {
+					eNewYore = CheckYoreWhipGaugeEmpty(horse_no);
+				}
 			}
 		}
 
