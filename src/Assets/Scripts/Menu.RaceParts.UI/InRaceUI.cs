@@ -484,6 +484,7 @@ public class InRaceUI : RaceUIObject
 				if( raceCore.GetResult( iEntry ) == null ||
 				    raceInit.stEntryPlayer[ iEntry ].eEntryAttribute == RaceEnum.EntryAttribute.CANCEL )
 				{
+					raderParam[ iEntry ].index = -1;
 					continue;
 				}
 				
@@ -527,6 +528,11 @@ public class InRaceUI : RaceUIObject
 			// ソート順に沿って位置を設定
 			for( int iEntry = 0 ; iEntry < maxEntry ; iEntry++ )
 			{
+				if( raderParam[ iEntry ].index < 0 )
+				{
+					continue;
+				}
+
 				Vector3 bfSetPos = raderParam[ iEntry ].pos;
 				
 				// 選択馬・マーク馬を手前に表示
