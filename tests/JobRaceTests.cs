@@ -197,6 +197,11 @@ public class JobRaceTests : HostTest
 		int[] field = Regex.Matches(log.ToString(), @"freeHandy\[ \d+ \] : (\d+)").Select(m => int.Parse(m.Groups[1].Value)).ToArray();
 		Assert.Equal(int.Parse(strengths.Groups[1].Value), field[0]);
 		Assert.Equal(int.Parse(strengths.Groups[2].Value), field.Skip(1).Max());
+		// the player's result card shows the list's レース力, the card's own for this course with no retry yet, also
+		// below 101 (this horse short of its best distance or ground)
+		Match own = Regex.Match(shown, @"ResultCardController(\d+)/HorseNameLabel: オルフェーヴル\n(?:.*\n)*?.*ResultCardController\1/StrengthLabel: (\d+)");
+		Assert.InRange(int.Parse(strengths.Groups[1].Value), 10, 100);
+		Assert.Equal(strengths.Groups[1].Value, own.Groups[2].Value);
 		Assert.Contains("PathData m_sFileName = Stage_nky/path/path_nky", log.ToString());
 		Assert.DoesNotContain("not found:Stage_nky", log.ToString());
 		Assert.Contains("scene: WhipSelect", shown);

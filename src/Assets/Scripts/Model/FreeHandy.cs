@@ -185,9 +185,13 @@ public class FreeHandy {
         {
             calcFH = 6405 + (strength - 301) * 4;
         }
-        else
+        else if (strength >= 101)
         {
             calcFH = 6005 + (strength - 101) * 2;
+        }
+        else
+        {
+            calcFH = 6005 + (strength - 101) * 10;
         }
         return calcFH;
     }
