@@ -1453,6 +1453,7 @@ public class OneDayRouletteMain : MonoBehaviour
 			}
 			break;
 		case RouletteType.Parts6:
+		case RouletteType.TimeSale:
 			// 6個なので仕方がないから友情PT２連続はOKにしておく
 			// 6枠分それぞれランダムに設定する
 			partsInfo = new Bonus.BonusType[6];
