@@ -87,7 +87,7 @@ public class CRideGrowth
 		int		iBaseGrowVal = GetBaseGrowVal(ePara);						// ベースとなる成長値を取得
 		float	fGrowPer = GetRideGrowPer(ePara);							// 成長率の取得
 		
-		int		iBonusVal = GetBonusGrowVal(ePara, m_fBaseRideGrowPer);		// ボーナス成長値を取得
+		int		iBonusVal = GetBonusGrowVal(ePara, fGrowPer);		// ボーナス成長値を取得
 		
 		iGrowVal = (int)(iBaseGrowVal * fGrowPer + iBonusVal);				// 総合成長値を計算
 		
