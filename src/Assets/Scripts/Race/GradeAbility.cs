@@ -292,7 +292,7 @@ public class GradeAbility : MonoBehaviour
 
 			if (param.isFinishAddExpAnimation[i] == false)
 			{
-				param.now[i].Exp += param.AddExp / 15;
+				param.now[i].Exp += Mathf.Max(1, param.AddExp / 15);
 				// 同じレベルの場合
 				if (param.now[i].Id == param.end[i].Id)
 				{
