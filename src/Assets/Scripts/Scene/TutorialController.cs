@@ -197,7 +197,7 @@ public static class TutorialController
 	/// </summary>
 	public static bool CheckRaceTutorialProgression(int key)
 	{
-		return !CheckTutorialComplete() && CheckTutorialProgression(key);
+		return !CheckTutorialComplete() && GetProgression() == key;
 	}
 
 	/// <summary>
