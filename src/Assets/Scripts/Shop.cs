@@ -1416,7 +1416,7 @@ public class Shop : MonoBehaviour {
 			// リストが閉じているとき
 			if( Pulldown == false )
 			{
-				PulldownAnim.transform.localRotation = new Quaternion( 0,0,0,0 );
+				PulldownAnim.transform.localRotation = Quaternion.identity;
 				PulldownAnim.GetComponent<TweenPosition>().from = new Vector3(-18,9,0);
 				PulldownAnim.GetComponent<TweenPosition>().to = new Vector3(-18,2,0);
 			}

@@ -77,7 +77,7 @@ public class TutorialEnta : MonoBehaviour
 		if ( direction == EntaDirection.LEFT ){
 			gameObject.transform.localRotation = new Quaternion( 0, 180, 0, 0 );
 		} else if ( direction == EntaDirection.RIGHT) {
-			gameObject.transform.localRotation = new Quaternion( 0, 0, 0, 0 );
+			gameObject.transform.localRotation = Quaternion.identity;
 		}
 	}
 		
