@@ -852,7 +852,7 @@ public class HiRaceList : MonoBehaviour
         {
             ShowBlackBack( true );
 
-            if ( rate <= UserData.Item_Stamina )
+            if ( ( rate - UserData.Stamina ) <= UserData.Item_Stamina )
             {
                 ShowRaceUseConfirmationDialog( true );
             }
