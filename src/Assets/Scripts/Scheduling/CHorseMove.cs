@@ -1478,7 +1478,7 @@ class CHorseMove
 		
 		for(int i=0; i<m_inGene.GetHorseNum( ); ++i)
 		{
-			if( m_inGene.isCancel( i ) ) continue;
+			if( m_inGene.isCancel( m_nTmpRank[i] ) ) continue;
 
 			m_stHorsePos[m_nTmpRank[i]].Rank = i;
 		}
