@@ -384,7 +384,7 @@ class CAbility
         for (int i = 0; i < m_inGene.GetHorseNum(); i++)
         {
             if (m_inGene.isCancel(i)) continue;
-            if (gameInfo.IsWinFiveRace() == false && gameInfo.IsDebugRace() == false && (m_inGene.isPlayer(i) == false)) continue;
+            if ((gameInfo == null || (gameInfo.IsWinFiveRace() == false && gameInfo.IsDebugRace() == false)) && (m_inGene.isPlayer(i) == false)) continue;
 
             for (int j = 0; j < 9; j++)
             {
