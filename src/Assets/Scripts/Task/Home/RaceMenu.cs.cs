@@ -258,7 +258,7 @@ public class RaceMenu : MonoBehaviour {
 			TimeSpan max = ma -mi;
 			TimeSpan check = SingletonMonoBehaviour<CommonObject>.Instance.GameInformation.BaseTime.ServerNow - mi;
 			
-			if(max > check){
+			if(check >= TimeSpan.Zero && max > check){
 				return true;
 			}
 		
