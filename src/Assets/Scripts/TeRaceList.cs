@@ -181,7 +181,7 @@ public class TeRaceList : MonoBehaviour
         {
             // ボタンを押せないとき支給ダイアログを開く
             ShowBlackBack(true);
-            if (Sta2 <= UserData.Item_Stamina)
+            if ((Sta2 - UserData.Stamina) <= UserData.Item_Stamina)
             {
                 ShowRaceUseConfirmationDialog(true);
             }
@@ -560,7 +560,7 @@ public class TeRaceList : MonoBehaviour
             int Sta = 1;
             if(GameData != null)
             {
-                int RaceDate = GameData.TeamData.TeamManager.GetInt(UserData.GetRaceManagerID() - 1, (TeamManagerTable.ValueKey.RaceData1 + GameData.Racenum));
+                int RaceDate = (UserData.OneDayRace == 1) ? TeamMLM.GetInt(UserData.GetRaceManagerID(), (TeamManagerLimitedTimeTable.ValueKey.RaceData1 + GameData.Racenum)) : GameData.TeamData.TeamManager.GetInt(UserData.GetRaceManagerID() - 1, (TeamManagerTable.ValueKey.RaceData1 + GameData.Racenum));
                 Sta = GameData.GetUseStamina(RaceDate);
             }
             count = UserData.ApplyStaminaBonus(Sta);
