@@ -11,7 +11,7 @@ public class CMathLibTests
 		Vector4 v = Vector4.zero;
 		CMathLib.GetRotVectorY(ref v, new Vector4(1, 5, 0, 1), Mathf.PI / 2);
 		Near(0, v.x);
-		Near(0, v.y);
+		Near(5, v.y);
 		Near(-1, v.z);
 
 		Vector4 wrapped = Vector4.zero;

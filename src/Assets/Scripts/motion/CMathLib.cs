@@ -139,10 +139,10 @@ class CMathLib
 		float s = Mathf.Sin(ry);
 		float c = Mathf.Cos(ry);
 
-		Matrix.m00 =  0f; Matrix.m01 =  0f; Matrix.m02 =  0f; Matrix.m03 = 0f;
+		Matrix.m00 =  1f; Matrix.m01 =  0f; Matrix.m02 =  0f; Matrix.m03 = 0f;
 		Matrix.m10 =  0f; Matrix.m11 =   c; Matrix.m12 =   s; Matrix.m13 = 0f;
 		Matrix.m20 =  0f; Matrix.m21 =  -s; Matrix.m22 =   c; Matrix.m23 = 0f;
-		Matrix.m30 =  0f; Matrix.m31 =  0f; Matrix.m32 =  0f; Matrix.m33 = 0f;
+		Matrix.m30 =  0f; Matrix.m31 =  0f; Matrix.m32 =  0f; Matrix.m33 = 1f;
 
 		GetMultiMatrixMatrix(ref m0, Matrix, m1);
 	}
@@ -155,9 +155,9 @@ class CMathLib
 		float c = Mathf.Cos(ry);
 
 		Matrix.m00 =   c; Matrix.m01 = 0f; Matrix.m02 =  -s; Matrix.m03 = 0f;
-		Matrix.m10 =  0f; Matrix.m11 = 0f; Matrix.m12 =  0f; Matrix.m13 = 0f;
+		Matrix.m10 =  0f; Matrix.m11 = 1f; Matrix.m12 =  0f; Matrix.m13 = 0f;
 		Matrix.m20 =   s; Matrix.m21 = 0f; Matrix.m22 =   c; Matrix.m23 = 0f;
-		Matrix.m30 =  0f; Matrix.m31 = 0f; Matrix.m32 =  0f; Matrix.m33 = 0f;
+		Matrix.m30 =  0f; Matrix.m31 = 0f; Matrix.m32 =  0f; Matrix.m33 = 1f;
 
 		GetMultiMatrixMatrix(ref m0, Matrix, m1);
 	}
@@ -171,8 +171,8 @@ class CMathLib
 
 		Matrix.m00 =   c; Matrix.m01 =   s; Matrix.m02 =  0f; Matrix.m03 = 0f;
 		Matrix.m10 =  -s; Matrix.m11 =   c; Matrix.m12 =  0f; Matrix.m13 = 0f;
-		Matrix.m20 =  0f; Matrix.m21 =  0f; Matrix.m22 =  0f; Matrix.m23 = 0f;
-		Matrix.m30 =  0f; Matrix.m31 =  0f; Matrix.m32 =  0f; Matrix.m33 = 0f;
+		Matrix.m20 =  0f; Matrix.m21 =  0f; Matrix.m22 =  1f; Matrix.m23 = 0f;
+		Matrix.m30 =  0f; Matrix.m31 =  0f; Matrix.m32 =  0f; Matrix.m33 = 1f;
 
 		GetMultiMatrixMatrix(ref m0, Matrix, m1);
 
