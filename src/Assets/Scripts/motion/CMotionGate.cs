@@ -143,6 +143,9 @@ class CMotionGate
 
 		for(int horse_no=0; horse_no<m_inGene.GetHorseNum(); horse_no++)
 		{
+			//自分の馬のみ抽選する
+			if(horse_no!=m_iHorseNo) continue;
+			
 			//ゲートが空いてるか
 			if(m_inGene.isCancel(horse_no)) continue;
 			
