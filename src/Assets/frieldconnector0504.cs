@@ -220,7 +220,10 @@ public class FriendConnector : ConnectorBase
 
 			// リザルト
 			int resultNo = accesser.GetInt( "result", -1 );
-			userInfo.SetFriendUpdateNum( 0 );
+			if( resultNo != SUCCESS )
+			{
+				userInfo.SetFriendUpdateNum( 0 );
+			}
 			if (resultNo == PARAMETER_ERROR)
 			{// パラメータエラー
 				resultGameNo = PARAMETER_ERROR;
