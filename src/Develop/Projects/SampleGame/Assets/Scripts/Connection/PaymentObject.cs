@@ -153,6 +153,7 @@ public class PaymentObject : MonoBehaviour
 			case Platform.PurchaseAnswer.Paid:
 				element.Receipt = request.Receipt;
 				PaymentInformation information = new PaymentInformation(buyingComplete);
+				information.Load();
 				information.Add(element);
 				information.Save();
 				SendInformation(information);
