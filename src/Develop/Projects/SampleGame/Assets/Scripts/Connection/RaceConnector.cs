@@ -406,6 +406,12 @@ public class RaceConnector : ConnectorBase
         if ( result.ResultType == ConnectResult.ResultTypeEnum.EFFECTIVE_RESULT )
         {
             DataAccesser accesser = MakeAccesserByte( result );
+
+            if ( accesser == null )
+            {
+                ShowRetryDialog( result );
+                return ConnectInformation.ConnectResultType.WAIT;
+            }
             
             string resultStr = accesser.GetString("result",string.Empty);
             
@@ -456,8 +462,6 @@ public class RaceConnector : ConnectorBase
         {
             Debug.Log( "ReceiveRaceResult result.ResultText : " + result.ResultText );
         }
-
-        if( null != notifyEnd ) notifyEnd();
 
         ConnectInformation.ConnectResultType ret = ReceiveRaceResultBase( result );
 
