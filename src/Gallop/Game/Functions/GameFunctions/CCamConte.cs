@@ -870,7 +870,7 @@ public class CCamConte
         // ロール軸回転
         if (m_stRol.bFlg)
         {
-            if (m_stRol.iCnt == 0)
+            if (m_stRol.iAllCnt == 0)
             {
                 Assertion.Assert(false);
             }
@@ -1458,7 +1458,6 @@ public class CCamConte
     // 置き換えルール取得
     private int GetCamReplaceEntryID(int obj, int horse_no)
     {
-        horse_no = 0;
         int entry_id = 0;
 
         switch (obj)
@@ -1544,6 +1543,7 @@ public class CCamConte
 
             case C_BUF_MID:
             case C_BUF_OUT:
+                entry_id = horse_no;
                 break;
 
             case C_OBJECT_NON:
