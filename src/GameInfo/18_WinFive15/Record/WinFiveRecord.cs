@@ -288,6 +288,7 @@ public class WinFiveRecord
             if (monthList != null)
             {
                 int number = accesser.GetInt(keyMonthListNumber, 0);
+                monthList.Clear();
                 for (int i = 0; i < number; ++i)
                 {
                     MonthRecord monthRecord = new MonthRecord();
@@ -304,6 +305,7 @@ public class WinFiveRecord
             if (yearList != null)
             {
                 int number = accesser.GetInt(keyYearListNumber, 0);
+                yearList.Clear();
                 for (int i = 0; i < number; ++i)
                 {
                     YearRecord yearRecord = new YearRecord();

@@ -615,9 +615,6 @@ public class UserInfo
 		byte[] record = GetBytes(accesser, keyRecord);
 		if (record != null)
 		{
-			// 保存された月と年だけを読み戻す（Deserialize はリストに足すため）
-			Record.monthList.Clear();
-			Record.yearList.Clear();
 			Record.Deserialize(record);
 		}
 		ItemBoxCheckNum = accesser.GetInt(keyItemBoxCheckNum, 0);
