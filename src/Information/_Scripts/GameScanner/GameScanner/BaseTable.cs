@@ -513,9 +513,9 @@ public class OneDayRouletteGroupTable : BaseTable
 					{
 						int itemNoWk			= ItemNoStart + itemNo;
 						ItemInfo itemInfo		= new ItemInfo();
-						itemInfo.id				= rowAccesser.GetInt( string.Format( KeyItemTypeNumber,		itemNoWk ), 0 );
-						itemInfo.itemValue		= rowAccesser.GetFloat( string.Format( KeyItemValue,		itemNoWk ), 0 );
-						itemInfo.durationMinite	= rowAccesser.GetInt( string.Format( KeyItemDurationTime,	itemNoWk ), 0 );
+						itemInfo.id				= rowAccesser.GetInt( recordNo, string.Format( KeyItemTypeNumber,		itemNoWk ), 0 );
+						itemInfo.itemValue		= rowAccesser.GetFloat( recordNo, string.Format( KeyItemValue,		itemNoWk ), 0 );
+						itemInfo.durationMinite	= rowAccesser.GetInt( recordNo, string.Format( KeyItemDurationTime,	itemNoWk ), 0 );
 
 						itemInfoList.Add( itemInfo );
 					}
