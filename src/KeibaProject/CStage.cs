@@ -225,10 +225,8 @@ class CStage : CBaseObject
                     weather                         = raceSettings.GetCurrentWeather(gameInfo.GetDataID());
                 }
 
-                if (season == -1 && weather == -1)
+                if (season != -1 || weather != -1)
                 {
-                    return;
-                }
 
                 int opk         = 0;    // テーブルのカラー設定値.
                 if (weather == RaceDefine.WeatherType.RAINFALL || weather == RaceDefine.WeatherType.HARD_RAIN
@@ -273,6 +271,7 @@ class CStage : CBaseObject
                 if (!ambient.Equals(Color.white))
                 {
                     RenderSettings.ambientLight = ambient;
+                }
                 }
             }
         }
