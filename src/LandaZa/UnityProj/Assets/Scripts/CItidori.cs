@@ -262,8 +262,11 @@ class CItidori
 			nige_top_border = nige_dist - 3.64f;
 		}
 		
-		m_bTankinigeDist[ nige_horseno ] = false;
-		m_bOonigeDist[ nige_horseno ] = false;
+		for( int ii = 0 ; ii < m_inGene.GetHorseNum() ; ++ii )
+		{
+			m_bTankinigeDist[ ii ] = false;
+			m_bOonigeDist[ ii ] = false;
+		}
 		
 		//一位と二位の距離が２バ身以上
 		if( mabashi_diff >= 2.0f )
