@@ -303,7 +303,7 @@ public class DrRaceList : UnityEngine.MonoBehaviour
             else
             {
                 ShowBlackBack(true);
-                if (useStaminaWithBonus <= UserData.Item_Stamina)
+                if (useStaminaWithBonus - UserData.Stamina <= UserData.Item_Stamina)
                 {
                     ShowRaceUseConfirmationDialog(true);
                 }
