@@ -661,7 +661,9 @@ public class DreamRace : MonoBehaviour
 				UserData.DreamClearCategoryFlagSet(UserData.DreamStepCategory);
 				if (ClearCategory == UserInfo.DREAM_STEP_CATEGORY_COUNT)
 				{
-					UserData.DreamClearCategoryFlagSet(UserData.DreamStepCategory);
+					UserData.DreamUserLevelUp(CommonData.GetInt(CommonTable.ValueKey.DreamRaceAdvanceValue));
+					//ジョッキーメダルの開始をサーバーへ通知する
+					ConnectJoley();
 				}
 				GameData.SetRaceResult(0);
 				GameData.CleanRaceData();
