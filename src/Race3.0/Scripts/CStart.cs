@@ -684,8 +684,6 @@ class CStart
 			}
 		}
 
-		eRet = DetailsType._3;
-
 		// 結果を返す
 		return eRet;
 	}
