@@ -26,6 +26,7 @@ public class Candidacy : MonoBehaviour {
 
 	public static bool bSlideIn = false;			// 遷移演出を行うか
 	private bool IsRentalConnect;//スカウトユーザーのリスト取得 通信中
+	private bool IsWaitRental;//退場演出終了後 リスト取得待ち
 
 	private DebugMenuForCandidacy	debugMenuItem;		// デバッグメニュー用
 	#endregion
@@ -155,6 +156,10 @@ public class Candidacy : MonoBehaviour {
 			gameInfo.SetRentalUserList(userList);
 			gameInfo.SetRentalAbilityList(abilityList);
 			IsRentalConnect = false;
+			if (IsWaitRental) {
+				IsWaitRental = false;
+				status = ST_ORIENTATION;
+			}
 
 		} else {
 			CommonDialogController.DialogOption	option = new CommonDialogController.DialogOption();
@@ -173,6 +178,7 @@ public class Candidacy : MonoBehaviour {
 				}else {
 					// フェードアウトしてから戻る
 					CommonObject.BlackOut();
+					BackRaceList();
 				}
 				return true;
 			};
@@ -332,6 +338,8 @@ public class Candidacy : MonoBehaviour {
 	{
 		if( !IsRentalConnect ) {
 			status = ST_ORIENTATION;
+		} else {
+			IsWaitRental = true;
 		}
 
 	}
