@@ -68,7 +68,7 @@ public class CReinModel
 		Vector3 to = vLopeVec;
 
 		Quaternion newRotate = Quaternion.FromToRotation(from, to);
-		rootObject.transform.rotation = newRotate;
+		rootObject.transform.rotation = newRotate * rootObject.transform.rotation;
 
 	}
 }
