@@ -109,7 +109,7 @@ public class ResultRankAll : MonoBehaviour
 							int	eKind = tbl.GetCurrentWeather(DataID);		//  天気
 							titleController.SetWeatherText(RaceTable.GetWeatherText((byte)eKind));
 						}
-						int tempDiff = (int)tbl.GetDifficulty(DataID);
+						int tempDiff = (tbl != null) ? (int)tbl.GetDifficulty(DataID) : -1;
 						UISprite[] tmpSprArray = headerParent.GetComponentsInChildren<UISprite>();
 						if (tmpSprArray != null && tempDiff >= 0) {
 							for (int i = 0;i<tmpSprArray.Length;++i) {
