@@ -106,6 +106,7 @@ public class ItemBoxConnector : ConnectorBase {
 			//受信したXMLからデータを取得
 			accesser                                    = this.MakeAccesserByte( result );
 			int resultCode                              = accesser.GetInt( "result", -1 );
+			int prevNum                                 = userInfo.ItemBoxUpdateNum;
 			userInfo.SetItemBoxUpdateNum(0);
 			if( resultCode == PARAM_ERROR ) {				// パラメータ不正
 				rt 										= PARAM_ERROR;
@@ -117,7 +118,7 @@ public class ItemBoxConnector : ConnectorBase {
 				// アイテムボックス数
 				int recordNum 							= accesser.GetInt( "recordNum", 0 );
 
-				if( userInfo.ItemBoxUpdateNum != recordNum ) {
+				if( prevNum != recordNum ) {
 					GRSPSoundPlayer.PlaySE( GRSPSoundPlayer.SE.INFORMATION, 100, false );	// アイテムボックスに通知があれば効果音を流す。
 				}
 				userInfo.SetItemBoxUpdateNum( recordNum );
@@ -142,7 +143,7 @@ public class ItemBoxConnector : ConnectorBase {
 	
 	protected ConnectInformation.ConnectResultType ReceiveItemBoxReceive( ConnectResult result )
 	{
-		int rt 											= 0;
+		int rt 											= -1;
 		DataAccesser accesser 							= null;
 		
 		if( result.ResultType == ConnectResult.ResultTypeEnum.SUCCESS ) {
@@ -153,6 +154,7 @@ public class ItemBoxConnector : ConnectorBase {
 				rt 										= PARAM_ERROR;
 			}
 			else if( resultCode == SESSION_ERROR ) {				// セッションキー発行失敗
+				rt 										= SESSION_ERROR;
 			}
 			else if( resultCode == SUCCESS ) {						// 成功
 				// receive atention
@@ -209,7 +211,7 @@ public class ItemBoxConnector : ConnectorBase {
 	
 	protected ConnectInformation.ConnectResultType ReceiveItemBoxReceiveAll( ConnectResult result )
 	{
-		int rt 											= 0;
+		int rt 											= -1;
 		int totalNum 									= 0;
 		DataAccesser accesser 							= null;
 		
@@ -221,6 +223,7 @@ public class ItemBoxConnector : ConnectorBase {
 				rt 										= PARAM_ERROR;
 			}
 			else if( resultCode == SESSION_ERROR ) {				// セッションキー発行失敗
+				rt 										= SESSION_ERROR;
 			}
 			else if( resultCode == SUCCESS ) {						// 成功
 				// receive atention
