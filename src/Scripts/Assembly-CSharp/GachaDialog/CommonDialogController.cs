@@ -162,6 +162,7 @@ protected void DestroyButtons()
     }
     if(BottomButton != null) {
         DestroyObject(BottomButton.gameObject);
+        BottomButton = null;
     }
 }
 /// <summary>Initializes the option.</summary>
