@@ -217,7 +217,7 @@ public class GatshaPickupCardsController : MonoBehaviour {
 
 	protected void MoveLeft()
 	{
-		if(lockMove) 
+		if(lockMove || cardList.Count == 0) 
 		{
 			return;
 		}
@@ -228,13 +228,13 @@ public class GatshaPickupCardsController : MonoBehaviour {
 			cardTarget2Position = cardSourcePosition - 600;
 		}
 		
-		nextFocusCardIndex = (currentFocusCardIndex - 1 + FocusRareCardNum) % FocusRareCardNum;
+		nextFocusCardIndex = (currentFocusCardIndex - 1 + Mathf.Min(FocusRareCardNum, cardList.Count)) % Mathf.Min(FocusRareCardNum, cardList.Count);
 		StartCoroutine(MoveCard());
 	}
 
 	protected void MoveRight()
 	{
-		if(lockMove)
+		if(lockMove || cardList.Count == 0)
 		{
 			return;
 		}
@@ -245,7 +245,7 @@ public class GatshaPickupCardsController : MonoBehaviour {
 			cardTarget2Position = cardSourcePosition + 600;
 		}
 		
-		nextFocusCardIndex = (currentFocusCardIndex + 1 + FocusRareCardNum) % FocusRareCardNum;		
+		nextFocusCardIndex = (currentFocusCardIndex + 1) % Mathf.Min(FocusRareCardNum, cardList.Count);		
 		StartCoroutine(MoveCard());
 	}
 	
