@@ -40,8 +40,11 @@ public class GatshaPlateInOutController : MonoBehaviour
 			
 			tweenPosition.Reset();
 			
-			storeGameObject = tweenPosition.eventReceiver;			
-			storeCallWhenFinished = tweenPosition.callWhenFinished;
+			if(tweenPosition.eventReceiver != gameObject || tweenPosition.callWhenFinished != "EndOut")
+			{
+				storeGameObject = tweenPosition.eventReceiver;
+				storeCallWhenFinished = tweenPosition.callWhenFinished;
+			}
 			
 			tweenPosition.eventReceiver = gameObject;
 			tweenPosition.callWhenFinished = "EndOut";
