@@ -367,7 +367,7 @@ class CHorseRender {
 		switch (p_coord.ry_sta) {
 			case 1: p_coord.ry += Y_ROT_SPD; break;
 			case 2: p_coord.ry -= Y_ROT_SPD; break;
-			default: p_coord.ry -= p_coord.ry/Y_ROT_SPD; break;
+			default: p_coord.ry = Mathf.MoveTowards(p_coord.ry, 0f, Y_ROT_SPD); break;
 		}
 		p_coord.ry = Define.LimitRange(p_coord.ry, -Y_ROT_LIMIT, Y_ROT_LIMIT);
 		p_coord.ry_sta = 0;
