@@ -119,10 +119,10 @@ public class ComGroupBTable : ComGroupTable
 			}
 			index += entryNum;
 		}
-		else
+		else if(0 < temp.Count && index < entryArray.Length)
 		{
 			// そうじゃなかったらそのまま
-			entryArray[index].SetId(temp[0]);
+			if(entryArray[index].GetId() <= 0){entryArray[index].SetId(temp[0]);}
 			index += 1;
 		}
 	}
