@@ -116,6 +116,10 @@ public class ComGroupCTable : ComGroupTable
 					// すでに設定が入ってるので、何も処理しない
 					continue;
 				}
+				if(list.Count <= 0)
+				{
+					break;
+				}
 				int rnd = UnityEngine.Random.Range(0, list.Count);
 				entryArray[wkindex].SetId(list[rnd]);
 				// リストから取り出した数と同じ数以下の場合に取得した馬IDを消しておく

@@ -141,6 +141,9 @@ public class ComGroupDTable : ComGroupTable
 				loopIndex++;
 				continue;
 			}
+			if( horseIdList.Count <= 0 ){
+				break;
+			}
 			
 			int randomNumber = UnityEngine.Random.Range( 0, horseIdList.Count );
 			entryArray[loopIndex].SetId( horseIdList[randomNumber] );

@@ -126,6 +126,9 @@ public class ComGroupETable: ComGroupTable
 				loopIndex++;
 				continue;
 			}
+			if( horseIdList.Count <= 0 ){
+				break;
+			}
 			
 			int randomNumber = UnityEngine.Random.Range( 0, horseIdList.Count );
 			entryArray[loopIndex].SetId( horseIdList[randomNumber] );
