@@ -478,6 +478,7 @@ public class GameInfo
 		sceneCheck = accesser.GetInt(keySceneCheck, sceneCheck);
 		GradePoint = accesser.GetInt(keyGradePoint, GradePoint);
 		DropCardId = accesser.GetInt(keyDropCardId, DropCardId);
+		reservedDropCardId = DropCardId;
 		friendHorseCheck = accesser.GetInt(keyFriendHorseCheck, friendHorseCheck ? 1 : 0) != 0;
 		FrendInRace = accesser.GetInt(keyFrendInRace, FrendInRace);
 		GoToOneDayRoulette = accesser.GetInt(keyGoToOneDayRoulette, GoToOneDayRoulette ? 1 : 0) != 0;
