@@ -189,7 +189,7 @@ public class StaminaHolder
 
 			lastRecoverTimeLeftBySeconds = baseRecoverTimeSeconds * baseRecoverValue;
 		} else {
-			lastRecoverTimeLeftBySeconds = baseRecoverTimeSeconds - diffSeconds;
+			lastRecoverTimeLeftBySeconds = baseRecoverTimeSeconds;
 		}
 
 		// Add.
