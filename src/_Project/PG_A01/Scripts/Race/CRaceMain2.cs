@@ -970,11 +970,11 @@ internal class CRaceMain
 		oddsQuinellaPlace[1] = (int)(m_inOdds.GetOddsQuinellaPlace(0, 2, firstHorseNo, secondHorseNo, thirdHorseNo) * 100f);
 		oddsQuinellaPlace[2] = (int)(m_inOdds.GetOddsQuinellaPlace(1, 2, firstHorseNo, secondHorseNo, thirdHorseNo) * 100f);
 		m_inTeData.SetDiviWin(oddsWin / 10 * 10);
-		m_inTeData.SetDiviBracketQuinella(oddsQuinella / 10 * 10);
-		m_inTeData.SetDiviQuinella(oddsBracketQuinella / 10 * 10);
+		m_inTeData.SetDiviBracketQuinella(oddsBracketQuinella / 10 * 10);
+		m_inTeData.SetDiviQuinella(oddsQuinella / 10 * 10);
 		m_inTeData.SetDiviExacta(oddsExacta / 10 * 10);
-		m_inTeData.SetDiviTrio(oddsTrifecta / 10 * 10);
-		m_inTeData.SetDiviTrifecta(oddsTrio / 10 * 10);
+		m_inTeData.SetDiviTrio(oddsTrio / 10 * 10);
+		m_inTeData.SetDiviTrifecta(oddsTrifecta / 10 * 10);
 		for (int l = 0; l < 3; l++)
 		{
 			m_inTeData.SetDiviShow(l, oddsShow[l] / 10 * 10);
