@@ -15,7 +15,12 @@ public class UISpriteAnimationInterval : UISpriteAnimation
 	private void Start ()
 	{
 		if (TargetAnimation == null) {
-			TargetAnimation = GetComponent<UISpriteAnimation> ();
+			foreach (UISpriteAnimation anim in GetComponents<UISpriteAnimation> ()) {
+				if (anim != this) {
+					TargetAnimation = anim;
+					break;
+				}
+			}
 		}
 
 		if (TargetAnimation != null) {
