@@ -329,13 +329,13 @@ class CProcessUnit{
                 }
                 if(0 > m_iLapCnt[i])
                 {
-                    return;
+                    continue;
                 }
                 //したの一行はバグ用
                 //不具合に問い合わせて確認ことろ2800mを初めてコーナーを通る馬がいるらしい
-                if(Define.LAP_NUM < m_iLapCnt[i])
+                if(Define.LAP_NUM - 1 < m_iLapCnt[i])
                 {
-                    m_iLapCnt[i] = Define.LAP_NUM;
+                    m_iLapCnt[i] = Define.LAP_NUM - 1;
                 }
                 //通過するたびにLapタイムを保存記録する配列が入っていない時に処理
                 if(m_fLapTime[m_iLapCnt[i], i] == -1)
