@@ -1372,7 +1372,7 @@ internal class CHorseSpeed
 				num -= ((float)harmony * 0.08f + 5f) / num3;
 				if (this.m_inHorseCondition.GetNowCond(horse_no) == CHorseCondition.COND.KAKARI)
 				{
-					num /= 2f;
+					num += ((float)harmony * 0.08f + 5f) / num3 / 2f;
 				}
 				num = Define.LimitRange(num, tar_spd, this.m_fLimitSpd[horse_no]);
 			}
