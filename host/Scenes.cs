@@ -242,7 +242,7 @@ namespace Host
 			// the WIN5 record opens on the week tab: the month and year tabs' on-buttons start hidden (WinFiveResult.Start)
 			{ "WinFiveResult.onButtonArray[1]", new[] { "GameObject.active=false" } },
 			{ "WinFiveResult.onButtonArray[2]", new[] { "GameObject.active=false" } },
-			// the race menu's buttons start hidden; RaceMenu shows those open to the player (RaceMenu.cs.cs:61-79)
+			// the race menu's buttons start hidden; RaceMenu shows those open to the player (RaceMenu.cs:61-79)
 			{ "RaceMenu.RaceMenuObj", new[] { "GameObject.active=false", "UIButtonMessage.target=@.." } },
 			{ "RaceMenu.RaceMenuObj[0]", new[] { "UIButtonMessage.functionName=NextOneDay" } },
 			{ "RaceMenu.RaceMenuObj[1]", new[] { "UIButtonMessage.functionName=NextHistory" } },
