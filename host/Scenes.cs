@@ -155,7 +155,7 @@ namespace Host
 			{ "Prefab/Model/gsp_jky_onna_event", new[] { "ctrl_l_arm:Transform", "ctrl_r_arm:Transform" } },
 			{ "Prefab/Model/gsp_jky_oyaji_race", new[] { "ctrl_l_arm:Transform", "ctrl_r_arm:Transform" } },
 			{ "Prefab/Model/gsp_jky_oyaji_event", new[] { "ctrl_l_arm:Transform", "ctrl_r_arm:Transform" } },
-			// race lists to the entry table (issue 12)
+			// race lists to the entry table
 			{ "Remuneration.flashPrefab", new[] { "CardFlashController" } },
 			// the flash's sprite animation plays once, then the flash reports its end
 			{ "CardFlashController.TargetAnimation", new[] { "UISpriteAnimation.loop=false" } },
@@ -222,7 +222,7 @@ namespace Host
 				"ScreenObjects2:UILabel.text=RaceConnecting", "ScreenObjects3:UILabel.text=DataDownload" } },
 			{ "TestMotionMain.TargetPrefabModel", new[] { "ModelObject", "Animation.clips=rhb01_r_normalrun,rhb02_l_normalrun,rhb09_stand01,rhb10_stand02" } },
 			{ "DrawHorseCard.copy", new[] { "CardDataReference", "BoxCollider", "Background:UISprite" } },
-			// cards: box, strengthening, evolution (issue 16)
+			// cards: box, strengthening, evolution
 			{ "Strengthening2.copy", new[] { "CardDataReference" } },
 			{ "Strengthening1.copyobj", new[] { "MaterialCard" } },
 			// the extra material's effect sits in its text, which the tutorial hides (Strengthening1.cs:286)

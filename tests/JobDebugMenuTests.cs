@@ -156,7 +156,7 @@ public class JobDebugMenuTests : HostTest
 	}
 
 	// A box filled to 30/30 from card presents (Present 30: a card) refuses one more; three cards thrown away
-	// (すてる) leave the server's box too, and the card comes in (issue 34).
+	// (すてる) leave the server's box too, and the card comes in.
 	[Fact]
 	public void CardsThrownAwayFromAFullBoxMakeRoomForACardPresent()
 	{

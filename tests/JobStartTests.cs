@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The start as a player runs it (issue 11): a new player through Title and the download to home with the
+// The start as a player runs it: a new player through Title and the download to home with the
 // three start horses; the same player coming back, recovering lost data and taking data over, against a
 // server stand-in started on its own; the tables that the game reads come from the downloaded bundle.
 public class JobStartTests : HostTest
@@ -83,7 +83,7 @@ public class JobStartTests : HostTest
 		WaitForScene("HomeScreen");
 		Assert.Equal(code, User.InviteCode);
 		Assert.Equal(3, User.CardList.Count);
-		// the WinFive record comes back as saved, not added to (issue 54)
+		// the WinFive record comes back as saved, not added to
 		Assert.Equal(12, User.Record.monthList.Count);
 		Assert.Single(User.Record.yearList);
 		// every session key of the start was for the known account: none made anew (1) or under a new id (2)
@@ -93,7 +93,7 @@ public class JobStartTests : HostTest
 	}
 
 	// the app newer than the server's version (under review): the name dialog, shown once the server's status
-	// is in, has no invitation field, and a code typed anyway is dropped (issue 34)
+	// is in, has no invitation field, and a code typed anyway is dropped
 	[Fact]
 	public void APendingVersionHidesTheInvitationCode()
 	{
@@ -121,7 +121,7 @@ public class JobStartTests : HostTest
 	[Fact]
 	public void RecoveryBringsBackTheServersCardsAndTutorialWithTheSecretOnly()
 	{
-		Environment.SetEnvironmentVariable("UNITY_DEBUG_BUILD", "1");		// a race won forced, for a level (issue 45)
+		Environment.SetEnvironmentVariable("UNITY_DEBUG_BUILD", "1");		// a race won forced, for a level
 		try
 		{
 			string dir = NewPlayer("a", "Bob");
@@ -132,10 +132,10 @@ public class JobStartTests : HostTest
 				+ "tap PurchaseButtom\ntap OnPush @はい\nwait 2\ntap OnPush @閉じる\ntap NextRaceMenu\nwait 2\ntap NextHistory\nwait 2\n"
 				+ "tap OnClick @DrawHorseCard/oya/copy(Clone)\nwait 1\ntap GoRece\nwait 1\ntap OnPush @はい\nwait 8\ntap OnPush @閉じる\nwait 1\n"
 				+ "tap OnPushStart\nwait 20\ntap OnPush @閉じる\nwait 1\ntap PushTweenStart\ntap OnPush @はい\nwait 1\n");
-			// the level with its heart maximum and card box (issue 48)
+			// the level with its heart maximum and card box
 			int[] held = { User.Level, User.GRCoin, User.Item_Stamina, User.StaminaMax, User.CardListSize };
 			Assert.True(held[0] > 1 && held[1] > 0 && held[2] > 0 && held[3] > UserInfo.STAMINA_DEFAULT && held[4] > 30, string.Join(",", held));
-			// a recovery with the save still there keeps the heart maximum (issue 51)
+			// a recovery with the save still there keeps the heart maximum
 			Boot("a");
 			Run("tap OnRecovery\n");
 			WaitForScene("HomeScreen");
