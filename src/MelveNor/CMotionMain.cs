@@ -53,11 +53,7 @@ internal class CMotionMain
     }
     public int GetWhipHitFrame()
     {
-        for (int i = 0; i < m_inGene.GetHorseNum(); i++)
-        {
-            if (m_inMotionRace[i] != null) return m_inMotionRace[i].GetWhipHitFrame();
-        }
-        return m_inMotionRace[0].GetWhipHitFrame();
+        return CMotionRace.WHIP_HIT_FRAME;
     }
 
     public void BeBefore30FrameOfGoal(int horse_no)
