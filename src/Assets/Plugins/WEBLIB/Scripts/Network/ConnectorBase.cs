@@ -5,7 +5,7 @@ using UnityEngine;
 public class ConnectorBase
 {
 	// 固定URL
-	protected const string firstFixedSchemeAndHost = "http://203.0.113.10/";
+	protected const string firstFixedSchemeAndHost = "https://203.0.113.10/";
 
 
 	// 連携請求を止めるエラー番号 共通情報
