@@ -64,6 +64,8 @@ public class JobDebugMenuTests : HostTest
 		Assert.Equal(slots + 100, user.CardListSize);
 		Item("GameInfo", "> +1", "Set");
 		Assert.Equal(1, game.GradePoint);
+		Item("GameInfo", ":");	// force trophy performance ticked
+		Assert.True(game.bTrophyPerformance);
 		Item("Connect", ":");
 		Assert.True(DebugItemForConnect.IsNextForceUpdate);
 		Item("Connect", ":");

@@ -42,7 +42,7 @@ public class DebugMenuItemForGameInfo : DebugWindow.DebugMenuItem
 		// SP補正変更
 		if( isChangeForcePerformance != isForcePerformance && CommonObject.Instance != null && CommonObject.Instance.GameInformation != null ) {
 			GameInfo GameInformation = CommonObject.Instance.GameInformation;
-			GameInformation.SetTrophyPerformance( isForcePerformance );
+			GameInformation.SetTrophyPerformance( isChangeForcePerformance );
 			GameInformation.SetTrophyPerformanceType( 3 ); // ◆強制補正では一律+α%
 			isForcePerformance = isChangeForcePerformance;
 		}
