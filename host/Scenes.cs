@@ -178,6 +178,7 @@ namespace Host
 			// the scene's background sprite, which the dream race's list recolours (FriendListHorse_Fr.cs:38)
 			{ "FriendListHorse.parent", new[] { "Sprite (BG):UISprite" } },
 			{ "AbilityFriend.FriendListBar", new[] { "FriendDataBar" } },
+			{ "AbilityFriend.headerParent", new[] { "RaceCardTitleController" } },
 			// the chosen friend's frame, shown on the row tapped
 			{ "AbilityFriendManager.SpriteFrame", new[] { "GameObject.active=false" } },
 			{ "Umaban.Sprite", new[] { "UISprite.spriteName=waku_1" } },

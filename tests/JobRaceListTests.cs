@@ -156,6 +156,8 @@ public class JobRaceListTests : HostTest
 		Assert.Contains("FriendListBar/UserNameLabel: Aoi", shown);
 		Assert.Contains("FriendListBar/AbilityLabel: 出遅れ癖", shown);
 		Assert.Contains("RaceHorseCard/HorseNameLabel: ディープインパクト", shown);
+		Assert.Contains("RaceHorseCard/WeightLabel: 57.0kg", shown);	// a colt carries more than a filly's 55
+		Assert.Contains("headerParent/WeatherLabel: 晴", shown);
 	}
 }
 

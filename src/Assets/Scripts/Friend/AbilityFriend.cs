@@ -78,7 +78,7 @@ public class AbilityFriend : MonoBehaviour {
 				
 				RaceSettingsTable settingTable = gameInfo.GetRaceSettingsTable();
 				int dataID = gameInfo.GetDataID();
-				RaceTable.GetWeatherText((byte)settingTable.GetCurrentWeather(dataID));
+				titleCtrl.SetWeatherText(RaceTable.GetWeatherText((byte)settingTable.GetCurrentWeather(dataID)));
 				titleCtrl.SetBabaStateText(RaceTable.GetBabaStateText( settingTable.GetCurrentBabaState(dataID) ));
 				if (HorseStrengthLabel != null) 
 				{
@@ -192,7 +192,7 @@ public class AbilityFriend : MonoBehaviour {
 			raceCard.SetPopularity(COdds.GetPopularityText(rate[selectUmaban - 1]));
 			raceCard.SetNumber(entryNum, selectUmaban - 1);
 			raceCard.SetLegQuality(selectHorseID);
-			if (HorseTable.GET_SEX(selectHorseID) == (int)HorseStatus.ENUM_SEX.MALE )
+			if (HorseTable.GET_SEX(selectHorseID) == (int)HorseStatus.ENUM_SEX.FEMALE )
 			{
 				raceCard.SetWeight(55.0f);
 			}
