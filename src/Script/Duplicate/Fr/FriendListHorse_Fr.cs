@@ -262,7 +262,7 @@ public class FriendListHorse : MonoBehaviour
                             (DreamManagerTable.ValueKey)(DreamManagerTable.ValueKey.AbilityLv + horseNo)
                             );
                             
-            raceNo = GameData.TeamData.TeamSettings.GetInt(dreamManager, TeamSettingsTable.ValueIntKey.RaceDataID);
+            raceNo = GameData.DreamData.DreamSettings.GetInt(dreamManager, DreamSettingsTable.ValueIntKey.RaceDataID);
             sexLimited = GameData.DreamData.DreamSettings.GetInt(dreamManager, DreamSettingsTable.ValueIntKey.Sex);
         }
 
