@@ -558,6 +558,8 @@ class CAbility
                 return AbiCheckBagunzuki(horse_no);
             case HorseTable.ABI.BAGUNDAISUKI:
                 return AbiCheckBagundaisuki(horse_no);
+            case HorseTable.ABI.TATOSU:
+                return AbiCheckTatosu(horse_no);
             case HorseTable.ABI.AREBABA_BATU:
                 return AbiCheckArebaba_batu(horse_no);
             case HorseTable.ABI.AREBABA_MARU:
@@ -570,6 +572,12 @@ class CAbility
                 return AbiCheckGanjo(horse_no);
             case HorseTable.ABI.HAGANE:
                 return AbiCheckHagane(horse_no);
+            case HorseTable.ABI.KAKARIGUSE:
+                return AbiCheckKakariguse(horse_no);
+            case HorseTable.ABI.ORIAI_GOOD:
+                return AbiCheckOriai_good(horse_no);
+            case HorseTable.ABI.ORIAI_BEST:
+                return AbiCheckOriai_best(horse_no);
             case HorseTable.ABI.SUNAKABURI_BATU:
                 return AbiCheckSunakaburi_batu(horse_no);
             case HorseTable.ABI.SYUNKAN_HANNOU:
@@ -630,6 +638,10 @@ class CAbility
                 return AbiCheckSessen_maru(horse_no);
             case HorseTable.ABI.SESSEN_MARUMARU:
                 return AbiCheckSessen_marumaru(horse_no);
+            case HorseTable.ABI.ASOBIGUSE:
+                return AbiCheckAsobiguse(horse_no);
+            case HorseTable.ABI.SASARIGUSE:
+                return AbiCheckSasariguse(horse_no);
             case HorseTable.ABI.KINUKIGUSE:
                 return AbiCheckKinukiguse(horse_no);
             case HorseTable.ABI.UTIWAKU_BATU:
@@ -662,6 +674,12 @@ class CAbility
                 return AbiCheckSnow_maru(horse_no);
             case HorseTable.ABI.SNOW_MARUMARU:
                 return AbiCheckSnow_marumaru(horse_no);
+            case HorseTable.ABI.BIG_RACE_BATU:
+                return AbiCheckBig_race_batu(horse_no);
+            case HorseTable.ABI.BIG_RACE_MARU:
+                return AbiCheckBig_race_maru(horse_no);
+            case HorseTable.ABI.BIG_RACE_MARUMARU:
+                return AbiCheckBig_race_marumaru(horse_no);
             case HorseTable.ABI.KONGOU_BATU:
                 return AbiCheckKongou_batu(horse_no);
             case HorseTable.ABI.MARE_MARU:
