@@ -254,7 +254,7 @@ public class NetworkTests : NetworkTestBase
 		new AssetBundleConnector().SendGetAssetFilePathToCache(tables.name, tables.version, receive, ConnectorBase.CommonCheckFlag.JUMP);
 		FramesUntil(() => got != null);
 		Assert.True(Caching.IsVersionCached(got.TargetConnectInformation.url, tables.version));
-		var ability = (TextAsset)AssetBundle.CreateFromMemory(got.ResultByte).assetBundle.Load("Table/Download/Ability");
+		var ability = (TextAsset)got.ResultAssetBundle.Load("Table/Download/Ability");
 		Assert.Equal(File.ReadAllBytes(Path.Combine(server.Root, "Resources", "Table", "Download", "Ability.bytes")), ability.bytes);
 	}
 

@@ -1,6 +1,7 @@
 // Stand-in for Unity's engine (not Unity's code): WWW does real HTTP with HttpClient in the
 // background (POST when a body is given); isDone turns true when the answer is in, no sooner than the
 // frame after the one that sent it (as on the player, where no request is answered within its own frame).
+// A download by LoadFromCacheOrDownload is read only through its assetBundle (its bytes and text are empty).
 // WWWForm builds a url-encoded body. AssetBundle is a zip archive
 // of named assets, each loaded as a TextAsset.
 using System;
@@ -100,7 +101,12 @@ namespace UnityEngine
 
         public byte[] bytes
         {
-            get { lock (gate) return body == null ? new byte[0] : (byte[])body.Clone(); }
+            get { lock (gate) return body == null || cacheVersion >= 0 ? new byte[0] : (byte[])body.Clone(); }
+        }
+
+        public AssetBundle assetBundle
+        {
+            get { lock (gate) return bundle ?? (bundle = AssetBundle.FromBytes(body ?? new byte[0], url)); }
         }
 
         public string text

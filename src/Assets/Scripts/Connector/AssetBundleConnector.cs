@@ -78,7 +78,7 @@ public class AssetBundleConnector : ConnectorBase
 		bool existError = (result.ResultType != ConnectInformation.ConnectResultType.SUCCEEDED);
 		if (!existError && isToCache)
 		{
-			ResourceLoader.AddAssetBundle(result.TargetConnectInformation.bundleName + ".unity3d", AssetBundle.CreateFromMemory(result.ResultByte).assetBundle);
+			ResourceLoader.AddAssetBundle(result.TargetConnectInformation.bundleName + ".unity3d", result.ResultAssetBundle ?? AssetBundle.CreateFromMemory(result.ResultByte).assetBundle);
 		}
 		if (notifyData != null)
 		{

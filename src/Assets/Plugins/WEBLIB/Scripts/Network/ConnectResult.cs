@@ -44,6 +44,9 @@ public class ConnectResult
 	// 受信したバイト列
 	public byte[] ResultByte { get; protected set; }
 
+	// 版付きで取ったアセットバンドル（キャッシュからの読み込みはバイト列が無い）
+	public AssetBundle ResultAssetBundle { get; set; }
+
 	// この結果の通信情報（リトライ用）
 	public ConnectInformation TargetConnectInformation { get; protected set; }
 

@@ -184,6 +184,13 @@ public class WWWObject : MonoBehaviour
 		}
 		string cookie = null;
 		www.responseHeaders.TryGetValue("SET-COOKIE", out cookie);
+		if (information.resultDataType == ConnectInformation.ResultDataType.ASSETBUNDLE && information.version > 0)
+		{
+			// キャッシュ付きの読み込みはアセットバンドルでだけ受け取れる
+			ConnectResult cached = new ConnectResult(ConnectInformation.ConnectResultType.SUCCEEDED, information, null, null, cookie);
+			cached.ResultAssetBundle = www.assetBundle;
+			return cached;
+		}
 		return new ConnectResult(ConnectInformation.ConnectResultType.SUCCEEDED, information, www.bytes, www.text, cookie);
 	}
 }
