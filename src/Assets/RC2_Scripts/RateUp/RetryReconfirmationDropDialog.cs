@@ -54,6 +54,7 @@ public class RetryReconfirmationDropDialog : MonoBehaviour
 			GameObject obj = Instantiate(cardPrefab) as GameObject;
 			obj.transform.parent = cardGrid.transform;
 			obj.transform.localScale = Vector3.one;
+			obj.GetComponent<CardDataReference>().Set_HorseCardData(card);
 		}
 		cardGrid.Reposition();
 	}
